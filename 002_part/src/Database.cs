@@ -1,0 +1,1029 @@
+using System;
+using System.IO;
+using System.Diagnostics;
+using System.Threading;
+using System.Windows.Forms;
+using System.Globalization;
+using System.Collections.Generic;
+
+/// <summary>
+/// Owns every catalogue table and keeps them in step on add, delete, rebuild, load and save.
+/// </summary>
+public class Database : IDisposable
+{
+	/* Field */
+	public LinkTable Contents;
+
+	public IdStringTable ContentIndex;
+	public StringTable TitleIndex;
+	public IdStringTable FileIndex;
+	public StringTable ArtistIndex;
+	public StringTable AlbumIndex;
+	public MessageGroupTable KeywordTable;
+	public ShortIndexTable GenreTable;
+	public ShortIndexTable YearTable;
+	public PersonNameTable PlayLists;
+	public RecordTable PlayListItems;
+
+	/* Instance Variables */
+	public string FilePath;
+	public bool IsRebuilding;
+	public byte[] ByteMapPrimary;
+	public byte[] ByteMapSecondary;
+
+	public ErrorCode LastError;
+
+	public Database()
+	{
+		this.CreateTables();
+        // LCID 1033 is US English; the byte maps chosen here apply to every stored key and title.
+        if (CultureInfo.CurrentCulture.LCID == 1033)
+		{
+			this.ByteMapPrimary = CodeTables.b;
+            this.ByteMapSecondary = CodeTables.c;
+            Debug.WriteLine("US");
+		}
+		else
+		{
+			this.ByteMapPrimary = CodeTables.d;
+            this.ByteMapSecondary = CodeTables.e;
+            Debug.WriteLine("Not US");
+		}
+	}
+
+	/// <summary>
+	/// Reads the tables in the same order Save writes them; a checksum mismatch is only logged and
+	/// the loaded data is kept.
+	/// </summary>
+	public void Load(string path)
+	{
+		FileStream fileStream = null;
+		BinaryReader binaryReader = null;
+        Cursor current = Cursor.Current;
+		Cursor.Current = Cursors.WaitCursor;
+		try
+		{
+			fileStream = new FileStream(path, FileMode.Open, FileAccess.Read);
+			binaryReader = new BinaryReader(fileStream);
+			uint num = binaryReader.ReadUInt32();
+			uint num2;
+			// The constant is added in both Save and Load, once per header word, so the two sums
+			// match when the files agree.
+			uint num3 = 1048577u;
+			num2 = (this.Contents.Read(binaryReader) + num3);
+			num2 += this.ContentIndex.Read(binaryReader);
+			num2 += this.TitleIndex.Read(binaryReader);
+			num2 += this.FileIndex.Read(binaryReader);
+			num2 += this.ArtistIndex.Read(binaryReader);
+			num2 += this.AlbumIndex.Read(binaryReader);
+			num2 += this.KeywordTable.Read(binaryReader);
+			num2 += this.GenreTable.Read(binaryReader);
+			num2 += this.YearTable.Read(binaryReader);
+			// Separator word between the index tables and the playlist tables; its value is read
+			// only to advance the stream.
+			uint num4 = binaryReader.ReadUInt32();
+			num2 += 1048577u;
+			num2 += this.PlayLists.Read(binaryReader);
+			num2 += this.PlayListItems.Read(binaryReader);
+            // The stored sum is byte-order converted the same way Save wrote it.
+            num4 = ByteOrder.a(binaryReader.ReadUInt32());
+			if (num4 == num2)
+			{
+				uint num5 = num4;
+				uint num6 = num2;
+				Debug.WriteLine(string.Concat("Database::Load : OK : Sum = ", num6.ToString()) + ", CheckSum =  " + num5.ToString());
+			}
+			else
+			{
+				uint num5 = num2;
+				uint num6 = num4;
+				Debug.WriteLine(string.Concat("Database::Load : NG : Sum = ", num5.ToString()) + ", CheckSum =  " + num6.ToString());
+			}
+		}
+		catch (Exception ex)
+		{
+			string text = "A fatal error occurred.\n";
+			text += ex.Message;
+			MessageBox.Show(text, "Database::Load Error");
+		}
+		finally
+		{
+			if (binaryReader != null)
+			{
+				binaryReader.Close();
+			}
+			if (fileStream != null)
+			{
+				fileStream.Close();
+			}
+            // Runs even after a failed read, so addresses are clamped on whatever was loaded.
+            this.Contents.ClampAddresses();
+
+            Cursor.Current = current;
+		}
+	}
+
+	public void Save(string path)
+	{
+		FileStream fileStream = null;
+		BufferedStream bufferedStream = null;
+		Cursor current = Cursor.Current;
+		Cursor.Current = Cursors.WaitCursor;
+		try
+		{
+			fileStream = new FileStream(path, FileMode.Create, FileAccess.Write);
+			// A 10,000,000-byte buffer, so most saves reach the file in a few large writes.
+			bufferedStream = new BufferedStream(fileStream, 10000000);
+			byte[] array = ByteConverter.a(ByteOrder.a(1048577u));
+			bufferedStream.Write(array, 0, array.Length);
+			uint num;
+			uint num2 = 1048577u;
+			num = (this.Contents.Write(bufferedStream) + num2);
+			num += this.ContentIndex.Write(bufferedStream);
+			num += this.TitleIndex.Write(bufferedStream);
+			num += this.FileIndex.Write(bufferedStream);
+			num += this.ArtistIndex.Write(bufferedStream);
+			num += this.AlbumIndex.Write(bufferedStream);
+			num += this.KeywordTable.Write(bufferedStream);
+			num += this.GenreTable.Write(bufferedStream);
+			num += this.YearTable.Write(bufferedStream);
+            array = ByteConverter.a(ByteOrder.a(1048577u));
+			bufferedStream.Write(array, 0, array.Length);
+			num += 1048577u;
+			num += this.PlayLists.Write(bufferedStream);
+			num += this.PlayListItems.Write(bufferedStream);
+            // The trailing checksum is the sum of every table's byte count plus two header
+            // constants.
+            array = ByteConverter.a(ByteOrder.a(num));
+			bufferedStream.Write(array, 0, array.Length);
+		}
+		catch (Exception ex)
+		{
+			string text = "A fatal error occurred.\n";
+			text += ex.Message;
+			MessageBox.Show(text, "Database::Save Error");
+		}
+		finally
+		{
+			if (bufferedStream != null)
+			{
+				bufferedStream.Flush();
+				bufferedStream.Close();
+			}
+			if (fileStream != null)
+			{
+				fileStream.Close();
+			}
+			Cursor.Current = current;
+            Debug.WriteLine("Database::Save (); Finished");
+		}
+	}
+
+	/// <summary>
+	/// Replaces every table with new empty ones, reloading the default keywords.
+	/// </summary>
+	public void ClearAll()
+	{
+		try
+		{
+			this.ReleaseTables();
+            this.CreateTables();
+		}
+		catch (Exception ex)
+		{
+			string text = "A fatal error occurred.\n";
+			text += ex.Message;
+			MessageBox.Show(text, "Database::Clear Error");
+		}
+	}
+
+    /// <summary>
+    /// Returns the content id, 65534 when a table is full (see LastError), or 65535 on an
+    /// exception.
+    /// </summary>
+    public ushort AddContent(ContentInfo content)
+    {
+        RemapSet remap = null;
+        ushort num2 = ushort.MaxValue;
+        // Stage number reported in the error box to show which table the failure hit.
+        short num = 0;
+        try
+        {
+            remap = new RemapSet();
+            num = 1;
+            if (!this.CanAddContent(content))
+            {
+                return (ushort)65534;
+            }
+            num = 2;
+            ushort num3 = content.g;
+            // An id of 65535 asks for the first unused slot; any other id is reused, as
+            // EditContent does.
+            if (num3 == ushort.MaxValue)
+            {
+                num2 = this.Contents.FindUnusedIndex();
+            }
+            else
+            {
+                num2 = num3;
+            }
+            num = 3;
+            // Keys are mapped with the primary byte map so lookups compare mapped bytes
+            // throughout.
+            ByteBlock keyBlock = new ByteBlock(13u);
+            keyBlock.a(content.a);
+            this.MapPrimary(keyBlock);
+            num = 4;
+            ByteBlock nameBlock = new ByteBlock(68u);
+            nameBlock.a(content.c);
+            short keyB = (short)num2;
+            remap.PrimaryHandle = this.ContentIndex.Add(nameBlock, keyBlock, keyB);
+            num = 5;
+            ByteBlock titleBlock = new ByteBlock(239u);
+            titleBlock.a(content.b);
+            this.MapPrimary(titleBlock);
+            remap.SecondaryHandle = this.TitleIndex.GetOrAdd(titleBlock);
+            num = 6;
+            remap.Group = content.h;
+            num = 7;
+            remap.TertiaryHandle = this.FileIndex.Add(content.at(), keyB);
+            num = 8;
+            remap.QuaternaryHandle = this.ArtistIndex.GetOrAdd(content.ad());
+            num = 9;
+            remap.QuinaryHandle = this.AlbumIndex.GetOrAdd(content.ar());
+            num = 10;
+            remap.SenaryHandle = this.KeywordTable.Add(content.ab(), 1);
+            num = 11;
+            remap.SeptenaryHandle = this.GenreTable.Add(content.z());
+            num = 12;
+            if (content.aa() > 0)
+            {
+                remap.OctonaryHandle = this.YearTable.Add((short)content.aa());
+            }
+            num = 13;
+            // Relocate must run before SetEntry so other entries' handles follow the index shifts
+            // from these inserts.
+            this.Contents.Relocate(remap);
+            num = 14;
+            this.Contents.SetEntry(remap, content.y(), num2);
+            num = 15;
+        }
+        catch (Exception ex)
+        {
+            string text = "A fatal error occurred.\n";
+            text = text + " Error Code = " + num.ToString() + "\n FileName = " + content.c + "\n FilePath = " + content.d + "\n";
+            text += ex.Message;
+            MessageBox.Show(text, "Database::AddContent Error");
+            return ushort.MaxValue;
+        }
+        return num2;
+    }
+
+	/// <summary>
+	/// Passes the content id into each index, and skips the Relocate step AddContent does.
+	/// </summary>
+	public ushort AddContentEx(ContentInfo content)
+	{
+		RemapSet remap = null;
+		ushort num = 65535;
+		try
+		{
+			remap = new RemapSet();
+			if (!this.CanAddContent(content))
+			{
+				return 65534;
+			}
+			ushort num2 = content.g;
+			if (num2 == 65535)
+			{
+				num = this.Contents.FindUnusedIndex();
+			}
+			else
+			{
+				num = num2;
+			}
+			ByteBlock keyBlock = new ByteBlock(13u);
+			keyBlock.a(content.a);
+			this.MapPrimary(keyBlock);
+			ByteBlock nameBlock = new ByteBlock(68u);
+			nameBlock.a(content.c);
+			remap.PrimaryHandle = this.ContentIndex.Add(nameBlock, keyBlock, num);
+			ByteBlock titleBlock = new ByteBlock(239u);
+			titleBlock.a(content.b);
+			this.MapPrimary(titleBlock);
+			remap.SecondaryHandle = this.TitleIndex.Add(titleBlock, num);
+			remap.Group = content.h;
+			remap.TertiaryHandle = this.FileIndex.Add(content.at(), num);
+			remap.QuaternaryHandle = this.ArtistIndex.Add(content.ad(), num);
+			remap.QuinaryHandle = this.AlbumIndex.Add(content.ar(), num);
+			remap.SenaryHandle = this.KeywordTable.Add(content.ab(), 1, num);
+			remap.SeptenaryHandle = this.GenreTable.Add(content.z(), num);
+			if (content.aa() > 0)
+			{
+				remap.OctonaryHandle = this.YearTable.Add((short)content.aa(), num);
+			}
+			this.Contents.SetEntry(remap, content.y(), num);
+		}
+		catch (Exception ex)
+		{
+			string text = "A fatal error occurred.\n";
+			text = text + " FileName = " + content.c + "\n FilePath = " + content.d + "\n";
+			text += ex.Message;
+			MessageBox.Show(text, "Database::AddContentEx Error");
+			return 65535;
+		}
+		return num;
+	}
+
+	/// <summary>
+	/// RemoveEntry fills the handle set first; each index removal then needs those handles, so the
+	/// order cannot change.
+	/// </summary>
+	public ushort DeleteContent(ContentInfo content)
+	{
+		ushort keyA = content.g;
+		RemapSet remap = new RemapSet();
+		short num = 0;
+        try
+		{
+			this.Contents.RemoveEntry(remap, keyA);
+            num = 1;
+            remap.PrimaryHandle = this.ContentIndex.Remove(remap.PrimaryHandle.Index);
+            num = 2;
+            remap.SecondaryHandle = this.TitleIndex.Remove(remap.SecondaryHandle.Index);
+            num = 3;
+            remap.TertiaryHandle = this.FileIndex.Remove(remap.TertiaryHandle.Index);
+            num = 4;
+            remap.QuaternaryHandle = this.ArtistIndex.Remove(remap.QuaternaryHandle.Index);
+            num = 5;
+            remap.QuinaryHandle = this.AlbumIndex.Remove(remap.QuinaryHandle.Index);
+            num = 6;
+            remap.SenaryHandle = this.KeywordTable.Remove(remap.SenaryHandle.Index);
+            num = 7;
+            remap.SeptenaryHandle = this.GenreTable.Remove(remap.SeptenaryHandle.Index);
+            num = 8;
+            remap.OctonaryHandle = this.YearTable.Remove(remap.OctonaryHandle.Index);
+            num = 9;
+            // Moves remaining entries' handles past the removed index rows.
+            this.Contents.Relocate(remap);
+            num = 10;
+        }
+        catch (Exception ex)
+        {
+            string text = "A fatal error occurred.\n";
+            text = text + " Error Code = " + num.ToString() + "\n FileName = " + content.c + "\n FilePath = " + content.d + "\n";
+            text += ex.Message;
+            MessageBox.Show(text, "Database::DeleteContent Error");
+            return ushort.MaxValue;
+        }
+        return keyA;
+    }
+
+	/// <summary>
+	/// Delete then add under the same id; a failed delete still goes on to the add.
+	/// </summary>
+	public ushort EditContent(ContentInfo content)
+	{
+		ushort num = 65535;
+		try
+		{
+			if (content != null)
+			{
+				num = this.DeleteContent(content);
+				num = this.AddContent(content);
+			}
+		}
+		catch (Exception ex)
+		{
+			string text = "A fatal error occurred.\n";
+			text = text + " FileName = " + content.c + "\n FilePath = " + content.d + "\n";
+			text += ex.Message;
+			MessageBox.Show(text, "Database::EditContent Error");
+			return 65535;
+		}
+		return num;
+	}
+
+	/// <summary>
+	/// IsRebuilding is set before the thread starts so callers polling GetRebuildState never see
+	/// false early.
+	/// </summary>
+	public void StartRebuild()
+	{
+		Thread thread = new Thread(new ThreadStart(this.RebuildIndexes));
+		this.IsRebuilding = true;
+		thread.Start();
+	}
+
+	/// <summary>
+	/// After each index is sorted, every content entry's stored handle is rewritten to the new
+	/// sorted position. Crc is used as a per-entry "already rewritten" flag: 65535 means pending, 1
+	/// means done, so an entry is not moved twice when a new position equals an old one still to be
+	/// processed.
+	/// </summary>
+	public void RebuildIndexes()
+    {
+        Monitor.Enter(this);
+
+        this.ContentIndex.Sort();
+        this.TitleIndex.Sort();
+        this.FileIndex.Sort();
+        this.ArtistIndex.Sort();
+        this.AlbumIndex.Sort();
+        this.KeywordTable.Sort();
+        this.GenreTable.Sort();
+        this.YearTable.Sort();
+        // Every entry starts pending before the first handle pass.
+        this.MarkRelocations(65535);
+		for (int i = 0; i < this.ContentIndex.GetCapacity(); i++)
+		{
+			ushort num = (ushort)i;
+			if (this.ContentIndex.GetPriority(num) != 65535)
+			{
+				ushort num2 = this.Contents.Relocations[(int)this.ContentIndex.GetPriority(num)].Width;
+				for (int j = 0; j < this.Contents.GetCapacity(); j++)
+				{
+					if (this.Contents.Relocations[j].Crc == 65535 && this.Contents.Relocations[j].Width == num2)
+					{
+						this.Contents.Relocations[j].Width = num;
+						this.Contents.Relocations[j].Crc = 1;
+					}
+				}
+			}
+		}
+        this.MarkRelocations(65535);
+		for (int k = 0; k < this.TitleIndex.GetCount(); k++)
+		{
+			ushort num = (ushort)k;
+			ushort num2 = this.Contents.Relocations[(int)this.TitleIndex.GetSlot(num)].Height;
+			for (int j = 0; j < this.Contents.GetCapacity(); j++)
+			{
+				if (this.Contents.Relocations[j].Crc == 65535 && this.Contents.Relocations[j].Height == num2)
+				{
+					this.Contents.Relocations[j].Height = num;
+					this.Contents.Relocations[j].Crc = 1;
+				}
+			}
+		}
+		foreach (FileHeader current in this.Contents.Relocations)
+		{
+			current.Crc = 65535;
+		}
+		for (int l = 0; l < this.FileIndex.GetCapacity(); l++)
+		{
+			ushort num = (ushort)l;
+			if (this.FileIndex.GetPriority(num) != 65535)
+			{
+				ushort num2 = this.Contents.Relocations[(int)this.FileIndex.GetPriority(num)].Flags;
+				for (int j = 0; j < this.Contents.GetCapacity(); j++)
+				{
+					if (this.Contents.Relocations[j].Crc == 65535 && this.Contents.Relocations[j].Flags == num2)
+					{
+						this.Contents.Relocations[j].Flags = num;
+						this.Contents.Relocations[j].Crc = 1;
+					}
+				}
+			}
+		}
+		foreach (FileHeader current2 in this.Contents.Relocations)
+		{
+			current2.Crc = 65535;
+		}
+		for (int m = 0; m < this.ArtistIndex.GetCount(); m++)
+		{
+			ushort num = (ushort)m;
+			ushort num2 = this.Contents.Relocations[(int)this.ArtistIndex.GetSlot(num)].Reserved;
+			for (int j = 0; j < this.Contents.GetCapacity(); j++)
+			{
+				if (this.Contents.Relocations[j].Crc == 65535 && this.Contents.Relocations[j].Reserved == num2)
+				{
+					this.Contents.Relocations[j].Reserved = num;
+					this.Contents.Relocations[j].Crc = 1;
+				}
+			}
+		}
+		foreach (FileHeader current3 in this.Contents.Relocations)
+		{
+			current3.Crc = 65535;
+		}
+		for (int n = 0; n < this.AlbumIndex.GetCount(); n++)
+		{
+			ushort num = (ushort)n;
+			ushort num2 = this.Contents.Relocations[(int)this.AlbumIndex.GetSlot(num)].Offset;
+			for (int j = 0; j < this.Contents.GetCapacity(); j++)
+			{
+				if (this.Contents.Relocations[j].Crc == 65535 && this.Contents.Relocations[j].Offset == num2)
+				{
+					this.Contents.Relocations[j].Offset = num;
+					this.Contents.Relocations[j].Crc = 1;
+				}
+			}
+		}
+		foreach (FileHeader current4 in this.Contents.Relocations)
+		{
+			current4.Crc = 65535;
+		}
+		for (int num3 = 0; num3 < this.KeywordTable.GetCount(); num3++)
+		{
+			ushort num = (ushort)num3;
+			if (this.KeywordTable.GetSubIndex(num) != 65535)
+			{
+				ushort num2 = this.Contents.Relocations[(int)this.KeywordTable.GetSubIndex(num)].Length;
+				for (int j = 0; j < this.Contents.GetCapacity(); j++)
+				{
+					if (this.Contents.Relocations[j].Crc == 65535 && this.Contents.Relocations[j].Length == num2)
+					{
+						this.Contents.Relocations[j].Length = num;
+						this.Contents.Relocations[j].Crc = 1;
+					}
+				}
+			}
+		}
+		foreach (FileHeader current5 in this.Contents.Relocations)
+		{
+			current5.Crc = 65535;
+		}
+		for (int num4 = 0; num4 < this.GenreTable.GetCount(); num4++)
+		{
+			ushort num = (ushort)num4;
+			ushort num2 = this.Contents.Relocations[(int)this.GenreTable.GetLink(num)].Extra;
+			for (int j = 0; j < this.Contents.GetCapacity(); j++)
+			{
+				if (this.Contents.Relocations[j].Crc == 65535 && this.Contents.Relocations[j].Extra == num2)
+				{
+					this.Contents.Relocations[j].Extra = num;
+					this.Contents.Relocations[j].Crc = 1;
+				}
+			}
+		}
+		foreach (FileHeader current6 in this.Contents.Relocations)
+		{
+			current6.Crc = 65535;
+		}
+		for (int num5 = 0; num5 < this.YearTable.GetCount(); num5++)
+		{
+			ushort num = (ushort)num5;
+			ushort num2 = this.Contents.Relocations[(int)this.YearTable.GetLink(num)].Version;
+			for (int j = 0; j < this.Contents.GetCapacity(); j++)
+			{
+				if (this.Contents.Relocations[j].Crc == 65535 && this.Contents.Relocations[j].Version == num2)
+				{
+					this.Contents.Relocations[j].Version = num;
+					this.Contents.Relocations[j].Crc = 1;
+				}
+			}
+		}
+        // Crc is reset to 0 once all handles are rewritten.
+        this.MarkRelocations(0);
+		// Exit is skipped if any step throws, leaving the lock held.
+		Monitor.Exit(this);
+		this.IsRebuilding = false;
+	}
+
+	/// <summary>
+	/// Rebuilds content records from every used slot; titles and values are copied or mapped back
+	/// with the secondary byte map before use.
+	/// </summary>
+	public ushort GetContents(ContentList contents)
+	{
+		RemapSet remap = null;
+		ushort count = 0;
+		try
+		{
+			remap = new RemapSet();
+            contents.Clear();
+			for (int i = 0; i < this.Contents.GetCapacity(); i++)
+			{
+				ushort num = (ushort)i;
+				this.Contents.ExtractEntry(remap, num);
+				if (remap.PrimaryHandle.Index != 65535)
+				{
+					ByteBlock title = this.TitleIndex.GetKey(remap.SecondaryHandle.Index);
+					ByteBlock value = this.ContentIndex.GetValue(remap.PrimaryHandle.Index);
+					ByteBlock titleCopy = new ByteBlock();
+					titleCopy.c(title);
+					this.MapSecondary(titleCopy);
+					// Maps the stored value in place, not a copy.
+					this.MapSecondary(value);
+					ContentInfo content = new ContentInfo(titleCopy.c(), value.c());
+					content.c = this.ContentIndex.GetKey(remap.PrimaryHandle.Index).c();
+					content.g = num;
+					content.a(this.Contents.GetAddress(num));
+					content.at().c(this.FileIndex.GetKey(remap.TertiaryHandle.Index));
+					content.ad().c(this.ArtistIndex.GetKey(remap.QuaternaryHandle.Index));
+					content.ar().c(this.AlbumIndex.GetKey(remap.QuinaryHandle.Index));
+					content.ab().c(this.KeywordTable.GetKey(remap.SenaryHandle.Index));
+					// A stored -1 means no genre or year was recorded, so the content keeps its
+					// default.
+					if (this.GenreTable.GetValue(remap.SeptenaryHandle.Index) != -1)
+					{
+						content.a(this.GenreTable.GetValue(remap.SeptenaryHandle.Index));
+					}
+					if (this.YearTable.GetValue(remap.OctonaryHandle.Index) != -1)
+					{
+						content.b((int)this.YearTable.GetValue(remap.OctonaryHandle.Index));
+					}
+					contents.Add(content);
+					count += 1;
+				}
+			}
+		}
+		catch (Exception ex)
+		{
+			string text = "A fatal error occurred.\n";
+			text += ex.Message;
+			MessageBox.Show(text, "Database::GetContents Error");
+		}
+        return count;
+    }
+
+	public ushort GetContentsCount()
+	{
+		ushort num = 0;
+		try
+		{
+            RemapSet remap = new RemapSet();
+            for (int i = 0; i < this.Contents.GetCapacity(); i++)
+            {
+                ushort num2 = (ushort)i;
+                this.Contents.ExtractEntry(remap, num2);
+                if (remap.PrimaryHandle.Index != 65535)
+                {
+                    num += 1;
+                }
+            }
+		}
+		catch (Exception ex)
+		{
+			string text = "A fatal error occurred.\n";
+			text += ex.Message;
+			MessageBox.Show(text, "Database::GetContentsCnt Error");
+		}
+		return num;
+	}
+
+	public ushort GetNextContentId()
+	{
+		return this.Contents.FindUnusedIndex();
+	}
+
+	public ushort GetKeywords(List<ByteBlock> keywords)
+	{
+		ushort num = 0;
+		if (keywords != null)
+		{
+			for (int i = 0; i < (int)this.KeywordTable.GetCapacity(); i++)
+			{
+				ushort num2 = (ushort)i;
+				if (!this.KeywordTable.GetKey(num2).g())
+				{
+					ByteBlock item = new ByteBlock(50u);
+					item.c(this.KeywordTable.GetKey(num2));
+					keywords.Add(item);
+					num += 1;
+				}
+			}
+		}
+		return num;
+	}
+
+	/// <summary>
+	/// Adds the entries record first, then shifts existing playlist indices by the slot's change
+	/// before inserting the title.
+	/// </summary>
+	public ushort AddPlayList(PlayList playList)
+	{
+		ushort num = 65535;
+		Slot slot = null;
+		try
+		{
+			slot = new Slot();
+			if (!this.CanAddPlayList())
+			{
+				return 65535;
+			}
+			ushort id = playList.Id;
+			if (id == 65535)
+			{
+				num = this.PlayLists.FindEmpty();
+			}
+			else
+			{
+				num = id;
+			}
+			slot = this.PlayListItems.AddRecord(playList.Entries);
+			this.PlayLists.ShiftIndices(slot);
+			this.PlayLists.Add(playList.Title, slot, num);
+		}
+		catch (Exception ex)
+		{
+            string text = "A fatal error occurred.\n";
+			text += ex.Message;
+			MessageBox.Show(text, "Database::AddPlayList Error");
+			return 65535;
+		}
+		return num;
+	}
+
+	/// <summary>
+	/// Removing the title yields the entries slot, whose removal then shifts the other playlists'
+	/// indices down.
+	/// </summary>
+	public ushort DeletePlayList(PlayList playList)
+	{
+		ushort id = playList.Id;
+		Slot slot = null;
+		try
+		{
+            slot = new Slot();
+            this.PlayLists.Remove(slot, id);
+			slot = this.PlayListItems.RemoveRecord(slot.Index);
+            this.PlayLists.ShiftIndices(slot);
+		}
+		catch (Exception ex)
+		{
+			string text = "A fatal error occurred.\n";
+			text += ex.Message;
+			MessageBox.Show(text, "Database::DeletePlayList Error");
+			return 65535;
+		}
+		return id;
+	}
+
+	public ushort EditPlayList(PlayList playList)
+	{
+		ushort num = 65535;
+		try
+		{
+			this.DeletePlayList(playList);
+			// Clearing the id makes the add take a fresh empty slot.
+			playList.Id = 65535;
+			num = this.AddPlayList(playList);
+		}
+		catch (Exception ex)
+		{
+			string text = "A fatal error occurred.\n";
+			text += ex.Message;
+			MessageBox.Show(text, "Database::EditPlayList Error");
+			return 65535;
+		}
+		return num;
+	}
+
+	public ushort GetPlayLists(PlayListCollection playLists)
+	{
+		ushort num = 0;
+		try
+		{
+			playLists.Clear();
+			for (int i = 0; i < this.PlayLists.GetCapacity(); i++)
+			{
+				ushort num2 = (ushort)i;
+				if (!this.PlayLists.GetKey(num2).g())
+				{
+					PlayList playList = new PlayList();
+					playList.Id = num2;
+					playList.Title.c(this.PlayLists.GetKey(num2));
+					playList.Entries.c(this.PlayListItems.GetRecordData(this.PlayLists.GetIndex(num2)));
+					playLists.Add(playList);
+					num += 1;
+				}
+			}
+		}
+		catch (Exception ex)
+		{
+			string text = "A fatal error occurred.\n";
+			text += ex.Message;
+			MessageBox.Show(text, "Database::GetPlayLists Error");
+		}
+		return num;
+	}
+
+	/// <summary>
+	/// Returns playlist entry blocks from the record table, not the titles.
+	/// </summary>
+	public ushort GetPlayListNames(List<ByteBlock> names)
+	{
+		ushort num = 0;
+		if (names != null)
+		{
+			for (int i = 0; i < (int)this.PlayListItems.GetCapacity(); i++)
+			{
+				ushort num2 = (ushort)i;
+				if (!this.PlayListItems.GetRecordData(num2).g())
+				{
+					ByteBlock item = new ByteBlock(50u);
+					item.c(this.PlayListItems.GetRecordData(num2));
+					names.Add(item);
+					num += 1;
+				}
+			}
+		}
+		return num;
+	}
+
+	/* Status */
+	public bool GetRebuildState()
+	{
+		return this.IsRebuilding;
+	}
+
+	/* Status */
+	public ErrorCode GetLastError()
+	{
+		return this.LastError;
+	}
+
+	/// <summary>
+	/// Checks room only for tables that would need a new row; an existing title, genre or year
+	/// needs none. LastError is reset first so a true result leaves no stale code.
+	/// </summary>
+	private bool CanAddContent(ContentInfo content)
+	{
+        this.LastError = default(ErrorCode);
+
+		if (!this.Contents.HasRoom())
+		{
+			this.LastError = ErrorCode.IDS_E_DATABASE_FULL;
+			return false;
+		}
+		ByteBlock titleBlock = new ByteBlock(239u);
+		titleBlock.a(content.b);
+		this.MapPrimary(titleBlock);
+		if (this.TitleIndex.Find(titleBlock) == 65535 && !this.TitleIndex.HasRoom())
+		{
+			this.LastError = ErrorCode.IDS_E_TITLE_DIC_FULL;
+			return false;
+		}
+		if (this.GenreTable.FindByValue((int)content.z()) == 65535 && !this.GenreTable.HasRoom())
+		{
+			this.LastError = ErrorCode.IDS_E_LABEL_DIC_FULL;
+			return false;
+		}
+		if (this.YearTable.FindByValue(content.aa()) == 65535 && !this.YearTable.HasRoom())
+		{
+			this.LastError = ErrorCode.IDS_E_ARTIST_DIC_FULL;
+			return false;
+		}
+		return true;
+	}
+
+	private bool CanAddPlayList()
+	{
+        this.LastError = default(ErrorCode);
+
+		if (!this.PlayLists.HasRoom())
+		{
+			this.LastError = ErrorCode.IDS_E_PLAYLIST_FULL;
+			return false;
+		}
+		if (!this.PlayListItems.HasRoom())
+		{
+			this.LastError = ErrorCode.IDS_E_PLAYLIST_TABLE_FULL;
+			return false;
+		}
+		return true;
+	}
+
+	/// <summary>
+	/// Capacities here bound every ushort handle; the keyword table is loaded before the playlist
+	/// tables are created.
+	/// </summary>
+	private void CreateTables()
+	{
+		this.Contents = new LinkTable(50000);
+        this.ContentIndex = new IdStringTable(50000, 68);
+        this.TitleIndex = new StringTable(5000, 239);
+		this.FileIndex = new IdStringTable(50000, 32);
+        this.ArtistIndex = new StringTable(20000, 31);
+		this.AlbumIndex = new StringTable(10000, 31);
+		this.KeywordTable = new MessageGroupTable(500);
+		this.GenreTable = new ShortIndexTable(200);
+		this.YearTable = new ShortIndexTable(6000);
+		this.LoadDefaultKeywords();
+		this.PlayLists = new PersonNameTable(1000);
+        this.PlayListItems = new RecordTable(1000);
+	}
+
+	private void ReleaseTables()
+	{
+		IDisposable iDisposable = this.Contents as IDisposable;
+		if (iDisposable != null)
+		{
+			iDisposable.Dispose();
+		}
+		IDisposable iDisposable2 = this.ContentIndex as IDisposable;
+		if (iDisposable2 != null)
+		{
+			iDisposable2.Dispose();
+		}
+		IDisposable iDisposable3 = this.TitleIndex as IDisposable;
+		if (iDisposable3 != null)
+		{
+			iDisposable3.Dispose();
+		}
+		IDisposable iDisposable4 = this.FileIndex as IDisposable;
+		if (iDisposable4 != null)
+		{
+			iDisposable4.Dispose();
+		}
+		IDisposable iDisposable5 = this.ArtistIndex as IDisposable;
+		if (iDisposable5 != null)
+		{
+			iDisposable5.Dispose();
+		}
+		IDisposable iDisposable6 = this.AlbumIndex as IDisposable;
+		if (iDisposable6 != null)
+		{
+			iDisposable6.Dispose();
+		}
+		IDisposable iDisposable7 = this.KeywordTable as IDisposable;
+		if (iDisposable7 != null)
+		{
+			iDisposable7.Dispose();
+		}
+		IDisposable iDisposable8 = this.GenreTable as IDisposable;
+		if (iDisposable8 != null)
+		{
+			iDisposable8.Dispose();
+		}
+		IDisposable iDisposable9 = this.YearTable as IDisposable;
+		if (iDisposable9 != null)
+		{
+			iDisposable9.Dispose();
+		}
+		IDisposable iDisposable10 = this.PlayLists as IDisposable;
+		if (iDisposable10 != null)
+		{
+			iDisposable10.Dispose();
+		}
+		IDisposable iDisposable11 = this.PlayListItems as IDisposable;
+		if (iDisposable11 != null)
+		{
+			iDisposable11.Dispose();
+		}
+	}
+
+	/// <summary>
+	/// Default keywords are added with 65535 as no owning content, and the table is sorted after
+	/// each add.
+	/// </summary>
+	private void LoadDefaultKeywords()
+	{
+		string[] keywords = Defaults.b;
+		for (int i = 0; i < keywords.Length; i++)
+		{
+			string value = keywords[i];
+			ByteBlock block = new ByteBlock(50u);
+			block.a(value);
+			this.KeywordTable.Add(block, 0, 65535);
+			this.KeywordTable.Sort();
+		}
+	}
+
+	/// <summary>
+	/// Sets the per-entry pass flag used by RebuildIndexes.
+	/// </summary>
+	private void MarkRelocations(ushort marker)
+	{
+		foreach (FileHeader current in this.Contents.Relocations)
+		{
+			current.Crc = marker;
+		}
+	}
+
+	/// <summary>
+	/// Remaps each byte in place through a 256-entry table.
+	/// </summary>
+	private void MapPrimary(ByteBlock block)
+	{
+		byte[] array = block.d();
+		for (int num = 0; num < array.Length; num++)
+		{
+			array[num] = this.ByteMapPrimary[(int)array[num]];
+		}
+	}
+
+	private void MapSecondary(ByteBlock block)
+	{
+		byte[] array = block.d();
+		for (int num = 0; num < array.Length; num++)
+		{
+			array[num] = this.ByteMapSecondary[(int)array[num]];
+		}
+	}
+
+	protected virtual void DisposeCore(bool disposing)
+	{
+		if (disposing)
+		{
+			this.ReleaseTables();
+		}
+	}
+
+	public void Dispose()
+	{
+		this.DisposeCore(true);
+		GC.SuppressFinalize(this);
+	}
+}

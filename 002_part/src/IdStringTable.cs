@@ -1,0 +1,388 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+
+/**
+ * @file ar9.cs
+ */
+
+public class IdStringTable : TableBase
+{
+	public List<SizedRecord> Strings;
+
+	public int KeyLength;
+
+	/**
+	 * Destructor
+	 */
+	private void ReleaseEntries()
+	{
+		System.IDisposable _disposable = this.Strings as System.IDisposable;
+		if (_disposable != null)
+		{
+			_disposable.Dispose();
+		}
+	}
+
+
+	/**
+	 * To load ID_STR file
+	 *
+	 * @param	br
+	 */
+	public uint Read(System.IO.BinaryReader br)
+	{
+		int v2;
+		this.Strings.Clear();
+		this.Count = 0;
+		uint v6 = base.Read(br);
+		v2 = 0;
+		if (v2 < this.Capacity)
+		{
+			do
+			{
+				// Each record is built with KeyLength, so KeyLength must be set before Read.
+				SizedRecord instance = new SizedRecord(this.KeyLength);
+				v6 = instance.ReadFrom(br) + v6;
+				this.Strings.Add(instance);
+				v2 = v2 + 1;
+			}
+			while (v2 < this.Capacity);
+		}
+		return v6;
+	}
+
+
+	/**
+	 * To store ID_STR file
+	 *
+	 * @param	bw
+	 */
+	public uint Write(System.IO.BufferedStream bw)
+	{
+		uint v4 = base.Write(bw);
+		List<SizedRecord>.Enumerator enumerator = this.Strings.GetEnumerator();
+		if (enumerator.MoveNext())
+		{
+			do
+			{
+				v4 = enumerator.Current.WriteTo(bw) + v4;
+			}
+			while (enumerator.MoveNext());
+		}
+		return v4;
+	}
+
+
+	/**
+	 * To clear the table
+	 */
+	public void Clear()
+	{
+		this.Strings.Clear();
+		this.Count = 0;
+	}
+
+
+	/**
+	 * To add a record to the end of this table (name and value)
+	 *
+	 * @param	nameN
+	 * @param	nameS
+	 * @param	sNum
+	 *
+	 * @return	the index of the record and the change of the count
+	 */
+	public Slot Add(ByteBlock nameN, ByteBlock nameS, short sNum)
+	{
+		Slot vRet = new Slot();
+		// Nothing is added when nameS tests true under g, and the returned slot then keeps 65535
+		// and a change of 0.
+		if (!nameS.g())
+		{
+			// The new record goes into the first slot after the used ones, so Count must be below
+			// Capacity.
+			vRet.Index = (ushort)this.Count;
+			this.Strings[(int)vRet.Index].PrimaryBlock.c(nameN);
+			this.Strings[(int)vRet.Index].SecondaryBlock.c(SortKeyBuilder.BuildSortKey(nameN, this.KeyLength));
+			this.Strings[(int)vRet.Index].Index = sNum;
+			this.Strings[(int)vRet.Index].TrailerBlock.c(nameS);
+			this.Count = this.Count + 1;
+			// Sorting moves the record, so its final position is looked up again by its id.
+			this.InsertionSort();
+			// If sNum is duplicated, FindById returns the first match, which may not be the record
+			// just added.
+			vRet.Index = this.FindById((int)sNum);
+			vRet.Change = 1;
+		}
+		return vRet;
+	}
+
+
+	/**
+	 * To add a record to the end of this table (name is a normal string)
+	 *
+	 * @param	strName
+	 * @param	sNum
+	 *
+	 * @return	the index of the record and the change of the count
+	 */
+	public Slot Add(ByteBlock strName, short sNum)
+	{
+		Slot vRet = new Slot();
+		if (!strName.g())
+		{
+			vRet.Index = (ushort)this.Count;
+			this.Strings[(int)vRet.Index].PrimaryBlock.c(strName);
+			this.Strings[(int)vRet.Index].SecondaryBlock.c(SortKeyBuilder.BuildSortKey(strName, this.KeyLength));
+			this.Strings[(int)vRet.Index].Index = sNum;
+			this.Count = this.Count + 1;
+			this.InsertionSort();
+			vRet.Index = this.FindById((int)sNum);
+			vRet.Change = 1;
+		}
+		return vRet;
+	}
+
+
+	/**
+	 * To add a record to the end of this table (name and value) without sorting.
+	 *
+	 * @param	nameN
+	 * @param	nameS
+	 *
+	 * @return	the index of the record and the change of the count
+	 */
+	public Slot Add(ByteBlock nameN, ByteBlock nameS, ushort sNum)
+	{
+		// The unsorted overloads differ only in taking sNum as ushort; a short argument picks the
+		// sorting overload instead.
+		Slot vRet = new Slot();
+		if (!nameS.g())
+		{
+			// No sort is done here, so the caller must sort once after a bulk load.
+			vRet.Index = (ushort)this.Count;
+			this.Strings[(int)vRet.Index].PrimaryBlock.c(nameN);
+			this.Strings[(int)vRet.Index].SecondaryBlock.c(SortKeyBuilder.BuildSortKey(nameN, this.KeyLength));
+			this.Strings[(int)vRet.Index].TrailerBlock.c(nameS);
+			this.Count = this.Count + 1;
+			vRet.Change = 1;
+			this.Strings[(int)vRet.Index].Index = sNum;
+		}
+		return vRet;
+	}
+
+
+	/**
+	 * To add a record to the end of this table (name is a normal string) without sorting.
+	 *
+	 * @param	strName
+	 *
+	 * @return	the index of the record and the change of the count
+	 */
+	public Slot Add(ByteBlock strName, ushort sNum)
+	{
+		Slot vRet = new Slot();
+		if (!strName.g())
+		{
+			vRet.Index = (ushort)this.Count;
+			this.Strings[(int)vRet.Index].PrimaryBlock.c(strName);
+			this.Strings[(int)vRet.Index].SecondaryBlock.c(SortKeyBuilder.BuildSortKey(strName, this.KeyLength));
+			this.Count = this.Count + 1;
+			vRet.Change = 1;
+			this.Strings[(int)vRet.Index].Index = sNum;
+		}
+		return vRet;
+	}
+
+
+	/**
+	 * To delete the record of the table
+	 *
+	 * @param	usIndex
+	 *
+	 * @return	the index of the record and the change of the count
+	 */
+	public Slot Remove(ushort usIndex)
+	{
+		Slot vRet = new Slot();
+		// Removing an empty record or 65535 is a no-op that returns the default slot.
+		if ((usIndex != 65535) && (!this.Strings[(int)usIndex].PrimaryBlock.g()))
+		{
+			// The id is set to -1 so FindById no longer matches the cleared record.
+			this.Strings[(int)usIndex].Index = -1;
+			this.Strings[(int)usIndex].PrimaryBlock.a("");
+			this.Strings[(int)usIndex].SecondaryBlock.a("");
+			this.Strings[(int)usIndex].TrailerBlock.a("");
+			this.Count = this.Count - 1;
+			// After sorting, empty records end up after the used ones, so the next Add can write
+			// at index Count.
+			this.InsertionSort();
+			vRet.Index = usIndex;
+			vRet.Change = -1;
+		}
+		return vRet;
+	}
+
+
+	/**
+	 * To return the name string
+	 *
+	 * @param	usIndex
+	 *
+	 * @return	The name of an array value
+	 */
+	public ByteBlock GetKey(ushort usIndex)
+	{
+		if (usIndex == 65535)
+		{
+			// A blank key of the table's width is returned for the 65535 marker instead of
+			// indexing the list.
+			return new ByteBlock((uint)this.KeyLength);
+		}
+		return this.Strings[(int)usIndex].PrimaryBlock;
+	}
+
+
+	/**
+	 * To return the value string
+	 *
+	 * @param	usIndex
+	 *
+	 * @return	An element of the array
+	 */
+	public ByteBlock GetValue(ushort usIndex)
+	{
+		if (usIndex == 65535)
+		{
+			return new ByteBlock((uint)this.KeyLength);
+		}
+		return this.Strings[(int)usIndex].TrailerBlock;
+	}
+
+
+	/**
+	 * To return sId
+	 *
+	 * @param	usIndex
+	 *
+	 * @return	sId
+	 */
+	public ushort GetPriority(ushort usIndex)
+	{
+		// The stored short is cast to ushort, so an id of -1 reads as 65535.
+		return (ushort)this.Strings[(int)usIndex].Index;
+	}
+
+
+	/**
+	 * To normalize table
+	 */
+	public void Sort()
+	{
+		this.Strings.Sort();
+	}
+
+
+	/**
+	 * This function does insertion sort.
+	 */
+	private void InsertionSort()
+	{
+		int i;
+		int v3;
+		int v4;
+		SizedRecord instance;
+		string strText;
+		try
+		{
+			i = 1;
+			// The whole capacity is scanned, not just Count, because cleared records can sit
+			// between used ones.
+			while (i < this.Capacity)
+			{
+				instance = this.Strings[i];
+				v3 = i;
+				// An empty record is not moved here; it is only moved right when a used record
+				// passes it.
+				if (instance.PrimaryBlock.g())
+				{
+					this.Strings[i] = instance;
+				}
+				else
+				{
+					while (v3 >= 1)
+					{
+						v4 = v3 - 1;
+						// The scan stops at the first used record whose sort key is not greater,
+						// which keeps equal keys in insertion order.
+						if (!this.Strings[v4].PrimaryBlock.g() && (this.Strings[v4].SecondaryBlock.h(instance.SecondaryBlock) <= 0))
+						{
+							break;
+						}
+						else
+						{
+							this.Strings[v3] = this.Strings[v4];
+							v3 = v4;
+						}
+					}
+					this.Strings[v3] = instance;
+				}
+				i = i + 1;
+			}
+		}
+		catch (System.Exception _exception)
+		{
+			strText = "A fatal error occurred.\n";
+			strText += _exception.Message;
+			System.Windows.Forms.MessageBox.Show(strText, "IDStrTable::Sort Error");
+		}
+	}
+
+
+	/**
+	 * To return index of the specified sId
+	 *
+	 * @param	iId
+	 *
+	 * @return	Index of the specified sId
+	 */
+	private ushort FindById(int iId)
+	{
+		int v2 = 0;
+		List<SizedRecord>.Enumerator enumerator = this.Strings.GetEnumerator();
+		while (enumerator.MoveNext())
+		{
+			if (enumerator.Current.Index == iId)
+			{
+				return (ushort)v2;
+			}
+			v2 = v2 + 1;
+		}
+		return 65535;
+	}
+
+
+	/**
+	 * This method is called by the public Dispose().
+	 *
+	 * @param	placeholder
+	 */
+	protected override void Dispose4([MarshalAs(UnmanagedType.U1)] bool placeholder)
+	{
+		if (placeholder)
+		{
+			try
+			{
+				this.ReleaseEntries();
+				return;
+			}
+			finally
+			{
+				base.Dispose4(true);
+			}
+		}
+		base.Dispose4(false);
+	}
+}

@@ -1,0 +1,398 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+/**
+ * @file wh_ah.cs
+ */
+
+public class LinkTable : TableBase
+{
+	public List<FileHeader> Relocations;
+
+
+	/**
+	 * Destructor
+	 */
+	private void ReleaseEntries()
+	{
+		IDisposable _disposable = this.Relocations as IDisposable;
+		if (_disposable != null)
+		{
+			_disposable.Dispose();
+		}
+	}
+
+
+	/**
+	 * To load the table
+	 *
+	 * @param	br
+	 */
+	public uint Read(System.IO.BinaryReader br)
+	{
+		int v2;
+		// The list is cleared first so that a second Read does not append to old records.
+		this.Relocations.Clear();
+		this.Count = 0;
+		uint v6 = base.Read(br);
+		v2 = 0;
+		// Capacity records are read whatever the header count says; unused slots are stored in the
+		// file as well.
+		if (v2 < this.Capacity)
+		{
+			do
+			{
+				FileHeader entry = new FileHeader();
+				// Each record's checksum share is added to the header sum.
+				v6 = entry.ReadFrom(br) + v6;
+				this.Relocations.Add(entry);
+				v2 = v2 + 1;
+			}
+			while (v2 < this.Capacity);
+		}
+		return v6;
+	}
+
+
+	/**
+	 * To store the table
+	 *
+	 * @param	bw
+	 */
+	public uint Write(System.IO.BufferedStream bw)
+	{
+		uint v4 = base.Write(bw);
+		List<FileHeader>.Enumerator enumerator = this.Relocations.GetEnumerator();
+		if (enumerator.MoveNext())
+		{
+			do
+			{
+				v4 = enumerator.Current.WriteTo(bw) + v4;
+			}
+			while (enumerator.MoveNext());
+		}
+		return v4;
+	}
+
+
+	/**
+	 * To clear the table
+	 */
+	public void Clear()
+	{
+		this.Relocations.Clear();
+		this.Count = 0;
+	}
+
+
+	/**
+	 * To set the record at the given index
+	 *
+	 * @param	recSrc
+	 * @param	uiChapter
+	 * @param	usSvyoCode
+	 *
+	 * @return	the index of the record and the change of the count
+	 */
+	public Slot SetEntry(RemapSet recSrc, uint uiChapter, ushort usSvyoCode)
+	{
+		Slot vRet = new Slot();
+		// The record at usSvyoCode is overwritten in place; the index must already be below
+		// Capacity.
+		this.Relocations[(int)usSvyoCode].Tag = uiChapter;
+		this.Relocations[(int)usSvyoCode].Width = recSrc.PrimaryHandle.Index;
+		this.Relocations[(int)usSvyoCode].Height = recSrc.SecondaryHandle.Index;
+		// Group goes to Depth, which Relocate and ExcludeSharedHandles never touch.
+		this.Relocations[(int)usSvyoCode].Depth = recSrc.Group;
+		this.Relocations[(int)usSvyoCode].Flags = recSrc.TertiaryHandle.Index;
+		this.Relocations[(int)usSvyoCode].Reserved = recSrc.QuaternaryHandle.Index;
+		this.Relocations[(int)usSvyoCode].Offset = recSrc.QuinaryHandle.Index;
+		this.Relocations[(int)usSvyoCode].Length = recSrc.SenaryHandle.Index;
+		this.Relocations[(int)usSvyoCode].Extra = recSrc.SeptenaryHandle.Index;
+		this.Relocations[(int)usSvyoCode].Version = recSrc.OctonaryHandle.Index;
+		// Count is raised even if that slot was already in use, so callers should pass a free
+		// index such as one from FindUnusedIndex.
+		this.Count = this.Count + 1;
+		vRet.Index = usSvyoCode;
+		vRet.Change = 1;
+		return vRet;
+	}
+
+
+	/**
+	 * To delete the record of the table
+	 *
+	 * @param	recSrc
+	 * @param	usSvyoCode
+	 */
+	public void RemoveEntry(RemapSet recSrc, ushort usSvyoCode)
+	{
+		// The handles must be copied out before they are cleared, otherwise the shared-handle
+		// check and the later remap would see reset values.
+		this.ExtractEntry(recSrc, usSvyoCode);
+		// Any handle another record still uses is set to 65535 so the caller does not delete the
+		// entry it points to.
+		this.ExcludeSharedHandles(recSrc, usSvyoCode);
+		this.Relocations[(int)usSvyoCode].ResetDefaults();
+		this.Count = this.Count - 1;
+	}
+
+
+	/**
+	 * To copy the handles of a record into the remap set
+	 *
+	 * @param	recSrc
+	 * @param	usSvyoCode
+	 */
+	public void ExtractEntry(RemapSet recSrc, ushort usSvyoCode)
+	{
+		recSrc.PrimaryHandle.Index = this.Relocations[(int)usSvyoCode].Width;
+		recSrc.SecondaryHandle.Index = this.Relocations[(int)usSvyoCode].Height;
+		recSrc.TertiaryHandle.Index = this.Relocations[(int)usSvyoCode].Flags;
+		recSrc.QuaternaryHandle.Index = this.Relocations[(int)usSvyoCode].Reserved;
+		recSrc.QuinaryHandle.Index = this.Relocations[(int)usSvyoCode].Offset;
+		recSrc.SenaryHandle.Index = this.Relocations[(int)usSvyoCode].Length;
+		recSrc.SeptenaryHandle.Index = this.Relocations[(int)usSvyoCode].Extra;
+		recSrc.OctonaryHandle.Index = this.Relocations[(int)usSvyoCode].Version;
+	}
+
+
+	/**
+	 * To return the tag of the record
+	 *
+	 * @param	usSvyoCode
+	 */
+	public uint GetAddress(ushort usSvyoCode)
+	{
+		return this.Relocations[(int)usSvyoCode].Tag;
+	}
+
+
+	/**
+	 * To shift the handles of all records by the remap set
+	 *
+	 * @param	recSrc
+	 */
+	public void Relocate(RemapSet recSrc)
+	{
+		FileHeader entry;
+		ushort v2;
+		ushort v3;
+		ushort v4;
+		ushort v5;
+		ushort v6;
+		ushort v7;
+		ushort v8;
+		Slot lpvcA;
+		Slot v10;
+		Slot v11;
+		Slot v12;
+		Slot v13;
+		Slot v14;
+		Slot v15;
+		Slot v16;
+		List<FileHeader>.Enumerator enumerator = this.Relocations.GetEnumerator();
+		if (enumerator.MoveNext())
+		{
+			do
+			{
+				entry = enumerator.Current;
+				v16 = recSrc.PrimaryHandle;
+				v2 = entry.Width;
+				// Only handles at or above the changed index are moved; 65535 means unset and is
+				// never shifted.
+				if ((v2 >= v16.Index) && (v2 != 65535))
+				{
+					// For example, with Index 10 and Change -1 after a removal, a handle of 12
+					// becomes 11 and a handle of 9 is unchanged.
+					entry.Width = (ushort)(v16.Change + v2);
+				}
+				v15 = recSrc.SecondaryHandle;
+				v3 = entry.Height;
+				if ((v3 >= v15.Index) && (v3 != 65535))
+				{
+					entry.Height = (ushort)(v15.Change + v3);
+				}
+				v14 = recSrc.TertiaryHandle;
+				v4 = entry.Flags;
+				if ((v4 >= v14.Index) && (v4 != 65535))
+				{
+					entry.Flags = (ushort)(v14.Change + v4);
+				}
+				v13 = recSrc.QuaternaryHandle;
+				v5 = entry.Reserved;
+				if ((v5 >= v13.Index) && (v5 != 65535))
+				{
+					entry.Reserved = (ushort)(v13.Change + v5);
+				}
+				v12 = recSrc.QuinaryHandle;
+				v6 = entry.Offset;
+				if ((v6 >= v12.Index) && (v6 != 65535))
+				{
+					entry.Offset = (ushort)(v12.Change + v6);
+				}
+				v11 = recSrc.SenaryHandle;
+				v7 = entry.Length;
+				if ((v7 >= v11.Index) && (v7 != 65535))
+				{
+					entry.Length = (ushort)(v11.Change + v7);
+				}
+				v10 = recSrc.SeptenaryHandle;
+				v8 = entry.Extra;
+				if ((v8 >= v10.Index) && (v8 != 65535))
+				{
+					entry.Extra = (ushort)(v10.Change + v8);
+				}
+				lpvcA = recSrc.OctonaryHandle;
+				ushort v9 = entry.Version;
+				if ((v9 >= lpvcA.Index) && (v9 != 65535))
+				{
+					entry.Version = (ushort)(lpvcA.Change + v9);
+				}
+			}
+			while (enumerator.MoveNext());
+		}
+	}
+
+
+	/**
+	 * To clamp the tags to the upper limit
+	 */
+	public void ClampAddresses()
+	{
+		uint v2;
+		FileHeader entry;
+		List<FileHeader>.Enumerator enumerator = this.Relocations.GetEnumerator();
+		if (enumerator.MoveNext())
+		{
+			do
+			{
+				entry = enumerator.Current;
+				v2 = entry.Tag;
+				// uint.MaxValue marks an unset tag and is left as is; other tags are limited to
+				// 2699925.
+				if ((v2 != uint.MaxValue) && (v2 > 2699925u))
+				{
+					entry.Tag = 2699925u;
+				}
+			}
+			while (enumerator.MoveNext());
+		}
+	}
+
+
+	/**
+	 * To return the index of the first unused record
+	 *
+	 * @return	the index of the first unused record, or 65535 if there is none
+	 */
+	public ushort FindUnusedIndex()
+	{
+		ushort v2 = 0;
+		List<FileHeader>.Enumerator enumerator = this.Relocations.GetEnumerator();
+		while (enumerator.MoveNext())
+		{
+			// A Width of 65535 marks an unused record, the state these records start in.
+			if (enumerator.Current.Width == 65535)
+			{
+				return v2;
+			}
+			v2 = (ushort)(v2 + 1u);
+		}
+		return 65535;
+	}
+
+
+	/**
+	 * To exclude the handles that other records still use
+	 *
+	 * @param	recSrc
+	 * @param	usSvyoCode
+	 */
+	private void ExcludeSharedHandles(RemapSet recSrc, ushort usSvyoCode)
+	{
+		FileHeader entry;
+		ushort v2 = 0;
+		Slot lpvcA;
+		List<FileHeader>.Enumerator enumerator = this.Relocations.GetEnumerator();
+		if (enumerator.MoveNext())
+		{
+			do
+			{
+				entry = enumerator.Current;
+				// The record being removed is skipped, so only other records can keep a handle
+				// alive.
+				if (v2 != usSvyoCode)
+				{
+					lpvcA = recSrc.PrimaryHandle;
+					if (entry.Width == lpvcA.Index)
+					{
+						lpvcA.Index = 65535;
+					}
+					lpvcA = recSrc.SecondaryHandle;
+					if (entry.Height == lpvcA.Index)
+					{
+						lpvcA.Index = 65535;
+					}
+					lpvcA = recSrc.TertiaryHandle;
+					if (entry.Flags == lpvcA.Index)
+					{
+						lpvcA.Index = 65535;
+					}
+					lpvcA = recSrc.QuaternaryHandle;
+					if (entry.Reserved == lpvcA.Index)
+					{
+						lpvcA.Index = 65535;
+					}
+					lpvcA = recSrc.QuinaryHandle;
+					if (entry.Offset == lpvcA.Index)
+					{
+						lpvcA.Index = 65535;
+					}
+					lpvcA = recSrc.SenaryHandle;
+					if (entry.Length == lpvcA.Index)
+					{
+						lpvcA.Index = 65535;
+					}
+					lpvcA = recSrc.SeptenaryHandle;
+					if (entry.Extra == lpvcA.Index)
+					{
+						lpvcA.Index = 65535;
+					}
+					lpvcA = recSrc.OctonaryHandle;
+					if (entry.Version == lpvcA.Index)
+					{
+						lpvcA.Index = 65535;
+					}
+				}
+				v2 = (ushort)(v2 + 1u);
+			}
+			while (enumerator.MoveNext());
+		}
+	}
+
+
+	/**
+	 * This method is called by the public Dispose().
+	 *
+	 * @param	placeholder
+	 */
+	protected override void Dispose4([MarshalAs(UnmanagedType.U1)] bool placeholder)
+	{
+		// Releasing the list is inside try, so the base disposal still runs if that throws.
+		if (placeholder)
+		{
+			try
+			{
+				this.ReleaseEntries();
+				return;
+			}
+			finally
+			{
+				base.Dispose4(true);
+			}
+		}
+		base.Dispose4(false);
+	}
+}

@@ -1,0 +1,326 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+
+/**
+ * @file xi.cs
+ */
+
+public class MessageGroupTable : TableBase
+{
+	public List<NamedRecord> Groups;
+
+
+	/**
+	 * Destructor
+	 */
+	private void ReleaseEntries()
+	{
+		IDisposable _disposable = this.Groups as IDisposable;
+		if (_disposable != null)
+		{
+			_disposable.Dispose();
+		}
+	}
+
+
+	/**
+	 * To load MG file
+	 *
+	 * @param	br
+	 */
+	public uint Read(System.IO.BinaryReader br)
+	{
+		int v2;
+		this.Groups.Clear();
+		this.Count = 0;
+		uint v6 = base.Read(br);
+		v2 = 0;
+		if (v2 < this.Capacity)
+		{
+			do
+			{
+				NamedRecord instance = new NamedRecord();
+				v6 = instance.ReadFrom(br) + v6;
+				this.Groups.Add(instance);
+				v2 = v2 + 1;
+			}
+			while (v2 < this.Capacity);
+		}
+		return v6;
+	}
+
+
+	/**
+	 * To store MG file
+	 *
+	 * @param	bw
+	 */
+	public uint Write(System.IO.BufferedStream bw)
+	{
+		uint v4 = base.Write(bw);
+		List<NamedRecord>.Enumerator enumerator = this.Groups.GetEnumerator();
+		if (enumerator.MoveNext())
+		{
+			do
+			{
+				v4 = enumerator.Current.WriteTo(bw) + v4;
+			}
+			while (enumerator.MoveNext());
+		}
+		return v4;
+	}
+
+
+	/**
+	 * To clear the table
+	 */
+	public void Clear()
+	{
+		this.Groups.Clear();
+		this.Count = 0;
+	}
+
+
+	/**
+	 * To add a record to the end of this table
+	 *
+	 * @param	name
+	 * @param	size
+	 *
+	 * @return		the index of the record and the change of the count
+	 */
+	public Slot Add(ByteBlock name, short size)
+	{
+		Slot vRet = new Slot();
+		if (!name.g())
+		{
+			// Group names always use a 50-byte block, matching the key width in SortRecord.
+			ByteBlock instance = new ByteBlock(50u);
+			int iVar;
+			instance.c(name);
+			ushort v7 = this.Find(instance);
+			vRet.Index = v7;
+			// An existing name returns its index with a change of 0.
+			if (v7 == 65535)
+			{
+				iVar = this.Count;
+				// Adding to a full table returns 65535.
+				if (iVar < this.Capacity)
+				{
+					ushort v6 = (ushort)iVar;
+					vRet.Index = v6;
+					this.Groups[(int)v6].NameBlock.c(instance);
+					this.Groups[(int)vRet.Index].DataBlock.c(SortKeyBuilder.BuildSortKey(instance, 50));
+					this.Groups[(int)vRet.Index].Code = size;
+					this.Count = this.Count + 1;
+					this.InsertionSort();
+					vRet.Index = this.Find(instance);
+					vRet.Change = 1;
+				}
+			}
+		}
+		return vRet;
+	}
+
+
+	/**
+	 * To add a record to the end of this table without sorting,
+	 * or to set the sub index of an existing record.
+	 *
+	 * @param	name
+	 * @param	size
+	 * @param	iIndex
+	 *
+	 * @return	the index of the record and the change of the count
+	 */
+	public Slot Add(ByteBlock name, short size, ushort iIndex)
+	{
+		Slot vRet = new Slot();
+		if (!name.g())
+		{
+			ByteBlock instance = new ByteBlock(50u);
+			ushort v7;
+			instance.c(name);
+			v7 = this.Find(instance);
+			vRet.Index = v7;
+			// Unlike the sorting overload, this does not check Capacity before writing at Count.
+			if (v7 == 65535)
+			{
+				ushort v6 = (ushort)this.Count;
+				vRet.Index = v6;
+				this.Groups[(int)v6].NameBlock.c(instance);
+				this.Groups[(int)vRet.Index].DataBlock.c(SortKeyBuilder.BuildSortKey(instance, 50));
+				this.Groups[(int)vRet.Index].Code = size;
+				this.Count = this.Count + 1;
+				vRet.Change = 1;
+				this.Groups[(int)vRet.Index].Extra = iIndex;
+			}
+			else
+			{
+				// For an existing name only the sub index is updated, and the change stays 0.
+				this.Groups[(int)v7].Extra = iIndex;
+			}
+		}
+		return vRet;
+	}
+
+
+	/**
+	 * To delete the record of the table
+	 *
+	 * @param	usIndex
+	 *
+	 * @return	the index of the record and the change of the count
+	 */
+	public Slot Remove(ushort usIndex)
+	{
+		Slot vRet = new Slot();
+		// A record with Code 0 is treated as already removed, so removing it again changes
+		// nothing.
+		if ((usIndex != 65535) && (this.Groups[(int)usIndex].Code != 0) && (!this.Groups[(int)usIndex].NameBlock.g()))
+		{
+			this.Groups[(int)usIndex].NameBlock.a("");
+			this.Groups[(int)usIndex].DataBlock.a("");
+			// Code is zeroed so the Remove check above rejects this slot until it is reused.
+			this.Groups[(int)usIndex].Code = 0;
+			this.Count = this.Count - 1;
+			this.InsertionSort();
+			vRet.Index = usIndex;
+			vRet.Change = -1;
+		}
+		return vRet;
+	}
+
+
+	/**
+	 * To return the name of the record
+	 *
+	 * @param	usIndex
+	 *
+	 * @return	An element of the array
+	 */
+	public ByteBlock GetKey(ushort usIndex)
+	{
+		if (usIndex == 65535)
+		{
+			return new ByteBlock(50u);
+		}
+		return this.Groups[(int)usIndex].NameBlock;
+	}
+
+
+	/**
+	 * To return the sub index of the record
+	 *
+	 * @param	usIndex
+	 *
+	 * @return	the sub index
+	 */
+	public ushort GetSubIndex(ushort usIndex)
+	{
+		return this.Groups[(int)usIndex].Extra;
+	}
+
+
+	/**
+	 * To normalize table
+	 */
+	public void Sort()
+	{
+		this.Groups.Sort();
+	}
+
+
+	/**
+	 * This function does insertion sort.
+	 */
+	private void InsertionSort()
+	{
+		int i;
+		int v3;
+		int v4;
+		string strText;
+		try
+		{
+			i = 1;
+			while (i < this.Capacity)
+			{
+				NamedRecord instance = this.Groups[i];
+				v3 = i;
+				while (v3 >= 1)
+				{
+					v4 = v3 - 1;
+					// A record whose name tests true under g is never moved; others move past
+					// larger keys and past such records.
+					if((this.Groups[v4].DataBlock.h(instance.DataBlock) <= 0) && !this.Groups[v4].NameBlock.g() || instance.NameBlock.g())
+					{
+						break;
+					}
+					else
+					{
+						this.Groups[v3] = this.Groups[v4];
+						v3 = v4;
+					}
+				}
+				this.Groups[v3] = instance;
+				i = i + 1;
+			}
+		}
+		catch (System.Exception _exception)
+		{
+			strText = "A fatal error occurred.\n";
+			strText += _exception.Message;
+			System.Windows.Forms.MessageBox.Show(strText, "MGTable::Sort Error");
+		}
+	}
+
+
+	/**
+	 * To search the record with the specified name
+	 *
+	 * @param	name
+	 *
+	 * @return	Index of the record, or 65535 if there is none
+	 */
+	private ushort Find(ByteBlock name)
+	{
+		ushort iVar = 0;
+		List<NamedRecord>.Enumerator enumerator = this.Groups.GetEnumerator();
+		while (enumerator.MoveNext())
+		{
+			// Names are matched through a(name, true), the same comparison SortRecord uses as a
+			// tie-breaker.
+			if (enumerator.Current.NameBlock.a(name, true) == 0)
+			{
+				return iVar;
+			}
+			iVar = (ushort)(iVar + 1u);
+		}
+		return 65535;
+	}
+
+
+	/**
+	 * This method is called by the public Dispose().
+	 *
+	 * @param	placeholder
+	 */
+	protected override void Dispose4([MarshalAs(UnmanagedType.U1)] bool placeholder)
+	{
+		if (placeholder)
+		{
+			try
+			{
+				this.ReleaseEntries();
+				return;
+			}
+			finally
+			{
+				base.Dispose4(true);
+			}
+		}
+		base.Dispose4(false);
+	}
+}

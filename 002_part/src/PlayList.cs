@@ -1,0 +1,29 @@
+using System;
+
+/// <summary>
+/// Playlist value holder; an Id of 65535 means it has not been given a slot yet.
+/// </summary>
+public class PlayList : IDisposable
+{
+	/* Instance Variables */
+	public ushort Id;
+	public ByteBlock Title;
+	public ByteBlock Entries;
+
+	public PlayList()
+	{
+		this.Id = 65535;
+		this.Title = new ByteBlock();
+		this.Entries = new ByteBlock();
+	}
+
+	protected virtual void DisposeCore(bool disposing)
+	{
+	}
+
+	public void Dispose()
+	{
+		this.DisposeCore(true);
+		GC.SuppressFinalize(this);
+	}
+}

@@ -1,0 +1,260 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+/**
+ * @file v9.cs
+ */
+
+public class ShortIndexTable : TableBase
+{
+	public List<SmallRecord> Indexes;
+
+
+	/**
+	 * Destructor
+	 */
+	private void ReleaseEntries()
+	{
+		IDisposable _disposable = this.Indexes as IDisposable;
+		if (_disposable != null)
+		{
+			_disposable.Dispose();
+		}
+	}
+
+
+	/**
+	 * To load the table
+	 *
+	 * @param	br
+	 */
+	public uint Read(System.IO.BinaryReader br)
+	{
+		int v2;
+		this.Indexes.Clear();
+		this.Count = 0;
+		uint v6 = base.Read(br);
+		v2 = 0;
+		if (v2 < this.Capacity)
+		{
+			do
+			{
+				SmallRecord v = new SmallRecord();
+				v6 = v.ReadFrom(br) + v6;
+				this.Indexes.Add(v);
+				v2 = v2 + 1;
+			}
+			while (v2 < this.Capacity);
+		}
+		return v6;
+	}
+
+
+	/**
+	 * To store the table
+	 *
+	 * @param	bw
+	 */
+	public uint Write(System.IO.BufferedStream bw)
+	{
+		uint v4 = base.Write(bw);
+		List<SmallRecord>.Enumerator enumerator = this.Indexes.GetEnumerator();
+		if (enumerator.MoveNext())
+		{
+			do
+			{
+				v4 = enumerator.Current.WriteTo(bw) + v4;
+			}
+			while (enumerator.MoveNext());
+		}
+		return v4;
+	}
+
+
+	/**
+	 * To clear the table
+	 */
+	public void Clear()
+	{
+		this.Indexes.Clear();
+		this.Count = 0;
+	}
+
+
+	/**
+	 * To add a record to the end of this table
+	 *
+	 * @param	isPi
+	 *
+	 * @return	the index of the record and the change of the count
+	 */
+	public Slot Add(short isPi)
+	{
+		Slot vRet = new Slot();
+		ushort v4;
+		ushort v5;
+		// -1 is the empty marker for Kind, so it is never stored as a value.
+		if (isPi == -1)
+		{
+			return vRet;
+		}
+		v5 = this.FindByValue((int)isPi);
+		vRet.Index = v5;
+		// Existing values return their index with a change of 0, so each value appears only once.
+		if (v5 == 65535)
+		{
+			v4 = (ushort)this.Count;
+			this.Indexes[(int)v4].Kind = isPi;
+			this.Count = this.Count + 1;
+			// List.Sort reorders the records by SmallRecord's comparison, so the position is found
+			// again.
+			this.Indexes.Sort();
+			vRet.Index = this.FindByValue((int)isPi);
+			vRet.Change = 1;
+		}
+		return vRet;
+	}
+
+
+	/**
+	 * To add a record to the end of this table
+	 *
+	 * @param	isPi
+	 * @param	seq
+	 *
+	 * @return	the index of the record and the change of the count
+	 */
+	public Slot Add(short isPi, ushort seq)
+	{
+		Slot vRet = new Slot();
+		ushort v5;
+		ushort usIndex;
+		if (isPi == -1)
+		{
+			return vRet;
+		}
+		v5 = this.FindByValue((int)isPi);
+		vRet.Index = v5;
+		// This overload does not sort and does not check Capacity; the caller must sort later.
+		if (v5 == 65535)
+		{
+			usIndex = (ushort)this.Count;
+			vRet.Index = usIndex;
+			this.Indexes[(int)usIndex].Kind = isPi;
+			this.Count = this.Count + 1;
+			vRet.Change = 1;
+			this.Indexes[(int)vRet.Index].Index = seq;
+		}
+		return vRet;
+	}
+
+
+	/**
+	 * To delete the record of the table
+	 *
+	 * @param	usIndex
+	 *
+	 * @return	the index of the record and the change of the count
+	 */
+	public Slot Remove(ushort usIndex)
+	{
+		Slot vRet = new Slot();
+		if (usIndex != 65535)
+		{
+			// Kind -1 marks the record as empty before the sort moves it.
+			this.Indexes[(int)usIndex].Kind = -1;
+			this.Count = this.Count - 1;
+			this.Indexes.Sort();
+			vRet.Index = usIndex;
+			vRet.Change = -1;
+		}
+		return vRet;
+	}
+
+
+	/**
+	 * To return isPi
+	 *
+	 * @param	usIndex
+	 *
+	 * @return	isPi
+	 */
+	public short GetValue(ushort usIndex)
+	{
+		if (usIndex == 65535)
+		{
+			// 65535 maps to -1, the same empty marker Remove writes.
+			return -1;
+		}
+		return this.Indexes[(int)usIndex].Kind;
+	}
+
+
+	/**
+	 * To return seq
+	 *
+	 * @param	usIndex
+	 *
+	 * @return	seq
+	 */
+	public ushort GetLink(ushort usIndex)
+	{
+		return this.Indexes[(int)usIndex].Index;
+	}
+
+
+	/**
+	 * To normalize table
+	 */
+	public void Sort()
+	{
+		this.Indexes.Sort();
+	}
+
+
+	/**
+	 * To search the table
+	 *
+	 * @param	isPi
+	 *
+	 * @return	Index of the record, or 65535 if there is none
+	 */
+	public ushort FindByValue(int isPi)
+	{
+		ushort v2 = 0;
+		List<SmallRecord>.Enumerator enumerator = this.Indexes.GetEnumerator();
+		while (enumerator.MoveNext())
+		{
+			if (enumerator.Current.Kind == isPi)
+			{
+				return v2;
+			}
+			v2 = (ushort)(v2 + 1u);
+		}
+		return 65535;
+	}
+
+
+	/**
+	 * This method is called by the public Dispose().
+	 *
+	 * @param	placeholder
+	 */
+	protected override void Dispose4([MarshalAs(UnmanagedType.U1)] bool placeholder)
+	{
+		if (placeholder)
+		{
+			try
+			{
+				this.ReleaseEntries();
+				return;
+			}
+			finally
+			{
+				base.Dispose4(true);
+			}
+		}
+		base.Dispose4(false);
+	}
+}

@@ -1,0 +1,94 @@
+using System;
+using System.IO;
+
+/// <summary>
+/// 36-byte record: swapped Type and Count, 31 payload bytes and a 1-byte Status.
+/// </summary>
+public class ShortRecord : IComparable<ShortRecord>, IDisposable
+{
+	public short Type;
+	public short Count;
+	public ByteBlock Payload;
+	public byte Status;
+
+	public ShortRecord()
+	{
+		Type = -1;
+		Payload = new ByteBlock(31u);
+	}
+
+	public uint ReadFrom(BinaryReader reader)
+	{
+		Type = ByteOrder.Swap(reader.ReadInt16());
+		Count = ByteOrder.Swap(reader.ReadInt16());
+		byte[] array = new byte[31];
+		int num = 0;
+		while (num < 31)
+		{
+			array[num] = reader.ReadByte();
+			num++;
+		}
+		Payload = new ByteBlock(31u);
+		Payload.SetBytes(array, 31u);
+		Status = reader.ReadByte();
+		return ComputeChecksum();
+	}
+
+	public uint WriteTo(BufferedStream stream)
+	{
+		byte[] array = Payload.GetBytes();
+		byte[] array2 = BitConverter.GetBytes(ByteOrder.Swap(Type));
+		stream.Write(array2, 0, array2.Length);
+		byte[] array3 = BitConverter.GetBytes(ByteOrder.Swap(Count));
+		stream.Write(array3, 0, array3.Length);
+		int num = 0;
+		// Only 30 payload bytes are written from the block, then a forced zero. Byte 31 is always
+		// a terminator.
+		while (num < 30)
+		{
+			if (num < array.Length)
+			{
+				stream.WriteByte(array[num]);
+			}
+			else
+			{
+				stream.WriteByte(0);
+			}
+			num++;
+		}
+		stream.WriteByte(0);
+		stream.WriteByte(Status);
+		return ComputeChecksum();
+	}
+
+	public virtual int CompareTo(ShortRecord other)
+	{
+		int num = 1;
+		if (Payload.IsEmpty() || other.Payload.IsEmpty())
+		{
+			num = -1;
+		}
+		// Compares raw payload bytes, with no sort key, and inverts the order when either payload
+		// is empty.
+		return Payload.Compare(other.Payload) * num;
+	}
+
+	private uint ComputeChecksum()
+	{
+		// Type and Count are reinterpreted as unsigned, so -1 contributes 65535. Only the first 30
+		// payload bytes count, matching what WriteTo emits before the terminator.
+		uint sum = Checksum.Compute((ushort)Type, (ushort)Count);
+		sum = Checksum.Compute(Payload.GetBytes(), 30) + sum;
+		return Status + sum;
+	}
+
+	protected virtual void Dispose6(bool disposing)
+	{
+	}
+
+	public void Dispose()
+	{
+		Dispose6(true);
+		GC.SuppressFinalize(this);
+	}
+}

@@ -1,0 +1,135 @@
+using System;
+using System.IO;
+
+/// <summary>
+/// On disk this is a 4-byte swapped Index, Size bytes of text and, only when Size is 68, a 12-byte
+/// trailer.
+/// </summary>
+public class SizedRecord : IComparable<SizedRecord>, IDisposable
+{
+	public int Index;
+	public ByteBlock PrimaryBlock;
+	public ByteBlock SecondaryBlock;
+	public ByteBlock TrailerBlock;
+	public int Size;
+
+	public SizedRecord(int size)
+	{
+		Index = -1;
+		Size = size;
+		PrimaryBlock = new ByteBlock((uint)Size);
+		SecondaryBlock = new ByteBlock((uint)Size);
+		// Trailer buffer is 13 bytes, one more than the 12 stored.
+		TrailerBlock = new ByteBlock(13u);
+	}
+
+	public uint ReadFrom(BinaryReader reader)
+	{
+		Index = ByteOrder.Swap(reader.ReadInt32());
+		byte[] array = new byte[Size];
+		int num = 0;
+		while (num < Size)
+		{
+			array[num] = reader.ReadByte();
+			num++;
+		}
+		PrimaryBlock = new ByteBlock((uint)Size);
+		PrimaryBlock.SetBytes(array, (uint)Size);
+		SecondaryBlock = new ByteBlock((uint)Size);
+		// SecondaryBlock holds the sort key derived from the text, used by CompareTo instead of
+		// the raw bytes.
+		SecondaryBlock.CopyFrom(SortKeyBuilder.BuildSortKey(PrimaryBlock, Size));
+		// Only the 68-byte record size carries a trailer. Other sizes keep the trailer from the
+		// constructor.
+		if (Size == 68)
+		{
+			num = 0;
+			while (num < 12)
+			{
+				// Reuses the text buffer for the trailer, so it needs Size ≥ 13. The 13-byte
+				// SetBytes also copies one leftover text byte past the 12 read.
+				array[num] = reader.ReadByte();
+				num++;
+			}
+			TrailerBlock = new ByteBlock(13u);
+			TrailerBlock.SetBytes(array, 13u);
+		}
+		uint sum = (uint)Index;
+		// Only Size - 1 text bytes count, because the last byte is always written as a zero
+		// terminator.
+		sum = Checksum.Compute(PrimaryBlock.GetBytes(), Size - 1) + sum;
+		return Checksum.Compute(TrailerBlock.GetBytes(), 12) + sum;
+	}
+
+	public uint WriteTo(BufferedStream stream)
+	{
+		byte[] array = PrimaryBlock.GetBytes();
+		byte[] array2 = TrailerBlock.GetBytes();
+		byte[] array3 = BitConverter.GetBytes(ByteOrder.Swap(Index));
+		stream.Write(array3, 0, array3.Length);
+		int num = 0;
+		// Writes Size - 1 bytes, padding short text with zeros, then a forced terminator, so the
+		// record is always exactly Size bytes.
+		while (num < Size - 1)
+		{
+			if (num < array.Length)
+			{
+				stream.WriteByte(array[num]);
+			}
+			else
+			{
+				stream.WriteByte(0);
+			}
+			num++;
+		}
+		stream.WriteByte(0);
+		if (Size == 68)
+		{
+			num = 0;
+			while (num < 12)
+			{
+				if (num < array2.Length)
+				{
+					stream.WriteByte(array2[num]);
+				}
+				else
+				{
+					stream.WriteByte(0);
+				}
+				num++;
+			}
+		}
+		uint sum = (uint)Index;
+		sum = Checksum.Compute(PrimaryBlock.GetBytes(), Size - 1) + sum;
+		return Checksum.Compute(TrailerBlock.GetBytes(), 12) + sum;
+	}
+
+	public virtual int CompareTo(SizedRecord other)
+	{
+		int num = 1;
+		// When either text is empty the key order is inverted. Ties fall back to Index, giving a
+		// stable total order.
+		if (PrimaryBlock.IsEmpty() || other.PrimaryBlock.IsEmpty())
+		{
+			num = -1;
+		}
+		int num2 = SecondaryBlock.Compare(other.SecondaryBlock);
+		if (num2 != 0)
+		{
+			return num2 * num;
+		}
+		int num3 = Index;
+		int num4 = other.Index;
+		return num3.CompareTo(num4);
+	}
+
+	protected virtual void Dispose2(bool disposing)
+	{
+	}
+
+	public void Dispose()
+	{
+		Dispose2(true);
+		GC.SuppressFinalize(this);
+	}
+}

@@ -1,0 +1,144 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+
+/**
+ * @file paqrdb.cs
+ */
+
+public class SortRecord : IComparable<SortRecord>, IDisposable
+{
+	public ByteBlock PrimaryKey;
+
+	public ByteBlock SecondaryKey;
+
+	public short Priority;
+
+	public int Rank;
+
+
+	/**
+	 * Constructor
+	 */
+	public SortRecord()
+	{
+		// Both keys hold 50 bytes, the fixed width of the key field in the record layout.
+		this.PrimaryKey = new ByteBlock(50u);
+		this.SecondaryKey = new ByteBlock(50u);
+	}
+
+
+	/**
+	 * To load
+	 *
+	 * @param	br
+	 *
+	 * @return	Sum of the read values and the checksum of the key.
+	 */
+	public uint Read(System.IO.BinaryReader br)
+	{
+		// The record is a 50-byte key, then a 16-bit priority, then a 32-bit rank.
+		int v2;
+		byte[] array = new byte[50];
+		v2 = 0;
+		do
+		{
+			array[v2] = br.ReadByte();
+			v2 = v2 + 1;
+		}
+		while ((uint)v2 < 50);
+		this.PrimaryKey = new ByteBlock(50u);
+		this.PrimaryKey.b(array, 50u);
+		this.SecondaryKey = new ByteBlock(50u);
+		// The secondary key is derived from the primary, never read from the file.
+		this.SecondaryKey.c(SortKeyBuilder.BuildSortKey(this.PrimaryKey, 50));
+		this.Priority = ByteOrder.a(br.ReadInt16());
+		this.Rank = ByteOrder.a(br.ReadInt32());
+		// The returned sum feeds the caller's running checksum, so it must match what Write
+		// returns for the same record.
+		return (uint)this.Priority + (uint)this.Rank + Checksum.a(this.PrimaryKey.d(), 49);
+	}
+
+
+	/**
+	 * To store
+	 *
+	 * @param	bw
+	 *
+	 * @return	Sum of the written values and the checksum of the key.
+	 */
+	public uint Write(System.IO.BufferedStream bw)
+	{
+		int v5;
+		byte[] array;
+		byte[] ints;
+		byte[] array2 = this.PrimaryKey.d();
+		v5 = 0;
+		// Only 49 key bytes are copied; the 50th is always written as 0, so the stored key is
+		// always terminated.
+		while ((uint)v5 < 49)
+		{
+			if (v5 < array2.Length)
+			{
+				bw.WriteByte(array2[v5]);
+			}
+			else
+			{
+				bw.WriteByte(0);
+			}
+			v5 = v5 + 1;
+		}
+		bw.WriteByte(0);
+		ints = ByteConverter.a(ByteOrder.a(this.Priority));
+		bw.Write(ints, 0, ints.Length);
+		array = ByteConverter.a(ByteOrder.a(this.Rank));
+		bw.Write(array, 0, array.Length);
+		// This matches the value Read returns, so a load and a store of the same data agree.
+		return (uint)this.Priority + (uint)this.Rank + Checksum.a(this.PrimaryKey.d(), 49);
+	}
+
+
+	/**
+	 * Implementation of the IComparable interface.
+	 * This method is used as a predicate when you call the Sort
+	 * method.
+	 *
+	 * @param	gtTemp
+	 */
+	public virtual int CompareTo(SortRecord gtTemp)
+	{
+		int ints = 1;
+		// When either primary key tests true under g, the result is negated, which reverses the
+		// order for that pair.
+		if (this.PrimaryKey.g() || gtTemp.PrimaryKey.g())
+		{
+			ints = -1;
+		}
+		// Records are ordered by the article-free sort key first and fall back to the primary key
+		// only on a tie.
+		int v6 = this.SecondaryKey.h(gtTemp.SecondaryKey);
+		if (v6 == 0)
+		{
+			return this.PrimaryKey.a(gtTemp.PrimaryKey, true) * ints;
+		}
+		return v6 * ints;
+	}
+
+
+	/**
+	 * This method is called by the public Dispose().
+	 *
+	 * @param	placeholder
+	 */
+	protected virtual void Dispose7([MarshalAs(UnmanagedType.U1)] bool placeholder)
+	{
+	}
+	/**
+	 * To destroy the class instance
+	 */
+	public void Dispose()
+	{
+		this.Dispose7(true);
+		GC.SuppressFinalize(this);
+	}
+}

@@ -1,0 +1,327 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+
+/**
+ * @file eay.cs
+ */
+
+public class StringTable : TableBase
+{
+	public List<TaggedRecord> Entries;
+
+	public int NameLength;
+
+
+	/**
+	 * Destructor
+	 */
+	private void ReleaseEntries()
+	{
+		IDisposable _disposable = this.Entries as IDisposable;
+		if (_disposable != null)
+		{
+			_disposable.Dispose();
+		}
+	}
+
+
+	/**
+	 * To load the table
+	 *
+	 * @param	br
+	 *
+	 * @return	Sum of the read values
+	 */
+	public uint Read(System.IO.BinaryReader br)
+	{
+		int v2;
+		this.Entries.Clear();
+		this.Count = 0;
+		uint v6 = base.Read(br);
+		v2 = 0;
+		if (v2 < this.Capacity)
+		{
+			do
+			{
+				TaggedRecord instance = new TaggedRecord(this.NameLength);
+				v6 = instance.ReadFrom(br) + v6;
+				this.Entries.Add(instance);
+				v2 = v2 + 1;
+			}
+			while (v2 < this.Capacity);
+		}
+		return v6;
+	}
+
+
+	/**
+	 * To store the table
+	 *
+	 * @param	bw
+	 *
+	 * @return	Sum of the written values
+	 */
+	public uint Write(System.IO.BufferedStream bw)
+	{
+		uint v4 = base.Write(bw);
+		List<TaggedRecord>.Enumerator enumerator = this.Entries.GetEnumerator();
+		if (enumerator.MoveNext())
+		{
+			do
+			{
+				v4 = enumerator.Current.WriteTo(bw) + v4;
+			}
+			while (enumerator.MoveNext());
+		}
+		return v4;
+	}
+
+
+	/**
+	 * To clear the table
+	 */
+	public void Clear()
+	{
+		this.Entries.Clear();
+		this.Count = 0;
+	}
+
+
+	/**
+	 * To add a record to the end of this table unless it is already there.
+	 *
+	 * @param	gou
+	 *
+	 * @return	the index of the record and the change of the count
+	 */
+	public Slot GetOrAdd(ByteBlock gou)
+	{
+		Slot vRet = new Slot();
+		if (!gou.g())
+		{
+			// The name is copied into a block of NameLength, so a longer name is matched and
+			// stored at that width.
+			ByteBlock instance = new ByteBlock((uint)this.NameLength);
+			int iVar;
+			instance.c(gou);
+			// An existing match is returned with a change of 0, so no duplicate names are stored.
+			ushort v7 = this.Find(instance);
+			vRet.Index = v7;
+			if (v7 == 65535)
+			{
+				iVar = this.Count;
+				// When the table is full, the index stays 65535 and nothing is added.
+				if (iVar < this.Capacity)
+				{
+					ushort v6 = (ushort)iVar;
+					vRet.Index = v6;
+					this.Entries[(int)v6].PrimaryBlock.c(instance);
+					this.Entries[(int)vRet.Index].SecondaryBlock.c(SortKeyBuilder.BuildSortKey(instance, this.NameLength));
+					this.Count = this.Count + 1;
+					this.InsertionSort();
+					// Sorting moves the entry, so it is found again by name.
+					vRet.Index = this.Find(instance);
+					vRet.Change = 1;
+				}
+			}
+		}
+		return vRet;
+	}
+
+
+	/**
+	 * To add a record to the end of this table.
+	 *
+	 * @param	gou
+	 * @param	sIDIndex
+	 *
+	 * @return	the index of the record and the change of the count
+	 */
+	public Slot Add(ByteBlock gou, ushort sIDIndex)
+	{
+		Slot vRet = new Slot();
+		if (!gou.g())
+		{
+			ByteBlock instance = new ByteBlock((uint)this.NameLength);
+			ushort v6;
+			instance.c(gou);
+			ushort v7 = this.Find(instance);
+			vRet.Index = v7;
+			// Unlike GetOrAdd, this does not check Capacity before writing at index Count.
+			if (v7 == 65535)
+			{
+				v6 = (ushort)this.Count;
+				vRet.Index = v6;
+				this.Entries[(int)v6].PrimaryBlock.c(instance);
+				this.Entries[(int)vRet.Index].SecondaryBlock.c(SortKeyBuilder.BuildSortKey(instance, this.NameLength));
+				this.Count = this.Count + 1;
+				vRet.Change = 1;
+				// The value is set after the count, on the unsorted slot, so the returned index is
+				// still valid.
+				this.Entries[(int)vRet.Index].Value = sIDIndex;
+			}
+		}
+		return vRet;
+	}
+
+
+	/**
+	 * To delete the record of the table
+	 *
+	 * @param	usIndex
+	 */
+	public Slot Remove(ushort usIndex)
+	{
+		Slot vRet = new Slot();
+		if ((usIndex != 65535) && (!this.Entries[(int)usIndex].PrimaryBlock.g()))
+		{
+			// Only the two strings are cleared; Value keeps its old content until it is reused.
+			this.Entries[(int)usIndex].PrimaryBlock.a("");
+			this.Entries[(int)usIndex].SecondaryBlock.a("");
+			this.Count = this.Count - 1;
+			this.InsertionSort();
+			vRet.Index = usIndex;
+			vRet.Change = -1;
+		}
+		return vRet;
+	}
+
+
+	/**
+	 * To return the string of the record
+	 *
+	 * @param	usIndex
+	 *
+	 * @return	An element of the array
+	 */
+	public ByteBlock GetKey(ushort usIndex)
+	{
+		if (usIndex == 65535)
+		{
+			return new ByteBlock((uint)this.NameLength);
+		}
+		return this.Entries[(int)usIndex].PrimaryBlock;
+	}
+
+
+	/**
+	 * To return sIDIndex of the specified usIndex
+	 *
+	 * @param	usIndex
+	 *
+	 * @return	sIDIndex of the specified usIndex
+	 */
+	public ushort GetSlot(ushort usIndex)
+	{
+		// Value is cast to ushort as stored.
+		return (ushort)this.Entries[(int)usIndex].Value;
+	}
+
+
+	/**
+	 * To normalize table
+	 */
+	public void Sort()
+	{
+		this.Entries.Sort();
+	}
+
+
+	/**
+	 * To search the list of the string. Exact matches.
+	 *
+	 * @param	gou
+	 *
+	 * @return	Exact matches index
+	 */
+	public ushort Find(ByteBlock gou)
+	{
+		ushort v2 = 0;
+		List<TaggedRecord>.Enumerator enumerator = this.Entries.GetEnumerator();
+		while (enumerator.MoveNext())
+		{
+			// Find compares the full primary key exactly, not the article-free sort key.
+			if (enumerator.Current.PrimaryBlock.h(gou) == 0)
+			{
+				return v2;
+			}
+			v2 = (ushort)(v2 + 1u);
+		}
+		return 65535;
+	}
+
+
+	/**
+	 * This function does insertion sort.
+	 */
+	private void InsertionSort()
+	{
+		int i;
+		int v3;
+		int v4;
+		TaggedRecord instance;
+		string strText;
+		try
+		{
+			i = 1;
+			while (i < this.Capacity)
+			{
+				instance = this.Entries[i];
+				v3 = i;
+				if (instance.PrimaryBlock.g())
+				{
+					this.Entries[i] = instance;
+				}
+				else
+				{
+					while (v3 >= 1)
+					{
+						v4 = v3 - 1;
+						if (!this.Entries[v4].PrimaryBlock.g() && (this.Entries[v4].SecondaryBlock.h(instance.SecondaryBlock) <= 0))
+						{
+							break;
+						}
+						else
+						{
+							this.Entries[v3] = this.Entries[v4];
+							v3 = v4;
+						}
+					}
+					this.Entries[v3] = instance;
+				}
+				i = i + 1;
+			}
+		}
+		catch (System.Exception _exception)
+		{
+			strText = "A fatal error occurred.\n";
+			strText += _exception.Message;
+			System.Windows.Forms.MessageBox.Show(strText, "StrTable::Sort Error");
+		}
+	}
+
+
+	/**
+	 * This method is called by the public Dispose().
+	 *
+	 * @param	placeholder
+	 */
+	protected override void Dispose4([MarshalAs(UnmanagedType.U1)] bool placeholder)
+	{
+		if (placeholder)
+		{
+			try
+			{
+				this.ReleaseEntries();
+				return;
+			}
+			finally
+			{
+				base.Dispose4(true);
+			}
+		}
+		base.Dispose4(false);
+	}
+}

@@ -1,0 +1,117 @@
+using System;
+using System.Runtime.InteropServices;
+
+/**
+ * @file aj6.cs
+ */
+
+public abstract class TableBase : IDisposable
+{
+	protected int DataSize;
+
+	protected int Count;
+
+	protected int Capacity;
+
+
+	/**
+	 * Constructor
+	 */
+	public TableBase()
+	{
+		// This default is replaced by the value read from the file header.
+		this.DataSize = 1048577;
+		this.Capacity = 0;
+		this.Count = 0;
+	}
+
+
+	/**
+	 * To load
+	 *
+	 * @param	br
+	 *
+	 * @return	Sum of the read values.
+	 */
+	public uint Read(System.IO.BinaryReader br)
+	{
+		// The header is two 32-bit values, the data size then the record count, converted by
+		// ByteOrder.
+		this.DataSize = (int)ByteOrder.a(br.ReadUInt32());
+		uint v5 = ByteOrder.a(br.ReadUInt32());
+		this.Count = (int)v5;
+		// The returned sum is the header's share of the file checksum.
+		return (uint)this.DataSize + v5;
+	}
+
+
+	/**
+	 * To store
+	 *
+	 * @param	bw
+	 *
+	 * @return	Sum of the written values.
+	 */
+	public uint Write(System.IO.BufferedStream bw)
+	{
+		byte[] array;
+		byte[] ints = ByteConverter.a(ByteOrder.a(this.DataSize));
+		array = ByteConverter.a(ByteOrder.a(this.Count));
+		// The write order, data size then count, must match the order Read expects.
+		bw.Write(ints, 0, ints.Length);
+		bw.Write(array, 0, array.Length);
+		return (uint)this.Count + (uint)this.DataSize;
+	}
+
+
+	/**
+	 * To return the number of records
+	 *
+	 * @return	the number of records
+	 */
+	public int GetCount()
+	{
+		return this.Count;
+	}
+
+	
+	/**
+	 * To return the capacity of the table
+	 *
+	 * @return	the capacity of the table
+	 */
+	public int GetCapacity()
+	{
+		return this.Capacity;
+	}
+
+
+	/**
+	 * To determine whether the table has room for another record
+	 */
+	[return: MarshalAs(UnmanagedType.U1)]
+	public bool HasRoom()
+	{
+		// Count is the number of used records, while Capacity is the fixed number of record slots
+		// held in the list.
+		return this.Count < this.Capacity;
+	}
+
+
+	/**
+	 * This method is called by the public Dispose().
+	 *
+	 * @param	placeholder
+	 */
+	protected virtual void Dispose4([MarshalAs(UnmanagedType.U1)] bool placeholder)
+	{
+	}
+	/**
+	 * To destroy the class instance
+	 */
+	public void Dispose()
+	{
+		this.Dispose4(true);
+		GC.SuppressFinalize(this);
+	}
+}

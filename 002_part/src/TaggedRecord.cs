@@ -1,0 +1,88 @@
+using System;
+using System.IO;
+
+/// <summary>
+/// On disk this is Size text bytes, a 1-byte Tag and a 4-byte swapped Value. Size + 5 bytes in all.
+/// </summary>
+public class TaggedRecord : IComparable<TaggedRecord>, IDisposable
+{
+	public ByteBlock PrimaryBlock;
+	public ByteBlock SecondaryBlock;
+	public byte Tag;
+	public int Value;
+	public int Size;
+
+	public TaggedRecord(int size)
+	{
+		Size = size;
+		PrimaryBlock = new ByteBlock((uint)Size);
+		SecondaryBlock = new ByteBlock((uint)Size);
+	}
+
+	public uint ReadFrom(BinaryReader reader)
+	{
+		int size = Size;
+		byte[] array = new byte[size];
+		int num = 0;
+		while (num < Size)
+		{
+			array[num] = reader.ReadByte();
+			num++;
+		}
+		PrimaryBlock = new ByteBlock((uint)Size);
+		PrimaryBlock.SetBytes(array, (uint)Size);
+		SecondaryBlock = new ByteBlock((uint)Size);
+		// Sort key from the text, used by CompareTo.
+		SecondaryBlock.CopyFrom(SortKeyBuilder.BuildSortKey(PrimaryBlock, Size));
+		Tag = reader.ReadByte();
+		Value = ByteOrder.Swap(reader.ReadInt32());
+		// Tag and Value are added as integers. A negative Value wraps in the unsigned sum.
+		return (uint)(Tag + Value) + Checksum.Compute(PrimaryBlock.GetBytes(), Size - 1);
+	}
+
+	public uint WriteTo(BufferedStream stream)
+	{
+		byte[] array = PrimaryBlock.GetBytes();
+		int num = 0;
+		// The last text byte is always written as zero, so text longer than Size - 1 is cut off.
+		while (num < Size - 1)
+		{
+			if (num < array.Length)
+			{
+				stream.WriteByte(array[num]);
+			}
+			else
+			{
+				stream.WriteByte(0);
+			}
+			num++;
+		}
+		stream.WriteByte(0);
+		stream.WriteByte(Tag);
+		byte[] array2 = BitConverter.GetBytes(ByteOrder.Swap(Value));
+		stream.Write(array2, 0, array2.Length);
+		return (uint)(Tag + Value) + Checksum.Compute(PrimaryBlock.GetBytes(), Size - 1);
+	}
+
+	public virtual int CompareTo(TaggedRecord other)
+	{
+		int num = 1;
+		// An empty text on either side flips the sign, so there is no tie-breaker and equal keys
+		// compare as 0.
+		if (PrimaryBlock.IsEmpty() || other.PrimaryBlock.IsEmpty())
+		{
+			num = -1;
+		}
+		return SecondaryBlock.Compare(other.SecondaryBlock) * num;
+	}
+
+	protected virtual void Dispose3(bool disposing)
+	{
+	}
+
+	public void Dispose()
+	{
+		Dispose3(true);
+		GC.SuppressFinalize(this);
+	}
+}

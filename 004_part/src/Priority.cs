@@ -1,0 +1,13 @@
+/// <summary>
+/// Higher number means higher priority; Level0 is zero and therefore the default.
+/// </summary>
+internal enum Priority
+{
+	Level6 = 6,
+	Level5 = 5,
+	Level4 = 4,
+	Level3 = 3,
+	Level2 = 2,
+	Level1 = 1,
+	Level0 = 0
+}

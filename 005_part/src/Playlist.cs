@@ -1,0 +1,340 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+
+public class Playlist : IDisposable
+{
+    private int version;
+    private int revision;
+    private EntryList entries;
+    private String playlistPath;        //failinimi meelde
+    private String tempPath;            //failinimi meelde
+    private bool saveFlag;
+
+    public Playlist(int capacity)     //konstruktor
+    {
+        // New playlists start at version 0x90000, revision 0; Load or Import overwrite both.
+        this.version = 0x90000;
+        this.revision = 0;
+        this.entries = new EntryList(capacity);
+    }
+
+    public static string PlaylistsFolder = @"DENON_DJ\PLAYLISTS\";
+    public static string TempFolder = @"DENON_DJ\TEMP\";
+
+    /// <summary>
+    /// This does the same as Dispose2(true) without suppressing finalization.
+    /// </summary>
+    private void DisposeEntries()    //destruktor
+    {
+        if (this.entries != null)
+            this.entries.Dispose();
+    }
+
+    public void Load(String fileName)               //faililaadimine
+    {
+        FileStream stream = null;
+        BinaryReader reader = null;
+
+        try
+        {
+            stream = new FileStream(fileName, FileMode.Open, FileAccess.Read);
+            reader = new BinaryReader(stream);
+
+            // Header words are stored with the reverse byte order from BinaryReader's
+            // little-endian reads, so every header value goes through EndianConverter.a on both
+            // read and write.
+            this.version = (int) EndianConverter.a(reader.ReadUInt32());
+            this.revision = (int) EndianConverter.a(reader.ReadUInt32());
+
+            this.entries.ReadEntries(reader);
+        }
+        catch (Exception e)
+        {
+            string s = "A fatal error occurred.\n";
+            s = s + " FileName = ";
+            s = s + fileName;
+            s = s + "\n";
+            s = s + e.Message;
+            MessageBox.Show(s, "PlayList::Load Error");
+
+            // Load shows the message and then rethrows, so Export's catch shows a second box.
+            // Save, Import and Export instead swallow the error after the message.
+            throw e;
+        }
+        finally
+        {
+            if (reader != null)
+                reader.Close();
+            if (stream != null)
+                stream.Close();
+        }
+    }
+
+    public void Save(String fileName, bool flag)    //failisalvestus
+    {
+        FileStream stream = null;
+        BinaryWriter writer = null;
+
+        try
+        {
+            this.saveFlag = flag;
+            stream = new FileStream(fileName, FileMode.Create, FileAccess.Write);
+            writer = new BinaryWriter(stream);
+
+            writer.Write(EndianConverter.a((uint) this.version));
+            writer.Write(EndianConverter.a((uint) this.revision));
+
+            this.entries.WriteEntries(writer, this.saveFlag);
+        }
+        catch (Exception e)
+        {
+            string s = "A fatal error occurred.\n";
+            s = s + " FileName = ";
+            s = s + fileName;
+            s = s + "\n";
+            s = s + e.Message;
+            MessageBox.Show(s, "PlayList::Save Error");
+            return;
+        }
+        finally
+        {
+            if (writer != null)
+                writer.Close();
+            if (stream != null)
+                stream.Close();
+        }
+
+    }
+
+    public PlaylistInfo Import(String root, PlaylistInfo info, ContentList contents)    //temporaarfailist CDJ-i DPFiks
+    {
+        FileStream stream = null;
+        BinaryReader reader = null;
+        Byte[] byteArray = null;
+        ByteBlock label;
+        Exception s = null;
+
+        // The same name from info.b.c() builds both paths, so a .dpf and its .tmp always pair up
+        // by file name under the drive root.
+        this.playlistPath = root + PlaylistsFolder + info.b.c() + ".dpf";
+        this.tempPath = root + TempFolder + info.b.c() + ".tmp";
+        
+        try
+        {
+            stream = new FileStream(this.tempPath, FileMode.Open, FileAccess.Read);
+            reader = new BinaryReader(stream);
+
+            this.version = (int) EndianConverter.a(reader.ReadUInt32());
+            this.revision = (int) EndianConverter.a(reader.ReadUInt32());
+
+            // Only the first 50 slots are filled; the rest of the 0xef bytes stay zero. The 50
+            // bytes read here plus the two below make a 52-byte label field, which Export writes
+            // back as 49 bytes plus 3 zeros.
+            byteArray = new Byte[0xef];
+            for (int index = 0; index < 50; index++)
+                byteArray[index] = reader.ReadByte();
+            label = new ByteBlock(50);
+            label.b(byteArray, 50);
+
+            // These two bytes finish the label field and are thrown away, so the entry data that
+            // follows starts at the right offset.
+            Byte b = reader.ReadByte();
+            b = reader.ReadByte();
+
+            this.entries.TryReadEntries(reader, contents);
+
+            // Converting the temp file also writes the stored .dpf at once, using the flag from
+            // the last Save call (false if Save has never run).
+            this.Save(this.playlistPath, this.saveFlag);
+            info.c = label;
+            return info;
+        }        
+        catch (Exception e)
+        {
+            s = e;
+
+            string arg = "A fatal error occurred.\n";
+            arg = arg + s.Message;
+            MessageBox.Show(arg, "PlayList::Import Error");
+            // On failure the caller gets null and info.c is left as it was, since the label is
+            // only assigned after the save succeeds.
+            info = null;
+            return info;
+        }
+        finally
+        {
+            if (reader != null)
+                reader.Close();
+            if (stream != null)
+                stream.Close();
+        }
+    }
+
+    public void Export(String root, PlaylistInfo info, ContentList contents)    //DPF exporditakse CDJ-le
+    {
+        FileStream stream = null;
+        BinaryWriter writer = null;
+        Byte[] byteArray = null;
+        Exception s = null;
+
+        this.playlistPath = root + PlaylistsFolder + info.b.c() + ".dpf";
+        this.tempPath = root + TempFolder + info.b.c() + ".tmp";
+
+        try
+        {
+            // Load replaces version, revision and entries with the .dpf contents first, so the
+            // temp file always mirrors the stored playlist and not what was in memory.
+            this.Load(this.playlistPath);
+
+            stream = new FileStream(this.tempPath, FileMode.Create, FileAccess.Write);
+            writer = new BinaryWriter(stream);
+
+            writer.Write(EndianConverter.a((uint) this.version));
+            writer.Write(EndianConverter.a((uint) this.revision));
+
+            byteArray = info.c.d();
+            // A label longer than 49 bytes is cut off and a shorter one is zero-padded, so the
+            // field is always exactly 49 bytes.
+            for (int index = 0; (index < 49); index++)
+            {
+                if (index < byteArray.Length)
+                    writer.Write(byteArray[index]);
+                else
+                    writer.Write((Byte) 0);
+            }
+
+            // Three zero bytes complete the 52-byte label field that Import reads as 50 + 2.
+            writer.Write((Byte) 0);
+            writer.Write((Byte) 0);
+            writer.Write((Byte) 0);
+
+            this.entries.WriteEntriesResolved(writer, contents);
+        }
+        catch (Exception e)
+        {
+            s = e;
+
+            string arg = "A fatal error occurred.\n";
+            arg = arg + s.Message;
+            MessageBox.Show(arg, "PlayList::Export Error");
+            return;
+        }
+        finally
+        {
+            if (writer != null)
+                writer.Close();
+            if (stream != null)
+                stream.Close();
+        }
+    }
+
+    public ushort AddContent(ContentItem item)     //salvestusrea lisamine
+    {
+        // 0xffff is returned when AddEntry throws, so callers can tell failure from a real index.
+        ushort num = (ushort) 0xffff;
+
+        try
+        {
+            EntryRecord record = new EntryRecord();
+            record.EntryId = item.g;
+            num = this.entries.AddEntry(record);
+        }
+        catch (Exception e)
+        {
+            string arg = "A fatal error occurred.\n";
+            arg = arg + e.Message;
+
+            MessageBox.Show(arg, "PlayList::AddContent Error");
+        }
+
+        return num;
+    }
+
+    public ushort DeleteContent(ushort index)      //rea kustutamine
+    {
+        ushort num = (ushort) 0xffff;
+
+        try
+        {
+            num = this.entries.RemoveEntryAt(index);
+        }
+        catch (Exception e)
+        {
+            string arg = "A fatal error occurred.\n";
+            arg = arg + e.Message;
+
+            MessageBox.Show(arg, "PlayList::DeleteContent Error");
+        }
+
+        return num;
+    }
+
+    public ushort MoveContent(ushort from, ushort to)    //rea liigutamine
+    {
+        ushort num = (ushort) 0xffff;
+
+        try
+        {
+            num = this.entries.MoveEntry(from, to);
+        }
+        catch (Exception e)
+        {
+            string arg = "A fatal error occurred.\n";
+            arg = arg + e.Message;
+
+            MessageBox.Show(arg, "PlayList::MoveContent Error");
+        }
+
+        return num;
+    }
+
+    public ushort GetContents(ContentList contents)
+    {
+        // On error the count is 0, but contents may already be cleared or partly filled.
+        ushort num = (ushort) 0;
+
+        try
+        {
+            contents.Clear();
+            num = this.entries.CollectEntries(contents);
+        }
+        catch (Exception e)
+        {
+            string arg = "A fatal error occurred.\n";
+            arg = arg + e.Message;
+
+            MessageBox.Show(arg, "PlayList::GetContents Error");
+        }
+
+        return num;
+    }
+
+    public ushort GetCount()
+    {
+        return this.entries.GetEntryCount();
+    }
+
+    public bool ContainsContent(ushort id)
+    {
+        return this.entries.ContainsId(id);
+    }
+
+    /// <summary>
+    /// Only managed entries are released; a call with disposing false does nothing.
+    /// </summary>
+    protected virtual void Dispose2(bool disposing)
+    {
+        if (disposing)
+        {
+            if (this.entries != null)
+                this.entries.Dispose();
+        }
+    }
+
+    public void Dispose()
+    {
+        this.Dispose2(true);
+        GC.SuppressFinalize(this);
+    }
+}

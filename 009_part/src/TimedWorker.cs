@@ -1,0 +1,37 @@
+using System.Runtime.InteropServices;
+
+public class TimedWorker : ThreadedWorker
+{
+	protected bool IsEnabled;
+
+	protected uint Timeout;
+
+	protected long Budget;
+
+	/// <summary>
+	/// Stores the settings as given; buffers take 320 entries, matching BufferSize.
+	/// </summary>
+	public TimedWorker([MarshalAs(UnmanagedType.U1)] bool enabled, uint timeout, long budget)
+		: base(320)
+	{
+		IsEnabled = enabled;
+		Timeout = timeout;
+		Budget = budget;
+	}
+
+	protected override void DisposeCore([MarshalAs(UnmanagedType.U1)] bool disposing)
+	{
+		if (disposing)
+		{
+			try
+			{
+				return;
+			}
+			finally
+			{
+				base.DisposeCore(true);
+			}
+		}
+		base.DisposeCore(false);
+	}
+}

@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text;
+
+/// <summary>
+/// Same as ListFileLoader, except that lines beginning with '#' and blank lines are ignored.
+/// </summary>
+public class CommentedListLoader : ListFileLoader
+{
+    public CommentedListLoader()
+    {
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    public override bool LoadFile(string filePath)
+    {
+        StreamReader streamReader = null;
+        try
+        {
+            if (this.mPlaylistItems == null || filePath == null)
+            {
+                return false;
+            }
+            PlaylistEntry entry = null;
+            string str = null;
+            this.filePath = filePath;
+            streamReader = new StreamReader(filePath, Encoding.Default);
+            while (true)
+            {
+                str = streamReader.ReadLine();
+                if (str == null)
+                {
+                    if (streamReader != null)
+                    {
+                        streamReader.Close();
+                        streamReader = null;
+                    }
+                    return true;
+                }
+                else if (str.IndexOf('#') != 0 && !String.IsNullOrEmpty(str))
+                {
+                    // There is no invalid-character filter here. A bad line makes the Path calls
+                    // throw, which ends the whole load through the general catch instead of
+                    // skipping just that line.
+                    str = this.ResolvePath(str);
+                    entry = new PlaylistEntry()
+                    {
+                        path = Path.GetDirectoryName(str),
+                        fileName = Path.GetFileName(str),
+                        exist = File.Exists(str)
+                    };
+                    this.mPlaylistItems.Add(entry);
+                }
+            }
+        }
+        catch (FileNotFoundException fileNotFoundException)
+        {
+            DiagnosticLog.GetInstance().Error(String.Format("{0} >> {1}", String.Concat(String.Concat(MethodBase.GetCurrentMethod().DeclaringType.Name, "::"), MethodBase.GetCurrentMethod().Name), fileNotFoundException.Message));
+            UserNotifier.ShowMessageBox(ResourceStrings.GetString(ErrorCode.FileNotFoundErrorMessage));
+            return false;
+        }
+        catch (Exception exception)
+        {
+            DiagnosticLog.GetInstance().Error(String.Format("{0} >> {1}", String.Concat(String.Concat(MethodBase.GetCurrentMethod().DeclaringType.Name, "::"), MethodBase.GetCurrentMethod().Name), exception.Message));
+            UserNotifier.ShowMessageBox(exception.Message);
+            return false;
+        }
+        finally
+        {
+            if (streamReader != null)
+            {
+                streamReader.Close();
+            }
+        }
+    }
+}

@@ -1,0 +1,167 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text;
+
+/// <summary>
+/// Reads a playlist as plain text, one track path per line, in the system ANSI code page.
+/// </summary>
+public class ListFileLoader : PlaylistSource
+{
+    public ListFileLoader()
+    {
+    }
+
+    /// <summary>
+    /// Turns one playlist line into a full path using the playlist file's own location. Returns
+    /// null when either the playlist path or the line is empty. Example with playlist
+    /// "D:\Music\list.m3u": "a.mp3" gives "D:\Music\a.mp3"; "\x\a.mp3" gives "D:\x\a.mp3";
+    /// "C:\a.mp3" and "\\srv\a.mp3" are kept as they are.
+    /// </summary>
+    protected string ResolvePath(string path_or_filename)
+    {
+        string empty;
+        string path;
+        if (!String.IsNullOrEmpty(this.filePath) && !String.IsNullOrEmpty(path_or_filename))
+        {
+            // Any colon counts as already absolute, so it covers drive paths and anything else
+            // containing ':'.
+            if (path_or_filename.IndexOf(":") == -1)
+            {
+                if (path_or_filename.IndexOf("\\\\") != 0)
+                {
+                    if (path_or_filename.IndexOf("\\") != 0)
+                    {
+                        // Substring(3) removes the "X:\" drive prefix. If the line already
+                        // contains the rest of the playlist folder path, only the drive root is
+                        // prepended, e.g. "Music\a.mp3" gives "D:\Music\a.mp3". For a playlist in
+                        // a drive root this is an empty string, which IndexOf always finds, so the
+                        // drive root is always prepended.
+                        if (path_or_filename.IndexOf(Path.GetDirectoryName(this.filePath).Substring(3)) == -1)
+                        {
+                            string directoryName = Path.GetDirectoryName(this.filePath);
+                            char directorySeparatorChar = Path.DirectorySeparatorChar;
+                            path = String.Concat(directoryName, directorySeparatorChar.ToString(), path_or_filename);
+                        }
+                        else
+                        {
+                            path = String.Concat(this.filePath.Substring(0, 3), path_or_filename);
+                        }
+                    }
+                    else
+                    {
+                        // A leading backslash is rooted on the playlist's drive, taking its first
+                        // two characters, e.g. "D:".
+                        path = String.Concat(this.filePath.Substring(0, 2), path_or_filename);
+                    }
+                }
+                else
+                {
+                    path = String.Copy(path_or_filename);
+                }
+            }
+            else
+            {
+                path = String.Copy(path_or_filename);
+            }
+            empty = path;
+        }
+        else
+        {
+            empty = null;
+        }
+        return empty;
+    }
+
+    /// <summary>
+    /// Appends to the existing item list rather than replacing it. Entries added before a failure
+    /// stay in the list even though false is returned.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    public override bool LoadFile(string filePath)
+    {
+        StreamReader streamReader = null;
+        try
+        {
+            // Requires the derived list to exist already. This method never creates it.
+            if (this.mPlaylistItems == null || filePath == null)
+            {
+                return false;
+            }
+            PlaylistEntry entry = null;
+            string str = null;
+            string fileName = null;
+            char[] invalidPathChars = Path.GetInvalidPathChars();
+            // Must be set before reading, because ResolvePath uses it for every line.
+            this.filePath = filePath;
+            streamReader = new StreamReader(filePath, Encoding.Default);
+            while (true)
+            {
+                str = streamReader.ReadLine();
+                if (str == null)
+                {
+                    if (streamReader != null)
+                    {
+                        // Set to null after closing so the finally block does not close it again.
+                        streamReader.Close();
+                        streamReader = null;
+                    }
+                    return true;
+                }
+                str = this.ResolvePath(str);
+                if (!String.IsNullOrEmpty(str))
+                {
+                    // Lines with invalid path characters are skipped silently instead of failing
+                    // the whole load.
+                    if (str.IndexOfAny(invalidPathChars) == -1)
+                    {
+                        try
+                        {
+                            fileName = Path.GetFileName(str);
+                        }
+                        catch (ArgumentException argumentException)
+                        {
+                            DiagnosticLog.GetInstance().Error(String.Format("{0} >> {1}", String.Concat(String.Concat(MethodBase.GetCurrentMethod().DeclaringType.Name, "::"), MethodBase.GetCurrentMethod().Name), argumentException.Message));
+                            // A single bad line is logged and skipped. The rest of the file still
+                            // loads.
+                            continue;
+                        }
+                        entry = new PlaylistEntry()
+                        {
+                            path = Path.GetDirectoryName(str),
+                            fileName = String.Copy(fileName),
+                            exist = File.Exists(str)
+                        };
+                        this.mPlaylistItems.Add(entry);
+                    }
+                }
+            }
+        }
+        catch (ArgumentException argumentException1)
+        {
+            DiagnosticLog.GetInstance().Error(String.Format("{0} >> {1}", String.Concat(String.Concat(MethodBase.GetCurrentMethod().DeclaringType.Name, "::"), MethodBase.GetCurrentMethod().Name), argumentException1.Message));
+            UserNotifier.ShowMessageBox(ResourceStrings.GetString(ErrorCode.InvalidDataErrorMessage));
+            return false;
+        }
+        catch (FileNotFoundException fileNotFoundException)
+        {
+            DiagnosticLog.GetInstance().Error(String.Format("{0} >> {1}", String.Concat(String.Concat(MethodBase.GetCurrentMethod().DeclaringType.Name, "::"), MethodBase.GetCurrentMethod().Name), fileNotFoundException.Message));
+            UserNotifier.ShowMessageBox(ResourceStrings.GetString(ErrorCode.FileNotFoundErrorMessage));
+            return false;
+        }
+        catch (Exception exception)
+        {
+            DiagnosticLog.GetInstance().Error(String.Format("{0} >> {1}", String.Concat(String.Concat(MethodBase.GetCurrentMethod().DeclaringType.Name, "::"), MethodBase.GetCurrentMethod().Name), exception.Message));
+            UserNotifier.ShowMessageBox(exception.Message);
+            return false;
+        }
+        finally
+        {
+            if (streamReader != null)
+            {
+                streamReader.Close();
+            }
+        }
+    }
+}

@@ -1,0 +1,339 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+
+/// <summary>
+/// Holds the tracks of one loaded playlist, split into entries whose file existed at load time and
+/// entries whose file did not. The per-index accessors return null rather than throw when the list
+/// is missing or the index is out of range.
+/// </summary>
+public class PlaylistStore : IDisposable
+{
+    private PlaylistSource mImporter = null;
+
+    private List<PlaylistEntry> mExistItems = null;
+
+    private List<PlaylistEntry> mNotExistItems = null;
+
+    public PlaylistStore()
+    {
+    }
+
+    private void DisposePlaylistImporter()
+    {
+        if (this.mImporter != null)
+        {
+            ((IDisposable)this.mImporter).Dispose();
+            // Cleared so that a later Dispose or a second call does not dispose the same importer
+            // twice.
+            this.mImporter = null;
+        }
+    }
+
+    /// <summary>
+    /// Returns null while no importer is attached. Index checking is left to the importer.
+    /// </summary>
+    public string SourceDirectory(int index)
+    {
+        PlaylistSource playlistImporter = this.mImporter;
+        string str;
+        if (playlistImporter != null)
+        {
+            str = playlistImporter.GetDirectoryName(index);
+        }
+        else
+        {
+            str = null;
+        }
+        return str;
+    }
+
+    public string PrimaryPath(int index)
+    {
+        List<PlaylistEntry> entries = this.mExistItems;
+        if (entries != null)
+        {
+            int num = index;
+            if (num >= 0 && num < entries.Count)
+            {
+                // Rebuilds the full path from the split parts, e.g. "D:\Music" and "a.mp3" give
+                // "D:\Music\a.mp3".
+                return String.Concat(this.mExistItems[index].path, Path.DirectorySeparatorChar, this.mExistItems[index].fileName);
+            }
+        }
+        return null;
+    }
+
+    public string SecondaryPath(int index)
+    {
+        List<PlaylistEntry> entries = this.mNotExistItems;
+        if (entries != null)
+        {
+            int num = index;
+            if (num >= 0 && num < entries.Count)
+            {
+                return String.Concat(this.mNotExistItems[index].path, Path.DirectorySeparatorChar, this.mNotExistItems[index].fileName);
+            }
+        }
+        return null;
+    }
+
+    public string SourceName(int index)
+    {
+        PlaylistSource playlistImporter = this.mImporter;
+        string str;
+        if (playlistImporter != null)
+        {
+            str = playlistImporter.GetPlaylistName(index);
+        }
+        else
+        {
+            str = null;
+        }
+        return str;
+    }
+
+    public string PrimaryDirectory(int index)
+    {
+        List<PlaylistEntry> entries = this.mExistItems;
+        if (entries != null && index >= 0 && index < entries.Count)
+        {
+            return this.mExistItems[index].path;
+        }
+        return null;
+    }
+
+    public string SecondaryDirectory(int index)
+    {
+        List<PlaylistEntry> entries = this.mNotExistItems;
+        string str;
+        if (entries != null)
+        {
+            int num = index;
+            if (num >= 0 && num < entries.Count)
+            {
+                str = this.mNotExistItems[index].path;
+            }
+            else
+            {
+                str = null;
+            }
+        }
+        else
+        {
+            str = null;
+        }
+        return str;
+    }
+
+    public string SourcePath(int index)
+    {
+        PlaylistSource playlistImporter = this.mImporter;
+        string str;
+        if (playlistImporter != null)
+        {
+            str = playlistImporter.GetExistItemPath(index);
+        }
+        else
+        {
+            str = null;
+        }
+        return str;
+    }
+
+    public string PrimaryName(int index)
+    {
+        List<PlaylistEntry> entries = this.mExistItems;
+        string str;
+        if (entries != null)
+        {
+            int num = index;
+            if (num >= 0 && num < entries.Count)
+            {
+                str = this.mExistItems[index].fileName;
+            }
+            else
+            {
+                str = null;
+            }
+        }
+        else
+        {
+            str = null;
+        }
+        return str;
+    }
+
+    public string SecondaryName(int index)
+    {
+        List<PlaylistEntry> entries = this.mNotExistItems;
+        string str;
+        if (entries != null)
+        {
+            int num = index;
+            if (num >= 0 && num < entries.Count)
+            {
+                str = this.mNotExistItems[index].fileName;
+            }
+            else
+            {
+                str = null;
+            }
+        }
+        else
+        {
+            str = null;
+        }
+        return str;
+    }
+
+    /// <summary>
+    /// Reports 0 rather than throwing while the list is unset, so callers can loop without a null
+    /// check.
+    /// </summary>
+    public int ExistItemCount
+    {
+        get
+        {
+            List<PlaylistEntry> entries = this.mExistItems;
+            int count;
+            if (entries != null)
+            {
+                count = entries.Count;
+            }
+            else
+            {
+                count = 0;
+            }
+            return count;
+        }
+    }
+
+    public int NonExistItemCount
+    {
+        get
+        {
+            List<PlaylistEntry> entries = this.mNotExistItems;
+            int count;
+            if (entries != null)
+            {
+                count = entries.Count;
+            }
+            else
+            {
+                count = 0;
+            }
+            return count;
+        }
+    }
+
+    /// <summary>
+    /// Returns the live list, not a copy, so changes made by callers show up here. Null while
+    /// unset.
+    /// </summary>
+    public List<PlaylistEntry> PlaylistItems
+    {
+        get
+        {
+            return this.mExistItems;
+        }
+    }
+
+    public List<PlaylistEntry> NotExistItems
+    {
+        get
+        {
+            return this.mNotExistItems;
+        }
+    }
+
+    /// <summary>
+    /// Returns the name unchanged when it has 30 characters or fewer and passes validation.
+    /// Otherwise the user is warned and asked for a new name. Returns null when the user cancels or
+    /// any error occurs, so callers must treat null as "do not import".
+    /// </summary>
+    private string RenamePlaylist(string name)
+    {
+        RenameDialog renameDialog = null;
+        try
+        {
+            // The limit of 30 matches the rename box's MaxLength and the truncation done in the
+            // RenameDialog constructor.
+            if (name.Length <= 30)
+            {
+                if (!FileNameValidator.IsValid(name))
+                {
+                    UserNotifier.ShowWarning(ResourceStrings.GetString(ErrorCode.NameChangeErrorMessage));
+                    renameDialog = new RenameDialog(name);
+                    if (renameDialog.ShowDialog() != DialogResult.Cancel)
+                    {
+                        // NewName is taken before the finally block disposes the dialog.
+                        return String.Copy(renameDialog.NewName);
+                    }
+                    else
+                    {
+                        return null;
+                    }
+                }
+                else
+                {
+                    return name;
+                }
+            }
+            else
+            {
+                UserNotifier.ShowWarning(ResourceStrings.GetString(ErrorCode.NameExceededErrorMessage));
+                renameDialog = new RenameDialog(name);
+                if (renameDialog.ShowDialog() == DialogResult.Cancel)
+                {
+                    return null;
+                }
+                else
+                {
+                    return String.Copy(renameDialog.NewName);
+                }
+            }
+        }
+        catch (Exception exception)
+        {
+            DiagnosticLog.GetInstance().Error(String.Format("{0} >> {1}", String.Concat(String.Concat(MethodBase.GetCurrentMethod().DeclaringType.Name, "::"), MethodBase.GetCurrentMethod().Name), exception.Message));
+            // Errors are logged and turned into a null result, which callers see the same way as a
+            // cancel.
+            return null;
+        }
+        finally
+        {
+            // Disposed on every path, including cancel and exceptions, because a form shown with
+            // ShowDialog is not disposed when it closes.
+            if (renameDialog != null)
+            {
+                ((IDisposable)renameDialog).Dispose();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Only managed cleanup is done. With disposing false, nothing is touched.
+    /// </summary>
+    protected virtual void DisposeCore([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+        if (disposing)
+        {
+            PlaylistSource playlistImporter = this.mImporter;
+            if (playlistImporter != null)
+            {
+                ((IDisposable)playlistImporter).Dispose();
+                this.mImporter = null;
+            }
+        }
+    }
+
+    public void Dispose()
+    {
+        this.DisposeCore(true);
+        GC.SuppressFinalize(this);
+    }
+}
