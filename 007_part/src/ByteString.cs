@@ -460,7 +460,7 @@ public class ByteString : IDisposable {
         } else {
             count = ((uint)(data.Length));
         }
-        // For these encodings the whole buffer is decoded, zero padding included.
+        // For these encodings the whole buffer is decoded; the text ends at its first NUL character.
         if ((encoding == System.Text.Encoding.Unicode || encoding == System.Text.Encoding.BigEndianUnicode || encoding == System.Text.Encoding.UTF8)) {
             count = ((uint)(data.Length));
         }
@@ -471,7 +471,9 @@ public class ByteString : IDisposable {
         for (UInt32 i = 0; i < count; i++) {
             bytes[i] = data[i];
         }
-        return encoding.GetString(bytes);
+        string text = encoding.GetString(bytes);
+        Int32 end = text.IndexOf('\0');
+        return end < 0 ? text : text.Substring(0, end);
     }
 
     /**
