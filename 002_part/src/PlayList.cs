@@ -7,14 +7,14 @@ public class PlayList : IDisposable
 {
 	/* Instance Variables */
 	public ushort Id;
-	public ByteBlock Title;
-	public ByteBlock Entries;
+	public ByteString Title;
+	public ByteString Entries;
 
 	public PlayList()
 	{
 		this.Id = 65535;
-		this.Title = new ByteBlock();
-		this.Entries = new ByteBlock();
+		this.Title = new ByteString();
+		this.Entries = new ByteString();
 	}
 
 	protected virtual void DisposeCore(bool disposing)
