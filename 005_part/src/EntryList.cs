@@ -28,7 +28,7 @@ public class EntryList : IDisposable
     {
       entries.Clear();
       // A count read as 0x80000000 or above becomes negative and yields an empty list.
-      uint num1 = EndianConverter.a(s.ReadUInt32());
+      uint num1 = ByteOrder.Swap(s.ReadUInt32());
       count = (int) num1;
       int num2 = 0;
       if (0 >= (int) num1)
@@ -47,7 +47,7 @@ public class EntryList : IDisposable
     {
       // Writes the cached count, which may differ from entries.Count if the list changed without a
       // refresh.
-      s.Write(EndianConverter.a(count));
+      s.Write(ByteOrder.Swap(count));
       List<EntryRecord>.Enumerator enumerator = entries.GetEnumerator();
       if (!enumerator.MoveNext())
         return;
@@ -65,7 +65,7 @@ public class EntryList : IDisposable
       entries.Clear();
       // Every record is consumed even when unmatched, keeping the stream aligned; count ends as
       // the number matched.
-      int num1 = (int) EndianConverter.a(s.ReadUInt32());
+      int num1 = (int) ByteOrder.Swap(s.ReadUInt32());
       count = 0;
       if (0 >= num1)
         return flag;
@@ -91,7 +91,7 @@ public class EntryList : IDisposable
     /// </summary>
     public void WriteEntriesResolved(BinaryWriter s, ContentList t)
     {
-      s.Write(EndianConverter.a(count));
+      s.Write(ByteOrder.Swap(count));
       List<EntryRecord>.Enumerator enumerator = entries.GetEnumerator();
       if (!enumerator.MoveNext())
         return;
@@ -174,9 +174,9 @@ public class EntryList : IDisposable
         {
           EntryRecord current = enumerator.Current;
           // Only the id is carried over; name and path are empty.
-          ContentItem contentItem = new ContentItem("", "");
-          contentItem.g = current.EntryId;
-          ((List<ContentItem>) t).Add(contentItem);
+          ContentInfo contentItem = new ContentInfo("", "");
+          contentItem.Id = current.EntryId;
+          ((List<ContentInfo>) t).Add(contentItem);
         }
         while (enumerator.MoveNext());
       }

@@ -8,8 +8,8 @@ using System.Runtime.InteropServices;
 /// </summary>
 public class EntryRecord : IDisposable
 {
-    public ByteBlock HeaderBlock;
-    public ByteBlock BodyBlock;
+    public ByteString HeaderBlock;
+    public ByteString BodyBlock;
     public ushort EntryId;
     private short word1;
     private int dword1;
@@ -49,7 +49,7 @@ public class EntryRecord : IDisposable
 
     public void ReadFrom(BinaryReader s)
     {
-      EntryId = EndianConverter.a(s.ReadUInt16());
+      EntryId = ByteOrder.Swap(s.ReadUInt16());
       ReadFields(s);
     }
 
@@ -60,7 +60,7 @@ public class EntryRecord : IDisposable
     {
       if (val == true)
         ClearFields();
-      s.Write(EndianConverter.a(EntryId));
+      s.Write(ByteOrder.Swap(EntryId));
       WriteFields(s);
     }
 
@@ -76,9 +76,9 @@ public class EntryRecord : IDisposable
         ++index1;
       }
       while (index1 < 13);
-      ByteBlock header = new ByteBlock(13U);
+      ByteString header = new ByteString(13U);
       HeaderBlock = header;
-      header.b(numArray, 13U);
+      header.SetData(numArray, 13U);
       // Three bytes after the header block are read and discarded, so the header slot is 16 bytes
       // on disk.
       s.ReadByte();
@@ -91,9 +91,9 @@ public class EntryRecord : IDisposable
         ++index2;
       }
       while (index2 < 239);
-      ByteBlock body = new ByteBlock(239U);
+      ByteString body = new ByteString(239U);
       BodyBlock = body;
-      body.b(numArray, 239U);
+      body.SetData(numArray, 239U);
       // Likewise three discarded bytes after the body, making a 242-byte slot.
       s.ReadByte();
       s.ReadByte();
@@ -102,10 +102,10 @@ public class EntryRecord : IDisposable
       // The id stored in the file is not read here; it comes from the matching content item, so an
       // unmatched entry keeps ushort.MaxValue and returns false after its bytes are already
       // consumed.
-      ContentItem contentItem = t.a(BodyBlock.c(), HeaderBlock.c());
+      ContentInfo contentItem = t.FindByPath(BodyBlock.ToText(), HeaderBlock.ToText());
       if (contentItem != null)
       {
-        EntryId = contentItem.g;
+        EntryId = contentItem.Id;
         return true;
       }
       return false;
@@ -116,12 +116,12 @@ public class EntryRecord : IDisposable
     {
       // Nothing is written when the id has no content item, so the stream holds fewer entries than
       // a count written before it.
-      ContentItem contentItem = t.a(EntryId);
+      ContentInfo contentItem = t.FindById(EntryId);
       if (contentItem != null)
       {
-        ByteBlock header = new ByteBlock(contentItem.a);
+        ByteString header = new ByteString(contentItem.FileName);
         HeaderBlock = header;
-        byte[] numArray1 = header.d();
+        byte[] numArray1 = header.GetBytes();
         int index1 = 0;
         do
         {
@@ -136,9 +136,9 @@ public class EntryRecord : IDisposable
         s.Write((byte) 0);
         s.Write((byte) 0);
         s.Write((byte) 0);
-        ByteBlock body = new ByteBlock(contentItem.b);
+        ByteString body = new ByteString(contentItem.FolderPath);
         BodyBlock = body;
-        byte[] numArray2 = body.d();
+        byte[] numArray2 = body.GetBytes();
         int index2 = 0;
         do
         {
@@ -164,19 +164,19 @@ public class EntryRecord : IDisposable
     /// </summary>
     private void ReadFields(BinaryReader s)
     {
-      word1 = (short) EndianConverter.a(s.ReadUInt16());
-      dword1 = (int) EndianConverter.a(s.ReadUInt32());
-      word2 = (short) EndianConverter.a(s.ReadUInt16());
-      word3 = (short) EndianConverter.a(s.ReadUInt16());
-      word4 = (short) EndianConverter.a(s.ReadUInt16());
-      word5 = (short) EndianConverter.a(s.ReadUInt16());
-      dword2 = (int) EndianConverter.a(s.ReadUInt32());
-      dword3 = (int) EndianConverter.a(s.ReadUInt32());
-      dword4 = (int) EndianConverter.a(s.ReadUInt32());
-      dword5 = (int) EndianConverter.a(s.ReadUInt32());
-      dword6 = (int) EndianConverter.a(s.ReadUInt32());
-      dword7 = (int) EndianConverter.a(s.ReadUInt32());
-      dword8 = (int) EndianConverter.a(s.ReadUInt32());
+      word1 = (short) ByteOrder.Swap(s.ReadUInt16());
+      dword1 = (int) ByteOrder.Swap(s.ReadUInt32());
+      word2 = (short) ByteOrder.Swap(s.ReadUInt16());
+      word3 = (short) ByteOrder.Swap(s.ReadUInt16());
+      word4 = (short) ByteOrder.Swap(s.ReadUInt16());
+      word5 = (short) ByteOrder.Swap(s.ReadUInt16());
+      dword2 = (int) ByteOrder.Swap(s.ReadUInt32());
+      dword3 = (int) ByteOrder.Swap(s.ReadUInt32());
+      dword4 = (int) ByteOrder.Swap(s.ReadUInt32());
+      dword5 = (int) ByteOrder.Swap(s.ReadUInt32());
+      dword6 = (int) ByteOrder.Swap(s.ReadUInt32());
+      dword7 = (int) ByteOrder.Swap(s.ReadUInt32());
+      dword8 = (int) ByteOrder.Swap(s.ReadUInt32());
       byte1 = s.ReadByte();
       byte2 = s.ReadByte();
       byte3 = s.ReadByte();
@@ -197,19 +197,19 @@ public class EntryRecord : IDisposable
 
     private void WriteFields(BinaryWriter s)
     {
-      s.Write(EndianConverter.a(word1));
-      s.Write(EndianConverter.a(dword1));
-      s.Write(EndianConverter.a(word2));
-      s.Write(EndianConverter.a(word3));
-      s.Write(EndianConverter.a(word4));
-      s.Write(EndianConverter.a(word5));
-      s.Write(EndianConverter.a(dword2));
-      s.Write(EndianConverter.a(dword3));
-      s.Write(EndianConverter.a(dword4));
-      s.Write(EndianConverter.a(dword5));
-      s.Write(EndianConverter.a(dword6));
-      s.Write(EndianConverter.a(dword7));
-      s.Write(EndianConverter.a(dword8));
+      s.Write(ByteOrder.Swap(word1));
+      s.Write(ByteOrder.Swap(dword1));
+      s.Write(ByteOrder.Swap(word2));
+      s.Write(ByteOrder.Swap(word3));
+      s.Write(ByteOrder.Swap(word4));
+      s.Write(ByteOrder.Swap(word5));
+      s.Write(ByteOrder.Swap(dword2));
+      s.Write(ByteOrder.Swap(dword3));
+      s.Write(ByteOrder.Swap(dword4));
+      s.Write(ByteOrder.Swap(dword5));
+      s.Write(ByteOrder.Swap(dword6));
+      s.Write(ByteOrder.Swap(dword7));
+      s.Write(ByteOrder.Swap(dword8));
       s.Write(byte1);
       s.Write(byte2);
       s.Write(byte3);

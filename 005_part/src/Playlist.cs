@@ -42,10 +42,10 @@ public class Playlist : IDisposable
             reader = new BinaryReader(stream);
 
             // Header words are stored with the reverse byte order from BinaryReader's
-            // little-endian reads, so every header value goes through EndianConverter.a on both
+            // little-endian reads, so every header value goes through ByteOrder.Swap on both
             // read and write.
-            this.version = (int) EndianConverter.a(reader.ReadUInt32());
-            this.revision = (int) EndianConverter.a(reader.ReadUInt32());
+            this.version = (int) ByteOrder.Swap(reader.ReadUInt32());
+            this.revision = (int) ByteOrder.Swap(reader.ReadUInt32());
 
             this.entries.ReadEntries(reader);
         }
@@ -82,8 +82,8 @@ public class Playlist : IDisposable
             stream = new FileStream(fileName, FileMode.Create, FileAccess.Write);
             writer = new BinaryWriter(stream);
 
-            writer.Write(EndianConverter.a((uint) this.version));
-            writer.Write(EndianConverter.a((uint) this.revision));
+            writer.Write(ByteOrder.Swap((uint) this.version));
+            writer.Write(ByteOrder.Swap((uint) this.revision));
 
             this.entries.WriteEntries(writer, this.saveFlag);
         }
@@ -107,26 +107,26 @@ public class Playlist : IDisposable
 
     }
 
-    public PlaylistInfo Import(String root, PlaylistInfo info, ContentList contents)    //temporaarfailist CDJ-i DPFiks
+    public PlayList Import(String root, PlayList info, ContentList contents)    //temporaarfailist CDJ-i DPFiks
     {
         FileStream stream = null;
         BinaryReader reader = null;
         Byte[] byteArray = null;
-        ByteBlock label;
+        ByteString label;
         Exception s = null;
 
-        // The same name from info.b.c() builds both paths, so a .dpf and its .tmp always pair up
+        // The same name from info.Title.ToText() builds both paths, so a .dpf and its .tmp always pair up
         // by file name under the drive root.
-        this.playlistPath = root + PlaylistsFolder + info.b.c() + ".dpf";
-        this.tempPath = root + TempFolder + info.b.c() + ".tmp";
+        this.playlistPath = root + PlaylistsFolder + info.Title.ToText() + ".dpf";
+        this.tempPath = root + TempFolder + info.Title.ToText() + ".tmp";
         
         try
         {
             stream = new FileStream(this.tempPath, FileMode.Open, FileAccess.Read);
             reader = new BinaryReader(stream);
 
-            this.version = (int) EndianConverter.a(reader.ReadUInt32());
-            this.revision = (int) EndianConverter.a(reader.ReadUInt32());
+            this.version = (int) ByteOrder.Swap(reader.ReadUInt32());
+            this.revision = (int) ByteOrder.Swap(reader.ReadUInt32());
 
             // Only the first 50 slots are filled; the rest of the 0xef bytes stay zero. The 50
             // bytes read here plus the two below make a 52-byte label field, which Export writes
@@ -134,8 +134,8 @@ public class Playlist : IDisposable
             byteArray = new Byte[0xef];
             for (int index = 0; index < 50; index++)
                 byteArray[index] = reader.ReadByte();
-            label = new ByteBlock(50);
-            label.b(byteArray, 50);
+            label = new ByteString(50);
+            label.SetData(byteArray, 50);
 
             // These two bytes finish the label field and are thrown away, so the entry data that
             // follows starts at the right offset.
@@ -147,7 +147,7 @@ public class Playlist : IDisposable
             // Converting the temp file also writes the stored .dpf at once, using the flag from
             // the last Save call (false if Save has never run).
             this.Save(this.playlistPath, this.saveFlag);
-            info.c = label;
+            info.Entries = label;
             return info;
         }        
         catch (Exception e)
@@ -157,7 +157,7 @@ public class Playlist : IDisposable
             string arg = "A fatal error occurred.\n";
             arg = arg + s.Message;
             MessageBox.Show(arg, "PlayList::Import Error");
-            // On failure the caller gets null and info.c is left as it was, since the label is
+            // On failure the caller gets null and info.Entries is left as it was, since the label is
             // only assigned after the save succeeds.
             info = null;
             return info;
@@ -171,15 +171,15 @@ public class Playlist : IDisposable
         }
     }
 
-    public void Export(String root, PlaylistInfo info, ContentList contents)    //DPF exporditakse CDJ-le
+    public void Export(String root, PlayList info, ContentList contents)    //DPF exporditakse CDJ-le
     {
         FileStream stream = null;
         BinaryWriter writer = null;
         Byte[] byteArray = null;
         Exception s = null;
 
-        this.playlistPath = root + PlaylistsFolder + info.b.c() + ".dpf";
-        this.tempPath = root + TempFolder + info.b.c() + ".tmp";
+        this.playlistPath = root + PlaylistsFolder + info.Title.ToText() + ".dpf";
+        this.tempPath = root + TempFolder + info.Title.ToText() + ".tmp";
 
         try
         {
@@ -190,10 +190,10 @@ public class Playlist : IDisposable
             stream = new FileStream(this.tempPath, FileMode.Create, FileAccess.Write);
             writer = new BinaryWriter(stream);
 
-            writer.Write(EndianConverter.a((uint) this.version));
-            writer.Write(EndianConverter.a((uint) this.revision));
+            writer.Write(ByteOrder.Swap((uint) this.version));
+            writer.Write(ByteOrder.Swap((uint) this.revision));
 
-            byteArray = info.c.d();
+            byteArray = info.Entries.GetBytes();
             // A label longer than 49 bytes is cut off and a shorter one is zero-padded, so the
             // field is always exactly 49 bytes.
             for (int index = 0; (index < 49); index++)
@@ -229,7 +229,7 @@ public class Playlist : IDisposable
         }
     }
 
-    public ushort AddContent(ContentItem item)     //salvestusrea lisamine
+    public ushort AddContent(ContentInfo item)     //salvestusrea lisamine
     {
         // 0xffff is returned when AddEntry throws, so callers can tell failure from a real index.
         ushort num = (ushort) 0xffff;
@@ -237,7 +237,7 @@ public class Playlist : IDisposable
         try
         {
             EntryRecord record = new EntryRecord();
-            record.EntryId = item.g;
+            record.EntryId = item.Id;
             num = this.entries.AddEntry(record);
         }
         catch (Exception e)
@@ -276,7 +276,7 @@ public class Playlist : IDisposable
 
         try
         {
-            num = this.entries.MoveEntry(from, to);
+            num = this.entries.MoveEntry(to, from);
         }
         catch (Exception e)
         {
