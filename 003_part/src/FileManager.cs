@@ -206,7 +206,7 @@ public partial class FileManager : List<String>, IDisposable
         {
             string strMember = "EnumFilesFunc\n 1";
             strMember += err.Message;
-            Logger.a().b(strMember);
+            Logger.GetMessageLog().WriteMessageLog(strMember);
         }
     }
 
@@ -269,7 +269,7 @@ public partial class FileManager : List<String>, IDisposable
         {
             string strMember = "EnumFilesFunc 2\n";
             strMember += err.Message;
-            Logger.a().b(strMember);
+            Logger.GetMessageLog().WriteMessageLog(strMember);
         }
     }
 
@@ -371,7 +371,7 @@ public partial class FileManager : List<String>, IDisposable
         {
             String strErr = "FileManager::EnumFilesFunc";
             strErr += err.Message;
-            Logger.a().b(strErr);
+            Logger.GetMessageLog().WriteMessageLog(strErr);
         }
         return strFiles;
     }
@@ -424,7 +424,7 @@ public partial class FileManager : List<String>, IDisposable
         }
         catch (Exception err)
         {
-            Module1.a(err, "GarriZo.dll" + " [FileManager::EnumFiles]");
+            Module1.ShowExceptionMsg(err, "GarriZo.dll" + " [FileManager::EnumFiles]");
         }
         finally
         {
@@ -452,7 +452,7 @@ public partial class FileManager : List<String>, IDisposable
         }
         catch (Exception err)
         {
-            Module1.a(err, "GarriZo.dll" + " [FileManager::EnumFiles]");
+            Module1.ShowExceptionMsg(err, "GarriZo.dll" + " [FileManager::EnumFiles]");
         }
         return null;
     }
@@ -485,7 +485,7 @@ public partial class FileManager : List<String>, IDisposable
         }
         catch (Exception err)
         {
-            Module1.a(err, "GarriZo.dll" + " [FileManager::EnumFiles]");
+            Module1.ShowExceptionMsg(err, "GarriZo.dll" + " [FileManager::EnumFiles]");
         }
     }
 
@@ -579,7 +579,7 @@ public partial class FileManager : List<String>, IDisposable
             string strMember = "GetDirFreeSpace\n";
             strMember += Dir + "\n";
             strMember += err.Message;
-            Logger.a().b(strMember);
+            Logger.GetMessageLog().WriteMessageLog(strMember);
         }
         return 0;
     }
@@ -622,7 +622,7 @@ public partial class FileManager : List<String>, IDisposable
             string strMember = "RemoveReadonlyAttribute\n";
             strMember += dir.FullName + "\n";
             strMember += err.Message;
-            Logger.a().b(strMember);
+            Logger.GetMessageLog().WriteMessageLog(strMember);
         }
     }
 
@@ -720,7 +720,7 @@ public partial class FileManager : List<String>, IDisposable
             string strMember = "DeleteFile\n";
             strMember += this[nIndex] + "\n";
             strMember += err.Message;
-            Logger.a().b(strMember);
+            Logger.GetMessageLog().WriteMessageLog(strMember);
         }
     }
 
@@ -757,7 +757,7 @@ public partial class FileManager : List<String>, IDisposable
                 string strMember = "DeleteFileAll\n";
                 strMember += this[i] + "\n";
                 strMember += err.Message;
-                Logger.a().b(strMember);
+                Logger.GetMessageLog().WriteMessageLog(strMember);
             }
         }
 
@@ -788,7 +788,7 @@ public partial class FileManager : List<String>, IDisposable
             Status = new StatusReporter();
             if (Dir == "")
             {
-                Status.a("copy", Priority.TargetEmpty);
+                Status.Report("copy", Priority.TargetEmpty);
                 return false;
             }
 
@@ -796,7 +796,7 @@ public partial class FileManager : List<String>, IDisposable
             // The copy then creates the whole tree itself.
             if (Directory.Exists(Dir))
             {
-                Status.a("copy", Priority.TargetUnavailable);
+                Status.Report("copy", Priority.TargetUnavailable);
                 return false;
             }
 
@@ -814,10 +814,10 @@ public partial class FileManager : List<String>, IDisposable
         }
         catch (UnauthorizedAccessException err)
         {
-            Status.a("copy", Priority.AccessDenied);
+            Status.Report("copy", Priority.AccessDenied);
             String ErrMember = "CopyAll\n";
             ErrMember += err.Message;
-            Module1.a(err, ErrMember);
+            Module1.ShowExceptionMsg(err, ErrMember);
             return false;
 
         }
@@ -841,14 +841,14 @@ public partial class FileManager : List<String>, IDisposable
 
             if (Dir == "")
             {
-                Status.a("copy", Priority.TargetEmpty);
+                Status.Report("copy", Priority.TargetEmpty);
                 return false;
             }
 
 
             if (Directory.Exists(Dir))
             {
-                Status.a("copy", Priority.TargetUnavailable);
+                Status.Report("copy", Priority.TargetUnavailable);
                 return false;
             }
 
@@ -863,11 +863,11 @@ public partial class FileManager : List<String>, IDisposable
         }
         catch (UnauthorizedAccessException err)
         {
-            Status.a("copy", Priority.AccessDenied);
+            Status.Report("copy", Priority.AccessDenied);
             string strMember;
             strMember = "CopyAllAsync\n";
             strMember += err.Message;
-            Logger.a().b(strMember);
+            Logger.GetMessageLog().WriteMessageLog(strMember);
         }
         return false;
     }
@@ -971,42 +971,42 @@ public partial class FileManager : List<String>, IDisposable
         catch (UnauthorizedAccessException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Copy");
-            this.Status.a(this[i], Priority.CopyFailed);
+            this.Status.Report(this[i], Priority.CopyFailed);
         }
         catch (ArgumentNullException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Copy");
-            this.Status.a(this[i], Priority.CopyFailed);
+            this.Status.Report(this[i], Priority.CopyFailed);
         }
         catch (ArgumentException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Copy");
-            this.Status.a(this[i], Priority.CopyFailed);
+            this.Status.Report(this[i], Priority.CopyFailed);
         }
         catch (PathTooLongException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Copy");
-            this.Status.a(this[i], Priority.CopyFailed);
+            this.Status.Report(this[i], Priority.CopyFailed);
         }
         catch (DirectoryNotFoundException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Copy");
-            this.Status.a(this[i], Priority.CopyFailed);
+            this.Status.Report(this[i], Priority.CopyFailed);
         }
         catch (FileNotFoundException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Copy");
-            this.Status.a(this[i], Priority.CopyFailed);
+            this.Status.Report(this[i], Priority.CopyFailed);
         }
         catch (IOException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Copy");
-            this.Status.a(this[i], Priority.CopyFailed);
+            this.Status.Report(this[i], Priority.CopyFailed);
         }
         catch (NotSupportedException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Copy");
-            this.Status.a(this[i], Priority.CopyFailed);
+            this.Status.Report(this[i], Priority.CopyFailed);
         }
     }
 
@@ -1030,7 +1030,7 @@ public partial class FileManager : List<String>, IDisposable
             catch (UnauthorizedAccessException)
             {
                 string strMember = "FileName : " + this[i] + "\n";
-                Logger.a().b(strMember);
+                Logger.GetMessageLog().WriteMessageLog(strMember);
             }
         }
         // The unsigned sum is cast back to a signed value. This matches GetTotalSize, except that
@@ -1058,7 +1058,7 @@ public partial class FileManager : List<String>, IDisposable
             catch (UnauthorizedAccessException)
             {
                 string strMember = "GarriZo.dll" + " [FileManager::GetTotalSize]";
-                Logger.a().b(strMember);
+                Logger.GetMessageLog().WriteMessageLog(strMember);
             }
         }
         return TotalSize;
@@ -1081,13 +1081,13 @@ public partial class FileManager : List<String>, IDisposable
             // it null, and these reports throw NullReferenceException, which is not caught here.
             if (RestDir == null)// nullの時
             {
-                Status.a("restore", Priority.TargetEmpty);
+                Status.Report("restore", Priority.TargetEmpty);
                 return false;
             }
 
             if (RestDir == "")// ""
             {
-                Status.a("restore", Priority.TargetEmpty);
+                Status.Report("restore", Priority.TargetEmpty);
                 return false;
             }
 
@@ -1095,7 +1095,7 @@ public partial class FileManager : List<String>, IDisposable
             // RestDir that does not exist yet reports 0 free, so any non-empty list is refused.
             if ((GetDirectoryFreeSpace(RestDir)) < GetTotalSize())
             {
-                Status.a("restore", Priority.InsufficientSpace);
+                Status.Report("restore", Priority.InsufficientSpace);
                 return false;
             }
             int num = 0;
@@ -1111,7 +1111,7 @@ public partial class FileManager : List<String>, IDisposable
             {
                 if (num > 999)//出来らんかった場合はエラー処理
                 {
-                    Status.a("restore", Priority.TargetUnavailable);
+                    Status.Report("restore", Priority.TargetUnavailable);
                     return false;
                 }
 
@@ -1133,11 +1133,11 @@ public partial class FileManager : List<String>, IDisposable
         }
         catch (UnauthorizedAccessException err)
         {
-            Status.a("restore", Priority.AccessDenied);
+            Status.Report("restore", Priority.AccessDenied);
             string strMember;
             strMember = "RestoreAsync\n";
             strMember += err.Message;
-            Logger.a().b(strMember);
+            Logger.GetMessageLog().WriteMessageLog(strMember);
         }
         return false;
     }
@@ -1230,42 +1230,42 @@ public partial class FileManager : List<String>, IDisposable
         catch (UnauthorizedAccessException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Move");
-            this.Status.a(strMoveSrc, Priority.MoveFailed);
+            this.Status.Report(strMoveSrc, Priority.MoveFailed);
         }
         catch (ArgumentNullException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Move");
-            this.Status.a(strMoveSrc, Priority.MoveFailed);
+            this.Status.Report(strMoveSrc, Priority.MoveFailed);
         }
         catch (ArgumentException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Move");
-            this.Status.a(strMoveSrc, Priority.MoveFailed);
+            this.Status.Report(strMoveSrc, Priority.MoveFailed);
         }
         catch (PathTooLongException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Move");
-            this.Status.a(strMoveSrc, Priority.MoveFailed);
+            this.Status.Report(strMoveSrc, Priority.MoveFailed);
         }
         catch (DirectoryNotFoundException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Move");
-            this.Status.a(strMoveSrc, Priority.MoveFailed);
+            this.Status.Report(strMoveSrc, Priority.MoveFailed);
         }
         catch (FileNotFoundException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Move");
-            this.Status.a(strMoveSrc, Priority.MoveFailed);
+            this.Status.Report(strMoveSrc, Priority.MoveFailed);
         }
         catch (IOException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Move");
-            this.Status.a(strMoveSrc, Priority.MoveFailed);
+            this.Status.Report(strMoveSrc, Priority.MoveFailed);
         }
         catch (NotSupportedException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Move");
-            this.Status.a(strMoveSrc, Priority.MoveFailed);
+            this.Status.Report(strMoveSrc, Priority.MoveFailed);
         }
     }
     #endregion
@@ -1411,7 +1411,7 @@ public partial class FileManager : List<String>, IDisposable
         }
         catch (Exception err)
         {
-            Module1.a(err, "GarriZo.dll" + " [FileManager::GetFilesCount]");
+            Module1.ShowExceptionMsg(err, "GarriZo.dll" + " [FileManager::GetFilesCount]");
         }
         finally
         {
@@ -1440,7 +1440,7 @@ public partial class FileManager : List<String>, IDisposable
         }
         catch (Exception err)
         {
-            Module1.a(err, "GarriZo.dll" + " [FileManager::GetFilesCountAsync]");
+            Module1.ShowExceptionMsg(err, "GarriZo.dll" + " [FileManager::GetFilesCountAsync]");
         }
     }
 
@@ -1483,7 +1483,7 @@ public partial class FileManager : List<String>, IDisposable
         }
         catch (Exception err)
         {
-            Module1.a(err, "GarriZo.dll" + " [FileManager::GetFilesCountDoWork]");
+            Module1.ShowExceptionMsg(err, "GarriZo.dll" + " [FileManager::GetFilesCountDoWork]");
         }
         finally
         {
@@ -1585,7 +1585,7 @@ public partial class FileManager : List<String>, IDisposable
         {
             string strMember = "GetFilesCountFunc 2\n";
             strMember += err.Message;
-            Logger.a().b(strMember);
+            Logger.GetMessageLog().WriteMessageLog(strMember);
         }
         return nCount;
     }
@@ -1649,7 +1649,7 @@ public partial class FileManager : List<String>, IDisposable
             String strErr;
             strErr = "GetFilesCountFunc 1\n";
             strErr += err.Message;
-            Logger.a().b(strErr);
+            Logger.GetMessageLog().WriteMessageLog(strErr);
         }
         return nCount;
     }
@@ -1691,7 +1691,7 @@ public partial class FileManager : List<String>, IDisposable
             strMember += strPath;
             strMember += "\n";
             strMember += err.Message;
-            Logger.a().b(strMember);
+            Logger.GetMessageLog().WriteMessageLog(strMember);
         }
         return UInt16.MaxValue;
     }
@@ -1718,7 +1718,7 @@ public partial class FileManager : List<String>, IDisposable
             strMember += info.FullName;
             strMember += "\n";
             strMember += err.Message;
-            Logger.a().b(strMember);
+            Logger.GetMessageLog().WriteMessageLog(strMember);
         }
         return false;
     }
@@ -1743,7 +1743,7 @@ public partial class FileManager : List<String>, IDisposable
             strMember += strTarget;
             strMember += "\n";
             strMember += err.Message;
-            Logger.a().b(strMember);
+            Logger.GetMessageLog().WriteMessageLog(strMember);
         }
         return false;
     }
@@ -1777,7 +1777,7 @@ public partial class FileManager : List<String>, IDisposable
             strMember += strDir;
             strMember += "\n";
             strMember += err.Message;
-            Logger.a().b(strMember);
+            Logger.GetMessageLog().WriteMessageLog(strMember);
         }
         return "";
     }
@@ -1805,7 +1805,7 @@ public partial class FileManager : List<String>, IDisposable
             strMember += strFile;
             strMember += "\n";
             strMember += err.Message;
-            Logger.a().b(strMember);
+            Logger.GetMessageLog().WriteMessageLog(strMember);
         }
         return "";
     }
@@ -1842,7 +1842,7 @@ public partial class FileManager : List<String>, IDisposable
             strMember += strFile;
             strMember += "\n";
             strMember += err.Message;
-            Logger.a().b(strMember);
+            Logger.GetMessageLog().WriteMessageLog(strMember);
         }
         return false;
     }
@@ -1868,7 +1868,7 @@ public partial class FileManager : List<String>, IDisposable
             strMember += strDir;
             strMember += "\n";
             strMember += err.Message;
-            Logger.a().b(strMember);
+            Logger.GetMessageLog().WriteMessageLog(strMember);
         }
         return false;
     }
@@ -1947,7 +1947,7 @@ public partial class FileManager : List<String>, IDisposable
         {
             strErr = "CheckRestoreEndEvent\n";
             strErr += err.Message;
-            Logger.a().b(strErr);
+            Logger.GetMessageLog().WriteMessageLog(strErr);
         }
 
         //リストア終了
@@ -1965,6 +1965,6 @@ public partial class FileManager : List<String>, IDisposable
     {
         String strError = errType + "\n";
         strError += ex;
-        Logger.a().b(strError);
+        Logger.GetMessageLog().WriteMessageLog(strError);
     }
 }
