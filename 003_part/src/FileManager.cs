@@ -296,9 +296,7 @@ public partial class FileManager : List<String>, IDisposable
                     for (int j = 0; j < fileNames.Length; j++)
                     {
 
-                        // The full path, not the file name, is tested for a leading ".", so this
-                        // test only drops relative paths that start with a dot.
-                        if (IsPathLengthValid(fileNames[j]) && !fileNames[j].Substring(0, 1).Equals("."))
+                        if (IsPathLengthValid(fileNames[j]) && !Path.GetFileName(fileNames[j]).Substring(0, 1).Equals("."))
                         {
                             // The array grows by one element for every match, so building the
                             // result costs time that grows with the square of the number of
@@ -323,7 +321,7 @@ public partial class FileManager : List<String>, IDisposable
                         for (int i = 0; i < fileNames.Length; i++)
                         {
                             //ファイルがOKだったら
-                            if (IsPathLengthValid(fileNames[i]) && !fileNames[i].Substring(0, 1).Equals("."))
+                            if (IsPathLengthValid(fileNames[i]) && !Path.GetFileName(fileNames[i]).Substring(0, 1).Equals("."))
                             {
                                 Array.Resize(ref strFiles, strFiles.Length + 1);
                                 Array.Copy(fileNames, i, strFiles, strFiles.Length - 1, 1);
@@ -346,7 +344,7 @@ public partial class FileManager : List<String>, IDisposable
                 }
 
                 // 隠しフォルダだったら
-                if (dirNames[j].Substring(0, 1).Equals("."))
+                if (Path.GetFileName(dirNames[j]).Substring(0, 1).Equals("."))
                 {
                     continue;
                 }
@@ -1077,8 +1075,7 @@ public partial class FileManager : List<String>, IDisposable
     {
         try
         {
-            // Status is only created by the copy methods, so calling this before any copy leaves
-            // it null, and these reports throw NullReferenceException, which is not caught here.
+            Status = new StatusReporter();
             if (RestDir == null)// nullの時
             {
                 Status.Report("restore", Priority.TargetEmpty);
@@ -1188,7 +1185,7 @@ public partial class FileManager : List<String>, IDisposable
             strMoveSrc = Path.Combine(TmpDir, GetFileWithoutRoot(this[i]));
 
             // 移動先ファイル
-            string strMoveDst = Path.Combine(RestDir, this[i].Substring(strBasePath.Length).TrimStart('\\'));
+            string strMoveDst = Path.Combine(RestDir, this[i].Substring(strBasePath.Length).TrimStart('\\', '/'));
 
             // When the combined temporary path names an existing directory the entry is skipped,
             // and so is an entry whose path was itself a directory, because GetFileWithoutRoot
@@ -1375,6 +1372,7 @@ public partial class FileManager : List<String>, IDisposable
     {
         bFileStart = true;
         nTotalFiles = 0;
+        bFileStop = false;
         this.sFileTarget = Path;
         this.sFileType = filter;
         try
@@ -1536,18 +1534,6 @@ public partial class FileManager : List<String>, IDisposable
                     }
                 }//End of Filter
 
-                //最下位ディレクトリのファイルをフィルタリング
-                foreach (FileInfo fi in di.GetFiles())
-                {
-                    // 隠しファイルだったら
-                    if (fi.Name.Substring(0, 1).Equals("."))
-                    {
-                        continue;
-                    }
-
-                    if (IsPathLengthValid(fi.FullName)) nCount++;
-                }
-
                 //最大ディレクトリ深度が設定されていて、最大ディレクトリを超えていたら終了
                 if (CountMaxDepth != 0 && GetDirectoryDepth(strBasePath) >= CountMaxDepth) return nCount;
 
@@ -1574,9 +1560,7 @@ public partial class FileManager : List<String>, IDisposable
                         break;
                     }
 
-                    // Recursion always uses the unfiltered overload, so the patterns only apply to
-                    // the start folder.
-                    nCount += (GetFilesCountFunc(di2.FullName));
+                    nCount += (GetFilesCountFunc(di2.FullName, filter));
 
                 }
             }
