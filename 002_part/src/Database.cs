@@ -86,7 +86,7 @@ public class Database : IDisposable
 			num2 += this.PlayLists.Read(binaryReader);
 			num2 += this.PlayListItems.Read(binaryReader);
             // The stored sum is byte-order converted the same way Save wrote it.
-            num4 = ByteOrder.a(binaryReader.ReadUInt32());
+            num4 = ByteOrder.Swap(binaryReader.ReadUInt32());
 			if (num4 == num2)
 			{
 				uint num5 = num4;
@@ -134,7 +134,7 @@ public class Database : IDisposable
 			fileStream = new FileStream(path, FileMode.Create, FileAccess.Write);
 			// A 10,000,000-byte buffer, so most saves reach the file in a few large writes.
 			bufferedStream = new BufferedStream(fileStream, 10000000);
-			byte[] array = ByteConverter.a(ByteOrder.a(1048577u));
+			byte[] array = BitConverter.GetBytes(ByteOrder.Swap(1048577u));
 			bufferedStream.Write(array, 0, array.Length);
 			uint num;
 			uint num2 = 1048577u;
@@ -147,14 +147,14 @@ public class Database : IDisposable
 			num += this.KeywordTable.Write(bufferedStream);
 			num += this.GenreTable.Write(bufferedStream);
 			num += this.YearTable.Write(bufferedStream);
-            array = ByteConverter.a(ByteOrder.a(1048577u));
+            array = BitConverter.GetBytes(ByteOrder.Swap(1048577u));
 			bufferedStream.Write(array, 0, array.Length);
 			num += 1048577u;
 			num += this.PlayLists.Write(bufferedStream);
 			num += this.PlayListItems.Write(bufferedStream);
             // The trailing checksum is the sum of every table's byte count plus two header
             // constants.
-            array = ByteConverter.a(ByteOrder.a(num));
+            array = BitConverter.GetBytes(ByteOrder.Swap(num));
 			bufferedStream.Write(array, 0, array.Length);
 		}
 		catch (Exception ex)
@@ -216,7 +216,7 @@ public class Database : IDisposable
                 return (ushort)65534;
             }
             num = 2;
-            ushort num3 = content.g;
+            ushort num3 = content.Id;
             // An id of 65535 asks for the first unused slot; any other id is reused, as
             // EditContent does.
             if (num3 == ushort.MaxValue)
@@ -230,48 +230,48 @@ public class Database : IDisposable
             num = 3;
             // Keys are mapped with the primary byte map so lookups compare mapped bytes
             // throughout.
-            ByteBlock keyBlock = new ByteBlock(13u);
-            keyBlock.a(content.a);
+            ByteString keyBlock = new ByteString(13u);
+            keyBlock.AssignText(content.FileName);
             this.MapPrimary(keyBlock);
             num = 4;
-            ByteBlock nameBlock = new ByteBlock(68u);
-            nameBlock.a(content.c);
+            ByteString nameBlock = new ByteString(68u);
+            nameBlock.AssignText(content.ContentName);
             short keyB = (short)num2;
             remap.PrimaryHandle = this.ContentIndex.Add(nameBlock, keyBlock, keyB);
             num = 5;
-            ByteBlock titleBlock = new ByteBlock(239u);
-            titleBlock.a(content.b);
+            ByteString titleBlock = new ByteString(239u);
+            titleBlock.AssignText(content.FolderPath);
             this.MapPrimary(titleBlock);
             remap.SecondaryHandle = this.TitleIndex.GetOrAdd(titleBlock);
             num = 6;
-            remap.Group = content.h;
+            remap.Group = content.Group;
             num = 7;
-            remap.TertiaryHandle = this.FileIndex.Add(content.at(), keyB);
+            remap.TertiaryHandle = this.FileIndex.Add(content.Title, keyB);
             num = 8;
-            remap.QuaternaryHandle = this.ArtistIndex.GetOrAdd(content.ad());
+            remap.QuaternaryHandle = this.ArtistIndex.GetOrAdd(content.Artist);
             num = 9;
-            remap.QuinaryHandle = this.AlbumIndex.GetOrAdd(content.ar());
+            remap.QuinaryHandle = this.AlbumIndex.GetOrAdd(content.Album);
             num = 10;
-            remap.SenaryHandle = this.KeywordTable.Add(content.ab(), 1);
+            remap.SenaryHandle = this.KeywordTable.Add(content.Keyword, 1);
             num = 11;
-            remap.SeptenaryHandle = this.GenreTable.Add(content.z());
+            remap.SeptenaryHandle = this.GenreTable.Add(content.GenreCode);
             num = 12;
-            if (content.aa() > 0)
+            if (content.Bpm > 0)
             {
-                remap.OctonaryHandle = this.YearTable.Add((short)content.aa());
+                remap.OctonaryHandle = this.YearTable.Add((short)content.Bpm);
             }
             num = 13;
             // Relocate must run before SetEntry so other entries' handles follow the index shifts
             // from these inserts.
             this.Contents.Relocate(remap);
             num = 14;
-            this.Contents.SetEntry(remap, content.y(), num2);
+            this.Contents.SetEntry(remap, content.Length, num2);
             num = 15;
         }
         catch (Exception ex)
         {
             string text = "A fatal error occurred.\n";
-            text = text + " Error Code = " + num.ToString() + "\n FileName = " + content.c + "\n FilePath = " + content.d + "\n";
+            text = text + " Error Code = " + num.ToString() + "\n FileName = " + content.ContentName + "\n FilePath = " + content.FilePath + "\n";
             text += ex.Message;
             MessageBox.Show(text, "Database::AddContent Error");
             return ushort.MaxValue;
@@ -293,7 +293,7 @@ public class Database : IDisposable
 			{
 				return 65534;
 			}
-			ushort num2 = content.g;
+			ushort num2 = content.Id;
 			if (num2 == 65535)
 			{
 				num = this.Contents.FindUnusedIndex();
@@ -302,32 +302,32 @@ public class Database : IDisposable
 			{
 				num = num2;
 			}
-			ByteBlock keyBlock = new ByteBlock(13u);
-			keyBlock.a(content.a);
+			ByteString keyBlock = new ByteString(13u);
+			keyBlock.AssignText(content.FileName);
 			this.MapPrimary(keyBlock);
-			ByteBlock nameBlock = new ByteBlock(68u);
-			nameBlock.a(content.c);
+			ByteString nameBlock = new ByteString(68u);
+			nameBlock.AssignText(content.ContentName);
 			remap.PrimaryHandle = this.ContentIndex.Add(nameBlock, keyBlock, num);
-			ByteBlock titleBlock = new ByteBlock(239u);
-			titleBlock.a(content.b);
+			ByteString titleBlock = new ByteString(239u);
+			titleBlock.AssignText(content.FolderPath);
 			this.MapPrimary(titleBlock);
 			remap.SecondaryHandle = this.TitleIndex.Add(titleBlock, num);
-			remap.Group = content.h;
-			remap.TertiaryHandle = this.FileIndex.Add(content.at(), num);
-			remap.QuaternaryHandle = this.ArtistIndex.Add(content.ad(), num);
-			remap.QuinaryHandle = this.AlbumIndex.Add(content.ar(), num);
-			remap.SenaryHandle = this.KeywordTable.Add(content.ab(), 1, num);
-			remap.SeptenaryHandle = this.GenreTable.Add(content.z(), num);
-			if (content.aa() > 0)
+			remap.Group = content.Group;
+			remap.TertiaryHandle = this.FileIndex.Add(content.Title, num);
+			remap.QuaternaryHandle = this.ArtistIndex.Add(content.Artist, num);
+			remap.QuinaryHandle = this.AlbumIndex.Add(content.Album, num);
+			remap.SenaryHandle = this.KeywordTable.Add(content.Keyword, 1, num);
+			remap.SeptenaryHandle = this.GenreTable.Add(content.GenreCode, num);
+			if (content.Bpm > 0)
 			{
-				remap.OctonaryHandle = this.YearTable.Add((short)content.aa(), num);
+				remap.OctonaryHandle = this.YearTable.Add((short)content.Bpm, num);
 			}
-			this.Contents.SetEntry(remap, content.y(), num);
+			this.Contents.SetEntry(remap, content.Length, num);
 		}
 		catch (Exception ex)
 		{
 			string text = "A fatal error occurred.\n";
-			text = text + " FileName = " + content.c + "\n FilePath = " + content.d + "\n";
+			text = text + " FileName = " + content.ContentName + "\n FilePath = " + content.FilePath + "\n";
 			text += ex.Message;
 			MessageBox.Show(text, "Database::AddContentEx Error");
 			return 65535;
@@ -341,7 +341,7 @@ public class Database : IDisposable
 	/// </summary>
 	public ushort DeleteContent(ContentInfo content)
 	{
-		ushort keyA = content.g;
+		ushort keyA = content.Id;
 		RemapSet remap = new RemapSet();
 		short num = 0;
         try
@@ -371,7 +371,7 @@ public class Database : IDisposable
         catch (Exception ex)
         {
             string text = "A fatal error occurred.\n";
-            text = text + " Error Code = " + num.ToString() + "\n FileName = " + content.c + "\n FilePath = " + content.d + "\n";
+            text = text + " Error Code = " + num.ToString() + "\n FileName = " + content.ContentName + "\n FilePath = " + content.FilePath + "\n";
             text += ex.Message;
             MessageBox.Show(text, "Database::DeleteContent Error");
             return ushort.MaxValue;
@@ -396,7 +396,7 @@ public class Database : IDisposable
 		catch (Exception ex)
 		{
 			string text = "A fatal error occurred.\n";
-			text = text + " FileName = " + content.c + "\n FilePath = " + content.d + "\n";
+			text = text + " FileName = " + content.ContentName + "\n FilePath = " + content.FilePath + "\n";
 			text += ex.Message;
 			MessageBox.Show(text, "Database::EditContent Error");
 			return 65535;
@@ -598,30 +598,30 @@ public class Database : IDisposable
 				this.Contents.ExtractEntry(remap, num);
 				if (remap.PrimaryHandle.Index != 65535)
 				{
-					ByteBlock title = this.TitleIndex.GetKey(remap.SecondaryHandle.Index);
-					ByteBlock value = this.ContentIndex.GetValue(remap.PrimaryHandle.Index);
-					ByteBlock titleCopy = new ByteBlock();
-					titleCopy.c(title);
+					ByteString title = this.TitleIndex.GetKey(remap.SecondaryHandle.Index);
+					ByteString value = this.ContentIndex.GetValue(remap.PrimaryHandle.Index);
+					ByteString titleCopy = new ByteString();
+					titleCopy.AssignFrom(title);
 					this.MapSecondary(titleCopy);
 					// Maps the stored value in place, not a copy.
 					this.MapSecondary(value);
-					ContentInfo content = new ContentInfo(titleCopy.c(), value.c());
-					content.c = this.ContentIndex.GetKey(remap.PrimaryHandle.Index).c();
-					content.g = num;
-					content.a(this.Contents.GetAddress(num));
-					content.at().c(this.FileIndex.GetKey(remap.TertiaryHandle.Index));
-					content.ad().c(this.ArtistIndex.GetKey(remap.QuaternaryHandle.Index));
-					content.ar().c(this.AlbumIndex.GetKey(remap.QuinaryHandle.Index));
-					content.ab().c(this.KeywordTable.GetKey(remap.SenaryHandle.Index));
+					ContentInfo content = new ContentInfo(titleCopy.ToText(), value.ToText());
+					content.ContentName = this.ContentIndex.GetKey(remap.PrimaryHandle.Index).ToText();
+					content.Id = num;
+					content.Length = this.Contents.GetAddress(num);
+					content.Title.AssignFrom(this.FileIndex.GetKey(remap.TertiaryHandle.Index));
+					content.Artist.AssignFrom(this.ArtistIndex.GetKey(remap.QuaternaryHandle.Index));
+					content.Album.AssignFrom(this.AlbumIndex.GetKey(remap.QuinaryHandle.Index));
+					content.Keyword.AssignFrom(this.KeywordTable.GetKey(remap.SenaryHandle.Index));
 					// A stored -1 means no genre or year was recorded, so the content keeps its
 					// default.
 					if (this.GenreTable.GetValue(remap.SeptenaryHandle.Index) != -1)
 					{
-						content.a(this.GenreTable.GetValue(remap.SeptenaryHandle.Index));
+						content.GenreCode = this.GenreTable.GetValue(remap.SeptenaryHandle.Index);
 					}
 					if (this.YearTable.GetValue(remap.OctonaryHandle.Index) != -1)
 					{
-						content.b((int)this.YearTable.GetValue(remap.OctonaryHandle.Index));
+						content.Bpm = (int)this.YearTable.GetValue(remap.OctonaryHandle.Index);
 					}
 					contents.Add(content);
 					count += 1;
@@ -667,7 +667,7 @@ public class Database : IDisposable
 		return this.Contents.FindUnusedIndex();
 	}
 
-	public ushort GetKeywords(List<ByteBlock> keywords)
+	public ushort GetKeywords(List<ByteString> keywords)
 	{
 		ushort num = 0;
 		if (keywords != null)
@@ -675,10 +675,10 @@ public class Database : IDisposable
 			for (int i = 0; i < (int)this.KeywordTable.GetCapacity(); i++)
 			{
 				ushort num2 = (ushort)i;
-				if (!this.KeywordTable.GetKey(num2).g())
+				if (!this.KeywordTable.GetKey(num2).IsEmpty())
 				{
-					ByteBlock item = new ByteBlock(50u);
-					item.c(this.KeywordTable.GetKey(num2));
+					ByteString item = new ByteString(50u);
+					item.AssignFrom(this.KeywordTable.GetKey(num2));
 					keywords.Add(item);
 					num += 1;
 				}
@@ -713,7 +713,7 @@ public class Database : IDisposable
 			}
 			slot = this.PlayListItems.AddRecord(playList.Entries);
 			this.PlayLists.ShiftIndices(slot);
-			this.PlayLists.Add(playList.Title, slot, num);
+			num = this.PlayLists.Add(playList.Title, slot, num).Index;
 		}
 		catch (Exception ex)
 		{
@@ -779,12 +779,12 @@ public class Database : IDisposable
 			for (int i = 0; i < this.PlayLists.GetCapacity(); i++)
 			{
 				ushort num2 = (ushort)i;
-				if (!this.PlayLists.GetKey(num2).g())
+				if (!this.PlayLists.GetKey(num2).IsEmpty())
 				{
 					PlayList playList = new PlayList();
 					playList.Id = num2;
-					playList.Title.c(this.PlayLists.GetKey(num2));
-					playList.Entries.c(this.PlayListItems.GetRecordData(this.PlayLists.GetIndex(num2)));
+					playList.Title.AssignFrom(this.PlayLists.GetKey(num2));
+					playList.Entries.AssignFrom(this.PlayListItems.GetRecordData(this.PlayLists.GetIndex(num2)));
 					playLists.Add(playList);
 					num += 1;
 				}
@@ -802,7 +802,7 @@ public class Database : IDisposable
 	/// <summary>
 	/// Returns playlist entry blocks from the record table, not the titles.
 	/// </summary>
-	public ushort GetPlayListNames(List<ByteBlock> names)
+	public ushort GetPlayListNames(List<ByteString> names)
 	{
 		ushort num = 0;
 		if (names != null)
@@ -810,10 +810,10 @@ public class Database : IDisposable
 			for (int i = 0; i < (int)this.PlayListItems.GetCapacity(); i++)
 			{
 				ushort num2 = (ushort)i;
-				if (!this.PlayListItems.GetRecordData(num2).g())
+				if (!this.PlayListItems.GetRecordData(num2).IsEmpty())
 				{
-					ByteBlock item = new ByteBlock(50u);
-					item.c(this.PlayListItems.GetRecordData(num2));
+					ByteString item = new ByteString(50u);
+					item.AssignFrom(this.PlayListItems.GetRecordData(num2));
 					names.Add(item);
 					num += 1;
 				}
@@ -847,20 +847,20 @@ public class Database : IDisposable
 			this.LastError = ErrorCode.IDS_E_DATABASE_FULL;
 			return false;
 		}
-		ByteBlock titleBlock = new ByteBlock(239u);
-		titleBlock.a(content.b);
+		ByteString titleBlock = new ByteString(239u);
+		titleBlock.AssignText(content.FolderPath);
 		this.MapPrimary(titleBlock);
 		if (this.TitleIndex.Find(titleBlock) == 65535 && !this.TitleIndex.HasRoom())
 		{
 			this.LastError = ErrorCode.IDS_E_TITLE_DIC_FULL;
 			return false;
 		}
-		if (this.GenreTable.FindByValue((int)content.z()) == 65535 && !this.GenreTable.HasRoom())
+		if (this.GenreTable.FindByValue((int)content.GenreCode) == 65535 && !this.GenreTable.HasRoom())
 		{
 			this.LastError = ErrorCode.IDS_E_LABEL_DIC_FULL;
 			return false;
 		}
-		if (this.YearTable.FindByValue(content.aa()) == 65535 && !this.YearTable.HasRoom())
+		if (this.YearTable.FindByValue(content.Bpm) == 65535 && !this.YearTable.HasRoom())
 		{
 			this.LastError = ErrorCode.IDS_E_ARTIST_DIC_FULL;
 			return false;
@@ -974,8 +974,8 @@ public class Database : IDisposable
 		for (int i = 0; i < keywords.Length; i++)
 		{
 			string value = keywords[i];
-			ByteBlock block = new ByteBlock(50u);
-			block.a(value);
+			ByteString block = new ByteString(50u);
+			block.AssignText(value);
 			this.KeywordTable.Add(block, 0, 65535);
 			this.KeywordTable.Sort();
 		}
@@ -995,18 +995,18 @@ public class Database : IDisposable
 	/// <summary>
 	/// Remaps each byte in place through a 256-entry table.
 	/// </summary>
-	private void MapPrimary(ByteBlock block)
+	private void MapPrimary(ByteString block)
 	{
-		byte[] array = block.d();
+		byte[] array = block.GetBytes();
 		for (int num = 0; num < array.Length; num++)
 		{
 			array[num] = this.ByteMapPrimary[(int)array[num]];
 		}
 	}
 
-	private void MapSecondary(ByteBlock block)
+	private void MapSecondary(ByteString block)
 	{
-		byte[] array = block.d();
+		byte[] array = block.GetBytes();
 		for (int num = 0; num < array.Length; num++)
 		{
 			array[num] = this.ByteMapSecondary[(int)array[num]];

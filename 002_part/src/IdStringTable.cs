@@ -14,6 +14,23 @@ public class IdStringTable : TableBase
 	public int KeyLength;
 
 	/**
+	 * Constructor: capacity empty records of the given width
+	 *
+	 * @param	capacity
+	 * @param	width
+	 */
+	public IdStringTable(int capacity, int width)
+	{
+		this.Capacity = capacity;
+		this.KeyLength = width;
+		this.Strings = new List<SizedRecord>();
+		for (int i = 0; i < capacity; i++)
+		{
+			this.Strings.Add(new SizedRecord(width));
+		}
+	}
+
+	/**
 	 * Destructor
 	 */
 	private void ReleaseEntries()
@@ -94,20 +111,20 @@ public class IdStringTable : TableBase
 	 *
 	 * @return	the index of the record and the change of the count
 	 */
-	public Slot Add(ByteBlock nameN, ByteBlock nameS, short sNum)
+	public Slot Add(ByteString nameN, ByteString nameS, short sNum)
 	{
 		Slot vRet = new Slot();
-		// Nothing is added when nameS tests true under g, and the returned slot then keeps 65535
+		// Nothing is added when nameS is empty, and the returned slot then keeps 65535
 		// and a change of 0.
-		if (!nameS.g())
+		if (!nameS.IsEmpty())
 		{
 			// The new record goes into the first slot after the used ones, so Count must be below
 			// Capacity.
 			vRet.Index = (ushort)this.Count;
-			this.Strings[(int)vRet.Index].PrimaryBlock.c(nameN);
-			this.Strings[(int)vRet.Index].SecondaryBlock.c(SortKeyBuilder.BuildSortKey(nameN, this.KeyLength));
+			this.Strings[(int)vRet.Index].PrimaryBlock.AssignFrom(nameN);
+			this.Strings[(int)vRet.Index].SecondaryBlock.AssignFrom(SortKeyBuilder.BuildSortKey(nameN, this.KeyLength));
 			this.Strings[(int)vRet.Index].Index = sNum;
-			this.Strings[(int)vRet.Index].TrailerBlock.c(nameS);
+			this.Strings[(int)vRet.Index].TrailerBlock.AssignFrom(nameS);
 			this.Count = this.Count + 1;
 			// Sorting moves the record, so its final position is looked up again by its id.
 			this.InsertionSort();
@@ -128,14 +145,14 @@ public class IdStringTable : TableBase
 	 *
 	 * @return	the index of the record and the change of the count
 	 */
-	public Slot Add(ByteBlock strName, short sNum)
+	public Slot Add(ByteString strName, short sNum)
 	{
 		Slot vRet = new Slot();
-		if (!strName.g())
+		if (!strName.IsEmpty())
 		{
 			vRet.Index = (ushort)this.Count;
-			this.Strings[(int)vRet.Index].PrimaryBlock.c(strName);
-			this.Strings[(int)vRet.Index].SecondaryBlock.c(SortKeyBuilder.BuildSortKey(strName, this.KeyLength));
+			this.Strings[(int)vRet.Index].PrimaryBlock.AssignFrom(strName);
+			this.Strings[(int)vRet.Index].SecondaryBlock.AssignFrom(SortKeyBuilder.BuildSortKey(strName, this.KeyLength));
 			this.Strings[(int)vRet.Index].Index = sNum;
 			this.Count = this.Count + 1;
 			this.InsertionSort();
@@ -154,18 +171,18 @@ public class IdStringTable : TableBase
 	 *
 	 * @return	the index of the record and the change of the count
 	 */
-	public Slot Add(ByteBlock nameN, ByteBlock nameS, ushort sNum)
+	public Slot Add(ByteString nameN, ByteString nameS, ushort sNum)
 	{
 		// The unsorted overloads differ only in taking sNum as ushort; a short argument picks the
 		// sorting overload instead.
 		Slot vRet = new Slot();
-		if (!nameS.g())
+		if (!nameS.IsEmpty())
 		{
 			// No sort is done here, so the caller must sort once after a bulk load.
 			vRet.Index = (ushort)this.Count;
-			this.Strings[(int)vRet.Index].PrimaryBlock.c(nameN);
-			this.Strings[(int)vRet.Index].SecondaryBlock.c(SortKeyBuilder.BuildSortKey(nameN, this.KeyLength));
-			this.Strings[(int)vRet.Index].TrailerBlock.c(nameS);
+			this.Strings[(int)vRet.Index].PrimaryBlock.AssignFrom(nameN);
+			this.Strings[(int)vRet.Index].SecondaryBlock.AssignFrom(SortKeyBuilder.BuildSortKey(nameN, this.KeyLength));
+			this.Strings[(int)vRet.Index].TrailerBlock.AssignFrom(nameS);
 			this.Count = this.Count + 1;
 			vRet.Change = 1;
 			this.Strings[(int)vRet.Index].Index = sNum;
@@ -181,14 +198,14 @@ public class IdStringTable : TableBase
 	 *
 	 * @return	the index of the record and the change of the count
 	 */
-	public Slot Add(ByteBlock strName, ushort sNum)
+	public Slot Add(ByteString strName, ushort sNum)
 	{
 		Slot vRet = new Slot();
-		if (!strName.g())
+		if (!strName.IsEmpty())
 		{
 			vRet.Index = (ushort)this.Count;
-			this.Strings[(int)vRet.Index].PrimaryBlock.c(strName);
-			this.Strings[(int)vRet.Index].SecondaryBlock.c(SortKeyBuilder.BuildSortKey(strName, this.KeyLength));
+			this.Strings[(int)vRet.Index].PrimaryBlock.AssignFrom(strName);
+			this.Strings[(int)vRet.Index].SecondaryBlock.AssignFrom(SortKeyBuilder.BuildSortKey(strName, this.KeyLength));
 			this.Count = this.Count + 1;
 			vRet.Change = 1;
 			this.Strings[(int)vRet.Index].Index = sNum;
@@ -208,13 +225,13 @@ public class IdStringTable : TableBase
 	{
 		Slot vRet = new Slot();
 		// Removing an empty record or 65535 is a no-op that returns the default slot.
-		if ((usIndex != 65535) && (!this.Strings[(int)usIndex].PrimaryBlock.g()))
+		if ((usIndex != 65535) && (!this.Strings[(int)usIndex].PrimaryBlock.IsEmpty()))
 		{
 			// The id is set to -1 so FindById no longer matches the cleared record.
 			this.Strings[(int)usIndex].Index = -1;
-			this.Strings[(int)usIndex].PrimaryBlock.a("");
-			this.Strings[(int)usIndex].SecondaryBlock.a("");
-			this.Strings[(int)usIndex].TrailerBlock.a("");
+			this.Strings[(int)usIndex].PrimaryBlock.AssignText("");
+			this.Strings[(int)usIndex].SecondaryBlock.AssignText("");
+			this.Strings[(int)usIndex].TrailerBlock.AssignText("");
 			this.Count = this.Count - 1;
 			// After sorting, empty records end up after the used ones, so the next Add can write
 			// at index Count.
@@ -233,13 +250,13 @@ public class IdStringTable : TableBase
 	 *
 	 * @return	The name of an array value
 	 */
-	public ByteBlock GetKey(ushort usIndex)
+	public ByteString GetKey(ushort usIndex)
 	{
 		if (usIndex == 65535)
 		{
 			// A blank key of the table's width is returned for the 65535 marker instead of
 			// indexing the list.
-			return new ByteBlock((uint)this.KeyLength);
+			return new ByteString((uint)this.KeyLength);
 		}
 		return this.Strings[(int)usIndex].PrimaryBlock;
 	}
@@ -252,11 +269,11 @@ public class IdStringTable : TableBase
 	 *
 	 * @return	An element of the array
 	 */
-	public ByteBlock GetValue(ushort usIndex)
+	public ByteString GetValue(ushort usIndex)
 	{
 		if (usIndex == 65535)
 		{
-			return new ByteBlock((uint)this.KeyLength);
+			return new ByteString((uint)this.KeyLength);
 		}
 		return this.Strings[(int)usIndex].TrailerBlock;
 	}
@@ -306,7 +323,7 @@ public class IdStringTable : TableBase
 				v3 = i;
 				// An empty record is not moved here; it is only moved right when a used record
 				// passes it.
-				if (instance.PrimaryBlock.g())
+				if (instance.PrimaryBlock.IsEmpty())
 				{
 					this.Strings[i] = instance;
 				}
@@ -317,7 +334,7 @@ public class IdStringTable : TableBase
 						v4 = v3 - 1;
 						// The scan stops at the first used record whose sort key is not greater,
 						// which keeps equal keys in insertion order.
-						if (!this.Strings[v4].PrimaryBlock.g() && (this.Strings[v4].SecondaryBlock.h(instance.SecondaryBlock) <= 0))
+						if (!this.Strings[v4].PrimaryBlock.IsEmpty() && (this.Strings[v4].SecondaryBlock.CompareWithValue(instance.SecondaryBlock) <= 0))
 						{
 							break;
 						}

@@ -12,6 +12,21 @@ public class LinkTable : TableBase
 
 
 	/**
+	 * Constructor: capacity empty records
+	 *
+	 * @param	capacity
+	 */
+	public LinkTable(int capacity)
+	{
+		this.Capacity = capacity;
+		this.Relocations = new List<FileHeader>();
+		for (int i = 0; i < capacity; i++)
+		{
+			this.Relocations.Add(new FileHeader());
+		}
+	}
+
+	/**
 	 * Destructor
 	 */
 	private void ReleaseEntries()

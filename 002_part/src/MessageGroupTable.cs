@@ -13,6 +13,21 @@ public class MessageGroupTable : TableBase
 
 
 	/**
+	 * Constructor: capacity empty records
+	 *
+	 * @param	capacity
+	 */
+	public MessageGroupTable(int capacity)
+	{
+		this.Capacity = capacity;
+		this.Groups = new List<NamedRecord>();
+		for (int i = 0; i < capacity; i++)
+		{
+			this.Groups.Add(new NamedRecord());
+		}
+	}
+
+	/**
 	 * Destructor
 	 */
 	private void ReleaseEntries()
@@ -91,15 +106,15 @@ public class MessageGroupTable : TableBase
 	 *
 	 * @return		the index of the record and the change of the count
 	 */
-	public Slot Add(ByteBlock name, short size)
+	public Slot Add(ByteString name, short size)
 	{
 		Slot vRet = new Slot();
-		if (!name.g())
+		if (!name.IsEmpty())
 		{
 			// Group names always use a 50-byte block, matching the key width in SortRecord.
-			ByteBlock instance = new ByteBlock(50u);
+			ByteString instance = new ByteString(50u);
 			int iVar;
-			instance.c(name);
+			instance.AssignFrom(name);
 			ushort v7 = this.Find(instance);
 			vRet.Index = v7;
 			// An existing name returns its index with a change of 0.
@@ -111,8 +126,8 @@ public class MessageGroupTable : TableBase
 				{
 					ushort v6 = (ushort)iVar;
 					vRet.Index = v6;
-					this.Groups[(int)v6].NameBlock.c(instance);
-					this.Groups[(int)vRet.Index].DataBlock.c(SortKeyBuilder.BuildSortKey(instance, 50));
+					this.Groups[(int)v6].NameBlock.AssignFrom(instance);
+					this.Groups[(int)vRet.Index].DataBlock.AssignFrom(SortKeyBuilder.BuildSortKey(instance, 50));
 					this.Groups[(int)vRet.Index].Code = size;
 					this.Count = this.Count + 1;
 					this.InsertionSort();
@@ -135,14 +150,14 @@ public class MessageGroupTable : TableBase
 	 *
 	 * @return	the index of the record and the change of the count
 	 */
-	public Slot Add(ByteBlock name, short size, ushort iIndex)
+	public Slot Add(ByteString name, short size, ushort iIndex)
 	{
 		Slot vRet = new Slot();
-		if (!name.g())
+		if (!name.IsEmpty())
 		{
-			ByteBlock instance = new ByteBlock(50u);
+			ByteString instance = new ByteString(50u);
 			ushort v7;
-			instance.c(name);
+			instance.AssignFrom(name);
 			v7 = this.Find(instance);
 			vRet.Index = v7;
 			// Unlike the sorting overload, this does not check Capacity before writing at Count.
@@ -150,8 +165,8 @@ public class MessageGroupTable : TableBase
 			{
 				ushort v6 = (ushort)this.Count;
 				vRet.Index = v6;
-				this.Groups[(int)v6].NameBlock.c(instance);
-				this.Groups[(int)vRet.Index].DataBlock.c(SortKeyBuilder.BuildSortKey(instance, 50));
+				this.Groups[(int)v6].NameBlock.AssignFrom(instance);
+				this.Groups[(int)vRet.Index].DataBlock.AssignFrom(SortKeyBuilder.BuildSortKey(instance, 50));
 				this.Groups[(int)vRet.Index].Code = size;
 				this.Count = this.Count + 1;
 				vRet.Change = 1;
@@ -179,10 +194,10 @@ public class MessageGroupTable : TableBase
 		Slot vRet = new Slot();
 		// A record with Code 0 is treated as already removed, so removing it again changes
 		// nothing.
-		if ((usIndex != 65535) && (this.Groups[(int)usIndex].Code != 0) && (!this.Groups[(int)usIndex].NameBlock.g()))
+		if ((usIndex != 65535) && (this.Groups[(int)usIndex].Code != 0) && (!this.Groups[(int)usIndex].NameBlock.IsEmpty()))
 		{
-			this.Groups[(int)usIndex].NameBlock.a("");
-			this.Groups[(int)usIndex].DataBlock.a("");
+			this.Groups[(int)usIndex].NameBlock.AssignText("");
+			this.Groups[(int)usIndex].DataBlock.AssignText("");
 			// Code is zeroed so the Remove check above rejects this slot until it is reused.
 			this.Groups[(int)usIndex].Code = 0;
 			this.Count = this.Count - 1;
@@ -201,11 +216,11 @@ public class MessageGroupTable : TableBase
 	 *
 	 * @return	An element of the array
 	 */
-	public ByteBlock GetKey(ushort usIndex)
+	public ByteString GetKey(ushort usIndex)
 	{
 		if (usIndex == 65535)
 		{
-			return new ByteBlock(50u);
+			return new ByteString(50u);
 		}
 		return this.Groups[(int)usIndex].NameBlock;
 	}
@@ -252,9 +267,9 @@ public class MessageGroupTable : TableBase
 				while (v3 >= 1)
 				{
 					v4 = v3 - 1;
-					// A record whose name tests true under g is never moved; others move past
+					// A record whose name is empty is never moved; others move past
 					// larger keys and past such records.
-					if((this.Groups[v4].DataBlock.h(instance.DataBlock) <= 0) && !this.Groups[v4].NameBlock.g() || instance.NameBlock.g())
+					if((this.Groups[v4].DataBlock.CompareWithValue(instance.DataBlock) <= 0) && !this.Groups[v4].NameBlock.IsEmpty() || instance.NameBlock.IsEmpty())
 					{
 						break;
 					}
@@ -284,15 +299,15 @@ public class MessageGroupTable : TableBase
 	 *
 	 * @return	Index of the record, or 65535 if there is none
 	 */
-	private ushort Find(ByteBlock name)
+	private ushort Find(ByteString name)
 	{
 		ushort iVar = 0;
 		List<NamedRecord>.Enumerator enumerator = this.Groups.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
-			// Names are matched through a(name, true), the same comparison SortRecord uses as a
+			// Names are matched through CompareWith(name, true), the same comparison SortRecord uses as a
 			// tie-breaker.
-			if (enumerator.Current.NameBlock.a(name, true) == 0)
+			if (enumerator.Current.NameBlock.CompareWith(name, true) == 0)
 			{
 				return iVar;
 			}

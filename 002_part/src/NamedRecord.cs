@@ -8,14 +8,14 @@ public class NamedRecord : IComparable<NamedRecord>, IDisposable
 {
 	public short Code;
 	public ushort Extra;
-	public ByteBlock NameBlock;
-	public ByteBlock DataBlock;
+	public ByteString NameBlock;
+	public ByteString DataBlock;
 	public short Trailer;
 
 	public NamedRecord()
 	{
-		NameBlock = new ByteBlock(50u);
-		DataBlock = new ByteBlock(50u);
+		NameBlock = new ByteString(50u);
+		DataBlock = new ByteString(50u);
 		Code = 0;
 	}
 
@@ -30,11 +30,11 @@ public class NamedRecord : IComparable<NamedRecord>, IDisposable
 			array[num] = reader.ReadByte();
 			num++;
 		}
-		NameBlock = new ByteBlock(50u);
-		NameBlock.SetBytes(array, 50u);
-		DataBlock = new ByteBlock(50u);
+		NameBlock = new ByteString(50u);
+		NameBlock.SetData(array, 50u);
+		DataBlock = new ByteString(50u);
 		// DataBlock holds the name's sort key, not separate file data. It is never written.
-		DataBlock.CopyFrom(SortKeyBuilder.BuildSortKey(NameBlock, 50));
+		DataBlock.AssignFrom(SortKeyBuilder.BuildSortKey(NameBlock, 50));
 		Trailer = ByteOrder.Swap(reader.ReadInt16());
 		// Trailer is sign-extended before adding, so a negative value wraps in the unsigned sum.
 		// Only 49 name bytes count, because the 50th is the terminator.
@@ -75,7 +75,7 @@ public class NamedRecord : IComparable<NamedRecord>, IDisposable
 		{
 			num = -1;
 		}
-		return DataBlock.Compare(other.DataBlock) * num;
+		return DataBlock.CompareWithValue(other.DataBlock) * num;
 	}
 
 	protected virtual void Dispose5(bool disposing)

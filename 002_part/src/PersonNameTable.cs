@@ -13,6 +13,21 @@ public class PersonNameTable : TableBase
 
 
 	/**
+	 * Constructor: capacity empty records
+	 *
+	 * @param	capacity
+	 */
+	public PersonNameTable(int capacity)
+	{
+		this.Capacity = capacity;
+		this.Names = new List<ShortRecord>();
+		for (int i = 0; i < capacity; i++)
+		{
+			this.Names.Add(new ShortRecord());
+		}
+	}
+
+	/**
 	 * Destructor
 	 */
 	private void ReleaseEntries()
@@ -92,21 +107,22 @@ public class PersonNameTable : TableBase
 	 *
 	 * @return	the index of the record and the change of the count
 	 */
-	public Slot Add(ByteBlock Name, Slot vzPrev, ushort Prev)
+	public Slot Add(ByteString Name, Slot vzPrev, ushort Prev)
 	{
 		Slot vRet = new Slot();
-		ByteBlock v9;
-		// Duplicates are found with a(Name, false), a different mode from the sort's a(..., true).
+		ByteString v9;
+		// Duplicates are found with CompareWith(Name, false), a different mode from the sort's
+		// CompareWith(..., true).
 		ushort v2 = this.Find(Name);
 		vRet.Index = v2;
 		if (v2 == 65535)
 		{
 			// Person names are limited to 31 bytes.
-			v9 = new ByteBlock(31u);
-			v9.c(Name);
+			v9 = new ByteString(31u);
+			v9.AssignFrom(Name);
 			// The record at Prev is overwritten and Count is raised, so Prev should be an empty
 			// slot such as one from FindEmpty.
-			this.Names[(int)Prev].Payload.c(v9);
+			this.Names[(int)Prev].Payload.AssignFrom(v9);
 			short v3 = (short)vzPrev.Index;
 			this.Names[(int)Prev].Type = v3;
 			this.Count = this.Count + 1;
@@ -130,7 +146,7 @@ public class PersonNameTable : TableBase
 	public Slot Remove(Slot vzPrev, ushort Prev)
 	{
 		Slot vRet = new Slot();
-		if ((Prev != 65535) && (!this.Names[(int)Prev].Payload.g()))
+		if ((Prev != 65535) && (!this.Names[(int)Prev].Payload.IsEmpty()))
 		{
 			// The old Type is handed back through vzPrev so the caller can remove what it pointed
 			// to.
@@ -138,7 +154,7 @@ public class PersonNameTable : TableBase
 			// If another record still uses that Type, vzPrev becomes 65535 and the caller keeps
 			// it.
 			this.ExcludeSharedType(vzPrev, Prev);
-			this.Names[(int)Prev].Payload.a("");
+			this.Names[(int)Prev].Payload.AssignText("");
 			this.Names[(int)Prev].Type = -1;
 			this.Count = this.Count - 1;
 			this.InsertionSort();
@@ -156,11 +172,11 @@ public class PersonNameTable : TableBase
 	 *
 	 * @return	An element of the array
 	 */
-	public ByteBlock GetKey(ushort usIndex)
+	public ByteString GetKey(ushort usIndex)
 	{
 		if (usIndex == 65535)
 		{
-			return new ByteBlock(31u);
+			return new ByteString(31u);
 		}
 		return this.Names[(int)usIndex].Payload;
 	}
@@ -223,7 +239,7 @@ public class PersonNameTable : TableBase
 		List<ShortRecord>.Enumerator enumerator = this.Names.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
-			if (enumerator.Current.Payload.g())
+			if (enumerator.Current.Payload.IsEmpty())
 			{
 				return v2;
 			}
@@ -254,7 +270,7 @@ public class PersonNameTable : TableBase
 					v4 = v3 - 1;
 					// Empty records are left in place while used records move past them and past
 					// larger names.
-					if((this.Names[v4].Payload.a(instance.Payload, true) <= 0) && !this.Names[v4].Payload.g() || instance.Payload.g())
+					if((this.Names[v4].Payload.CompareWith(instance.Payload, true) <= 0) && !this.Names[v4].Payload.IsEmpty() || instance.Payload.IsEmpty())
 					{
 						break;
 					}
@@ -315,13 +331,13 @@ public class PersonNameTable : TableBase
 	 *
 	 * @return	Index of the specified Position
 	 */
-	private ushort Find(ByteBlock Position)
+	private ushort Find(ByteString Position)
 	{
 		ushort v2 = 0;
 		List<ShortRecord>.Enumerator enumerator = this.Names.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
-			if(enumerator.Current.Payload.a(Position, false) == 0)
+			if(enumerator.Current.Payload.CompareWith(Position, false) == 0)
 			{
 				return v2;
 			}

@@ -12,6 +12,20 @@ public class RecordTable : TableBase
 	/* Field */
 	public List<SortRecord> Records;
 
+	/// <summary>
+	/// Holds capacity empty records from the start, since AddRecord writes into slot Count and Write
+	/// writes every slot.
+	/// </summary>
+	public RecordTable(int capacity)
+	{
+		this.Capacity = capacity;
+		this.Records = new List<SortRecord>();
+		for (int i = 0; i < capacity; i++)
+		{
+			this.Records.Add(new SortRecord());
+		}
+	}
+
 	private void ReleaseRecords()
 	{
 		IDisposable iDisposable = this.Records as IDisposable;
@@ -62,10 +76,10 @@ public class RecordTable : TableBase
 	/// Adds the key only when it is not already present; a duplicate returns its existing index
 	/// with Change left at zero, and an empty source returns a default slot.
 	/// </summary>
-	public Slot AddRecord(ByteBlock source)
+	public Slot AddRecord(ByteString source)
 	{
 		Slot slot = new Slot();
-		if (!source.g())
+		if (!source.IsEmpty())
 		{
 			ushort num = this.FindRecord(source);
 			slot.Index = num;
@@ -73,11 +87,11 @@ public class RecordTable : TableBase
 			{
 				// The key is copied before insertion because sorting moves records, and the copy
 				// is what the new index is looked up by afterwards.
-				ByteBlock copy = new ByteBlock(50u);
-				copy.c(source);
+				ByteString copy = new ByteString(50u);
+				copy.AssignFrom(source);
 				// Writes into slot Count, which assumes the filled records sit in the first Count
 				// slots after the last sort.
-				this.Records[(int)this.Count].PrimaryKey.c(copy);
+				this.Records[(int)this.Count].PrimaryKey.AssignFrom(copy);
 				this.Count += 1;
 				this.SortRecords();
 				slot.Index = this.FindRecord(copy);
@@ -94,10 +108,10 @@ public class RecordTable : TableBase
 	public Slot RemoveRecord(ushort num)
 	{
 		Slot slot = new Slot();
-		if (num != 65535 && !this.Records[(int)num].PrimaryKey.g())
+		if (num != 65535 && !this.Records[(int)num].PrimaryKey.IsEmpty())
 		{
-			this.Records[(int)num].PrimaryKey.a("");
-			this.Records[(int)num].SecondaryKey.a("");
+			this.Records[(int)num].PrimaryKey.AssignText("");
+			this.Records[(int)num].SecondaryKey.AssignText("");
 			this.Count -= 1;
 			this.SortRecords();
 			slot.Index = num;
@@ -109,11 +123,11 @@ public class RecordTable : TableBase
 	/// <summary>
 	/// An index of 65535 yields a fresh empty block instead of indexing the list.
 	/// </summary>
-	public ByteBlock GetRecordData(ushort num)
+	public ByteString GetRecordData(ushort num)
 	{
 		if (num == 65535)
 		{
-			return new ByteBlock(50u);
+			return new ByteString(50u);
 		}
 		return this.Records[(int)num].PrimaryKey;
 	}
@@ -133,7 +147,7 @@ public class RecordTable : TableBase
                 for (j = i; j >= 1; j--)
                 {
                     int index = j - 1;
-                    if ((this.Records[index].PrimaryKey.a(record.PrimaryKey, true) <= 0 && !this.Records[index].PrimaryKey.g()) || record.PrimaryKey.g())
+                    if ((this.Records[index].PrimaryKey.CompareWith(record.PrimaryKey, true) <= 0 && !this.Records[index].PrimaryKey.IsEmpty()) || record.PrimaryKey.IsEmpty())
                     {
                         break;
                     }
@@ -153,12 +167,12 @@ public class RecordTable : TableBase
 	/// <summary>
 	/// Linear scan over all slots; returns 65535 when no key matches.
 	/// </summary>
-	private ushort FindRecord(ByteBlock source)
+	private ushort FindRecord(ByteString source)
 	{
 		ushort num = 0;
 		foreach (SortRecord current in this.Records)
 		{
-			if (current.PrimaryKey.h(source) == 0)
+			if (current.PrimaryKey.CompareWithValue(source) == 0)
 			{
 				return num;
 			}

@@ -12,6 +12,21 @@ public class ShortIndexTable : TableBase
 
 
 	/**
+	 * Constructor: capacity empty records
+	 *
+	 * @param	capacity
+	 */
+	public ShortIndexTable(int capacity)
+	{
+		this.Capacity = capacity;
+		this.Indexes = new List<SmallRecord>();
+		for (int i = 0; i < capacity; i++)
+		{
+			this.Indexes.Add(new SmallRecord());
+		}
+	}
+
+	/**
 	 * Destructor
 	 */
 	private void ReleaseEntries()

@@ -8,13 +8,13 @@ public class ShortRecord : IComparable<ShortRecord>, IDisposable
 {
 	public short Type;
 	public short Count;
-	public ByteBlock Payload;
+	public ByteString Payload;
 	public byte Status;
 
 	public ShortRecord()
 	{
 		Type = -1;
-		Payload = new ByteBlock(31u);
+		Payload = new ByteString(31u);
 	}
 
 	public uint ReadFrom(BinaryReader reader)
@@ -28,8 +28,8 @@ public class ShortRecord : IComparable<ShortRecord>, IDisposable
 			array[num] = reader.ReadByte();
 			num++;
 		}
-		Payload = new ByteBlock(31u);
-		Payload.SetBytes(array, 31u);
+		Payload = new ByteString(31u);
+		Payload.SetData(array, 31u);
 		Status = reader.ReadByte();
 		return ComputeChecksum();
 	}
@@ -70,7 +70,7 @@ public class ShortRecord : IComparable<ShortRecord>, IDisposable
 		}
 		// Compares raw payload bytes, with no sort key, and inverts the order when either payload
 		// is empty.
-		return Payload.Compare(other.Payload) * num;
+		return Payload.CompareWithValue(other.Payload) * num;
 	}
 
 	private uint ComputeChecksum()

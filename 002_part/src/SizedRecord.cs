@@ -8,19 +8,19 @@ using System.IO;
 public class SizedRecord : IComparable<SizedRecord>, IDisposable
 {
 	public int Index;
-	public ByteBlock PrimaryBlock;
-	public ByteBlock SecondaryBlock;
-	public ByteBlock TrailerBlock;
+	public ByteString PrimaryBlock;
+	public ByteString SecondaryBlock;
+	public ByteString TrailerBlock;
 	public int Size;
 
 	public SizedRecord(int size)
 	{
 		Index = -1;
 		Size = size;
-		PrimaryBlock = new ByteBlock((uint)Size);
-		SecondaryBlock = new ByteBlock((uint)Size);
+		PrimaryBlock = new ByteString((uint)Size);
+		SecondaryBlock = new ByteString((uint)Size);
 		// Trailer buffer is 13 bytes, one more than the 12 stored.
-		TrailerBlock = new ByteBlock(13u);
+		TrailerBlock = new ByteString(13u);
 	}
 
 	public uint ReadFrom(BinaryReader reader)
@@ -33,12 +33,12 @@ public class SizedRecord : IComparable<SizedRecord>, IDisposable
 			array[num] = reader.ReadByte();
 			num++;
 		}
-		PrimaryBlock = new ByteBlock((uint)Size);
-		PrimaryBlock.SetBytes(array, (uint)Size);
-		SecondaryBlock = new ByteBlock((uint)Size);
+		PrimaryBlock = new ByteString((uint)Size);
+		PrimaryBlock.SetData(array, (uint)Size);
+		SecondaryBlock = new ByteString((uint)Size);
 		// SecondaryBlock holds the sort key derived from the text, used by CompareTo instead of
 		// the raw bytes.
-		SecondaryBlock.CopyFrom(SortKeyBuilder.BuildSortKey(PrimaryBlock, Size));
+		SecondaryBlock.AssignFrom(SortKeyBuilder.BuildSortKey(PrimaryBlock, Size));
 		// Only the 68-byte record size carries a trailer. Other sizes keep the trailer from the
 		// constructor.
 		if (Size == 68)
@@ -47,12 +47,12 @@ public class SizedRecord : IComparable<SizedRecord>, IDisposable
 			while (num < 12)
 			{
 				// Reuses the text buffer for the trailer, so it needs Size ≥ 13. The 13-byte
-				// SetBytes also copies one leftover text byte past the 12 read.
+				// SetData also copies one leftover text byte past the 12 read.
 				array[num] = reader.ReadByte();
 				num++;
 			}
-			TrailerBlock = new ByteBlock(13u);
-			TrailerBlock.SetBytes(array, 13u);
+			TrailerBlock = new ByteString(13u);
+			TrailerBlock.SetData(array, 13u);
 		}
 		uint sum = (uint)Index;
 		// Only Size - 1 text bytes count, because the last byte is always written as a zero
@@ -113,7 +113,7 @@ public class SizedRecord : IComparable<SizedRecord>, IDisposable
 		{
 			num = -1;
 		}
-		int num2 = SecondaryBlock.Compare(other.SecondaryBlock);
+		int num2 = SecondaryBlock.CompareWithValue(other.SecondaryBlock);
 		if (num2 != 0)
 		{
 			return num2 * num;

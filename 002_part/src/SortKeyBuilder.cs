@@ -15,42 +15,42 @@ public class SortKeyBuilder
 	 *
 	 * @return	Converted string.
 	 */
-	public static ByteBlock BuildSortKey(ByteBlock strS, int iLen)
+	public static ByteString BuildSortKey(ByteString strS, int iLen)
 	{
-		ByteBlock strRet = new ByteBlock((uint)iLen);
-		ByteBlock strCheck;
-		ByteBlock _strC;
-		ByteBlock _strT;
+		ByteString strRet = new ByteString((uint)iLen);
+		ByteString strCheck;
+		ByteString _strC;
+		ByteString _strT;
 
-		_strC = new ByteBlock();
-		_strC.a("A ");
-		_strT = new ByteBlock();
-		_strT.a("AN ");
-		strCheck = new ByteBlock();
-		strCheck.a("THE ");
+		_strC = new ByteString();
+		_strC.AssignText("A ");
+		_strT = new ByteString();
+		_strT.AssignText("AN ");
+		strCheck = new ByteString();
+		strCheck.AssignText("THE ");
 		
 		// The trimming and case step runs before the article test, so the prefixes "A ", "AN " and
 		// "THE " are matched on the normalised text.
-		strRet.c(strS.a((sbyte)32));
-		strRet.c(ByteBlock.a(strRet));
+		strRet.AssignFrom(strS.TrimLeading((sbyte)32));
+		strRet.AssignFrom(ByteString.ToUpper(strRet));
 		// "A " is tested before "AN " and "THE "; the trailing space keeps words like "ANT" from
 		// losing their first letter.
-		if (strRet.g(_strC))
+		if (strRet.StartsWith(_strC))
 		{
 			// Removes the 2-byte "A " prefix, so "A DAY" sorts as "DAY".
-			strRet.c(strRet.a(2u, (uint)(strS.b() + 1)));
+			strRet.AssignFrom(strRet.Substring(2u, (uint)(strS.TerminatedLength() + 1)));
 		}
-		else if (strRet.g(_strT))
+		else if (strRet.StartsWith(_strT))
 		{
-			strRet.c(strRet.a(3u, (uint)(strS.b() + 1)));
+			strRet.AssignFrom(strRet.Substring(3u, (uint)(strS.TerminatedLength() + 1)));
 		}
-		else if (strRet.g(strCheck))
+		else if (strRet.StartsWith(strCheck))
 		{
-			strRet.c(strRet.a(4u, (uint)(strS.b() + 1)));
+			strRet.AssignFrom(strRet.Substring(4u, (uint)(strS.TerminatedLength() + 1)));
 		}
 		// Trims again so that space left after the prefix is gone does not affect ordering.
-		strRet.c(strRet.a((sbyte)32));
-		strRet.c(strRet.e());
+		strRet.AssignFrom(strRet.TrimLeading((sbyte)32));
+		strRet.AssignFrom(strRet.ToAscii());
 		return strRet;
 	}
 }

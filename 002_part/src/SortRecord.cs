@@ -8,9 +8,9 @@ using System.Windows.Forms;
 
 public class SortRecord : IComparable<SortRecord>, IDisposable
 {
-	public ByteBlock PrimaryKey;
+	public ByteString PrimaryKey;
 
-	public ByteBlock SecondaryKey;
+	public ByteString SecondaryKey;
 
 	public short Priority;
 
@@ -23,8 +23,8 @@ public class SortRecord : IComparable<SortRecord>, IDisposable
 	public SortRecord()
 	{
 		// Both keys hold 50 bytes, the fixed width of the key field in the record layout.
-		this.PrimaryKey = new ByteBlock(50u);
-		this.SecondaryKey = new ByteBlock(50u);
+		this.PrimaryKey = new ByteString(50u);
+		this.SecondaryKey = new ByteString(50u);
 	}
 
 
@@ -47,16 +47,16 @@ public class SortRecord : IComparable<SortRecord>, IDisposable
 			v2 = v2 + 1;
 		}
 		while ((uint)v2 < 50);
-		this.PrimaryKey = new ByteBlock(50u);
-		this.PrimaryKey.b(array, 50u);
-		this.SecondaryKey = new ByteBlock(50u);
+		this.PrimaryKey = new ByteString(50u);
+		this.PrimaryKey.SetData(array, 50u);
+		this.SecondaryKey = new ByteString(50u);
 		// The secondary key is derived from the primary, never read from the file.
-		this.SecondaryKey.c(SortKeyBuilder.BuildSortKey(this.PrimaryKey, 50));
-		this.Priority = ByteOrder.a(br.ReadInt16());
-		this.Rank = ByteOrder.a(br.ReadInt32());
+		this.SecondaryKey.AssignFrom(SortKeyBuilder.BuildSortKey(this.PrimaryKey, 50));
+		this.Priority = ByteOrder.Swap(br.ReadInt16());
+		this.Rank = ByteOrder.Swap(br.ReadInt32());
 		// The returned sum feeds the caller's running checksum, so it must match what Write
 		// returns for the same record.
-		return (uint)this.Priority + (uint)this.Rank + Checksum.a(this.PrimaryKey.d(), 49);
+		return (uint)this.Priority + (uint)this.Rank + Checksum.Compute(this.PrimaryKey.GetBytes(), 49);
 	}
 
 
@@ -72,7 +72,7 @@ public class SortRecord : IComparable<SortRecord>, IDisposable
 		int v5;
 		byte[] array;
 		byte[] ints;
-		byte[] array2 = this.PrimaryKey.d();
+		byte[] array2 = this.PrimaryKey.GetBytes();
 		v5 = 0;
 		// Only 49 key bytes are copied; the 50th is always written as 0, so the stored key is
 		// always terminated.
@@ -89,12 +89,12 @@ public class SortRecord : IComparable<SortRecord>, IDisposable
 			v5 = v5 + 1;
 		}
 		bw.WriteByte(0);
-		ints = ByteConverter.a(ByteOrder.a(this.Priority));
+		ints = BitConverter.GetBytes(ByteOrder.Swap(this.Priority));
 		bw.Write(ints, 0, ints.Length);
-		array = ByteConverter.a(ByteOrder.a(this.Rank));
+		array = BitConverter.GetBytes(ByteOrder.Swap(this.Rank));
 		bw.Write(array, 0, array.Length);
 		// This matches the value Read returns, so a load and a store of the same data agree.
-		return (uint)this.Priority + (uint)this.Rank + Checksum.a(this.PrimaryKey.d(), 49);
+		return (uint)this.Priority + (uint)this.Rank + Checksum.Compute(this.PrimaryKey.GetBytes(), 49);
 	}
 
 
@@ -108,18 +108,18 @@ public class SortRecord : IComparable<SortRecord>, IDisposable
 	public virtual int CompareTo(SortRecord gtTemp)
 	{
 		int ints = 1;
-		// When either primary key tests true under g, the result is negated, which reverses the
+		// When either primary key is empty, the result is negated, which reverses the
 		// order for that pair.
-		if (this.PrimaryKey.g() || gtTemp.PrimaryKey.g())
+		if (this.PrimaryKey.IsEmpty() || gtTemp.PrimaryKey.IsEmpty())
 		{
 			ints = -1;
 		}
 		// Records are ordered by the article-free sort key first and fall back to the primary key
 		// only on a tie.
-		int v6 = this.SecondaryKey.h(gtTemp.SecondaryKey);
+		int v6 = this.SecondaryKey.CompareWithValue(gtTemp.SecondaryKey);
 		if (v6 == 0)
 		{
-			return this.PrimaryKey.a(gtTemp.PrimaryKey, true) * ints;
+			return this.PrimaryKey.CompareWith(gtTemp.PrimaryKey, true) * ints;
 		}
 		return v6 * ints;
 	}

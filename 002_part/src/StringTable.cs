@@ -15,6 +15,23 @@ public class StringTable : TableBase
 
 
 	/**
+	 * Constructor: capacity empty records of the given width
+	 *
+	 * @param	capacity
+	 * @param	width
+	 */
+	public StringTable(int capacity, int width)
+	{
+		this.Capacity = capacity;
+		this.NameLength = width;
+		this.Entries = new List<TaggedRecord>();
+		for (int i = 0; i < capacity; i++)
+		{
+			this.Entries.Add(new TaggedRecord(width));
+		}
+	}
+
+	/**
 	 * Destructor
 	 */
 	private void ReleaseEntries()
@@ -96,16 +113,16 @@ public class StringTable : TableBase
 	 *
 	 * @return	the index of the record and the change of the count
 	 */
-	public Slot GetOrAdd(ByteBlock gou)
+	public Slot GetOrAdd(ByteString gou)
 	{
 		Slot vRet = new Slot();
-		if (!gou.g())
+		if (!gou.IsEmpty())
 		{
 			// The name is copied into a block of NameLength, so a longer name is matched and
 			// stored at that width.
-			ByteBlock instance = new ByteBlock((uint)this.NameLength);
+			ByteString instance = new ByteString((uint)this.NameLength);
 			int iVar;
-			instance.c(gou);
+			instance.AssignFrom(gou);
 			// An existing match is returned with a change of 0, so no duplicate names are stored.
 			ushort v7 = this.Find(instance);
 			vRet.Index = v7;
@@ -117,8 +134,8 @@ public class StringTable : TableBase
 				{
 					ushort v6 = (ushort)iVar;
 					vRet.Index = v6;
-					this.Entries[(int)v6].PrimaryBlock.c(instance);
-					this.Entries[(int)vRet.Index].SecondaryBlock.c(SortKeyBuilder.BuildSortKey(instance, this.NameLength));
+					this.Entries[(int)v6].PrimaryBlock.AssignFrom(instance);
+					this.Entries[(int)vRet.Index].SecondaryBlock.AssignFrom(SortKeyBuilder.BuildSortKey(instance, this.NameLength));
 					this.Count = this.Count + 1;
 					this.InsertionSort();
 					// Sorting moves the entry, so it is found again by name.
@@ -139,14 +156,14 @@ public class StringTable : TableBase
 	 *
 	 * @return	the index of the record and the change of the count
 	 */
-	public Slot Add(ByteBlock gou, ushort sIDIndex)
+	public Slot Add(ByteString gou, ushort sIDIndex)
 	{
 		Slot vRet = new Slot();
-		if (!gou.g())
+		if (!gou.IsEmpty())
 		{
-			ByteBlock instance = new ByteBlock((uint)this.NameLength);
+			ByteString instance = new ByteString((uint)this.NameLength);
 			ushort v6;
-			instance.c(gou);
+			instance.AssignFrom(gou);
 			ushort v7 = this.Find(instance);
 			vRet.Index = v7;
 			// Unlike GetOrAdd, this does not check Capacity before writing at index Count.
@@ -154,8 +171,8 @@ public class StringTable : TableBase
 			{
 				v6 = (ushort)this.Count;
 				vRet.Index = v6;
-				this.Entries[(int)v6].PrimaryBlock.c(instance);
-				this.Entries[(int)vRet.Index].SecondaryBlock.c(SortKeyBuilder.BuildSortKey(instance, this.NameLength));
+				this.Entries[(int)v6].PrimaryBlock.AssignFrom(instance);
+				this.Entries[(int)vRet.Index].SecondaryBlock.AssignFrom(SortKeyBuilder.BuildSortKey(instance, this.NameLength));
 				this.Count = this.Count + 1;
 				vRet.Change = 1;
 				// The value is set after the count, on the unsorted slot, so the returned index is
@@ -175,11 +192,11 @@ public class StringTable : TableBase
 	public Slot Remove(ushort usIndex)
 	{
 		Slot vRet = new Slot();
-		if ((usIndex != 65535) && (!this.Entries[(int)usIndex].PrimaryBlock.g()))
+		if ((usIndex != 65535) && (!this.Entries[(int)usIndex].PrimaryBlock.IsEmpty()))
 		{
 			// Only the two strings are cleared; Value keeps its old content until it is reused.
-			this.Entries[(int)usIndex].PrimaryBlock.a("");
-			this.Entries[(int)usIndex].SecondaryBlock.a("");
+			this.Entries[(int)usIndex].PrimaryBlock.AssignText("");
+			this.Entries[(int)usIndex].SecondaryBlock.AssignText("");
 			this.Count = this.Count - 1;
 			this.InsertionSort();
 			vRet.Index = usIndex;
@@ -196,11 +213,11 @@ public class StringTable : TableBase
 	 *
 	 * @return	An element of the array
 	 */
-	public ByteBlock GetKey(ushort usIndex)
+	public ByteString GetKey(ushort usIndex)
 	{
 		if (usIndex == 65535)
 		{
-			return new ByteBlock((uint)this.NameLength);
+			return new ByteString((uint)this.NameLength);
 		}
 		return this.Entries[(int)usIndex].PrimaryBlock;
 	}
@@ -236,14 +253,14 @@ public class StringTable : TableBase
 	 *
 	 * @return	Exact matches index
 	 */
-	public ushort Find(ByteBlock gou)
+	public ushort Find(ByteString gou)
 	{
 		ushort v2 = 0;
 		List<TaggedRecord>.Enumerator enumerator = this.Entries.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
 			// Find compares the full primary key exactly, not the article-free sort key.
-			if (enumerator.Current.PrimaryBlock.h(gou) == 0)
+			if (enumerator.Current.PrimaryBlock.CompareWithValue(gou) == 0)
 			{
 				return v2;
 			}
@@ -270,7 +287,7 @@ public class StringTable : TableBase
 			{
 				instance = this.Entries[i];
 				v3 = i;
-				if (instance.PrimaryBlock.g())
+				if (instance.PrimaryBlock.IsEmpty())
 				{
 					this.Entries[i] = instance;
 				}
@@ -279,7 +296,7 @@ public class StringTable : TableBase
 					while (v3 >= 1)
 					{
 						v4 = v3 - 1;
-						if (!this.Entries[v4].PrimaryBlock.g() && (this.Entries[v4].SecondaryBlock.h(instance.SecondaryBlock) <= 0))
+						if (!this.Entries[v4].PrimaryBlock.IsEmpty() && (this.Entries[v4].SecondaryBlock.CompareWithValue(instance.SecondaryBlock) <= 0))
 						{
 							break;
 						}

@@ -37,8 +37,8 @@ public abstract class TableBase : IDisposable
 	{
 		// The header is two 32-bit values, the data size then the record count, converted by
 		// ByteOrder.
-		this.DataSize = (int)ByteOrder.a(br.ReadUInt32());
-		uint v5 = ByteOrder.a(br.ReadUInt32());
+		this.DataSize = (int)ByteOrder.Swap(br.ReadUInt32());
+		uint v5 = ByteOrder.Swap(br.ReadUInt32());
 		this.Count = (int)v5;
 		// The returned sum is the header's share of the file checksum.
 		return (uint)this.DataSize + v5;
@@ -55,8 +55,8 @@ public abstract class TableBase : IDisposable
 	public uint Write(System.IO.BufferedStream bw)
 	{
 		byte[] array;
-		byte[] ints = ByteConverter.a(ByteOrder.a(this.DataSize));
-		array = ByteConverter.a(ByteOrder.a(this.Count));
+		byte[] ints = BitConverter.GetBytes(ByteOrder.Swap(this.DataSize));
+		array = BitConverter.GetBytes(ByteOrder.Swap(this.Count));
 		// The write order, data size then count, must match the order Read expects.
 		bw.Write(ints, 0, ints.Length);
 		bw.Write(array, 0, array.Length);

@@ -6,8 +6,8 @@ using System.IO;
 /// </summary>
 public class TaggedRecord : IComparable<TaggedRecord>, IDisposable
 {
-	public ByteBlock PrimaryBlock;
-	public ByteBlock SecondaryBlock;
+	public ByteString PrimaryBlock;
+	public ByteString SecondaryBlock;
 	public byte Tag;
 	public int Value;
 	public int Size;
@@ -15,8 +15,8 @@ public class TaggedRecord : IComparable<TaggedRecord>, IDisposable
 	public TaggedRecord(int size)
 	{
 		Size = size;
-		PrimaryBlock = new ByteBlock((uint)Size);
-		SecondaryBlock = new ByteBlock((uint)Size);
+		PrimaryBlock = new ByteString((uint)Size);
+		SecondaryBlock = new ByteString((uint)Size);
 	}
 
 	public uint ReadFrom(BinaryReader reader)
@@ -29,11 +29,11 @@ public class TaggedRecord : IComparable<TaggedRecord>, IDisposable
 			array[num] = reader.ReadByte();
 			num++;
 		}
-		PrimaryBlock = new ByteBlock((uint)Size);
-		PrimaryBlock.SetBytes(array, (uint)Size);
-		SecondaryBlock = new ByteBlock((uint)Size);
+		PrimaryBlock = new ByteString((uint)Size);
+		PrimaryBlock.SetData(array, (uint)Size);
+		SecondaryBlock = new ByteString((uint)Size);
 		// Sort key from the text, used by CompareTo.
-		SecondaryBlock.CopyFrom(SortKeyBuilder.BuildSortKey(PrimaryBlock, Size));
+		SecondaryBlock.AssignFrom(SortKeyBuilder.BuildSortKey(PrimaryBlock, Size));
 		Tag = reader.ReadByte();
 		Value = ByteOrder.Swap(reader.ReadInt32());
 		// Tag and Value are added as integers. A negative Value wraps in the unsigned sum.
@@ -73,7 +73,7 @@ public class TaggedRecord : IComparable<TaggedRecord>, IDisposable
 		{
 			num = -1;
 		}
-		return SecondaryBlock.Compare(other.SecondaryBlock) * num;
+		return SecondaryBlock.CompareWithValue(other.SecondaryBlock) * num;
 	}
 
 	protected virtual void Dispose3(bool disposing)
