@@ -14,7 +14,8 @@ public class IdStringTable : TableBase
 	public int KeyLength;
 
 	/**
-	 * Constructor: capacity empty records of the given width
+	 * Constructor: the list holds capacity empty records of the given width from the start, since
+	 * an add writes at index Count and Write stores every record.
 	 *
 	 * @param	capacity
 	 * @param	width

@@ -13,7 +13,8 @@ public class MessageGroupTable : TableBase
 
 
 	/**
-	 * Constructor: capacity empty records
+	 * Constructor: the list holds capacity empty records from the start, since
+	 * an add writes at index Count and Write stores every record.
 	 *
 	 * @param	capacity
 	 */
