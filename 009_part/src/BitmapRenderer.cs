@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 
 public class BitmapRenderer : DisposableBase
 {
-	protected Color BaseColor;
+	protected Color BaseColor = Color.FromArgb(255, 159, 63);
 
 	protected Bitmap OutputBitmap;
 
