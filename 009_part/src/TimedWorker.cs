@@ -19,6 +19,15 @@ public class TimedWorker : ThreadedWorker
 		Budget = budget;
 	}
 
+	/// <summary>
+	/// When enabled, a run ends once it has taken more than Timeout milliseconds or read more than
+	/// Budget sample frames.
+	/// </summary>
+	protected override bool IsOverLimit(long milliseconds, long frames)
+	{
+		return IsEnabled && (milliseconds > Timeout || frames > Budget);
+	}
+
 	protected override void DisposeCore([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
 		if (disposing)
