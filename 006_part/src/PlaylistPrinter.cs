@@ -27,7 +27,7 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
 
     private String _fileName = null;
 
-    private Playlist _playList = null;
+    private ContentList _playList = null;
 
     private int _pagesCnt = 0;
 
@@ -131,8 +131,8 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
                 // either, there is no usable paper and printing is refused.
                 if ((index == paperSizes.Count) && !(pageSetting.PaperSize.Kind == PaperKind.A4))
                 {
-                    Diagnostics.GetMessage(LogCategory.PaperSize);
-                    ErrorReporter.ReportMessage(Diagnostics.GetMessage(LogCategory.PaperSize));
+                    PrintErrorMessages.GetErrorMessage(PrintError.UnsupportedPaperSize);
+                    MessageBoxHelper.ShowError(PrintErrorMessages.GetErrorMessage(PrintError.UnsupportedPaperSize));
                     return false;
                 }
                 this.DefaultPageSettings = pageSetting;
@@ -155,7 +155,7 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
         {
             Logger.GetMessageLog().WriteMessageLog(String.Format("{0} >> {1}", MethodBase.GetCurrentMethod().DeclaringType.Name + "::" + MethodBase.GetCurrentMethod().Name, ex.Message));
             this._strMsg = String.Copy(ex.Message);
-            ErrorReporter.AppendMessageLogFile(ex.Message);
+            Logger.GetMessageLog().WriteMessageLog(ex.Message);
         }
         return false;
     }
@@ -178,7 +178,7 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
         {
             Logger.GetMessageLog().WriteMessageLog(String.Format("{0} >> {1}", MethodBase.GetCurrentMethod().DeclaringType.Name + "::" + MethodBase.GetCurrentMethod().Name, ex.Message));
             this._strMsg = String.Copy(ex.Message);
-            ErrorReporter.AppendMessageLogFile(ex.Message);
+            Logger.GetMessageLog().WriteMessageLog(ex.Message);
         }
         return false;
     }
@@ -200,7 +200,7 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
             return String.Copy(this._strMsg);
         }
     }
-    public Playlist Playlist
+    public ContentList Playlist
     {
         set
         {
@@ -456,8 +456,8 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
         {
             while ((index < endIndex) && !(this._printCancel))
             {
-                Track track = this._playList[index];
-                length = (int)(track.GetLength() / 75u);
+                ContentInfo track = this._playList[index];
+                length = (int)(track.Length / 75u);
                 cellArea.X = (float)(printArea.Left + offsetX);
                 // Row 0 of each page is the heading, so track rows start one row height lower, 14
                 // mm below the top of the frame.
@@ -467,23 +467,23 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
                 int number;
                 number = (index + 1);
                 row[0] = number.ToString();
-                row[1] = track.GetSongTitle().GetString();
-                row[2] = track.GetArtistName().GetString();
+                row[1] = track.Title.ToText();
+                row[2] = track.Artist.ToText();
                 // For example, a length of 245 becomes "4:05"; with "##0" at least one digit is
                 // shown for minutes.
                 minutes = length / 60;
                 seconds = length - minutes * 60;
                 row[3] = String.Concat(String.Concat(minutes.ToString("##0"), ":"), seconds.ToString("00"));
-                row[4] = track.GetGenre().GetString();
+                row[4] = track.Keyword.ToText();
                 // -1 means the BPM is unknown, and the cell is left blank. Other values are
                 // divided by ten and truncated, so 1285 shows as 128.
-                if (track.GetBpm() == -1)
+                if (track.Bpm == -1)
                 {
                     bpmText = "";
                 }
                 else
                 {
-                    int bpm = track.GetBpm() / 10;
+                    int bpm = track.Bpm / 10;
                     bpmText = bpm.ToString();
                 }
                 row[5] = bpmText;
