@@ -54,7 +54,10 @@ public class PlaylistPrinterTests
                 string report = info.StandardOutput.ReadToEnd();
                 info.WaitForExit();
                 if (info.ExitCode == 0)
+                {
+                    File.Delete(pdf);
                     return report;
+                }
             }
             Thread.Sleep(100);
         }
