@@ -71,11 +71,11 @@ public class TagFrameCollection : List<TagFrame>, IDisposable
                 }
                 if(frame.SubId == null)
                 {
-                    using(FrameBuffer buffer = new FrameBuffer(data))
+                    using(ByteString buffer = new ByteString(data))
                     {
                         // A frame with no SubId whose first data element reads as zero is left out
                         // of the output.
-                        if(buffer.GetElement((sbyte)0).GetValue() == 0)
+                        if(buffer.IsEmpty())
                         {
                             return null;
                         }
@@ -216,7 +216,7 @@ public class TagFrameCollection : List<TagFrame>, IDisposable
                     case FrameId.Bpm:
                         return Encoding.ASCII.GetBytes("TBP");
                     case FrameId.Track:
-                        return Encoding.ASCII.GetBytes("TRC");
+                        return Encoding.ASCII.GetBytes("TRK");
                     case FrameId.Comment:
                         return Encoding.ASCII.GetBytes("COM");
                     case FrameId.PrivateFrame:
@@ -448,13 +448,13 @@ public partial class ID3Tag : IDisposable
     /// The first frame of the given kind has its bytes appended to a new buffer. With no match, the
     /// buffer comes back empty and is never null.
     /// </summary>
-    public FrameBuffer GetFrameValue(FrameId X, Encoding enc)
+    public ByteString GetFrameValue(FrameId X, Encoding enc)
     {
-        FrameBuffer   B = new FrameBuffer();
+        ByteString   B = new ByteString();
 
         if(null != enc)
         {
-            B.SetEncoding(enc);
+            B._Deleted = enc;
         }
 
         if(null == this.frames)
@@ -473,7 +473,7 @@ public partial class ID3Tag : IDisposable
                 byte[]  bytes = this.frames[n].Data;
                 if(null != bytes)
                 {
-                    B.AppendBytes(bytes, (UInt32)bytes.Length);
+                    B.AssignBytes(bytes, (UInt32)bytes.Length + 1);
                 }
                 return B;
             }
@@ -482,9 +482,9 @@ public partial class ID3Tag : IDisposable
         return B;
     }
 
-    public FrameBuffer GetFrameValue(FrameId X)
+    public ByteString GetFrameValue(FrameId X)
     {
-        FrameBuffer   B = new FrameBuffer();
+        ByteString   B = new ByteString();
         
         if(null == this.frames)
         {
@@ -503,7 +503,7 @@ public partial class ID3Tag : IDisposable
                 byte[]  bytes = this.frames[n].Data;
                 if(null != bytes)
                 {
-                    B.AppendBytes(bytes, (UInt32)bytes.Length);
+                    B.AssignBytes(bytes, (UInt32)bytes.Length + 1);
                 }
                 return B;
             }
@@ -520,13 +520,13 @@ public partial class ID3Tag : IDisposable
     // 戻り値：
     //  変数へのポインタ
     //      
-    public FrameBuffer GetFrameText(FrameId X, Encoding enc)
+    public ByteString GetFrameText(FrameId X, Encoding enc)
     {
-        FrameBuffer   B = new FrameBuffer();
+        ByteString   B = new ByteString();
 
         if(null != enc)
         {
-            B.SetEncoding(enc);
+            B._Deleted = enc;
         }
 
         if(null == this.frames)
@@ -552,9 +552,9 @@ public partial class ID3Tag : IDisposable
         return B;
     }
 
-    public FrameBuffer GetFrameText(FrameId X)
+    public ByteString GetFrameText(FrameId X)
     {
-        FrameBuffer   B = new FrameBuffer();
+        ByteString   B = new ByteString();
         
         if(null == this.frames)
         {
@@ -583,7 +583,7 @@ public partial class ID3Tag : IDisposable
     /// with a standard ID, or as a user-defined frame carrying the application SubId. Nothing
     /// happens while the collection is null, for example before Reset or a load.
     /// </summary>
-    public void SetFrameValue(FrameId X, FrameBuffer B)
+    public void SetFrameValue(FrameId X, ByteString B)
     {
         if(null == this.frames)
         {
@@ -1088,10 +1088,9 @@ public partial class ID3Tag : IDisposable
         {
             subVersion = 4;
         }
-        // The third argument, the collection's Flags, takes the revision byte. The header flags
-        // byte is read next and kept apart in headerFlags.
-        frames = new TagFrameCollection(2, (int)subVersion, (int)fsbt);
+        // The header flags byte is read next and becomes the collection's Flags.
         headerFlags = BR.ReadByte();		// フラグ
+        frames = new TagFrameCollection(2, (int)subVersion, (int)headerFlags);
 
         {
             // The synchsafe tag size covers only the frame area after the 10-byte header, so
@@ -1278,7 +1277,7 @@ public partial class ID3Tag : IDisposable
     /// The getter returns the text as a buffer, and the setter stores the buffer's bytes through
     /// SetFrameValue.
     /// </summary>
-    public FrameBuffer Title
+    public ByteString Title
     {
         get
         {
