@@ -460,9 +460,10 @@ public class ByteString : IDisposable {
         } else {
             count = ((uint)(data.Length));
         }
-        // For these encodings the whole buffer is decoded; the text ends at its first NUL character.
+        // For these encodings the whole buffer but its last byte (always the terminator, which would
+        // leave UTF-16 text one odd byte) is decoded; the text ends at its first NUL character.
         if ((encoding == System.Text.Encoding.Unicode || encoding == System.Text.Encoding.BigEndianUnicode || encoding == System.Text.Encoding.UTF8)) {
-            count = ((uint)(data.Length));
+            count = ((uint)(data.Length - 1));
         }
         if (fixedLength != 0 && fixedLength < count) {
             count = fixedLength;
