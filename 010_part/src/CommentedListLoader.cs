@@ -57,14 +57,14 @@ public class CommentedListLoader : ListFileLoader
         }
         catch (FileNotFoundException fileNotFoundException)
         {
-            DiagnosticLog.GetInstance().Error(String.Format("{0} >> {1}", String.Concat(String.Concat(MethodBase.GetCurrentMethod().DeclaringType.Name, "::"), MethodBase.GetCurrentMethod().Name), fileNotFoundException.Message));
-            UserNotifier.ShowMessageBox(ResourceStrings.GetString(ErrorCode.FileNotFoundErrorMessage));
+            Logger.GetMessageLog().WriteMessageLog(String.Format("{0} >> {1}", String.Concat(String.Concat(MethodBase.GetCurrentMethod().DeclaringType.Name, "::"), MethodBase.GetCurrentMethod().Name), fileNotFoundException.Message));
+            MessageBoxHelper.ShowError(PlaylistErrorMessages.GetErrorMessage(PlaylistError.FileNotFound));
             return false;
         }
         catch (Exception exception)
         {
-            DiagnosticLog.GetInstance().Error(String.Format("{0} >> {1}", String.Concat(String.Concat(MethodBase.GetCurrentMethod().DeclaringType.Name, "::"), MethodBase.GetCurrentMethod().Name), exception.Message));
-            UserNotifier.ShowMessageBox(exception.Message);
+            Logger.GetMessageLog().WriteMessageLog(String.Format("{0} >> {1}", String.Concat(String.Concat(MethodBase.GetCurrentMethod().DeclaringType.Name, "::"), MethodBase.GetCurrentMethod().Name), exception.Message));
+            MessageBoxHelper.ShowError(exception.Message);
             return false;
         }
         finally

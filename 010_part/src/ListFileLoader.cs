@@ -122,7 +122,7 @@ public class ListFileLoader : PlaylistSource
                         }
                         catch (ArgumentException argumentException)
                         {
-                            DiagnosticLog.GetInstance().Error(String.Format("{0} >> {1}", String.Concat(String.Concat(MethodBase.GetCurrentMethod().DeclaringType.Name, "::"), MethodBase.GetCurrentMethod().Name), argumentException.Message));
+                            Logger.GetMessageLog().WriteMessageLog(String.Format("{0} >> {1}", String.Concat(String.Concat(MethodBase.GetCurrentMethod().DeclaringType.Name, "::"), MethodBase.GetCurrentMethod().Name), argumentException.Message));
                             // A single bad line is logged and skipped. The rest of the file still
                             // loads.
                             continue;
@@ -140,20 +140,20 @@ public class ListFileLoader : PlaylistSource
         }
         catch (ArgumentException argumentException1)
         {
-            DiagnosticLog.GetInstance().Error(String.Format("{0} >> {1}", String.Concat(String.Concat(MethodBase.GetCurrentMethod().DeclaringType.Name, "::"), MethodBase.GetCurrentMethod().Name), argumentException1.Message));
-            UserNotifier.ShowMessageBox(ResourceStrings.GetString(ErrorCode.InvalidDataErrorMessage));
+            Logger.GetMessageLog().WriteMessageLog(String.Format("{0} >> {1}", String.Concat(String.Concat(MethodBase.GetCurrentMethod().DeclaringType.Name, "::"), MethodBase.GetCurrentMethod().Name), argumentException1.Message));
+            MessageBoxHelper.ShowError(PlaylistErrorMessages.GetErrorMessage(PlaylistError.InvalidPathLetters));
             return false;
         }
         catch (FileNotFoundException fileNotFoundException)
         {
-            DiagnosticLog.GetInstance().Error(String.Format("{0} >> {1}", String.Concat(String.Concat(MethodBase.GetCurrentMethod().DeclaringType.Name, "::"), MethodBase.GetCurrentMethod().Name), fileNotFoundException.Message));
-            UserNotifier.ShowMessageBox(ResourceStrings.GetString(ErrorCode.FileNotFoundErrorMessage));
+            Logger.GetMessageLog().WriteMessageLog(String.Format("{0} >> {1}", String.Concat(String.Concat(MethodBase.GetCurrentMethod().DeclaringType.Name, "::"), MethodBase.GetCurrentMethod().Name), fileNotFoundException.Message));
+            MessageBoxHelper.ShowError(PlaylistErrorMessages.GetErrorMessage(PlaylistError.FileNotFound));
             return false;
         }
         catch (Exception exception)
         {
-            DiagnosticLog.GetInstance().Error(String.Format("{0} >> {1}", String.Concat(String.Concat(MethodBase.GetCurrentMethod().DeclaringType.Name, "::"), MethodBase.GetCurrentMethod().Name), exception.Message));
-            UserNotifier.ShowMessageBox(exception.Message);
+            Logger.GetMessageLog().WriteMessageLog(String.Format("{0} >> {1}", String.Concat(String.Concat(MethodBase.GetCurrentMethod().DeclaringType.Name, "::"), MethodBase.GetCurrentMethod().Name), exception.Message));
+            MessageBoxHelper.ShowError(exception.Message);
             return false;
         }
         finally

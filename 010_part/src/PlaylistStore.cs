@@ -251,6 +251,36 @@ public class PlaylistStore : IDisposable
     }
 
     /// <summary>
+    /// Loads a list file (".m3u" with CommentedListLoader, any other with ListFileLoader), splits
+    /// its entries by whether their file exists, and returns the playlist's name as RenamePlaylist
+    /// checks it. Returns null when the file could not be loaded (the loader has shown why) or the
+    /// name was not given: "do not import".
+    /// </summary>
+    public string LoadPlaylist(string filePath)
+    {
+        this.DisposePlaylistImporter();
+        this.mExistItems = new List<PlaylistEntry>();
+        this.mNotExistItems = new List<PlaylistEntry>();
+        if (String.Equals(Path.GetExtension(filePath), ".m3u", StringComparison.OrdinalIgnoreCase))
+        {
+            this.mImporter = new CommentedListLoader();
+        }
+        else
+        {
+            this.mImporter = new ListFileLoader();
+        }
+        if (!this.mImporter.LoadFile(filePath))
+        {
+            return null;
+        }
+        foreach (PlaylistEntry entry in this.mImporter.mPlaylistItems)
+        {
+            (entry.exist ? this.mExistItems : this.mNotExistItems).Add(entry);
+        }
+        return this.RenamePlaylist(this.mImporter.GetPlaylistName(0));
+    }
+
+    /// <summary>
     /// Returns the name unchanged when it has 30 characters or fewer and passes validation.
     /// Otherwise the user is warned and asked for a new name. Returns null when the user cancels or
     /// any error occurs, so callers must treat null as "do not import".
@@ -266,7 +296,7 @@ public class PlaylistStore : IDisposable
             {
                 if (!FileNameValidator.IsValid(name))
                 {
-                    UserNotifier.ShowWarning(ResourceStrings.GetString(ErrorCode.NameChangeErrorMessage));
+                    MessageBoxHelper.ShowWarning(PlaylistErrorMessages.GetErrorMessage(PlaylistError.InvalidNameLetter));
                     renameDialog = new RenameDialog(name);
                     if (renameDialog.ShowDialog() != DialogResult.Cancel)
                     {
@@ -285,7 +315,7 @@ public class PlaylistStore : IDisposable
             }
             else
             {
-                UserNotifier.ShowWarning(ResourceStrings.GetString(ErrorCode.NameExceededErrorMessage));
+                MessageBoxHelper.ShowWarning(PlaylistErrorMessages.GetErrorMessage(PlaylistError.NameTooLong));
                 renameDialog = new RenameDialog(name);
                 if (renameDialog.ShowDialog() == DialogResult.Cancel)
                 {
@@ -299,7 +329,7 @@ public class PlaylistStore : IDisposable
         }
         catch (Exception exception)
         {
-            DiagnosticLog.GetInstance().Error(String.Format("{0} >> {1}", String.Concat(String.Concat(MethodBase.GetCurrentMethod().DeclaringType.Name, "::"), MethodBase.GetCurrentMethod().Name), exception.Message));
+            Logger.GetMessageLog().WriteMessageLog(String.Format("{0} >> {1}", String.Concat(String.Concat(MethodBase.GetCurrentMethod().DeclaringType.Name, "::"), MethodBase.GetCurrentMethod().Name), exception.Message));
             // Errors are logged and turned into a null result, which callers see the same way as a
             // cancel.
             return null;
