@@ -138,8 +138,8 @@ public partial class PlayerPanel : Panel
     private PlaybackEngine m_player;
     private bool m_contentsIsPlayer;
     private string m_playListPath;
-    private Track m_contentFileInfo;
-    private Track m_subContentFileInfo;
+    private ContentInfo m_contentFileInfo;
+    private ContentInfo m_subContentFileInfo;
     private int m_curentIndex;
     private Switch m_playMode;
     private Bitmap m_waveBitmap;
@@ -190,7 +190,7 @@ public partial class PlayerPanel : Panel
             // UiFontResize
             //---------------------------
             UiFontResize();
-            Module1.b(0);
+            Module1.StartPlayer(0);
 
             //---------------------------
             // Back Draw Control
@@ -264,7 +264,7 @@ public partial class PlayerPanel : Panel
     /// </summary>
     private void Cleanup()
     {
-        Module1.b();
+        Module1.StopPlayer();
         MusicStop();
         // The order is stop, release the engine, then dispose the components. Playback must end
         // before the engine it uses is disposed.
@@ -283,10 +283,10 @@ public partial class PlayerPanel : Panel
     /// トラック読み込み
     /// </summary>
     /// <param name="fileDirectory">string ファイルディレクトリ</param>
-    /// <param name="fileInfo">Track 情報</param>
+    /// <param name="fileInfo">ContentInfo 情報</param>
     /// <param name="trackIndex">int トラック番号</param>
     /// <param name="playListName">string 再生リスト名</param>
-    public void LoadTrack(string fileDirectory, Track fileInfo, int trackIndex, string playListName)
+    public void LoadTrack(string fileDirectory, ContentInfo fileInfo, int trackIndex, string playListName)
     {
         string filePath;
         try
@@ -294,7 +294,7 @@ public partial class PlayerPanel : Panel
             //---------------------------
             // ファイルパス取得
             //---------------------------
-            filePath = Path.Combine(fileDirectory, fileInfo.b) + "/" + fileInfo.a;
+            filePath = Path.Combine(fileDirectory, fileInfo.FolderPath) + "/" + fileInfo.FileName;
 
             //---------------------------
             // ファイル存在チェック
@@ -332,7 +332,7 @@ public partial class PlayerPanel : Panel
                 //---------------------------
                 // BPM取得
                 //---------------------------
-                m_trackBpm = fileInfo.aa();
+                m_trackBpm = fileInfo.Bpm;
 
                 //---------------------------
                 // PlayList情報
@@ -345,7 +345,7 @@ public partial class PlayerPanel : Panel
             //---------------------------
             // Error
             //---------------------------
-            ErrorLog.a(e.Message);
+            Logger.GetMessageLog().WriteMessageLog(e.Message);
         }
     }
 
@@ -390,7 +390,7 @@ public partial class PlayerPanel : Panel
     /// <returns>bool</returns>
     public bool IsEngineReady()
     {
-        return m_player.k();
+        return m_player.IsReady();
     }
 
     /// <summary>
@@ -470,7 +470,7 @@ public partial class PlayerPanel : Panel
         //---------------------------
         // SetVolume
         //---------------------------
-        ret = m_player.b(m_volumeValue);
+        ret = m_player.SetVolume(m_volumeValue);
 
         return ret;
     }
@@ -493,7 +493,7 @@ public partial class PlayerPanel : Panel
     public int GetEngineStatus()
     {
         int ret;
-        ret = m_player.c();
+        ret = m_player.GetStatus();
         return ret;
     }
 
@@ -514,7 +514,7 @@ public partial class PlayerPanel : Panel
         }
         catch (System.Exception e)
         {
-            ErrorLog.a(e.Message);
+            Logger.GetMessageLog().WriteMessageLog(e.Message);
             ret = 0;
         }
         return ret;
@@ -536,7 +536,7 @@ public partial class PlayerPanel : Panel
         }
         catch (System.Exception e)
         {
-            ErrorLog.a(e.Message);
+            Logger.GetMessageLog().WriteMessageLog(e.Message);
             ret = 0;
         }
         return ret;
@@ -634,7 +634,7 @@ public partial class PlayerPanel : Panel
         }
         catch (Exception e)
         {
-            ErrorLog.a(e.Message);
+            Logger.GetMessageLog().WriteMessageLog(e.Message);
             ret = Rectangle.Empty;
         }
         return ret;
@@ -665,7 +665,7 @@ public partial class PlayerPanel : Panel
         }
         catch (Exception e)
         {
-            ErrorLog.a(e.Message);
+            Logger.GetMessageLog().WriteMessageLog(e.Message);
             ret = 0d;
         }
         return ret;
@@ -693,7 +693,7 @@ public partial class PlayerPanel : Panel
         }
         catch (Exception e)
         {
-            ErrorLog.a(e.Message);
+            Logger.GetMessageLog().WriteMessageLog(e.Message);
             ret = 0d;
         }
         return ret;
@@ -753,7 +753,7 @@ public partial class PlayerPanel : Panel
         }
         catch (Exception e)
         {
-            ErrorLog.a(e.Message);
+            Logger.GetMessageLog().WriteMessageLog(e.Message);
         }
     }
 
@@ -791,7 +791,7 @@ public partial class PlayerPanel : Panel
         }
         catch (Exception e)
         {
-            ErrorLog.a(e.Message);
+            Logger.GetMessageLog().WriteMessageLog(e.Message);
         }
     }
 
@@ -845,7 +845,7 @@ public partial class PlayerPanel : Panel
             //--------------------------
             // Error
             //--------------------------
-            ErrorLog.a(e.Message);
+            Logger.GetMessageLog().WriteMessageLog(e.Message);
         }
     }
 
@@ -913,7 +913,7 @@ public partial class PlayerPanel : Panel
         }
         catch (Exception e)
         {
-            ErrorLog.a(e.Message);
+            Logger.GetMessageLog().WriteMessageLog(e.Message);
         }
     }
 
@@ -994,7 +994,7 @@ public partial class PlayerPanel : Panel
         }
         catch (Exception e)
         {
-            ErrorLog.a(e.Message);
+            Logger.GetMessageLog().WriteMessageLog(e.Message);
         }
     }
 
@@ -1012,7 +1012,7 @@ public partial class PlayerPanel : Panel
         }
         catch (Exception e)
         {
-            ErrorLog.a(e.Message);
+            Logger.GetMessageLog().WriteMessageLog(e.Message);
         }
     }
 
@@ -1032,7 +1032,7 @@ public partial class PlayerPanel : Panel
         }
         catch (Exception e)
         {
-            ErrorLog.a(e.Message);
+            Logger.GetMessageLog().WriteMessageLog(e.Message);
         }
     }
 
@@ -1053,9 +1053,9 @@ public partial class PlayerPanel : Panel
     {
         try
         {
-            // A positive info.d always shows the fixed 44.1 value. Any other value blanks the
+            // A positive info.SampleRate always shows the fixed 44.1 value. Any other value blanks the
             // field and hides the kHz unit.
-            if (GetContentInfo().d <= 0)
+            if (GetContentInfo().SampleRate <= 0)
             {
                 label_sampleRate_value.Text = string.Empty;
                 label_sampleRate_khz.Visible = false;
@@ -1069,7 +1069,7 @@ public partial class PlayerPanel : Panel
         }
         catch (Exception e)
         {
-            ErrorLog.a(e.Message);
+            Logger.GetMessageLog().WriteMessageLog(e.Message);
         }
     }
 
@@ -1081,7 +1081,7 @@ public partial class PlayerPanel : Panel
         try
         {
             StreamInfo cr = GetContentInfo();
-            int mode = cr.a;
+            int mode = cr.Format;
             // Mode 2 is MP3, mode 1 is WAVE, and anything else is treated as unknown. A kbps value
             // is shown only for constant-rate MP3.
             if (mode == 2)
@@ -1089,14 +1089,14 @@ public partial class PlayerPanel : Panel
                 //---------------------------
                 // MP3(可変か？)
                 //---------------------------
-                if (cr.i)
+                if (cr.IsVbr)
                 {
                     label_bitRate_value.Text = "VBR";
                     label_bitRate_kbps.Visible = false;
                 }
                 else
                 {
-                    int bitRate = cr.c;
+                    int bitRate = cr.Bitrate;
                     // The bitrate is padded to three digits. For example, 96 is shown as "096".
                     label_bitRate_value.Text = bitRate.ToString("000");
                     label_bitRate_kbps.Visible = true;
@@ -1121,7 +1121,7 @@ public partial class PlayerPanel : Panel
         }
         catch (Exception e)
         {
-            ErrorLog.a(e.Message);
+            Logger.GetMessageLog().WriteMessageLog(e.Message);
         }
     }
 
@@ -1135,7 +1135,7 @@ public partial class PlayerPanel : Panel
             int mode;
             StreamInfo cr;
             cr = GetContentInfo();
-            mode = cr.a;
+            mode = cr.Format;
 
             #region [CheckContentInfo]
             if (mode == 2)
@@ -1169,7 +1169,7 @@ public partial class PlayerPanel : Panel
             // both are hidden.
             if (m_contentsIsPlayer)
             {
-                if (cr.g)
+                if (cr.IsMono)
                 {
                     label_ch_stereo.Visible = false;
                     label_ch_mono.Visible = true;
@@ -1198,7 +1198,7 @@ public partial class PlayerPanel : Panel
         }
         catch (System.Exception e)
         {
-            ErrorLog.a(e.Message);
+            Logger.GetMessageLog().WriteMessageLog(e.Message);
         }
     }
 
@@ -1229,7 +1229,7 @@ public partial class PlayerPanel : Panel
         }
         catch (Exception e)
         {
-            ErrorLog.a(e.Message);
+            Logger.GetMessageLog().WriteMessageLog(e.Message);
         }
     }
 
@@ -1281,7 +1281,7 @@ public partial class PlayerPanel : Panel
         }
         catch (Exception e)
         {
-            ErrorLog.a(e.Message);
+            Logger.GetMessageLog().WriteMessageLog(e.Message);
         }
     }
 
@@ -1320,7 +1320,7 @@ public partial class PlayerPanel : Panel
             // 表示されている文字を更新
             //---------------------------
             label.Text = "";
-            label.Invalidate(label.Region); // 再描画
+            label.Invalidate(); // 再描画
             label.Text = setValue;
 
             //---------------------------
@@ -1348,7 +1348,7 @@ public partial class PlayerPanel : Panel
         catch (Exception ex)
         {
             e = ex;
-            ErrorLog.a(e.Message);
+            Logger.GetMessageLog().WriteMessageLog(e.Message);
         }
     }
 
@@ -1385,7 +1385,7 @@ public partial class PlayerPanel : Panel
         }
         catch (Exception e)
         {
-            ErrorLog.a(e.Message);
+            Logger.GetMessageLog().WriteMessageLog(e.Message);
         }
     }
 
@@ -1419,7 +1419,7 @@ public partial class PlayerPanel : Panel
         }
         catch (Exception e)
         {
-            ErrorLog.a(e.Message);
+            Logger.GetMessageLog().WriteMessageLog(e.Message);
         }
     }
 
@@ -1528,7 +1528,7 @@ public partial class PlayerPanel : Panel
             //---------------------------
             // Error
             //---------------------------
-            ErrorLog.a(e.Message);
+            Logger.GetMessageLog().WriteMessageLog(e.Message);
         }
     }
 
@@ -1598,7 +1598,7 @@ public partial class PlayerPanel : Panel
             //---------------------------
             // Error
             //---------------------------
-            ErrorLog.a(e.Message);
+            Logger.GetMessageLog().WriteMessageLog(e.Message);
         }
     }
 
@@ -1611,7 +1611,7 @@ public partial class PlayerPanel : Panel
         try
         {
             m_ddPlayer_is_BPM_Mode = ddframeIsBpmMode;
-            m_player.a(ddframeIsBpmMode);
+            m_player.SetMute(ddframeIsBpmMode);
 
             if (!m_ddPlayer_is_BPM_Mode)
             {
@@ -1626,7 +1626,7 @@ public partial class PlayerPanel : Panel
             //---------------------------
             // Error
             //---------------------------
-            ErrorLog.a(e.Message);
+            Logger.GetMessageLog().WriteMessageLog(e.Message);
         }
     }
 
@@ -1635,17 +1635,17 @@ public partial class PlayerPanel : Panel
     //---------------------------
     private StreamInfo GetContentInfo()
     {
-        return m_player.b();
+        return m_player.GetStreamInfo();
     }
 
     private int GetDecodeTime()
     {
-        return m_player.f();
+        return m_player.GetPosition();
     }
 
     private bool SetDecodeTime(int decodeMs)
     {
-        return m_player.a(decodeMs);
+        return m_player.Seek(decodeMs);
     }
 
     private int GetDecodeMaximumTime()
@@ -1653,11 +1653,11 @@ public partial class PlayerPanel : Panel
         int ret;
         try
         {
-            ret = m_player.j();
+            ret = m_player.GetLength();
         }
         catch (System.Exception e)
         {
-            ErrorLog.a(e.Message);
+            Logger.GetMessageLog().WriteMessageLog(e.Message);
             ret = 0;
         }
         return ret;
@@ -1792,8 +1792,9 @@ public partial class PlayerPanel : Panel
             {
                 x_pos = 0;
             }
-            // Only here is the engine actually sought. A negative x is taken as 0 so the position
-            // cannot be negative.
+            x_pos = Math.Min(x_pos, m_trackUi_FormMaxWidth);
+            // Only here is the engine actually sought. x is kept within 0 to the bar's width so
+            // the position stays within the track.
             SetDecodeTime((int)((double)GetDecodeMaximumTime() / (double)m_trackUi_FormMaxWidth * x_pos));
             if (IsEngineReady())
             {
@@ -2345,13 +2346,13 @@ public partial class PlayerPanel : Panel
                     // The saved BPM is the unclamped input in tenths. For example, "128.5" is
                     // stored as 1285. The short cast limits it to the short range, and the mask
                     // "999.9" keeps the text at most 999.9, which is 9999 in tenths.
-                    m_contentFileInfo.b((short)(ParseBpm(maskedTextBox_bpm_value.Text, false) * 10d));
+                    m_contentFileInfo.Bpm = (short)(ParseBpm(maskedTextBox_bpm_value.Text, false) * 10d);
                     // This counts how many times the BPM was confirmed for the current track.
                     // Release resets it to zero.
                     m_bpmEditCount++;
                     // The large display is rebuilt from the stored tenths and clamped again, so it
                     // shows what the track now holds.
-                    SetCurrentBpmValue(ClampBpm(m_contentFileInfo.aa() / 10d));
+                    SetCurrentBpmValue(ClampBpm(m_contentFileInfo.Bpm / 10d));
                 }
                 LockButton.PerformClick();
             }
@@ -2366,7 +2367,7 @@ public partial class PlayerPanel : Panel
         // The fixed-length break buttons react only when the stored BPM in tenths is 600 to 5999,
         // which is 60.0 to 599.9 BPM, the same range as ClampBpm. This keeps the beat length
         // finite and positive.
-        if (m_contentsIsPlayer && m_contentFileInfo.ag() != null && m_contentFileInfo.aa() >= 600 && m_contentFileInfo.aa() <= 5999)
+        if (m_contentsIsPlayer && m_contentFileInfo.WaveData != null && m_contentFileInfo.Bpm >= 600 && m_contentFileInfo.Bpm <= 5999)
         {
             label_break16.ImageIndex = UI_OVER;
         }
@@ -2382,7 +2383,7 @@ public partial class PlayerPanel : Panel
 
     private void Label_Break16_MouseDown(object sender, MouseEventArgs e)
     {
-        if (e.Button == System.Windows.Forms.MouseButtons.Left && m_contentsIsPlayer && m_contentFileInfo.ag() != null && m_contentFileInfo.aa() >= 600 && m_contentFileInfo.aa() <= 5999)
+        if (e.Button == System.Windows.Forms.MouseButtons.Left && m_contentsIsPlayer && m_contentFileInfo.WaveData != null && m_contentFileInfo.Bpm >= 600 && m_contentFileInfo.Bpm <= 5999)
         {
             label_break16.ImageIndex = UI_ON;
         }
@@ -2398,7 +2399,7 @@ public partial class PlayerPanel : Panel
             Point loc = e.Location;
             // Every condition checked on MouseDown is checked again here. State can change while
             // the button is held, and SetBreakLoop divides by the stored BPM.
-            if (loc.X >= 0 && loc.Y >= 0 && loc.X <= label.Width && loc.Y <= label.Height && m_contentsIsPlayer && m_contentFileInfo.ag() != null && m_contentFileInfo.aa() >= 600 && m_contentFileInfo.aa() <= 5999)
+            if (loc.X >= 0 && loc.Y >= 0 && loc.X <= label.Width && loc.Y <= label.Height && m_contentsIsPlayer && m_contentFileInfo.WaveData != null && m_contentFileInfo.Bpm >= 600 && m_contentFileInfo.Bpm <= 5999)
             {
                 label.ImageIndex = UI_OVER;
                 // Any A/B tracking in progress is stopped first. Otherwise the timer would keep
@@ -2417,7 +2418,7 @@ public partial class PlayerPanel : Panel
     //---------------------------
     private void Label_Break32_MouseEnter(object sender, EventArgs e)
     {
-        if (m_contentsIsPlayer && m_contentFileInfo.ag() != null && m_contentFileInfo.aa() >= 600 && m_contentFileInfo.aa() <= 5999)
+        if (m_contentsIsPlayer && m_contentFileInfo.WaveData != null && m_contentFileInfo.Bpm >= 600 && m_contentFileInfo.Bpm <= 5999)
         {
             label_break32.ImageIndex = UI_OVER;
         }
@@ -2433,7 +2434,7 @@ public partial class PlayerPanel : Panel
 
     private void Label_Break32_MouseDown(object sender, MouseEventArgs e)
     {
-        if (e.Button == System.Windows.Forms.MouseButtons.Left && m_contentsIsPlayer && m_contentFileInfo.ag() != null && m_contentFileInfo.aa() >= 600 && m_contentFileInfo.aa() <= 5999)
+        if (e.Button == System.Windows.Forms.MouseButtons.Left && m_contentsIsPlayer && m_contentFileInfo.WaveData != null && m_contentFileInfo.Bpm >= 600 && m_contentFileInfo.Bpm <= 5999)
         {
             label_break32.ImageIndex = UI_ON;
         }
@@ -2447,7 +2448,7 @@ public partial class PlayerPanel : Panel
         if (label.ImageIndex == UI_ON && e.Button == System.Windows.Forms.MouseButtons.Left)
         {
             Point loc = e.Location;
-            if (loc.X >= 0 && loc.Y >= 0 && loc.X <= label.Width && loc.Y <= label.Height && m_contentsIsPlayer && m_contentFileInfo.ag() != null && m_contentFileInfo.aa() >= 600 && m_contentFileInfo.aa() <= 5999)
+            if (loc.X >= 0 && loc.Y >= 0 && loc.X <= label.Width && loc.Y <= label.Height && m_contentsIsPlayer && m_contentFileInfo.WaveData != null && m_contentFileInfo.Bpm >= 600 && m_contentFileInfo.Bpm <= 5999)
             {
                 label.ImageIndex = UI_OVER;
                 m_breakLoopEnable = false;
@@ -2464,7 +2465,7 @@ public partial class PlayerPanel : Panel
     //---------------------------
     private void Label_Break64_MouseEnter(object sender, EventArgs e)
     {
-        if (m_contentsIsPlayer && m_contentFileInfo.ag() != null && m_contentFileInfo.aa() >= 600 && m_contentFileInfo.aa() <= 5999)
+        if (m_contentsIsPlayer && m_contentFileInfo.WaveData != null && m_contentFileInfo.Bpm >= 600 && m_contentFileInfo.Bpm <= 5999)
         {
             label_break64.ImageIndex = UI_OVER;
         }
@@ -2480,7 +2481,7 @@ public partial class PlayerPanel : Panel
 
     private void Label_Break64_MouseDown(object sender, MouseEventArgs e)
     {
-        if (e.Button == System.Windows.Forms.MouseButtons.Left && m_contentsIsPlayer && m_contentFileInfo.ag() != null && m_contentFileInfo.aa() >= 600 && m_contentFileInfo.aa() <= 5999)
+        if (e.Button == System.Windows.Forms.MouseButtons.Left && m_contentsIsPlayer && m_contentFileInfo.WaveData != null && m_contentFileInfo.Bpm >= 600 && m_contentFileInfo.Bpm <= 5999)
         {
             label_break64.ImageIndex = UI_ON;
         }
@@ -2494,7 +2495,7 @@ public partial class PlayerPanel : Panel
         if (label.ImageIndex == UI_ON && e.Button == System.Windows.Forms.MouseButtons.Left)
         {
             Point loc = e.Location;
-            if (loc.X >= 0 && loc.Y >= 0 && loc.X <= label.Width && loc.Y <= label.Height && m_contentsIsPlayer && m_contentFileInfo.ag() != null && m_contentFileInfo.aa() >= 600 && m_contentFileInfo.aa() <= 5999)
+            if (loc.X >= 0 && loc.Y >= 0 && loc.X <= label.Width && loc.Y <= label.Height && m_contentsIsPlayer && m_contentFileInfo.WaveData != null && m_contentFileInfo.Bpm >= 600 && m_contentFileInfo.Bpm <= 5999)
             {
                 label.ImageIndex = UI_OVER;
                 m_breakLoopEnable = false;
@@ -2511,7 +2512,7 @@ public partial class PlayerPanel : Panel
     //---------------------------
     private void Label_BreakAB_MouseEnter(object sender, EventArgs e)
     {
-        if (m_contentsIsPlayer && m_contentFileInfo.ag() != null)
+        if (m_contentsIsPlayer && m_contentFileInfo.WaveData != null)
         {
             label_breakAB.ImageIndex = UI_OVER;
         }
@@ -2527,7 +2528,7 @@ public partial class PlayerPanel : Panel
 
     private void Label_BreakAB_MouseDown(object sender, MouseEventArgs e)
     {
-        if (e.Button == System.Windows.Forms.MouseButtons.Left && m_contentsIsPlayer && m_contentFileInfo.ag() != null)
+        if (e.Button == System.Windows.Forms.MouseButtons.Left && m_contentsIsPlayer && m_contentFileInfo.WaveData != null)
         {
             label_breakAB.ImageIndex = UI_ON;
         }
@@ -2541,7 +2542,7 @@ public partial class PlayerPanel : Panel
         if (label.ImageIndex == UI_ON && e.Button == System.Windows.Forms.MouseButtons.Left)
         {
             Point loc = e.Location;
-            if (loc.X >= 0 && loc.Y >= 0 && loc.X <= label.Width && loc.Y <= label.Height && m_contentsIsPlayer && m_contentFileInfo.ag() != null)
+            if (loc.X >= 0 && loc.Y >= 0 && loc.X <= label.Width && loc.Y <= label.Height && m_contentsIsPlayer && m_contentFileInfo.WaveData != null)
             {
                 label.ImageIndex = UI_OVER;
                 // The first press sets A and B to the current position and starts a 40 ms timer
@@ -2579,7 +2580,7 @@ public partial class PlayerPanel : Panel
     //---------------------------
     private void Label_BreakClear_MouseEnter(object sender, EventArgs e)
     {
-        if (m_contentsIsPlayer && m_contentFileInfo.ag() != null)
+        if (m_contentsIsPlayer && m_contentFileInfo.WaveData != null)
         {
             label_breakClear.ImageIndex = UI_OVER;
         }
@@ -2595,7 +2596,7 @@ public partial class PlayerPanel : Panel
 
     private void Label_BreakClear_MouseDown(object sender, MouseEventArgs e)
     {
-        if (e.Button == System.Windows.Forms.MouseButtons.Left && m_contentsIsPlayer && m_contentFileInfo.ag() != null)
+        if (e.Button == System.Windows.Forms.MouseButtons.Left && m_contentsIsPlayer && m_contentFileInfo.WaveData != null)
         {
             label_breakClear.ImageIndex = UI_ON;
         }
@@ -2609,14 +2610,14 @@ public partial class PlayerPanel : Panel
         if (label.ImageIndex == UI_ON && e.Button == System.Windows.Forms.MouseButtons.Left)
         {
             Point loc = e.Location;
-            if (loc.X >= 0 && loc.Y >= 0 && loc.X <= label.Width && loc.Y <= label.Height && m_contentsIsPlayer && m_contentFileInfo.ag() != null)
+            if (loc.X >= 0 && loc.Y >= 0 && loc.X <= label.Width && loc.Y <= label.Height && m_contentsIsPlayer && m_contentFileInfo.WaveData != null)
             {
                 label.ImageIndex = UI_OVER;
                 m_breakLoopEnable = false;
                 timer_break.Stop();
                 // Both break points are set to -1 to mark them as unset.
-                m_contentFileInfo.a(0, -1L);
-                m_contentFileInfo.a(1, -1L);
+                m_contentFileInfo.SetBreakPoint(0, -1L);
+                m_contentFileInfo.SetBreakPoint(1, -1L);
                 picture_wavedata.Refresh();
                 BreakClearButton.PerformClick();
             }
@@ -2639,9 +2640,9 @@ public partial class PlayerPanel : Panel
         SetBreakPoint(1);
         // A must never lie after B. If seeking moved the position before A, A is pulled back onto
         // B.
-        if (m_contentFileInfo.a(0) > m_contentFileInfo.a(1))
+        if (m_contentFileInfo.GetBreakPoint(0) > m_contentFileInfo.GetBreakPoint(1))
         {
-            m_contentFileInfo.a(0, m_contentFileInfo.a(1));
+            m_contentFileInfo.SetBreakPoint(0, m_contentFileInfo.GetBreakPoint(1));
         }
         picture_wavedata.Refresh();
     }
@@ -2658,22 +2659,22 @@ public partial class PlayerPanel : Panel
         SampleCounter counter;
         StreamInfo info = GetContentInfo();
         int decodeTime = GetDecodeTime();
-        // Break points are only written when info.d is positive and the mode is MP3 (2) or WAVE
+        // Break points are only written when info.SampleRate is positive and the mode is MP3 (2) or WAVE
         // (1). For any other stream, the points stay as they were.
-        if (info.d > 0)
+        if (info.SampleRate > 0)
         {
             counter = new SampleCounter(44100u);
-            // The track BPM is stored as tenths, so aa() / 10 is the BPM. One beat lasts 60 / BPM
-            // seconds. For example, aa() = 1200 means 120.0 BPM and 500 ms per beat, so a 16-beat
+            // The track BPM is stored as tenths, so Bpm / 10 is the BPM. One beat lasts 60 / BPM
+            // seconds. For example, Bpm = 1200 means 120.0 BPM and 500 ms per beat, so a 16-beat
             // loop ends 8000 ms after the current position.
-            int endTime = decodeTime + (int)(60d / (m_contentFileInfo.aa() / 10d) * beats * 1000d);
-            int mode = info.a;
+            int endTime = decodeTime + (int)(60d / (m_contentFileInfo.Bpm / 10d) * beats * 1000d);
+            int mode = info.Format;
             if (mode == 2 || mode == 1)
             {
-                m_contentFileInfo.a(0, counter.a((long)decodeTime));
-                // The end point is capped at info.f so the loop cannot run past that limit. Both
+                m_contentFileInfo.SetBreakPoint(0, counter.ToSamples((long)decodeTime));
+                // The end point is capped at info.Length so the loop cannot run past that limit. Both
                 // points go through the same 44100 counter as the start.
-                m_contentFileInfo.a(1, counter.a((long)Math.Min(endTime, info.f)));
+                m_contentFileInfo.SetBreakPoint(1, counter.ToSamples((long)Math.Min(endTime, info.Length)));
             }
         }
     }
@@ -2687,13 +2688,13 @@ public partial class PlayerPanel : Panel
         SampleCounter counter;
         StreamInfo info = GetContentInfo();
         int decodeTime = GetDecodeTime();
-        if (info.d > 0)
+        if (info.SampleRate > 0)
         {
             counter = new SampleCounter(44100u);
-            int mode = info.a;
+            int mode = info.Format;
             if (mode == 2 || mode == 1)
             {
-                m_contentFileInfo.a(index, counter.a((long)decodeTime));
+                m_contentFileInfo.SetBreakPoint(index, counter.ToSamples((long)decodeTime));
             }
         }
     }

@@ -14,4 +14,21 @@ public static class Module1
         Logger.GetMessageLog().WriteMessageLog(message);
         MessageBoxHelper.ShowException(message);
     }
+
+    /// <summary>
+    /// Marks the start of a player panel's life on the given deck (the panel is a one-deck
+    /// player: 0) in the message log.
+    /// </summary>
+    public static void StartPlayer(int deck)
+    {
+        Logger.GetMessageLog().WriteMessageLog("Player " + deck + " started");
+    }
+
+    /// <summary>
+    /// Marks the end of a player panel's life, paired with StartPlayer.
+    /// </summary>
+    public static void StopPlayer()
+    {
+        Logger.GetMessageLog().WriteMessageLog("Player stopped");
+    }
 }
