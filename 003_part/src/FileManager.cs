@@ -206,7 +206,7 @@ public partial class FileManager : List<String>, IDisposable
         {
             string strMember = "EnumFilesFunc\n 1";
             strMember += err.Message;
-            Logger.a().b(strMember);
+            Logger.GetMessageLog().WriteMessageLog(strMember);
         }
     }
 
@@ -269,7 +269,7 @@ public partial class FileManager : List<String>, IDisposable
         {
             string strMember = "EnumFilesFunc 2\n";
             strMember += err.Message;
-            Logger.a().b(strMember);
+            Logger.GetMessageLog().WriteMessageLog(strMember);
         }
     }
 
@@ -296,9 +296,7 @@ public partial class FileManager : List<String>, IDisposable
                     for (int j = 0; j < fileNames.Length; j++)
                     {
 
-                        // The full path, not the file name, is tested for a leading ".", so this
-                        // test only drops relative paths that start with a dot.
-                        if (IsPathLengthValid(fileNames[j]) && !fileNames[j].Substring(0, 1).Equals("."))
+                        if (IsPathLengthValid(fileNames[j]) && !Path.GetFileName(fileNames[j]).Substring(0, 1).Equals("."))
                         {
                             // The array grows by one element for every match, so building the
                             // result costs time that grows with the square of the number of
@@ -323,7 +321,7 @@ public partial class FileManager : List<String>, IDisposable
                         for (int i = 0; i < fileNames.Length; i++)
                         {
                             //ファイルがOKだったら
-                            if (IsPathLengthValid(fileNames[i]) && !fileNames[i].Substring(0, 1).Equals("."))
+                            if (IsPathLengthValid(fileNames[i]) && !Path.GetFileName(fileNames[i]).Substring(0, 1).Equals("."))
                             {
                                 Array.Resize(ref strFiles, strFiles.Length + 1);
                                 Array.Copy(fileNames, i, strFiles, strFiles.Length - 1, 1);
@@ -346,7 +344,7 @@ public partial class FileManager : List<String>, IDisposable
                 }
 
                 // 隠しフォルダだったら
-                if (dirNames[j].Substring(0, 1).Equals("."))
+                if (Path.GetFileName(dirNames[j]).Substring(0, 1).Equals("."))
                 {
                     continue;
                 }
@@ -371,7 +369,7 @@ public partial class FileManager : List<String>, IDisposable
         {
             String strErr = "FileManager::EnumFilesFunc";
             strErr += err.Message;
-            Logger.a().b(strErr);
+            Logger.GetMessageLog().WriteMessageLog(strErr);
         }
         return strFiles;
     }
@@ -424,7 +422,7 @@ public partial class FileManager : List<String>, IDisposable
         }
         catch (Exception err)
         {
-            Module1.a(err, "GarriZo.dll" + " [FileManager::EnumFiles]");
+            Module1.ShowExceptionMsg(err, "GarriZo.dll" + " [FileManager::EnumFiles]");
         }
         finally
         {
@@ -452,7 +450,7 @@ public partial class FileManager : List<String>, IDisposable
         }
         catch (Exception err)
         {
-            Module1.a(err, "GarriZo.dll" + " [FileManager::EnumFiles]");
+            Module1.ShowExceptionMsg(err, "GarriZo.dll" + " [FileManager::EnumFiles]");
         }
         return null;
     }
@@ -485,7 +483,7 @@ public partial class FileManager : List<String>, IDisposable
         }
         catch (Exception err)
         {
-            Module1.a(err, "GarriZo.dll" + " [FileManager::EnumFiles]");
+            Module1.ShowExceptionMsg(err, "GarriZo.dll" + " [FileManager::EnumFiles]");
         }
     }
 
@@ -579,7 +577,7 @@ public partial class FileManager : List<String>, IDisposable
             string strMember = "GetDirFreeSpace\n";
             strMember += Dir + "\n";
             strMember += err.Message;
-            Logger.a().b(strMember);
+            Logger.GetMessageLog().WriteMessageLog(strMember);
         }
         return 0;
     }
@@ -622,7 +620,7 @@ public partial class FileManager : List<String>, IDisposable
             string strMember = "RemoveReadonlyAttribute\n";
             strMember += dir.FullName + "\n";
             strMember += err.Message;
-            Logger.a().b(strMember);
+            Logger.GetMessageLog().WriteMessageLog(strMember);
         }
     }
 
@@ -720,7 +718,7 @@ public partial class FileManager : List<String>, IDisposable
             string strMember = "DeleteFile\n";
             strMember += this[nIndex] + "\n";
             strMember += err.Message;
-            Logger.a().b(strMember);
+            Logger.GetMessageLog().WriteMessageLog(strMember);
         }
     }
 
@@ -757,7 +755,7 @@ public partial class FileManager : List<String>, IDisposable
                 string strMember = "DeleteFileAll\n";
                 strMember += this[i] + "\n";
                 strMember += err.Message;
-                Logger.a().b(strMember);
+                Logger.GetMessageLog().WriteMessageLog(strMember);
             }
         }
 
@@ -788,7 +786,7 @@ public partial class FileManager : List<String>, IDisposable
             Status = new StatusReporter();
             if (Dir == "")
             {
-                Status.a("copy", Priority.TargetEmpty);
+                Status.Report("copy", Priority.TargetEmpty);
                 return false;
             }
 
@@ -796,7 +794,7 @@ public partial class FileManager : List<String>, IDisposable
             // The copy then creates the whole tree itself.
             if (Directory.Exists(Dir))
             {
-                Status.a("copy", Priority.TargetUnavailable);
+                Status.Report("copy", Priority.TargetUnavailable);
                 return false;
             }
 
@@ -814,10 +812,10 @@ public partial class FileManager : List<String>, IDisposable
         }
         catch (UnauthorizedAccessException err)
         {
-            Status.a("copy", Priority.AccessDenied);
+            Status.Report("copy", Priority.AccessDenied);
             String ErrMember = "CopyAll\n";
             ErrMember += err.Message;
-            Module1.a(err, ErrMember);
+            Module1.ShowExceptionMsg(err, ErrMember);
             return false;
 
         }
@@ -841,14 +839,14 @@ public partial class FileManager : List<String>, IDisposable
 
             if (Dir == "")
             {
-                Status.a("copy", Priority.TargetEmpty);
+                Status.Report("copy", Priority.TargetEmpty);
                 return false;
             }
 
 
             if (Directory.Exists(Dir))
             {
-                Status.a("copy", Priority.TargetUnavailable);
+                Status.Report("copy", Priority.TargetUnavailable);
                 return false;
             }
 
@@ -863,11 +861,11 @@ public partial class FileManager : List<String>, IDisposable
         }
         catch (UnauthorizedAccessException err)
         {
-            Status.a("copy", Priority.AccessDenied);
+            Status.Report("copy", Priority.AccessDenied);
             string strMember;
             strMember = "CopyAllAsync\n";
             strMember += err.Message;
-            Logger.a().b(strMember);
+            Logger.GetMessageLog().WriteMessageLog(strMember);
         }
         return false;
     }
@@ -971,42 +969,42 @@ public partial class FileManager : List<String>, IDisposable
         catch (UnauthorizedAccessException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Copy");
-            this.Status.a(this[i], Priority.CopyFailed);
+            this.Status.Report(this[i], Priority.CopyFailed);
         }
         catch (ArgumentNullException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Copy");
-            this.Status.a(this[i], Priority.CopyFailed);
+            this.Status.Report(this[i], Priority.CopyFailed);
         }
         catch (ArgumentException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Copy");
-            this.Status.a(this[i], Priority.CopyFailed);
+            this.Status.Report(this[i], Priority.CopyFailed);
         }
         catch (PathTooLongException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Copy");
-            this.Status.a(this[i], Priority.CopyFailed);
+            this.Status.Report(this[i], Priority.CopyFailed);
         }
         catch (DirectoryNotFoundException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Copy");
-            this.Status.a(this[i], Priority.CopyFailed);
+            this.Status.Report(this[i], Priority.CopyFailed);
         }
         catch (FileNotFoundException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Copy");
-            this.Status.a(this[i], Priority.CopyFailed);
+            this.Status.Report(this[i], Priority.CopyFailed);
         }
         catch (IOException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Copy");
-            this.Status.a(this[i], Priority.CopyFailed);
+            this.Status.Report(this[i], Priority.CopyFailed);
         }
         catch (NotSupportedException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Copy");
-            this.Status.a(this[i], Priority.CopyFailed);
+            this.Status.Report(this[i], Priority.CopyFailed);
         }
     }
 
@@ -1030,7 +1028,7 @@ public partial class FileManager : List<String>, IDisposable
             catch (UnauthorizedAccessException)
             {
                 string strMember = "FileName : " + this[i] + "\n";
-                Logger.a().b(strMember);
+                Logger.GetMessageLog().WriteMessageLog(strMember);
             }
         }
         // The unsigned sum is cast back to a signed value. This matches GetTotalSize, except that
@@ -1058,7 +1056,7 @@ public partial class FileManager : List<String>, IDisposable
             catch (UnauthorizedAccessException)
             {
                 string strMember = "GarriZo.dll" + " [FileManager::GetTotalSize]";
-                Logger.a().b(strMember);
+                Logger.GetMessageLog().WriteMessageLog(strMember);
             }
         }
         return TotalSize;
@@ -1077,17 +1075,16 @@ public partial class FileManager : List<String>, IDisposable
     {
         try
         {
-            // Status is only created by the copy methods, so calling this before any copy leaves
-            // it null, and these reports throw NullReferenceException, which is not caught here.
+            Status = new StatusReporter();
             if (RestDir == null)// nullの時
             {
-                Status.a("restore", Priority.TargetEmpty);
+                Status.Report("restore", Priority.TargetEmpty);
                 return false;
             }
 
             if (RestDir == "")// ""
             {
-                Status.a("restore", Priority.TargetEmpty);
+                Status.Report("restore", Priority.TargetEmpty);
                 return false;
             }
 
@@ -1095,7 +1092,7 @@ public partial class FileManager : List<String>, IDisposable
             // RestDir that does not exist yet reports 0 free, so any non-empty list is refused.
             if ((GetDirectoryFreeSpace(RestDir)) < GetTotalSize())
             {
-                Status.a("restore", Priority.InsufficientSpace);
+                Status.Report("restore", Priority.InsufficientSpace);
                 return false;
             }
             int num = 0;
@@ -1111,7 +1108,7 @@ public partial class FileManager : List<String>, IDisposable
             {
                 if (num > 999)//出来らんかった場合はエラー処理
                 {
-                    Status.a("restore", Priority.TargetUnavailable);
+                    Status.Report("restore", Priority.TargetUnavailable);
                     return false;
                 }
 
@@ -1133,11 +1130,11 @@ public partial class FileManager : List<String>, IDisposable
         }
         catch (UnauthorizedAccessException err)
         {
-            Status.a("restore", Priority.AccessDenied);
+            Status.Report("restore", Priority.AccessDenied);
             string strMember;
             strMember = "RestoreAsync\n";
             strMember += err.Message;
-            Logger.a().b(strMember);
+            Logger.GetMessageLog().WriteMessageLog(strMember);
         }
         return false;
     }
@@ -1188,7 +1185,7 @@ public partial class FileManager : List<String>, IDisposable
             strMoveSrc = Path.Combine(TmpDir, GetFileWithoutRoot(this[i]));
 
             // 移動先ファイル
-            string strMoveDst = Path.Combine(RestDir, this[i].Substring(strBasePath.Length).TrimStart('\\'));
+            string strMoveDst = Path.Combine(RestDir, this[i].Substring(strBasePath.Length).TrimStart('\\', '/'));
 
             // When the combined temporary path names an existing directory the entry is skipped,
             // and so is an entry whose path was itself a directory, because GetFileWithoutRoot
@@ -1230,42 +1227,42 @@ public partial class FileManager : List<String>, IDisposable
         catch (UnauthorizedAccessException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Move");
-            this.Status.a(strMoveSrc, Priority.MoveFailed);
+            this.Status.Report(strMoveSrc, Priority.MoveFailed);
         }
         catch (ArgumentNullException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Move");
-            this.Status.a(strMoveSrc, Priority.MoveFailed);
+            this.Status.Report(strMoveSrc, Priority.MoveFailed);
         }
         catch (ArgumentException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Move");
-            this.Status.a(strMoveSrc, Priority.MoveFailed);
+            this.Status.Report(strMoveSrc, Priority.MoveFailed);
         }
         catch (PathTooLongException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Move");
-            this.Status.a(strMoveSrc, Priority.MoveFailed);
+            this.Status.Report(strMoveSrc, Priority.MoveFailed);
         }
         catch (DirectoryNotFoundException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Move");
-            this.Status.a(strMoveSrc, Priority.MoveFailed);
+            this.Status.Report(strMoveSrc, Priority.MoveFailed);
         }
         catch (FileNotFoundException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Move");
-            this.Status.a(strMoveSrc, Priority.MoveFailed);
+            this.Status.Report(strMoveSrc, Priority.MoveFailed);
         }
         catch (IOException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Move");
-            this.Status.a(strMoveSrc, Priority.MoveFailed);
+            this.Status.Report(strMoveSrc, Priority.MoveFailed);
         }
         catch (NotSupportedException ex)
         {
             this.WriteErrorLog(ex.ToString(), "GarriZo.dll" + "::Move");
-            this.Status.a(strMoveSrc, Priority.MoveFailed);
+            this.Status.Report(strMoveSrc, Priority.MoveFailed);
         }
     }
     #endregion
@@ -1375,6 +1372,7 @@ public partial class FileManager : List<String>, IDisposable
     {
         bFileStart = true;
         nTotalFiles = 0;
+        bFileStop = false;
         this.sFileTarget = Path;
         this.sFileType = filter;
         try
@@ -1411,7 +1409,7 @@ public partial class FileManager : List<String>, IDisposable
         }
         catch (Exception err)
         {
-            Module1.a(err, "GarriZo.dll" + " [FileManager::GetFilesCount]");
+            Module1.ShowExceptionMsg(err, "GarriZo.dll" + " [FileManager::GetFilesCount]");
         }
         finally
         {
@@ -1440,7 +1438,7 @@ public partial class FileManager : List<String>, IDisposable
         }
         catch (Exception err)
         {
-            Module1.a(err, "GarriZo.dll" + " [FileManager::GetFilesCountAsync]");
+            Module1.ShowExceptionMsg(err, "GarriZo.dll" + " [FileManager::GetFilesCountAsync]");
         }
     }
 
@@ -1483,7 +1481,7 @@ public partial class FileManager : List<String>, IDisposable
         }
         catch (Exception err)
         {
-            Module1.a(err, "GarriZo.dll" + " [FileManager::GetFilesCountDoWork]");
+            Module1.ShowExceptionMsg(err, "GarriZo.dll" + " [FileManager::GetFilesCountDoWork]");
         }
         finally
         {
@@ -1536,18 +1534,6 @@ public partial class FileManager : List<String>, IDisposable
                     }
                 }//End of Filter
 
-                //最下位ディレクトリのファイルをフィルタリング
-                foreach (FileInfo fi in di.GetFiles())
-                {
-                    // 隠しファイルだったら
-                    if (fi.Name.Substring(0, 1).Equals("."))
-                    {
-                        continue;
-                    }
-
-                    if (IsPathLengthValid(fi.FullName)) nCount++;
-                }
-
                 //最大ディレクトリ深度が設定されていて、最大ディレクトリを超えていたら終了
                 if (CountMaxDepth != 0 && GetDirectoryDepth(strBasePath) >= CountMaxDepth) return nCount;
 
@@ -1574,9 +1560,7 @@ public partial class FileManager : List<String>, IDisposable
                         break;
                     }
 
-                    // Recursion always uses the unfiltered overload, so the patterns only apply to
-                    // the start folder.
-                    nCount += (GetFilesCountFunc(di2.FullName));
+                    nCount += (GetFilesCountFunc(di2.FullName, filter));
 
                 }
             }
@@ -1585,7 +1569,7 @@ public partial class FileManager : List<String>, IDisposable
         {
             string strMember = "GetFilesCountFunc 2\n";
             strMember += err.Message;
-            Logger.a().b(strMember);
+            Logger.GetMessageLog().WriteMessageLog(strMember);
         }
         return nCount;
     }
@@ -1649,7 +1633,7 @@ public partial class FileManager : List<String>, IDisposable
             String strErr;
             strErr = "GetFilesCountFunc 1\n";
             strErr += err.Message;
-            Logger.a().b(strErr);
+            Logger.GetMessageLog().WriteMessageLog(strErr);
         }
         return nCount;
     }
@@ -1691,7 +1675,7 @@ public partial class FileManager : List<String>, IDisposable
             strMember += strPath;
             strMember += "\n";
             strMember += err.Message;
-            Logger.a().b(strMember);
+            Logger.GetMessageLog().WriteMessageLog(strMember);
         }
         return UInt16.MaxValue;
     }
@@ -1718,7 +1702,7 @@ public partial class FileManager : List<String>, IDisposable
             strMember += info.FullName;
             strMember += "\n";
             strMember += err.Message;
-            Logger.a().b(strMember);
+            Logger.GetMessageLog().WriteMessageLog(strMember);
         }
         return false;
     }
@@ -1743,7 +1727,7 @@ public partial class FileManager : List<String>, IDisposable
             strMember += strTarget;
             strMember += "\n";
             strMember += err.Message;
-            Logger.a().b(strMember);
+            Logger.GetMessageLog().WriteMessageLog(strMember);
         }
         return false;
     }
@@ -1777,7 +1761,7 @@ public partial class FileManager : List<String>, IDisposable
             strMember += strDir;
             strMember += "\n";
             strMember += err.Message;
-            Logger.a().b(strMember);
+            Logger.GetMessageLog().WriteMessageLog(strMember);
         }
         return "";
     }
@@ -1805,7 +1789,7 @@ public partial class FileManager : List<String>, IDisposable
             strMember += strFile;
             strMember += "\n";
             strMember += err.Message;
-            Logger.a().b(strMember);
+            Logger.GetMessageLog().WriteMessageLog(strMember);
         }
         return "";
     }
@@ -1842,7 +1826,7 @@ public partial class FileManager : List<String>, IDisposable
             strMember += strFile;
             strMember += "\n";
             strMember += err.Message;
-            Logger.a().b(strMember);
+            Logger.GetMessageLog().WriteMessageLog(strMember);
         }
         return false;
     }
@@ -1868,7 +1852,7 @@ public partial class FileManager : List<String>, IDisposable
             strMember += strDir;
             strMember += "\n";
             strMember += err.Message;
-            Logger.a().b(strMember);
+            Logger.GetMessageLog().WriteMessageLog(strMember);
         }
         return false;
     }
@@ -1947,7 +1931,7 @@ public partial class FileManager : List<String>, IDisposable
         {
             strErr = "CheckRestoreEndEvent\n";
             strErr += err.Message;
-            Logger.a().b(strErr);
+            Logger.GetMessageLog().WriteMessageLog(strErr);
         }
 
         //リストア終了
@@ -1965,6 +1949,6 @@ public partial class FileManager : List<String>, IDisposable
     {
         String strError = errType + "\n";
         strError += ex;
-        Logger.a().b(strError);
+        Logger.GetMessageLog().WriteMessageLog(strError);
     }
 }
