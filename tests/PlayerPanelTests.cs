@@ -78,7 +78,8 @@ public class PlayerPanelTests : IDisposable
 
         int stops = 0;
         panel.StopButton.Click += (s, e) => stops++;
-        panel.LoadTrack(dir, Wav("a.wav", 3000), 7, "LIST");
+        ContentInfo track = Wav("a.wav", 3000);
+        panel.LoadTrack(dir, track, 7, "LIST");
         Assert.True(panel.IsEngineReady());
         Assert.Equal("LIST", ((Label)Get("label_playList_value")).Text);
         Assert.Equal("07", ((Label)Get("label_currentIndex_value")).Text);
@@ -88,6 +89,7 @@ public class PlayerPanelTests : IDisposable
         Press("label_play", "Label_Play");
         Pump(400);
         Assert.Equal(1, panel.GetEngineStatus());
+        Assert.Equal(320, track.WaveData.Length);
         Press("label_play", "Label_Play");
         Pump(100);
         string paused = Time();

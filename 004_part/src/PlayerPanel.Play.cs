@@ -78,6 +78,11 @@ public partial class PlayerPanel
         SetCurrentBpmValue(m_trackBpm / 10d);
         timer_titleScroll.Enabled = true;
 
+        //---------------------------
+        // 波形データ作成
+        //---------------------------
+        WaveDataSet(filePath);
+
         if (playing)
         {
             MusicPlay();
@@ -88,23 +93,58 @@ public partial class PlayerPanel
     // 波形
     //---------------------------
     /// <summary>
+    /// 波形データがまだないトラックの波形を別スレッドで作成する
+    /// </summary>
+    private void WaveDataSet(string filePath)
+    {
+        ContentInfo track = m_contentFileInfo;
+        if (track.WaveData != null)
+        {
+            return;
+        }
+        ApiWorker worker = new ApiWorker();
+        worker.StartWorker(filePath);
+        Thread thread = new Thread(delegate()
+        {
+            worker.WaitForWorker();
+            string error = worker.GetErrorMessage();
+            byte[] data = worker.GetDataBytes();
+            worker.Dispose();
+            if (error != null)
+            {
+                Logger.GetMessageLog().WriteMessageLog(error);
+                return;
+            }
+            try
+            {
+                // The bytes are handed to the track on the panel's thread, where the break
+                // buttons read them.
+                BeginInvoke((MethodInvoker)delegate
+                {
+                    track.WaveData = data;
+                    picture_wavedata.Refresh();
+                });
+            }
+            catch (InvalidOperationException)
+            {
+                // The panel was closed while the waveform was made.
+            }
+        });
+        thread.IsBackground = true;
+        thread.Start();
+    }
+
+    /// <summary>
     /// 波形とブレイク範囲を描画する
     /// </summary>
     private void picture_wavedata_Paint(object sender, PaintEventArgs e)
     {
         ContentInfo track = m_contentFileInfo;
-        byte[] data = null;
-        if (track != null)
-        {
-            lock (m_lockObject)
-            {
-                data = track.WaveData;
-            }
-        }
-        if (data == null)
+        if (track == null || track.WaveData == null)
         {
             return;
         }
+        byte[] data = track.WaveData;
 
         // The break range A..B, in samples at 44.1 kHz, becomes columns of the strip.
         int start = -1;
