@@ -65,6 +65,7 @@ public partial class PlayerPanel
         //---------------------------
         m_contentsIsPlayer = m_player.Open(filePath);
         UiContentInfoUpdate();
+        picture_wavedata.Refresh();
         if (!m_contentsIsPlayer)
         {
             return;
