@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -79,8 +80,18 @@ public class PlayerPanelTests : IDisposable
         int stops = 0;
         panel.StopButton.Click += (s, e) => stops++;
         ContentInfo track = Wav("a.wav", 3000);
+        using (var file = new FileStream(Path.Combine(dir, "a.wav"), FileMode.Append))
+        {
+            // An ID3v1 tag in the last 128 bytes: title at 3, album at 63.
+            var tag = new byte[128];
+            Encoding.ASCII.GetBytes("TAGNight Drive").CopyTo(tag, 0);
+            Encoding.ASCII.GetBytes("Mixes").CopyTo(tag, 63);
+            file.Write(tag, 0, 128);
+        }
         panel.LoadTrack(dir, track, 7, "LIST");
         Assert.True(panel.IsEngineReady());
+        Assert.Equal("Night Drive", ((Label)Get("label_title_value")).Text);
+        Assert.Equal("Mixes", ((Label)Get("label_album_value")).Text);
         Assert.Equal("LIST", ((Label)Get("label_playList_value")).Text);
         Assert.Equal("07", ((Label)Get("label_currentIndex_value")).Text);
         Assert.Equal("44.1", ((Label)Get("label_sampleRate_value")).Text);

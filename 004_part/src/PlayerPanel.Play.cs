@@ -72,6 +72,16 @@ public partial class PlayerPanel
         }
 
         //---------------------------
+        // タグ情報（タイトル・アーティスト・アルバム）
+        //---------------------------
+        using (ID3Tag tag = new ID3Tag(filePath))
+        {
+            UiTitle_Process(TagText(tag, FrameId.Title), label_title_value, label_title_value2, panel_title, ref title_value_scroll_enable);
+            UiTitle_Process(TagText(tag, FrameId.Artist), label_artist_value, label_artist_value2, panel_artist, ref artist_value_scroll_enable);
+            UiTitle_Process(TagText(tag, FrameId.Album), label_album_value, label_album_value2, panel_album, ref album_value_scroll_enable);
+        }
+
+        //---------------------------
         // 再生リスト名・トラック番号・BPM
         //---------------------------
         UiTitle_Process(m_playListName, label_playList_value, label_playList_value2, panel_playList, ref playlist_value_scroll_enable);
@@ -88,6 +98,19 @@ public partial class PlayerPanel
         {
             MusicPlay();
         }
+    }
+
+    /// <summary>
+    /// タグのテキストをそのフレームの文字コードで取得する（フレームがなければ "None"）
+    /// </summary>
+    private static string TagText(ID3Tag tag, FrameId id)
+    {
+        TagFrame frame = tag.FindFrame(id);
+        if (frame == null)
+        {
+            return "None";
+        }
+        return tag.GetFrameText(id, TagFrame.GetEncoding(frame)).ToText();
     }
 
     //---------------------------
