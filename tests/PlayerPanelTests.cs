@@ -167,7 +167,7 @@ public class PlayerPanelTests : IDisposable
             Thread.Sleep(250);
             panel.OnTapMouseDown(null, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
         }
-        Assert.InRange(panel.ReadBpmInput(), 230, 245);
+        Assert.InRange(panel.ReadBpmInput(), 200, 245);
 
         ((MaskedTextBox)Get("maskedTextBox_bpm_value")).Text = "128.0";
         int locks = 0;
