@@ -177,13 +177,13 @@ public class PlaybackEngine : IDisposable
 
     private static StreamInfo ReadMp3Header(byte[] data)
     {
-        int pos = 0;
-        if (data.Length >= 10 && Encoding.ASCII.GetString(data, 0, 3) == "ID3")
+        // The audio starts after the ID3v2 tags, if any.
+        long start = 0;
+        using (BinaryReader reader = new BinaryReader(new MemoryStream(data)))
         {
-            // The tag's size is stored as four 7-bit bytes; a footer adds 10 more.
-            pos = 10 + (data[6] << 21 | data[7] << 14 | data[8] << 7 | data[9]) + ((data[5] & 0x10) != 0 ? 10 : 0);
+            ID3Tag.FindId3v2Tag(reader, ref start);
         }
-        for (; pos + 4 <= data.Length; pos++)
+        for (int pos = (int)start; pos + 4 <= data.Length; pos++)
         {
             int version = (data[pos + 1] >> 3) & 3;
             int bitrateIndex = data[pos + 2] >> 4;
