@@ -73,7 +73,8 @@ public class Id3TagTests : IDisposable
     }
 
     // A hand-built tag per version: a 300-byte title frame, so v2.3's plain and v2.4's synchsafe frame
-    // sizes differ, then the track and the year (TDRC, read as RecordingTime, in v2.4).
+    // sizes differ, then the track, the year (TDRC, read as RecordingTime, in v2.4), and the artist and
+    // album in UTF-16 with the marks FF FE and FE FF.
     [Theory]
     [InlineData(2, "TT2", "TRK", "TYE")]
     [InlineData(3, "TIT2", "TRCK", "TYER")]
@@ -82,7 +83,10 @@ public class Id3TagTests : IDisposable
     {
         string title = new string('t', 299);
         byte[] frames = new[] { Frame(revision, titleId, title), Frame(revision, trackId, "7/12"),
-            Frame(revision, yearId, "2004"), new byte[20] }.SelectMany(p => p).ToArray();
+            Frame(revision, yearId, "2004"),
+            Frame(revision, revision == 2 ? "TP1" : "TPE1", 1, new byte[] { 0xFF, 0xFE }.Concat(Encoding.Unicode.GetBytes("Zoë")).ToArray()),
+            Frame(revision, revision == 2 ? "TAL" : "TALB", 1, new byte[] { 0xFE, 0xFF }.Concat(Encoding.BigEndianUnicode.GetBytes("Café")).ToArray()),
+            new byte[20] }.SelectMany(p => p).ToArray();
         int n = frames.Length;
         byte[] header = { (byte)'I', (byte)'D', (byte)'3', revision, 0, 0x20,
             (byte)(n >> 21 & 0x7f), (byte)(n >> 14 & 0x7f), (byte)(n >> 7 & 0x7f), (byte)(n & 0x7f) };
@@ -93,16 +97,22 @@ public class Id3TagTests : IDisposable
         Assert.Equal(title, tag.GetFrameText(FrameId.Title).ToText());
         Assert.Equal("7/12", tag.GetFrameText(FrameId.Track).ToText());
         Assert.Equal("2004", tag.GetFrameText(revision == 4 ? FrameId.RecordingTime : FrameId.Year).ToText());
+        Assert.Equal("Zoë", tag.GetFrameText(FrameId.Artist, Encoding.Unicode).ToText());
+        Assert.Equal("Café", tag.GetFrameText(FrameId.Album, Encoding.Unicode).ToText());
     }
 
     static byte[] Frame(int revision, string id, string text)
     {
-        int size = text.Length + 1;
+        return Frame(revision, id, 0, Encoding.ASCII.GetBytes(text));
+    }
+
+    static byte[] Frame(int revision, string id, byte encoding, byte[] body)
+    {
+        int size = body.Length + 1;
         byte[] sizeBytes = revision == 2 ? new[] { (byte)(size >> 16), (byte)(size >> 8), (byte)size }
             : revision == 3 ? new[] { (byte)(size >> 24), (byte)(size >> 16), (byte)(size >> 8), (byte)size, (byte)0, (byte)0 }
             : new[] { (byte)(size >> 21 & 0x7f), (byte)(size >> 14 & 0x7f), (byte)(size >> 7 & 0x7f), (byte)(size & 0x7f), (byte)0, (byte)0 };
-        return Encoding.ASCII.GetBytes(id).Concat(sizeBytes).Concat(new byte[] { 0 })
-            .Concat(Encoding.ASCII.GetBytes(text)).ToArray();
+        return Encoding.ASCII.GetBytes(id).Concat(sizeBytes).Concat(new byte[] { encoding }).Concat(body).ToArray();
     }
 
     [Theory]

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text;
 
 //*****************************************************************************
 // ID3TagV2 フレーム領域の読み込み
@@ -68,6 +69,11 @@ public partial class ID3Tag
             int head = body + 1 + ((f.SubId == null) ? 0 : 8);
             f.Data = new byte[body + (int)size - head];
             System.Array.Copy(frameArea, head, f.Data, 0, f.Data.Length);
+            // UTF-16 with a byte order mark is kept as the program writes it: little-endian, no mark.
+            if(f.TextEncoding == 1 && f.Data.Length >= 2 && (f.Data[0] == 0xFF && f.Data[1] == 0xFE || f.Data[0] == 0xFE && f.Data[1] == 0xFF))
+            {
+                f.Data = Encoding.Convert(f.Data[0] == 0xFE ? Encoding.BigEndianUnicode : Encoding.Unicode, Encoding.Unicode, f.Data, 2, f.Data.Length - 2);
+            }
             frames.Add(f);
             pos = body + (int)size;
         }
