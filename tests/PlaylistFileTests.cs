@@ -10,8 +10,8 @@ public class PlaylistFileTests : IDisposable
 
     public PlaylistFileTests()
     {
-        Directory.CreateDirectory(root + "DENON_DJ/PLAYLISTS");
-        Directory.CreateDirectory(root + "DENON_DJ/TEMP");
+        Directory.CreateDirectory(root + Playlist.PlaylistsFolder);
+        Directory.CreateDirectory(root + Playlist.TempFolder);
     }
 
     public void Dispose()
@@ -71,12 +71,14 @@ public class PlaylistFileTests : IDisposable
         Assert.False(loaded.ContainsContent(40));
     }
 
-    // Saves a playlist of the three tracks (7, 5, 6) as MIX.dpf and exports it with its label.
+    // Saves a playlist of the three tracks (7, 5, 6) and of track 9, which the content list no longer
+    // holds, as MIX.dpf and exports it with its label.
     private void ExportMix()
     {
         var playlist = new Playlist(10);
         playlist.AddContent(tracks[2]);
         playlist.AddContent(tracks[0]);
+        playlist.AddContent(Content(9, "MUSIC/GONE", "TRACK09.MP3"));
         playlist.AddContent(tracks[1]);
         playlist.Save(root + Playlist.PlaylistsFolder + "MIX.dpf", false);
         PlayList info = Info("MIX");
@@ -88,14 +90,16 @@ public class PlaylistFileTests : IDisposable
     public void ExportedPlaylistImportsWithItsEntriesAndLabel()
     {
         ExportMix();
-        File.Delete(root + "DENON_DJ/PLAYLISTS/MIX.dpf");
+        File.Delete(root + Playlist.PlaylistsFolder + "MIX.dpf");
 
         var imported = new Playlist(10);
-        PlayList info = imported.Import(root, Info("MIX"), Contents(tracks));
+        // An unreadable .tmp shows an error box, which is closed so the test fails instead of waiting.
+        PlayList info = UiTestHelper.AnswerNextDialog(() => imported.Import(root, Info("MIX"), Contents(tracks)));
+        Assert.NotNull(info);
         Assert.Equal("Friday set", info.Entries.ToText());
         Assert.Equal(new ushort[] { 7, 5, 6 }, Ids(imported));
         var stored = new Playlist(10);
-        stored.Load(root + "DENON_DJ/PLAYLISTS/MIX.dpf");
+        stored.Load(root + Playlist.PlaylistsFolder + "MIX.dpf");
         Assert.Equal(new ushort[] { 7, 5, 6 }, Ids(stored));
     }
 
@@ -105,7 +109,7 @@ public class PlaylistFileTests : IDisposable
         ExportMix();
 
         var imported = new Playlist(10);
-        Assert.NotNull(imported.Import(root, Info("MIX"), Contents(tracks[1], tracks[2])));
+        Assert.NotNull(UiTestHelper.AnswerNextDialog(() => imported.Import(root, Info("MIX"), Contents(tracks[1], tracks[2]))));
         Assert.Equal(new ushort[] { 7, 6 }, Ids(imported));
     }
 

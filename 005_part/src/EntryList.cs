@@ -87,11 +87,11 @@ public class EntryList : IDisposable
     }
 
     /// <summary>
-    /// Records whose id has no content item are skipped, but count still includes them.
+    /// Records whose id has no content item are skipped, and the count written leaves them out.
     /// </summary>
     public void WriteEntriesResolved(BinaryWriter s, ContentList t)
     {
-      s.Write(ByteOrder.Swap(count));
+      s.Write(ByteOrder.Swap(entries.FindAll(e => t.FindById(e.EntryId) != null).Count));
       List<EntryRecord>.Enumerator enumerator = entries.GetEnumerator();
       if (!enumerator.MoveNext())
         return;

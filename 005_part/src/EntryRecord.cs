@@ -114,8 +114,7 @@ public class EntryRecord : IDisposable
     [return: MarshalAs(UnmanagedType.U1)]
     public bool TryWriteTo(BinaryWriter s, ContentList t)
     {
-      // Nothing is written when the id has no content item, so the stream holds fewer entries than
-      // a count written before it.
+      // Nothing is written when the id has no content item.
       ContentInfo contentItem = t.FindById(EntryId);
       if (contentItem != null)
       {
