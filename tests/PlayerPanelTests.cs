@@ -157,17 +157,28 @@ public class PlayerPanelTests : IDisposable
         Assert.InRange(Position(), 1999, 2000);
     }
 
+    private void Tap(int ms)
+    {
+        for (int tap = 0; tap < 4; tap++)
+        {
+            Thread.Sleep(ms);
+            panel.OnTapMouseDown(null, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+        }
+    }
+
     [Fact]
     public void TapThenLockKeepsTheBpmInTheTrack()
     {
-        ContentInfo track = Wav("a.wav", 1000);
-        panel.LoadTrack(dir, track, 1, "LIST");
-        for (int tap = 0; tap < 4; tap++)
-        {
-            Thread.Sleep(250);
-            panel.OnTapMouseDown(null, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
-        }
+        panel.LoadTrack(dir, Wav("a.wav", 1000), 1, "LIST");
+        Tap(250);
         Assert.InRange(panel.ReadBpmInput(), 200, 245);
+
+        // The next track starts a new tap run.
+        ContentInfo track = Wav("b.wav", 1000);
+        panel.LoadTrack(dir, track, 2, "LIST");
+        Assert.Equal(0d, panel.ReadBpmInput());
+        Tap(400);
+        Assert.InRange(panel.ReadBpmInput(), 135, 150);
 
         ((MaskedTextBox)Get("maskedTextBox_bpm_value")).Text = "128.0";
         int locks = 0;

@@ -59,6 +59,7 @@ public partial class PlayerPanel
         bool playing = m_currentState == 0;
         MusicStop();
         UiTitle_ClearProcess();
+        TapBpm_Clear();
 
         //---------------------------
         // ファイルを開く
