@@ -34,8 +34,8 @@ public class PlaylistPrinterTests
         return Directory.Exists(pdfFolder) ? Directory.GetFiles(pdfFolder, "*.pdf") : new string[0];
     }
 
-    // Runs the job as a caller does and returns pdfinfo's report of the PDF the queue wrote.
-    private static string Print(PlaylistPrinter printer, int tracks)
+    // Runs the job as a caller does and returns pdfinfo's report of the PDF the queue wrote, and its text.
+    private static string Print(PlaylistPrinter printer, int tracks, out string text)
     {
         string[] before = Pdfs();
         printer.Title = "Saturday";
@@ -48,20 +48,24 @@ public class PlaylistPrinterTests
         for (int i = 0; i < 600; i++)
         {
             string pdf = Pdfs().Except(before).FirstOrDefault();
-            if (pdf != null)
+            string report;
+            if (pdf != null && Run("pdfinfo", "\"" + pdf + "\"", out report))
             {
-                var info = Process.Start(new ProcessStartInfo("pdfinfo", "\"" + pdf + "\"") { RedirectStandardOutput = true, UseShellExecute = false });
-                string report = info.StandardOutput.ReadToEnd();
-                info.WaitForExit();
-                if (info.ExitCode == 0)
-                {
-                    File.Delete(pdf);
-                    return report;
-                }
+                Assert.True(Run("pdftotext", "\"" + pdf + "\" -", out text));
+                File.Delete(pdf);
+                return report;
             }
             Thread.Sleep(100);
         }
         throw new TimeoutException("no PDF in " + pdfFolder);
+    }
+
+    private static bool Run(string tool, string arguments, out string output)
+    {
+        var run = Process.Start(new ProcessStartInfo(tool, arguments) { RedirectStandardOutput = true, UseShellExecute = false });
+        output = run.StandardOutput.ReadToEnd();
+        run.WaitForExit();
+        return run.ExitCode == 0;
     }
 
     private static int Pages(string report)
@@ -69,32 +73,45 @@ public class PlaylistPrinterTests
         return int.Parse(Regex.Match(report, @"Pages:\s+(\d+)").Groups[1].Value);
     }
 
+    // Mono lists the queue's sizes with Kind Custom except Letter, so the kind is set here as a driver
+    // would give it.
+    private static void UsePaper(PlaylistPrinter printer, PaperKind paper)
+    {
+        PaperSize size = printer.PrinterSettings.PaperSizes.Cast<PaperSize>().First(s => s.PaperName == paper.ToString());
+        printer.DefaultPageSettings.PaperSize = new PaperSize(size.PaperName, size.Width, size.Height) { RawKind = (int)paper };
+    }
+
+    // 60 rows fill two A4 pages, with the title, the rows and the page numbers in the text.
     [Fact]
     public void PrintsAPlaylistToThePdfQueue()
     {
         using (var printer = new PlaylistPrinter())
         {
+            UsePaper(printer, PaperKind.A4);
             Assert.True(printer.PreparePrinting());
-            Assert.Equal(1, Pages(Print(printer, 3)));
+            string text;
+            string report = Print(printer, 60, out text);
+            Assert.Contains("(A4)", report);
+            Assert.Equal(2, Pages(report));
+            Assert.Contains("Saturday", text);
+            Assert.Contains("Title 60", text);
+            Assert.Contains("Page 1 / 2", text);
         }
     }
 
-    // A4 (or Letter) is kept; other paper turns into Letter, which the queue has. The rows fill as many
-    // pages as needed, and an empty playlist still prints one. (Mono lists the queue's sizes with Kind
-    // Custom except Letter, so the kind is set here as a driver would give it.)
-    [Theory]
-    [InlineData(PaperKind.A4, 0, "(A4)", 1)]
-    [InlineData(PaperKind.A5, 60, "(letter)", 2)]
-    public void PicksPaperAndPagesTheRows(PaperKind paper, int tracks, string printedPaper, int pages)
+    // Paper other than A4 or Letter turns into Letter, which the queue has; an empty playlist still
+    // prints one page.
+    [Fact]
+    public void OtherPaperTurnsIntoLetterAndAnEmptyPlaylistPrintsOnePage()
     {
         using (var printer = new PlaylistPrinter())
         {
-            PaperSize size = printer.PrinterSettings.PaperSizes.Cast<PaperSize>().First(s => s.PaperName == paper.ToString());
-            printer.DefaultPageSettings.PaperSize = new PaperSize(size.PaperName, size.Width, size.Height) { RawKind = (int)paper };
+            UsePaper(printer, PaperKind.A5);
             Assert.True(printer.PreparePrinting());
-            string report = Print(printer, tracks);
-            Assert.Contains(printedPaper, report);
-            Assert.Equal(pages, Pages(report));
+            string text;
+            string report = Print(printer, 0, out text);
+            Assert.Contains("(letter)", report);
+            Assert.Equal(1, Pages(report));
         }
     }
 }

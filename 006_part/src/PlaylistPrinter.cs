@@ -645,7 +645,13 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
             // The box is shrunk on both sides by the offset, so it stays centred on the cell.
             textArea.Width = (float)(textArea.Width - ((double)textArea.X - rectArea.X) * 2d);
             textArea.Height = (float)(textArea.Height - ((double)textArea.Y - rectArea.Y) * 2d);
-            g.DrawString(str, font, brush, textArea);
+            // Mono's libgdiplus clips away text drawn in a rectangle while the page unit is millimetres,
+            // so the text alone is drawn in points (72 to 25.4 mm), as right on .NET.
+            GraphicsUnit unit = g.PageUnit;
+            g.PageUnit = GraphicsUnit.Point;
+            float points = 72f / 25.4f;
+            g.DrawString(str, font, brush, new RectangleF(textArea.X * points, textArea.Y * points, textArea.Width * points, textArea.Height * points));
+            g.PageUnit = unit;
             if ((bUnderLine) && !(pen == null))
             {
                 // The underline is drawn along the bottom of the cell, whatever width the text
