@@ -14,8 +14,7 @@ public class IdStringTable : TableBase
 	public int KeyLength;
 
 	/**
-	 * Constructor: the list holds capacity empty records of the given width from the start, since
-	 * an add writes at index Count and Write stores every record.
+	 * Constructor: capacity empty records of the given width.
 	 *
 	 * @param	capacity
 	 * @param	width
@@ -24,11 +23,7 @@ public class IdStringTable : TableBase
 	{
 		this.Capacity = capacity;
 		this.KeyLength = width;
-		this.Strings = new List<SizedRecord>();
-		for (int i = 0; i < capacity; i++)
-		{
-			this.Strings.Add(new SizedRecord(width));
-		}
+		this.Strings = EmptyRecords(capacity, () => new SizedRecord(width));
 	}
 
 	/**

@@ -12,19 +12,14 @@ public class LinkTable : TableBase
 
 
 	/**
-	 * Constructor: the list holds capacity empty records from the start, since
-	 * an add writes at index Count and Write stores every record.
+	 * Constructor: capacity empty records.
 	 *
 	 * @param	capacity
 	 */
 	public LinkTable(int capacity)
 	{
 		this.Capacity = capacity;
-		this.Relocations = new List<FileHeader>();
-		for (int i = 0; i < capacity; i++)
-		{
-			this.Relocations.Add(new FileHeader());
-		}
+		this.Relocations = EmptyRecords(capacity, () => new FileHeader());
 	}
 
 	/**

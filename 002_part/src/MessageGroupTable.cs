@@ -13,19 +13,14 @@ public class MessageGroupTable : TableBase
 
 
 	/**
-	 * Constructor: the list holds capacity empty records from the start, since
-	 * an add writes at index Count and Write stores every record.
+	 * Constructor: capacity empty records.
 	 *
 	 * @param	capacity
 	 */
 	public MessageGroupTable(int capacity)
 	{
 		this.Capacity = capacity;
-		this.Groups = new List<NamedRecord>();
-		for (int i = 0; i < capacity; i++)
-		{
-			this.Groups.Add(new NamedRecord());
-		}
+		this.Groups = EmptyRecords(capacity, () => new NamedRecord());
 	}
 
 	/**

@@ -13,19 +13,14 @@ public class PersonNameTable : TableBase
 
 
 	/**
-	 * Constructor: the list holds capacity empty records from the start, since
-	 * an add writes at index Count and Write stores every record.
+	 * Constructor: capacity empty records.
 	 *
 	 * @param	capacity
 	 */
 	public PersonNameTable(int capacity)
 	{
 		this.Capacity = capacity;
-		this.Names = new List<ShortRecord>();
-		for (int i = 0; i < capacity; i++)
-		{
-			this.Names.Add(new ShortRecord());
-		}
+		this.Names = EmptyRecords(capacity, () => new ShortRecord());
 	}
 
 	/**

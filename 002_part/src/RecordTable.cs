@@ -13,17 +13,12 @@ public class RecordTable : TableBase
 	public List<SortRecord> Records;
 
 	/// <summary>
-	/// Holds capacity empty records from the start, since AddRecord writes into slot Count and Write
-	/// writes every slot.
+	/// Holds capacity empty records.
 	/// </summary>
 	public RecordTable(int capacity)
 	{
 		this.Capacity = capacity;
-		this.Records = new List<SortRecord>();
-		for (int i = 0; i < capacity; i++)
-		{
-			this.Records.Add(new SortRecord());
-		}
+		this.Records = EmptyRecords(capacity, () => new SortRecord());
 	}
 
 	private void ReleaseRecords()

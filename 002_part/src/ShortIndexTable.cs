@@ -12,19 +12,14 @@ public class ShortIndexTable : TableBase
 
 
 	/**
-	 * Constructor: the list holds capacity empty records from the start, since
-	 * an add writes at index Count and Write stores every record.
+	 * Constructor: capacity empty records.
 	 *
 	 * @param	capacity
 	 */
 	public ShortIndexTable(int capacity)
 	{
 		this.Capacity = capacity;
-		this.Indexes = new List<SmallRecord>();
-		for (int i = 0; i < capacity; i++)
-		{
-			this.Indexes.Add(new SmallRecord());
-		}
+		this.Indexes = EmptyRecords(capacity, () => new SmallRecord());
 	}
 
 	/**

@@ -15,8 +15,7 @@ public class StringTable : TableBase
 
 
 	/**
-	 * Constructor: the list holds capacity empty records of the given width from the start, since
-	 * an add writes at index Count and Write stores every record.
+	 * Constructor: capacity empty records of the given width.
 	 *
 	 * @param	capacity
 	 * @param	width
@@ -25,11 +24,7 @@ public class StringTable : TableBase
 	{
 		this.Capacity = capacity;
 		this.NameLength = width;
-		this.Entries = new List<TaggedRecord>();
-		for (int i = 0; i < capacity; i++)
-		{
-			this.Entries.Add(new TaggedRecord(width));
-		}
+		this.Entries = EmptyRecords(capacity, () => new TaggedRecord(width));
 	}
 
 	/**

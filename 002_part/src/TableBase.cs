@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
 /**
@@ -23,6 +24,26 @@ public abstract class TableBase : IDisposable
 		this.DataSize = 1048577;
 		this.Capacity = 0;
 		this.Count = 0;
+	}
+
+
+	/**
+	 * capacity empty records made by newRecord: an add writes at index Count and Write stores every
+	 * record, so a table holds them all from the start.
+	 *
+	 * @param	capacity
+	 * @param	newRecord
+	 *
+	 * @return	the records
+	 */
+	protected static List<T> EmptyRecords<T>(int capacity, Func<T> newRecord)
+	{
+		List<T> records = new List<T>();
+		for (int i = 0; i < capacity; i++)
+		{
+			records.Add(newRecord());
+		}
+		return records;
 	}
 
 
