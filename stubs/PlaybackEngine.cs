@@ -177,11 +177,13 @@ public class PlaybackEngine : IDisposable
 
     private static StreamInfo ReadMp3Header(byte[] data)
     {
-        // The audio starts after the ID3v2 tags, if any.
+        // The audio starts after the ID3v2 tags, if any, and ends before an ID3v1 tag.
         long start = 0;
+        bool tagV1;
         using (BinaryReader reader = new BinaryReader(new MemoryStream(data)))
         {
             ID3Tag.FindId3v2Tag(reader, ref start);
+            tagV1 = ID3Tag.HasTagV1(reader);
         }
         for (int pos = (int)start; pos + 4 <= data.Length; pos++)
         {
@@ -207,13 +209,13 @@ public class PlaybackEngine : IDisposable
                 info.IsVbr = Tag(data, xing) == "Xing";
                 if ((data[xing + 7] & 1) != 0)
                 {
-                    frames = BigEndian(data, xing + 8);
+                    frames = ByteOrder.Swap(BitConverter.ToUInt32(data, xing + 8));
                 }
             }
             else if (pos + 36 + 18 <= data.Length && Tag(data, pos + 36) == "VBRI")
             {
                 info.IsVbr = true;
-                frames = BigEndian(data, pos + 36 + 14);
+                frames = ByteOrder.Swap(BitConverter.ToUInt32(data, pos + 36 + 14));
             }
             if (frames > 0)
             {
@@ -221,7 +223,7 @@ public class PlaybackEngine : IDisposable
             }
             else
             {
-                int end = data.Length >= 128 && Tag(data, data.Length - 128).StartsWith("TAG") ? data.Length - 128 : data.Length;
+                int end = tagV1 ? data.Length - 128 : data.Length;
                 info.Length = (int)((long)(end - pos) * 8 / info.Bitrate);
             }
             return info;
@@ -232,10 +234,5 @@ public class PlaybackEngine : IDisposable
     private static string Tag(byte[] data, int pos)
     {
         return Encoding.ASCII.GetString(data, pos, 4);
-    }
-
-    private static long BigEndian(byte[] data, int pos)
-    {
-        return (long)data[pos] << 24 | (long)data[pos + 1] << 16 | (long)data[pos + 2] << 8 | data[pos + 3];
     }
 }
