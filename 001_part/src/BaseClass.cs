@@ -1073,7 +1073,7 @@ public partial class ID3Tag : IDisposable
         }
         else if(ftp == 3)		// ID3v2.3
         {
-            // A major version of 3 with a revision byte of 1 is handled as v2.4. Any other major
+            // A major version of 3 with a revision byte of 1 is still v2.3. Any other revision
             // value leaves subVersion as it was.
             if(fsbt == 0)
             {
@@ -1081,7 +1081,7 @@ public partial class ID3Tag : IDisposable
             }
             else if(fsbt == 1)
             {
-                subVersion = 4;
+                subVersion = 3;
             }
         }
         else if(ftp == 4)		// ID3v2.4
@@ -1223,8 +1223,7 @@ public partial class ID3Tag : IDisposable
             size = (UInt32)(((Obj.SubId == null) ? 0 : Obj.SubId.Length) + Obj.Data.GetLength(0) + 1);
             byte    sb = subVersion;
            
-            // For v2.3 and v2.4 the size is written as plain big-endian, not synchsafe, even for
-            // v2.4.
+            // For v2.3 the size is written as plain big-endian; v2.4 writes it synchsafe.
             if(sb > 2)
             {
                 wdt = new byte[(int)fsz[sb]];
@@ -1232,7 +1231,7 @@ public partial class ID3Tag : IDisposable
                 wdt[1] = (byte)(size >> (8 * 2));
                 wdt[2] = (byte)(size >> (8 * 1));
                 wdt[3] = (byte)size;
-                BW.Write(wdt);
+                BW.Write((sb == 4) ? EncodeSynchsafe4(size) : wdt);
 
                 BW.Write(Obj.Flags1);
                 BW.Write(Obj.Flags2);
