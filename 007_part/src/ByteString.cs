@@ -352,10 +352,10 @@ public class ByteString : IDisposable {
         if (bytes == null) {
             return new ByteString(this);
         }
-        // Copies this whole buffer except its final byte, so any zero padding of a fixed-length
-        // buffer is carried over. For "AB\0" plus "CD", total is 2 + 3 = 5 and the result is A B C
+        // Copies this string's bytes up to its terminator, so the zero padding of a fixed-length
+        // buffer is left out. For "AB\0" plus "CD", total is 2 + 3 = 5 and the result is A B C
         // D 0, with no fixed length.
-        Int32 ownCount = (data.Length - 1);
+        Int32 ownCount = TerminatedLength();
         Int32 terminated = NullTerminatedLength(bytes);
         Int32 otherCount;
         if (terminated != 0) {
@@ -579,8 +579,8 @@ public class ByteString : IDisposable {
         } else {
             shorter = secondLength;
         }
-        Byte[] firstBytes = first.data;
-        Byte[] secondBytes = second.data;
+        Byte[] firstBytes = (first == null) ? null : first.data;
+        Byte[] secondBytes = (second == null) ? null : second.data;
         Int32 end;
         if (shorter < limit) {
             end = shorter;
@@ -665,8 +665,8 @@ public class ByteString : IDisposable {
         } else {
             shorter = secondLength;
         }
-        Byte[] firstBytes = first.data;
-        Byte[] secondBytes = second.data;
+        Byte[] firstBytes = (first == null) ? null : first.data;
+        Byte[] secondBytes = (second == null) ? null : second.data;
         for (Int32 i = 0; i < shorter; i++) {
             byte a = firstBytes[i];
             byte b = secondBytes[i];
@@ -794,10 +794,10 @@ public class ByteString : IDisposable {
             // A null prefix never matches.
             return false;
         }
-        // Uses the other string's whole buffer size. Cutting this string to that size keeps size -
-        // 1 bytes plus a zero. "HELLO" cut to "HE\0"'s size 3 becomes "HE", which then compares
-        // equal.
-        Int32 otherLength = (other.data.Length);
+        // Uses the other string's text length plus its terminator, so padding is left out. Cutting
+        // this string to that size keeps size - 1 bytes plus a zero. "HELLO" cut to "HE\0"'s size 3
+        // becomes "HE", which then compares equal.
+        Int32 otherLength = (other.TerminatedLength() + 1);
         if (otherLength > data.Length) {
             return false;
         }
@@ -841,9 +841,9 @@ public class ByteString : IDisposable {
     public ByteString TrimLeadingOption(sbyte character, [MarshalAs(UnmanagedType.U1)] Boolean ignoreCase) {
         Byte[] source;
         if (ignoreCase) {
-            // With ignoreCase the returned text is upper-cased as well, and lower-case letters in
-            // it can only match an upper-case character.
+            // With ignoreCase the returned text is upper-cased as well, and so is the character.
             source = ToUpperBytes((data));
+            character = (sbyte)ToUpperByte((byte)character);
         } else {
             source = (data);
         }
@@ -963,13 +963,13 @@ public class ByteString : IDisposable {
      * and drops punctuation.
      */
     public ByteString ToAscii() {
-        // Reads only the first fixedLength bytes, so a string without a fixed length converts to
-        // empty. The result buffer is three times that size because one input byte can produce two
-        // output bytes.
-        Byte[] result = new Byte[(int)fixedLength * 3];
+        // Reads the whole buffer, which is fixedLength bytes for a string with a fixed length. The
+        // result buffer is three times that size because one input byte can produce two output
+        // bytes.
+        Byte[] result = new Byte[data.Length * 3];
         Int32 count = 0;
         try {
-            for (Int32 i = 0; i < (int)fixedLength; i++) {
+            for (Int32 i = 0; i < data.Length; i++) {
                 byte value = data[i];
                 // Bytes below 160 are kept except the separators. The branches below map Latin-1
                 // letters of either case to upper-case ASCII.
