@@ -60,12 +60,14 @@ public class PlaylistFileTests : IDisposable
             playlist.AddContent(Content(id, "", ""));
         playlist.DeleteContent(3);
         Assert.Equal(0, playlist.MoveContent(2, 0));
+        // Moved to a higher index, the entry lands before the row it was dropped on; its index is returned.
+        Assert.Equal(1, playlist.MoveContent(0, 2));
         string file = root + "list.dpf";
         playlist.Save(file, false);
 
         var loaded = new Playlist(10);
         loaded.Load(file);
-        Assert.Equal(new ushort[] { 30, 10, 20 }, Ids(loaded));
+        Assert.Equal(new ushort[] { 10, 30, 20 }, Ids(loaded));
         Assert.Equal(3, loaded.GetCount());
         Assert.True(loaded.ContainsContent(10));
         Assert.False(loaded.ContainsContent(40));

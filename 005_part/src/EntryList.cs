@@ -147,7 +147,7 @@ public class EntryList : IDisposable
 
     /// <summary>
     /// Moves the entry at u to index t. Moving down, the insert shifts the old copy to u+1; moving
-    /// up, the insert lands before removal, so it ends at t-1 unless t equals the count.
+    /// up, the insert lands before removal, so it ends at t-1, which is returned.
     /// </summary>
     public ushort MoveEntry(ushort t, ushort u)
     {
@@ -161,6 +161,7 @@ public class EntryList : IDisposable
       {
         entries.Insert((int) t, entry);
         entries.RemoveAt((int) u);
+        t--;
       }
       return t;
     }

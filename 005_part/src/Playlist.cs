@@ -71,7 +71,7 @@ public class Playlist : IDisposable
         }
     }
 
-    public void Save(String fileName, bool flag)    //failisalvestus
+    public bool Save(String fileName, bool flag)    //failisalvestus
     {
         FileStream stream = null;
         BinaryWriter writer = null;
@@ -95,7 +95,7 @@ public class Playlist : IDisposable
             s = s + "\n";
             s = s + e.Message;
             MessageBox.Show(s, "PlayList::Save Error");
-            return;
+            return false;
         }
         finally
         {
@@ -104,7 +104,7 @@ public class Playlist : IDisposable
             if (stream != null)
                 stream.Close();
         }
-
+        return true;
     }
 
     public PlayList Import(String root, PlayList info, ContentList contents)    //temporaarfailist CDJ-i DPFiks
@@ -145,8 +145,9 @@ public class Playlist : IDisposable
             this.entries.TryReadEntries(reader, contents);
 
             // Converting the temp file also writes the stored .dpf at once, using the flag from
-            // the last Save call (false if Save has never run).
-            this.Save(this.playlistPath, this.saveFlag);
+            // the last Save call (false if Save has never run). A failed save has shown its own box.
+            if (!this.Save(this.playlistPath, this.saveFlag))
+                return null;
             info.Entries = label;
             return info;
         }        
