@@ -108,9 +108,9 @@ public class PlaylistImportTests : IDisposable
         Assert.EndsWith("Warning", boxes[0].Text);
     }
 
-    // '#' lines are comments to the m3u loader only; empty lines are dropped by both; a line with an
-    // invalid path character is skipped by the plain loader but ends the m3u loader's load with an
-    // error box; a line that holds a full (drive) path is kept whole, not joined to the list's folder.
+    // '#' lines are comments to the m3u loader only; empty lines and a line with an invalid path
+    // character are dropped by both; a line that holds a full (drive) path is kept whole, not joined
+    // to the list's folder.
     [Fact]
     public void TheLoadersSkipCommentEmptyAndInvalidLinesAndKeepFullPaths()
     {
@@ -123,8 +123,22 @@ public class PlaylistImportTests : IDisposable
         Assert.Equal(Path.GetDirectoryName(@"C:\Music\x.mp3"), plain.SecondaryDirectory(1));
         Assert.Equal("x.mp3", plain.SecondaryName(1));
         var m3u = new PlaylistStore();
-        Form box = null;
-        Assert.Null(UiTestHelper.AnswerNextDialog(() => m3u.LoadPlaylist(List("mix.m3u", lines)), d => { box = d; d.Close(); }));
-        Assert.EndsWith("Error", box.Text);
+        Assert.Equal("mix", UiTestHelper.AnswerNextDialog(() => m3u.LoadPlaylist(List("mix.m3u", lines))));
+        Assert.Equal(1, m3u.ExistItemCount);
+        Assert.Equal(1, m3u.NonExistItemCount);
+    }
+
+    // A relative line whose subfolders hold the list's folder path, past the three characters a
+    // drive's "X:\" takes, is still read from the list's folder and not from the drive's root.
+    [Fact]
+    public void ALineWhoseSubfoldersHoldTheListsFolderIsReadFromThatFolder()
+    {
+        string sub = "x" + dir.Substring(3);
+        Directory.CreateDirectory(Path.Combine(dir, sub));
+        File.WriteAllText(Path.Combine(dir, sub, "c.mp3"), "");
+        var store = new PlaylistStore();
+        Assert.Equal("mix", store.LoadPlaylist(List("mix.m3u", sub + "/c.mp3")));
+        Assert.Equal(1, store.ExistItemCount);
+        Assert.Equal(Path.Combine(dir, sub, "c.mp3"), store.PrimaryPath(0));
     }
 }

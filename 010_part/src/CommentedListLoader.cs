@@ -39,11 +39,10 @@ public class CommentedListLoader : ListFileLoader
                     }
                     return true;
                 }
-                else if (str.IndexOf('#') != 0 && !String.IsNullOrEmpty(str))
+                else if (str.IndexOf('#') != 0 && !String.IsNullOrEmpty(str) && str.IndexOfAny(Path.GetInvalidPathChars()) == -1)
                 {
-                    // There is no invalid-character filter here. A bad line makes the Path calls
-                    // throw, which ends the whole load through the general catch instead of
-                    // skipping just that line.
+                    // As in ListFileLoader, a line with invalid path characters is skipped instead
+                    // of failing the whole load.
                     str = this.ResolvePath(str);
                     entry = new PlaylistEntry()
                     {

@@ -34,11 +34,12 @@ public class ListFileLoader : PlaylistSource
                     if (path_or_filename.IndexOf("\\") != 0)
                     {
                         // Substring(3) removes the "X:\" drive prefix. If the line already
-                        // contains the rest of the playlist folder path, only the drive root is
-                        // prepended, e.g. "Music\a.mp3" gives "D:\Music\a.mp3". For a playlist in
-                        // a drive root this is an empty string, which IndexOf always finds, so the
-                        // drive root is always prepended.
-                        if (path_or_filename.IndexOf(Path.GetDirectoryName(this.filePath).Substring(3)) == -1)
+                        // starts with the rest of the playlist folder path, only the drive root is
+                        // prepended, e.g. "Music\a.mp3" gives "D:\Music\a.mp3", while
+                        // "MyMusic\a.mp3" gives "D:\Music\MyMusic\a.mp3". For a playlist in a drive
+                        // root this is an empty string, which IndexOf finds at 0, so the drive root
+                        // is always prepended.
+                        if (path_or_filename.IndexOf(Path.GetDirectoryName(this.filePath).Substring(3)) != 0)
                         {
                             string directoryName = Path.GetDirectoryName(this.filePath);
                             char directorySeparatorChar = Path.DirectorySeparatorChar;
