@@ -80,6 +80,9 @@ public class WaveformTests : IDisposable
             Assert.NotEqual(Color.Lime.ToArgb(), outside.ToArgb());
             Assert.Equal(0, strip.GetPixel(300, 0).A);
             Assert.Equal(0, strip.GetPixel(50, 13).A);
+            // Drawn again, the renderer releases the strip it held before.
+            Assert.Equal(0, renderer.RenderWaveform(data));
+            Assert.Throws<ArgumentException>(() => strip.Width);
         }
     }
 

@@ -32,6 +32,7 @@ public class BitmapRenderer : DisposableBase
 		{
 			try
 			{
+				ReleaseBitmap();
 				Bitmap bitmap = (OutputBitmap = new Bitmap(data.Length, (int)ThreadedWorker.BitmapHeight));
 				graphics = Graphics.FromImage(bitmap);
 				graphics.Clear(Color.Transparent);
