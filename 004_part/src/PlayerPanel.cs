@@ -555,6 +555,7 @@ public partial class PlayerPanel : Panel
         const int optimizeMonitorDpi = 72;
         Graphics graphics = CreateGraphics();
         float monitorDpiX = graphics.DpiX;
+        graphics.Dispose();
 
         //---------------------------
         // 11pt
