@@ -138,6 +138,63 @@ public class DatabaseTests
         Assert.Equal(PlayListTitles(db), PlayListTitles(loaded));
     }
 
+    [Fact]
+    public void ListingTracksLeavesTheStoredKeysMapped()
+    {
+        var db = new Database();
+        // A map that swaps 'A' and 'Q' is its own inverse.
+        byte[] map = Enumerable.Range(0, 256).Select(b => (byte)(b == 'A' ? 'Q' : b == 'Q' ? 'A' : b)).ToArray();
+        db.ByteMapPrimary = map;
+        db.ByteMapSecondary = map;
+        db.AddContent(Track("A.MP3", "Song A", "Artist A"));
+        Assert.Equal(new[] { "A.MP3" }, Listed(db).Keys);
+        Assert.Equal(new[] { "A.MP3" }, Listed(db).Keys);
+        Assert.Equal("Q.MP3", db.ContentIndex.GetValue(0).ToText());
+    }
+
+    [Fact]
+    public void AFullTableRefusesAnUnsortedAdd()
+    {
+        var artists = new StringTable(2, 31);
+        var keywords = new MessageGroupTable(2);
+        foreach (string name in new[] { "A", "B" })
+        {
+            artists.Add(new ByteString(name), 0);
+            keywords.Add(new ByteString(name), 1, 0);
+        }
+        Slot artist = artists.Add(new ByteString("C"), 0);
+        Slot keyword = keywords.Add(new ByteString("C"), 1, 0);
+        Assert.Equal(new[] { 65535, 0, 2 }, new[] { artist.Index, artist.Change, artists.GetCount() });
+        Assert.Equal(new[] { 65535, 0, 2 }, new[] { keyword.Index, keyword.Change, keywords.GetCount() });
+    }
+
+    [Fact]
+    public void AClearedTableTakesNewRecords()
+    {
+        var titles = new StringTable(3, 31);
+        var keywords = new MessageGroupTable(3);
+        var genres = new ShortIndexTable(3);
+        var names = new IdStringTable(3, 32);
+        var playLists = new PersonNameTable(3);
+        var items = new RecordTable(3);
+        var contents = new LinkTable(3);
+        titles.Clear();
+        keywords.Clear();
+        genres.Clear();
+        names.Clear();
+        playLists.Clear();
+        items.Reset();
+        contents.Clear();
+        Assert.Equal(0, titles.GetOrAdd(new ByteString("Song")).Index);
+        Assert.Equal(0, keywords.Add(new ByteString("Dance"), 1).Index);
+        Assert.Equal(0, genres.Add((short)4).Index);
+        Assert.Equal(0, names.Add(new ByteString("Song"), (short)0).Index);
+        Assert.Equal(0, playLists.Add(new ByteString("Set"), items.AddRecord(new ByteString("SET.DPF")), 0).Index);
+        Assert.Equal(0, contents.FindUnusedIndex());
+        Assert.Equal(new[] { 3, 3, 3, 3, 3, 3, 3 }, new[] { titles.Entries.Count, keywords.Groups.Count, genres.Indexes.Count,
+            names.Strings.Count, playLists.Names.Count, items.Records.Count, contents.Relocations.Count });
+    }
+
     [Theory]
     [InlineData("The Beatles", "BEATLES")]
     [InlineData("  the end", "END")]

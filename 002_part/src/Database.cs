@@ -581,8 +581,8 @@ public class Database : IDisposable
 	}
 
 	/// <summary>
-	/// Rebuilds content records from every used slot; titles and values are copied or mapped back
-	/// with the secondary byte map before use.
+	/// Rebuilds content records from every used slot; titles and values are copied, then mapped back
+	/// with the secondary byte map, so the stored bytes stay mapped.
 	/// </summary>
 	public ushort GetContents(ContentList contents)
 	{
@@ -603,9 +603,10 @@ public class Database : IDisposable
 					ByteString titleCopy = new ByteString();
 					titleCopy.AssignFrom(title);
 					this.MapSecondary(titleCopy);
-					// Maps the stored value in place, not a copy.
-					this.MapSecondary(value);
-					ContentInfo content = new ContentInfo(titleCopy.ToText(), value.ToText());
+					ByteString valueCopy = new ByteString();
+					valueCopy.AssignFrom(value);
+					this.MapSecondary(valueCopy);
+					ContentInfo content = new ContentInfo(titleCopy.ToText(), valueCopy.ToText());
 					content.ContentName = this.ContentIndex.GetKey(remap.PrimaryHandle.Index).ToText();
 					content.Id = num;
 					content.Length = this.Contents.GetAddress(num);

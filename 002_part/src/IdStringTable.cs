@@ -89,11 +89,12 @@ public class IdStringTable : TableBase
 
 
 	/**
-	 * To clear the table
+	 * To clear the table back to capacity empty records
 	 */
 	public void Clear()
 	{
 		this.Strings.Clear();
+		this.Strings.AddRange(EmptyRecords(this.Capacity, () => new SizedRecord(this.KeyLength)));
 		this.Count = 0;
 	}
 

@@ -88,11 +88,12 @@ public class LinkTable : TableBase
 
 
 	/**
-	 * To clear the table
+	 * To clear the table back to capacity empty records
 	 */
 	public void Clear()
 	{
 		this.Relocations.Clear();
+		this.Relocations.AddRange(EmptyRecords(this.Capacity, () => new FileHeader()));
 		this.Count = 0;
 	}
 

@@ -85,11 +85,12 @@ public class MessageGroupTable : TableBase
 
 
 	/**
-	 * To clear the table
+	 * To clear the table back to capacity empty records
 	 */
 	public void Clear()
 	{
 		this.Groups.Clear();
+		this.Groups.AddRange(EmptyRecords(this.Capacity, () => new NamedRecord()));
 		this.Count = 0;
 	}
 
@@ -156,9 +157,13 @@ public class MessageGroupTable : TableBase
 			instance.AssignFrom(name);
 			v7 = this.Find(instance);
 			vRet.Index = v7;
-			// Unlike the sorting overload, this does not check Capacity before writing at Count.
 			if (v7 == 65535)
 			{
+				// Adding to a full table returns 65535, as the sorting overload does.
+				if (this.Count >= this.Capacity)
+				{
+					return vRet;
+				}
 				ushort v6 = (ushort)this.Count;
 				vRet.Index = v6;
 				this.Groups[(int)v6].NameBlock.AssignFrom(instance);

@@ -85,11 +85,12 @@ public class PersonNameTable : TableBase
 	
 
 	/**
-	 * To clear the table
+	 * To clear the table back to capacity empty records
 	 */
 	public void Clear()
 	{
 		this.Names.Clear();
+		this.Names.AddRange(EmptyRecords(this.Capacity, () => new ShortRecord()));
 		this.Count = 0;
 	}
 

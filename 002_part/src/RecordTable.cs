@@ -64,6 +64,7 @@ public class RecordTable : TableBase
 	public void Reset()
 	{
 		this.Records.Clear();
+		this.Records.AddRange(EmptyRecords(this.Capacity, () => new SortRecord()));
 		this.Count = 0;
 	}
 

@@ -84,11 +84,12 @@ public class ShortIndexTable : TableBase
 
 
 	/**
-	 * To clear the table
+	 * To clear the table back to capacity empty records
 	 */
 	public void Clear()
 	{
 		this.Indexes.Clear();
+		this.Indexes.AddRange(EmptyRecords(this.Capacity, () => new SmallRecord()));
 		this.Count = 0;
 	}
 

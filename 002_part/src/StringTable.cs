@@ -93,11 +93,12 @@ public class StringTable : TableBase
 
 
 	/**
-	 * To clear the table
+	 * To clear the table back to capacity empty records
 	 */
 	public void Clear()
 	{
 		this.Entries.Clear();
+		this.Entries.AddRange(EmptyRecords(this.Capacity, () => new TaggedRecord(this.NameLength)));
 		this.Count = 0;
 	}
 
@@ -162,8 +163,8 @@ public class StringTable : TableBase
 			instance.AssignFrom(gou);
 			ushort v7 = this.Find(instance);
 			vRet.Index = v7;
-			// Unlike GetOrAdd, this does not check Capacity before writing at index Count.
-			if (v7 == 65535)
+			// As in GetOrAdd, when the table is full the index stays 65535 and nothing is added.
+			if ((v7 == 65535) && (this.Count < this.Capacity))
 			{
 				v6 = (ushort)this.Count;
 				vRet.Index = v6;
