@@ -146,8 +146,12 @@ public class LinkTable : TableBase
 		// Any handle another record still uses is set to 65535 so the caller does not delete the
 		// entry it points to.
 		this.ExcludeSharedHandles(recSrc, usSvyoCode);
+		// A record already unused (Width 65535) is not counted off again.
+		if (this.Relocations[(int)usSvyoCode].Width != 65535)
+		{
+			this.Count = this.Count - 1;
+		}
 		this.Relocations[(int)usSvyoCode].ResetDefaults();
-		this.Count = this.Count - 1;
 	}
 
 

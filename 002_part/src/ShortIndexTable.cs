@@ -172,7 +172,8 @@ public class ShortIndexTable : TableBase
 	public Slot Remove(ushort usIndex)
 	{
 		Slot vRet = new Slot();
-		if (usIndex != 65535)
+		// A record whose Kind is already -1 is empty, so removing it again changes nothing.
+		if ((usIndex != 65535) && (this.Indexes[(int)usIndex].Kind != -1))
 		{
 			// Kind -1 marks the record as empty before the sort moves it.
 			this.Indexes[(int)usIndex].Kind = -1;
