@@ -84,11 +84,12 @@ public class ShortIndexTable : TableBase
 
 
 	/**
-	 * To clear the table
+	 * To clear the table back to capacity empty records
 	 */
 	public void Clear()
 	{
 		this.Indexes.Clear();
+		this.Indexes.AddRange(EmptyRecords(this.Capacity, () => new SmallRecord()));
 		this.Count = 0;
 	}
 
@@ -171,7 +172,8 @@ public class ShortIndexTable : TableBase
 	public Slot Remove(ushort usIndex)
 	{
 		Slot vRet = new Slot();
-		if (usIndex != 65535)
+		// A record whose Kind is already -1 is empty, so removing it again changes nothing.
+		if ((usIndex != 65535) && (this.Indexes[(int)usIndex].Kind != -1))
 		{
 			// Kind -1 marks the record as empty before the sort moves it.
 			this.Indexes[(int)usIndex].Kind = -1;
