@@ -52,6 +52,18 @@ public class FileManagerTests : IDisposable
     }
 
     [Fact]
+    public void AFolderThatIsNotThereListsNothing()
+    {
+        var fm = new FileManager();
+        var done = new ManualResetEventSlim();
+        fm.EnumerationCompleted += (s, e) => done.Set();
+        fm.EnumerateFilesAsync(Path.Combine(top, "missing"), null);
+        Wait(done);
+        Assert.Empty(fm);
+        Assert.False(fm.IsEnumerating());
+    }
+
+    [Fact]
     public void TwoPatternsAndADepthLimit()
     {
         Assert.Equal(Under(root, "a.mp3", "b.wav", "sub/d.mp3", "sub/deep/e.mp3"), Sorted(FileManager.GetFilesByFilter(root, "*.mp3|*.wav", 0)));
@@ -61,6 +73,25 @@ public class FileManagerTests : IDisposable
         fm.EnumerateFiles(root, "*.mp3");
         Assert.Equal(Under(root, "a.mp3", "sub/d.mp3"), Sorted(fm));
         Assert.Equal(2u, fm.CountFiles(root, "*.mp3"));
+    }
+
+    [Fact]
+    public void ARelativeStartPath()
+    {
+        string cwd = Directory.GetCurrentDirectory();
+        Directory.SetCurrentDirectory(top);
+        try
+        {
+            Assert.Equal(FileManager.GetDirectoryDepth(root), FileManager.GetDirectoryDepth("music"));
+            var fm = new FileManager { MaxDepth = FileManager.GetDirectoryDepth(root) + 1u };
+            fm.EnumerateFiles("./music", "*.mp3");
+            Assert.Equal(Under(root, "a.mp3", "sub/d.mp3"), Sorted(fm));
+            Assert.Equal(3u, fm.CountFiles("./music", "*.mp3"));
+        }
+        finally
+        {
+            Directory.SetCurrentDirectory(cwd);
+        }
     }
 
     [Fact]

@@ -225,6 +225,7 @@ public partial class FileManager : List<String>, IDisposable
 
         try
         {
+            if (!Directory.Exists(baseDir)) return;
             DirectoryInfo di = new DirectoryInfo(baseDir);
 
             //最下位ディレクトリのファイルをフィルタリング
@@ -521,20 +522,20 @@ public partial class FileManager : List<String>, IDisposable
                     EnumFilesFunc(this.RootPath);
                 }
             }
-
-            // After a cancel, the partly built list is cleared, then the completion event still
-            // fires.
-            if (this.bEnumStop)
-            {
-                this.Clear();
-            }
-
-            //変数を初期化
-            this.bEnumStart = false;
-
-            //走査が終わったイベントを発生させる
-            if (null != this.EnumerationCompleted) this.EnumerationCompleted(Obj, new EventArgs());
         }
+
+        // After a cancel, the partly built list is cleared, then the completion event still
+        // fires.
+        if (this.bEnumStop)
+        {
+            this.Clear();
+        }
+
+        //変数を初期化
+        this.bEnumStart = false;
+
+        //走査が終わったイベントを発生させる
+        if (null != this.EnumerationCompleted) this.EnumerationCompleted(Obj, new EventArgs());
     }
 
     /// <summary>
@@ -752,6 +753,7 @@ public partial class FileManager : List<String>, IDisposable
             }
             catch (UnauthorizedAccessException err)
             {
+                Exstent.Add(this[i]);
                 string strMember = "DeleteFileAll\n";
                 strMember += this[i] + "\n";
                 strMember += err.Message;
@@ -879,10 +881,7 @@ public partial class FileManager : List<String>, IDisposable
         this.bCopyStart = true;
         this.bCopyStop = false;
 
-        // RootPath is set only by EnumerateFilesAsync, so an async copy does nothing until an
-        // async enumeration has run. A RootPath of "" also skips the loop and the CopyCompleted
-        // event.
-        if (this.RootPath != "")
+        if (this.strCopyDest != "")
         {
             for (int i = 0; i < Count; i++)
             {
@@ -1379,7 +1378,7 @@ public partial class FileManager : List<String>, IDisposable
         {
             if (!IsSystemDirectory(this.sFileTarget))
             {
-                if (!this.sFileTarget.Substring(0, 1).Equals("."))
+                if (!new DirectoryInfo(this.sFileTarget).Name.Substring(0, 1).Equals("."))
                 {
                     // フィルター処理
                     if (this.sFileType == null)
@@ -1451,7 +1450,7 @@ public partial class FileManager : List<String>, IDisposable
         {
             if (!IsSystemDirectory(this.sFileTarget))
             {
-                if (!this.sFileTarget.Substring(0, 1).Equals("."))
+                if (!new DirectoryInfo(this.sFileTarget).Name.Substring(0, 1).Equals("."))
                 {
                     // フィルター処理
                     if (this.sFileType == null)
@@ -1654,9 +1653,9 @@ public partial class FileManager : List<String>, IDisposable
 
             String strPathBuffer;
             if (di.Exists)
-                strPathBuffer = strPath;
+                strPathBuffer = di.FullName;
             else
-                strPathBuffer = System.IO.Path.GetDirectoryName(strPath);
+                strPathBuffer = System.IO.Path.GetDirectoryName(di.FullName);
 
             // Depth counts path segments including the root. For example, "C:\" is 1, "C:\a" is 2
             // and "C:\a\b" is 3. For a path that does not exist, its parent is measured instead.
