@@ -197,7 +197,7 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
         }
         get
         {
-            return String.Copy(this._strMsg);
+            return this._fileName;
         }
     }
     public ContentList Playlist
@@ -270,8 +270,8 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
         Rectangle printArea;
         graphics = e.Graphics;
         printArea = default(Rectangle);
-        Font _smallFont = new Font("Arial", 6f);
-        Font _font = new Font("Arial", 7f);
+        using Font _smallFont = new Font("Arial", 6f);
+        using Font _font = new Font("Arial", 7f);
         int rowCount;
         int nextPage;
         this._state = PrintState.Rendering;
@@ -359,16 +359,15 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
     }
     private void DrawHeader(Graphics g, Rectangle printArea)
     {
-        Pen linePen;
         int titleWidth;
         float lineY;
         int slopeEnd;
         string title;
-        Font _titleFont = new Font("Arial", 8f, FontStyle.Bold);
+        using Font _titleFont = new Font("Arial", 8f, FontStyle.Bold);
         float lineX;
         float logoX;
-        SolidBrush _brush = new SolidBrush(Color.Black );
-        linePen = new Pen(_brush, 0.15f);
+        using SolidBrush _brush = new SolidBrush(Color.Black );
+        using Pen linePen = new Pen(_brush, 0.15f);
         Rectangle titleArea = printArea;
         titleWidth = 0;
         double right = (float)printArea.Right;
@@ -425,7 +424,7 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
     private void DrawSongList(Graphics g, Font font, Rectangle printArea)
     {
         int index;
-        SolidBrush _brush = new SolidBrush(Color.Black );
+        using SolidBrush _brush = new SolidBrush(Color.Black );
         string bpmText;
         int minutes;
         int endIndex;
@@ -434,7 +433,8 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
         int seconds;
         float fontHeight;
         RectangleF cellArea;
-        Pen _linePen = new Pen(_brush, 0.2f);
+        using Pen _linePen = new Pen(_brush, 0.2f);
+        using Pen _headingPen = new Pen(_brush, 0.25f);
         cellArea = default(RectangleF);
         // The columns total 8 + 50 + 50 + 15 + 50 + 10 = 183 mm, so this centres the table; on a
         // page narrower than 183 mm the offset becomes negative.
@@ -450,7 +450,7 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
         titles[3] = "Time";
         titles[4] = "Genre";
         titles[5] = "BPM";
-        this.DrawTableBase(g, _brush, new Pen(_brush, 0.25f), printArea, offsetX, cellArea.Height, titles);
+        this.DrawTableBase(g, _brush, _headingPen, printArea, offsetX, cellArea.Height, titles);
         index = this._pageList * this._curPage;
         if (index < this._playList.Count)
         {
@@ -506,7 +506,7 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
         int pageNumber = this._curPage + 1;
         string pageText;
         pageText = String.Concat(String.Concat(String.Concat("Page ", pageNumber.ToString()), " / "), pageCount.ToString());
-        SolidBrush _brush = new SolidBrush(Color.Black );
+        using SolidBrush _brush = new SolidBrush(Color.Black );
         Rectangle pageArea = printArea;
         // The page number sits in a strip one font line plus 4 mm high, at the bottom of the
         // frame.
@@ -524,7 +524,7 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
             if (titleStrList != null)
             {
                 RectangleF titleArea;
-                Font _titleFont = new Font("Arial", 6.5f, FontStyle.Bold);
+                using Font _titleFont = new Font("Arial", 6.5f, FontStyle.Bold);
                 titleArea = default(RectangleF);
                 titleArea.Height = titleHeihgt;
                 // These column widths must match DrawTableCell, otherwise headings and cells will
