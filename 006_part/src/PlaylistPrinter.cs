@@ -70,15 +70,19 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
         return;
     }
     /// <summary>
-    /// Aborts only a thread whose state is exactly Running, then waits on Join so the thread has
-    /// ended before returning.
+    /// Aborts a print thread that is still alive, also while it sleeps or waits, then waits on Join
+    /// so the thread has ended before returning. A job already Completed is only being handed to
+    /// the spooler, so it is not aborted, only waited for.
     /// </summary>
     private void AbortThread()
     {
         Thread thread = this._Thread;
-        if ((thread != null) && (thread.ThreadState == ThreadState.Running))
+        if ((thread != null) && thread.IsAlive)
         {
-            this._Thread.Abort();
+            if (this._state != PrintState.Completed)
+            {
+                this._Thread.Abort();
+            }
             this._Thread.Join();
         }
         return;
