@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading;
-using System.Runtime.InteropServices;
 
 public partial class FileManager : List<String>, IDisposable
 {
@@ -728,7 +727,6 @@ public partial class FileManager : List<String>, IDisposable
     /// 登録されているFileをすべて消す
     /// </summary>
     /// <returns>一個のファイルでも削除できずに残ったらFalse</returns>
-    [return: MarshalAs(UnmanagedType.U1)]
     public Boolean DeleteAllFiles()
     {
         //消せなかったファイルリスト
@@ -780,7 +778,6 @@ public partial class FileManager : List<String>, IDisposable
     /// </summary>
     /// <param name="Dir">登録ディレクトリ</param>
     /// <returns>正常で終われたらtrue 異常ならfalse</returns>
-    [return: MarshalAs(UnmanagedType.U1)]
     public Boolean CopyAllFiles(String Dir)
     {
         try
@@ -832,7 +829,6 @@ public partial class FileManager : List<String>, IDisposable
     /// </summary>
     /// <param name="Dir">登録ディレクトリ</param>
     /// <returns>常にfalse</returns>
-    [return: MarshalAs(UnmanagedType.U1)]
     public Boolean CopyAllFilesAsync(String Dir)
     {
         try
@@ -1069,7 +1065,6 @@ public partial class FileManager : List<String>, IDisposable
     /// <param name="BasePath">コピー元のベースディレクトリ</param>
     /// <param name="RestDir">リストア先のディレクトリ</param>
     /// <returns>常にfalse</returns>
-    [return: MarshalAs(UnmanagedType.U1)]
     public bool StartRestore(String BasePath, String RestDir)
     {
         try
@@ -1267,7 +1262,6 @@ public partial class FileManager : List<String>, IDisposable
     #endregion
 
     #region Threadbool系統列
-    [return: MarshalAs(UnmanagedType.U1)]
     public Boolean IsEnumerating()
     {
         return this.bEnumStart;
@@ -1279,13 +1273,11 @@ public partial class FileManager : List<String>, IDisposable
     }
 
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public Boolean IsEnumerationCancelled()
     {
         return this.bEnumStop;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public Boolean IsCopying()
     {
         return this.bCopyStart;
@@ -1296,25 +1288,21 @@ public partial class FileManager : List<String>, IDisposable
         this.bCopyStop = true;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public Boolean IsCopyCancelled()
     {
         return this.bCopyStop;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public Boolean IsRestoring()
     {
         return this.bLastStart;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public Boolean IsRestoreRunning()
     {
         return this.bLastRun;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public Boolean IsRestoreCancelled()
     {
         return this.bLastStop;
@@ -1326,14 +1314,12 @@ public partial class FileManager : List<String>, IDisposable
         this.bCopyStop = true;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public Boolean IsCounting()
     {
         return this.bFileStart;
     }
 
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public Boolean IsCountCancelled()
     {
         return this.bFileStop;
@@ -1684,7 +1670,6 @@ public partial class FileManager : List<String>, IDisposable
     /// </summary>
     /// <param name="info">ディレクトリ情報</param>
     /// <returns>システムディレクトリ:true</returns>
-    [return: MarshalAs(UnmanagedType.U1)]
     public static Boolean IsSystemDirectory(DirectoryInfo info)
     {
         try
@@ -1710,7 +1695,6 @@ public partial class FileManager : List<String>, IDisposable
     /// </summary>
     /// <param name="strTarget">ターゲットパス</param>
     /// <returns>システムディレクトリ:true</returns>
-    [return: MarshalAs(UnmanagedType.U1)]
     public static Boolean IsSystemDirectory(String strTarget)
     {
         try
@@ -1798,7 +1782,6 @@ public partial class FileManager : List<String>, IDisposable
     /// </summary>
     /// <param name="strFile">フルパス</param>
     /// <returns>登録できるなら：true 登録できないなら：false</returns>
-    [return: MarshalAs(UnmanagedType.U1)]
     public static Boolean IsPathLengthValid(String strFile)
     {
         // A file is accepted only if its folder part without the root is at most 238 characters,
@@ -1835,7 +1818,6 @@ public partial class FileManager : List<String>, IDisposable
     /// </summary>
     /// <param name="strDir">ディレクトパス</param>
     /// <returns>要素OK:true</returns>
-    [return: MarshalAs(UnmanagedType.U1)]
     public static Boolean IsDirectoryPathLengthValid(String strDir)
     {
         try
@@ -1862,7 +1844,7 @@ public partial class FileManager : List<String>, IDisposable
     /// ハンドルのクリア
     /// </summary>
     /// <param name="disposing">ハンドルが破棄される</param>
-    protected virtual void Dispose2([MarshalAs(UnmanagedType.U1)] Boolean disposing)
+    protected virtual void Dispose2(Boolean disposing)
     {
         if (disposing)
         {
