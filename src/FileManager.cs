@@ -406,8 +406,7 @@ public partial class FileManager : List<String>, IDisposable
             }
 
             String[] strTmp;
-            String[] strParam = { "|" };
-            strTmp = filter.Split(strParam[0].ToCharArray());
+            strTmp = filter.Split('|');
             if (0 != strTmp.Length)
             {
                 EnumFilesFunc(Path, strTmp);
@@ -445,8 +444,7 @@ public partial class FileManager : List<String>, IDisposable
                 return GetFilesByPatterns(Path, new String[0], Depth);
             }
 
-            String[] strParam = { "|" };
-            return GetFilesByPatterns(Path, filter.Split(strParam[0].ToCharArray()), Depth);
+            return GetFilesByPatterns(Path, filter.Split('|'), Depth);
         }
         catch (Exception err)
         {
@@ -510,8 +508,7 @@ public partial class FileManager : List<String>, IDisposable
             else
             {
                 String[] strTmp;
-                String[] strParam = { "|" };
-                strTmp = filter.Split(strParam[0].ToCharArray());
+                strTmp = filter.Split('|');
                 if (0 != strTmp.Length)
                 {
                     EnumFilesFunc(this.RootPath, strTmp);
@@ -591,7 +588,7 @@ public partial class FileManager : List<String>, IDisposable
         try
         {
             //ディレクトリの属性を削除します
-            if (0 != (Byte)(dir.Attributes & FileAttributes.ReadOnly))
+            if (0 != (dir.Attributes & FileAttributes.ReadOnly))
             {
                 dir.Attributes = FileAttributes.Normal;
             }
@@ -602,7 +599,7 @@ public partial class FileManager : List<String>, IDisposable
             {
 
                 //ファイルに読み取り専用属性がついていれば、その属性を削除します
-                if (0 != (Byte)(fi.Attributes & FileAttributes.ReadOnly))
+                if (0 != (fi.Attributes & FileAttributes.ReadOnly))
                 {
                     fi.Attributes = FileAttributes.Normal;
                 }
@@ -1378,8 +1375,7 @@ public partial class FileManager : List<String>, IDisposable
                     else
                     {
                         String[] strTmp;
-                        String[] strParam = { "|" };
-                        strTmp = this.sFileType.Split(strParam[0].ToCharArray());
+                        strTmp = this.sFileType.Split('|');
                         if (0 != strTmp.Length)
                         {
                             nTotalFiles = GetFilesCountFunc(this.sFileTarget, strTmp);
@@ -1450,8 +1446,7 @@ public partial class FileManager : List<String>, IDisposable
                     else
                     {
                         String[] strTmp;
-                        String[] strParam = { "|" };
-                        strTmp = this.sFileType.Split(strParam[0].ToCharArray());
+                        strTmp = this.sFileType.Split('|');
                         if (0 != strTmp.Length)
                         {
                             nTotalFiles = GetFilesCountFunc(this.sFileTarget, strTmp);
@@ -1678,7 +1673,7 @@ public partial class FileManager : List<String>, IDisposable
             // on Windows and would otherwise never be scanned.
             if (info.FullName == info.Root.FullName)
                 return false;
-            return ((info.Attributes & FileAttributes.System) == FileAttributes.System) ? true : false;
+            return ((info.Attributes & FileAttributes.System) == FileAttributes.System);
         }
         catch (UnauthorizedAccessException err)
         {
@@ -1702,7 +1697,7 @@ public partial class FileManager : List<String>, IDisposable
             DirectoryInfo info = new DirectoryInfo(strTarget);
             if (info.FullName == info.Root.FullName)
                 return false;
-            return ((info.Attributes & FileAttributes.System) == FileAttributes.System) ? true : false;
+            return ((info.Attributes & FileAttributes.System) == FileAttributes.System);
         }
         catch (UnauthorizedAccessException err)
         {
@@ -1792,10 +1787,10 @@ public partial class FileManager : List<String>, IDisposable
 
         try
         {
-            int i = GetDirectoryWithoutRoot(System.IO.Path.GetDirectoryName(strFile)).ToCharArray().Length;
+            int i = GetDirectoryWithoutRoot(System.IO.Path.GetDirectoryName(strFile)).Length;
 
-            int j = System.IO.Path.GetFileName(strFile).ToCharArray().Length;
-            int z = strFile.ToCharArray().Length;
+            int j = System.IO.Path.GetFileName(strFile).Length;
+            int z = strFile.Length;
             if (i > DIR_MAX_NAME || j > FILE_MAX_NAME || z > MAX_PATH)
             {
                 return false;
@@ -1824,8 +1819,7 @@ public partial class FileManager : List<String>, IDisposable
         {
             // Only the parent of the folder is measured, and it must be shorter than 238
             // characters.
-            byte MaxLength = (System.IO.Path.GetDirectoryName(strDir).ToCharArray().Length < 238) ? (byte)1 : (byte)0;
-            return (MaxLength == 1) ? true : false;
+            return System.IO.Path.GetDirectoryName(strDir).Length < 238;
         }
         catch (UnauthorizedAccessException err)
         {
