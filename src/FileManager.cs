@@ -93,7 +93,7 @@ public partial class FileManager : List<String>, IDisposable
     private uint nDirectorys = 0;
 
     //ファイルが見つかったディレクトリ数
-    private uint nFiles = 0;
+    private uint nDirectoriesWithFiles = 0;
 
     /// <summary>
     /// コピー時に上書きするか
@@ -161,14 +161,14 @@ public partial class FileManager : List<String>, IDisposable
                         if (IsPathLengthValid(fi.FullName) && !fi.Name.Substring(0, 1).Equals("."))
                         {
                             this.Add(fi.FullName);
-                            // This is set to 1 rather than incremented, so nFiles counts folders
-                            // with at least one match, not files.
+                            // This is set to 1 rather than incremented, so nDirectoriesWithFiles
+                            // counts folders with at least one match.
                             nFileCount = 1;
                         }
                     }
                 }//End of Filter
 
-                nFiles += nFileCount;
+                nDirectoriesWithFiles += nFileCount;
                 nDirectorys += 1;
 
 
@@ -390,7 +390,7 @@ public partial class FileManager : List<String>, IDisposable
 
             // 集計値のクリア
             nDirectorys = 0;
-            nFiles = 0;
+            nDirectoriesWithFiles = 0;
 
             // フィルター処理
             if (filter == null)
@@ -475,7 +475,7 @@ public partial class FileManager : List<String>, IDisposable
 
             //集計値のクリア
             nDirectorys = 0;
-            nFiles = 0;
+            nDirectoriesWithFiles = 0;
 
             t.Start();
         }
@@ -1339,7 +1339,7 @@ public partial class FileManager : List<String>, IDisposable
 
     public uint GetDirectoriesWithFiles()
     {
-        return this.nFiles;
+        return this.nDirectoriesWithFiles;
     }
 
     #endregion
@@ -1787,11 +1787,11 @@ public partial class FileManager : List<String>, IDisposable
 
         try
         {
-            int i = GetDirectoryWithoutRoot(System.IO.Path.GetDirectoryName(strFile)).Length;
+            int nDirLength = GetDirectoryWithoutRoot(System.IO.Path.GetDirectoryName(strFile)).Length;
 
-            int j = System.IO.Path.GetFileName(strFile).Length;
-            int z = strFile.Length;
-            if (i > DIR_MAX_NAME || j > FILE_MAX_NAME || z > MAX_PATH)
+            int nNameLength = System.IO.Path.GetFileName(strFile).Length;
+            int nPathLength = strFile.Length;
+            if (nDirLength > DIR_MAX_NAME || nNameLength > FILE_MAX_NAME || nPathLength > MAX_PATH)
             {
                 return false;
             }
@@ -1838,7 +1838,7 @@ public partial class FileManager : List<String>, IDisposable
     /// ハンドルのクリア
     /// </summary>
     /// <param name="disposing">ハンドルが破棄される</param>
-    protected virtual void Dispose2(Boolean disposing)
+    protected virtual void Dispose(Boolean disposing)
     {
         if (disposing)
         {
@@ -1853,7 +1853,7 @@ public partial class FileManager : List<String>, IDisposable
     public void Dispose()
     {
         // This unhooks the handlers attached in the constructor. The list itself is left as it is.
-        Dispose2(true);
+        Dispose(true);
         GC.SuppressFinalize(this);
     }
     #endregion
