@@ -1138,7 +1138,7 @@ public partial class FileManager : List<String>, IDisposable
     {
         this.bLastStart = true;
 
-        // The only shown setter of bLastStop is StopRestore, which also stops the copy. A
+        // Only StopRestore sets bLastStop, and it stops the copy as well. A
         // cancelled restore therefore never moves the files and never raises RestoreCompleted.
         if (!IsRestoreCancelled())
         {
