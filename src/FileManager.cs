@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading;
-using System.Runtime.InteropServices;
 
 public partial class FileManager : List<String>, IDisposable
 {
@@ -94,7 +93,7 @@ public partial class FileManager : List<String>, IDisposable
     private uint nDirectorys = 0;
 
     //ファイルが見つかったディレクトリ数
-    private uint nFiles = 0;
+    private uint nDirectoriesWithFiles = 0;
 
     /// <summary>
     /// コピー時に上書きするか
@@ -162,14 +161,14 @@ public partial class FileManager : List<String>, IDisposable
                         if (IsPathLengthValid(fi.FullName) && !fi.Name.Substring(0, 1).Equals("."))
                         {
                             this.Add(fi.FullName);
-                            // This is set to 1 rather than incremented, so nFiles counts folders
-                            // with at least one match, not files.
+                            // This is set to 1 rather than incremented, so nDirectoriesWithFiles
+                            // counts folders with at least one match.
                             nFileCount = 1;
                         }
                     }
                 }//End of Filter
 
-                nFiles += nFileCount;
+                nDirectoriesWithFiles += nFileCount;
                 nDirectorys += 1;
 
 
@@ -391,7 +390,7 @@ public partial class FileManager : List<String>, IDisposable
 
             // 集計値のクリア
             nDirectorys = 0;
-            nFiles = 0;
+            nDirectoriesWithFiles = 0;
 
             // フィルター処理
             if (filter == null)
@@ -407,8 +406,7 @@ public partial class FileManager : List<String>, IDisposable
             }
 
             String[] strTmp;
-            String[] strParam = { "|" };
-            strTmp = filter.Split(strParam[0].ToCharArray());
+            strTmp = filter.Split('|');
             if (0 != strTmp.Length)
             {
                 EnumFilesFunc(Path, strTmp);
@@ -446,8 +444,7 @@ public partial class FileManager : List<String>, IDisposable
                 return GetFilesByPatterns(Path, new String[0], Depth);
             }
 
-            String[] strParam = { "|" };
-            return GetFilesByPatterns(Path, filter.Split(strParam[0].ToCharArray()), Depth);
+            return GetFilesByPatterns(Path, filter.Split('|'), Depth);
         }
         catch (Exception err)
         {
@@ -478,7 +475,7 @@ public partial class FileManager : List<String>, IDisposable
 
             //集計値のクリア
             nDirectorys = 0;
-            nFiles = 0;
+            nDirectoriesWithFiles = 0;
 
             t.Start();
         }
@@ -511,8 +508,7 @@ public partial class FileManager : List<String>, IDisposable
             else
             {
                 String[] strTmp;
-                String[] strParam = { "|" };
-                strTmp = filter.Split(strParam[0].ToCharArray());
+                strTmp = filter.Split('|');
                 if (0 != strTmp.Length)
                 {
                     EnumFilesFunc(this.RootPath, strTmp);
@@ -592,7 +588,7 @@ public partial class FileManager : List<String>, IDisposable
         try
         {
             //ディレクトリの属性を削除します
-            if (0 != (Byte)(dir.Attributes & FileAttributes.ReadOnly))
+            if (0 != (dir.Attributes & FileAttributes.ReadOnly))
             {
                 dir.Attributes = FileAttributes.Normal;
             }
@@ -603,7 +599,7 @@ public partial class FileManager : List<String>, IDisposable
             {
 
                 //ファイルに読み取り専用属性がついていれば、その属性を削除します
-                if (0 != (Byte)(fi.Attributes & FileAttributes.ReadOnly))
+                if (0 != (fi.Attributes & FileAttributes.ReadOnly))
                 {
                     fi.Attributes = FileAttributes.Normal;
                 }
@@ -728,7 +724,6 @@ public partial class FileManager : List<String>, IDisposable
     /// 登録されているFileをすべて消す
     /// </summary>
     /// <returns>一個のファイルでも削除できずに残ったらFalse</returns>
-    [return: MarshalAs(UnmanagedType.U1)]
     public Boolean DeleteAllFiles()
     {
         //消せなかったファイルリスト
@@ -780,7 +775,6 @@ public partial class FileManager : List<String>, IDisposable
     /// </summary>
     /// <param name="Dir">登録ディレクトリ</param>
     /// <returns>正常で終われたらtrue 異常ならfalse</returns>
-    [return: MarshalAs(UnmanagedType.U1)]
     public Boolean CopyAllFiles(String Dir)
     {
         try
@@ -832,7 +826,6 @@ public partial class FileManager : List<String>, IDisposable
     /// </summary>
     /// <param name="Dir">登録ディレクトリ</param>
     /// <returns>常にfalse</returns>
-    [return: MarshalAs(UnmanagedType.U1)]
     public Boolean CopyAllFilesAsync(String Dir)
     {
         try
@@ -1069,7 +1062,6 @@ public partial class FileManager : List<String>, IDisposable
     /// <param name="BasePath">コピー元のベースディレクトリ</param>
     /// <param name="RestDir">リストア先のディレクトリ</param>
     /// <returns>常にfalse</returns>
-    [return: MarshalAs(UnmanagedType.U1)]
     public bool StartRestore(String BasePath, String RestDir)
     {
         try
@@ -1146,7 +1138,7 @@ public partial class FileManager : List<String>, IDisposable
     {
         this.bLastStart = true;
 
-        // The only shown setter of bLastStop is StopRestore, which also stops the copy. A
+        // Only StopRestore sets bLastStop, and it stops the copy as well. A
         // cancelled restore therefore never moves the files and never raises RestoreCompleted.
         if (!IsRestoreCancelled())
         {
@@ -1267,7 +1259,6 @@ public partial class FileManager : List<String>, IDisposable
     #endregion
 
     #region Threadbool系統列
-    [return: MarshalAs(UnmanagedType.U1)]
     public Boolean IsEnumerating()
     {
         return this.bEnumStart;
@@ -1279,13 +1270,11 @@ public partial class FileManager : List<String>, IDisposable
     }
 
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public Boolean IsEnumerationCancelled()
     {
         return this.bEnumStop;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public Boolean IsCopying()
     {
         return this.bCopyStart;
@@ -1296,25 +1285,21 @@ public partial class FileManager : List<String>, IDisposable
         this.bCopyStop = true;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public Boolean IsCopyCancelled()
     {
         return this.bCopyStop;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public Boolean IsRestoring()
     {
         return this.bLastStart;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public Boolean IsRestoreRunning()
     {
         return this.bLastRun;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public Boolean IsRestoreCancelled()
     {
         return this.bLastStop;
@@ -1326,14 +1311,12 @@ public partial class FileManager : List<String>, IDisposable
         this.bCopyStop = true;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public Boolean IsCounting()
     {
         return this.bFileStart;
     }
 
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public Boolean IsCountCancelled()
     {
         return this.bFileStop;
@@ -1356,7 +1339,7 @@ public partial class FileManager : List<String>, IDisposable
 
     public uint GetDirectoriesWithFiles()
     {
-        return this.nFiles;
+        return this.nDirectoriesWithFiles;
     }
 
     #endregion
@@ -1392,8 +1375,7 @@ public partial class FileManager : List<String>, IDisposable
                     else
                     {
                         String[] strTmp;
-                        String[] strParam = { "|" };
-                        strTmp = this.sFileType.Split(strParam[0].ToCharArray());
+                        strTmp = this.sFileType.Split('|');
                         if (0 != strTmp.Length)
                         {
                             nTotalFiles = GetFilesCountFunc(this.sFileTarget, strTmp);
@@ -1464,8 +1446,7 @@ public partial class FileManager : List<String>, IDisposable
                     else
                     {
                         String[] strTmp;
-                        String[] strParam = { "|" };
-                        strTmp = this.sFileType.Split(strParam[0].ToCharArray());
+                        strTmp = this.sFileType.Split('|');
                         if (0 != strTmp.Length)
                         {
                             nTotalFiles = GetFilesCountFunc(this.sFileTarget, strTmp);
@@ -1684,7 +1665,6 @@ public partial class FileManager : List<String>, IDisposable
     /// </summary>
     /// <param name="info">ディレクトリ情報</param>
     /// <returns>システムディレクトリ:true</returns>
-    [return: MarshalAs(UnmanagedType.U1)]
     public static Boolean IsSystemDirectory(DirectoryInfo info)
     {
         try
@@ -1693,7 +1673,7 @@ public partial class FileManager : List<String>, IDisposable
             // on Windows and would otherwise never be scanned.
             if (info.FullName == info.Root.FullName)
                 return false;
-            return ((info.Attributes & FileAttributes.System) == FileAttributes.System) ? true : false;
+            return ((info.Attributes & FileAttributes.System) == FileAttributes.System);
         }
         catch (UnauthorizedAccessException err)
         {
@@ -1710,7 +1690,6 @@ public partial class FileManager : List<String>, IDisposable
     /// </summary>
     /// <param name="strTarget">ターゲットパス</param>
     /// <returns>システムディレクトリ:true</returns>
-    [return: MarshalAs(UnmanagedType.U1)]
     public static Boolean IsSystemDirectory(String strTarget)
     {
         try
@@ -1718,7 +1697,7 @@ public partial class FileManager : List<String>, IDisposable
             DirectoryInfo info = new DirectoryInfo(strTarget);
             if (info.FullName == info.Root.FullName)
                 return false;
-            return ((info.Attributes & FileAttributes.System) == FileAttributes.System) ? true : false;
+            return ((info.Attributes & FileAttributes.System) == FileAttributes.System);
         }
         catch (UnauthorizedAccessException err)
         {
@@ -1798,7 +1777,6 @@ public partial class FileManager : List<String>, IDisposable
     /// </summary>
     /// <param name="strFile">フルパス</param>
     /// <returns>登録できるなら：true 登録できないなら：false</returns>
-    [return: MarshalAs(UnmanagedType.U1)]
     public static Boolean IsPathLengthValid(String strFile)
     {
         // A file is accepted only if its folder part without the root is at most 238 characters,
@@ -1809,11 +1787,11 @@ public partial class FileManager : List<String>, IDisposable
 
         try
         {
-            int i = GetDirectoryWithoutRoot(System.IO.Path.GetDirectoryName(strFile)).ToCharArray().Length;
+            int nDirLength = GetDirectoryWithoutRoot(System.IO.Path.GetDirectoryName(strFile)).Length;
 
-            int j = System.IO.Path.GetFileName(strFile).ToCharArray().Length;
-            int z = strFile.ToCharArray().Length;
-            if (i > DIR_MAX_NAME || j > FILE_MAX_NAME || z > MAX_PATH)
+            int nNameLength = System.IO.Path.GetFileName(strFile).Length;
+            int nPathLength = strFile.Length;
+            if (nDirLength > DIR_MAX_NAME || nNameLength > FILE_MAX_NAME || nPathLength > MAX_PATH)
             {
                 return false;
             }
@@ -1835,15 +1813,13 @@ public partial class FileManager : List<String>, IDisposable
     /// </summary>
     /// <param name="strDir">ディレクトパス</param>
     /// <returns>要素OK:true</returns>
-    [return: MarshalAs(UnmanagedType.U1)]
     public static Boolean IsDirectoryPathLengthValid(String strDir)
     {
         try
         {
             // Only the parent of the folder is measured, and it must be shorter than 238
             // characters.
-            byte MaxLength = (System.IO.Path.GetDirectoryName(strDir).ToCharArray().Length < 238) ? (byte)1 : (byte)0;
-            return (MaxLength == 1) ? true : false;
+            return System.IO.Path.GetDirectoryName(strDir).Length < 238;
         }
         catch (UnauthorizedAccessException err)
         {
@@ -1862,7 +1838,7 @@ public partial class FileManager : List<String>, IDisposable
     /// ハンドルのクリア
     /// </summary>
     /// <param name="disposing">ハンドルが破棄される</param>
-    protected virtual void Dispose2([MarshalAs(UnmanagedType.U1)] Boolean disposing)
+    protected virtual void Dispose(Boolean disposing)
     {
         if (disposing)
         {
@@ -1877,7 +1853,7 @@ public partial class FileManager : List<String>, IDisposable
     public void Dispose()
     {
         // This unhooks the handlers attached in the constructor. The list itself is left as it is.
-        Dispose2(true);
+        Dispose(true);
         GC.SuppressFinalize(this);
     }
     #endregion
