@@ -168,7 +168,7 @@ public partial class PlayerPanel : Panel
     private double[] m_BPM_current_array;
     private int m_BPM_current_array_count;
     private double m_BPM_current_average;
-    private bool m_ddPlayer_is_BPM_Mode;
+    private bool m_isMuted;
     private bool m_trackUi_DragEnable;
     private int m_currentState;
 
@@ -890,7 +890,7 @@ public partial class PlayerPanel : Panel
                 }
 
                 // バーの色のブラシ作成
-                if (m_ddPlayer_is_BPM_Mode == false)
+                if (m_isMuted == false)
                 {
                     brush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(255, 159, 63));
                 }
@@ -1028,7 +1028,7 @@ public partial class PlayerPanel : Panel
             // The bar starts with a 2 px inset on each side and at half width, matching the level
             // of 50 set just below.
             volume_rectangle = new Rectangle(2, 2, volumeui_MaxWidth * 50 / 100, label_volume.Height - 4);
-            m_ddPlayer_is_BPM_Mode = false;
+            m_isMuted = false;
             SetVolume(50);
         }
         catch (Exception e)
@@ -1412,8 +1412,8 @@ public partial class PlayerPanel : Panel
             //-----------------------
             m_volumeValue = as_100;
             // While muted, only the stored level changes and the engine is not told.
-            // DDPFrameIsBpmMode(false) sends the level once mute is lifted.
-            if (m_ddPlayer_is_BPM_Mode == false)
+            // SetMute(false) sends the level once mute is lifted.
+            if (m_isMuted == false)
             {
                 SetVolume(as_100);
             }
@@ -1517,7 +1517,7 @@ public partial class PlayerPanel : Panel
             //---------------------------
             // ミュート状態を反映
             //---------------------------
-            DDPFrameIsBpmMode(m_ddPlayer_is_BPM_Mode);
+            SetMute(m_isMuted);
 
             //---------------------------
             // タップ入力を初期化
@@ -1606,15 +1606,15 @@ public partial class PlayerPanel : Panel
     /// <summary>
     /// ミュート状態を設定する
     /// </summary>
-    /// <param name="ddframeIsBpmMode">bool ミュート</param>
-    private void DDPFrameIsBpmMode(bool ddframeIsBpmMode)
+    /// <param name="mute">bool ミュート</param>
+    private void SetMute(bool mute)
     {
         try
         {
-            m_ddPlayer_is_BPM_Mode = ddframeIsBpmMode;
-            m_player.SetMute(ddframeIsBpmMode);
+            m_isMuted = mute;
+            m_player.SetMute(mute);
 
-            if (!m_ddPlayer_is_BPM_Mode)
+            if (!m_isMuted)
             {
                 //---------------------------
                 // ボリュームを更新
@@ -1815,10 +1815,10 @@ public partial class PlayerPanel : Panel
         {
             VolumeBar_UpdateVar(e.Location.X);
             // Moving the volume bar also lifts mute, so the change is heard immediately.
-            if (m_ddPlayer_is_BPM_Mode)
+            if (m_isMuted)
             {
                 label_mute.ImageIndex = UI_DEFAULT;
-                DDPFrameIsBpmMode(false);
+                SetMute(false);
             }
         }
     }
@@ -1828,10 +1828,10 @@ public partial class PlayerPanel : Panel
         if (System.Windows.Forms.Control.MouseButtons == System.Windows.Forms.MouseButtons.Left)
         {
             VolumeBar_UpdateVar(e.Location.X);
-            if (m_ddPlayer_is_BPM_Mode)
+            if (m_isMuted)
             {
                 label_mute.ImageIndex = UI_DEFAULT;
-                DDPFrameIsBpmMode(false);
+                SetMute(false);
             }
         }
     }
@@ -2173,7 +2173,7 @@ public partial class PlayerPanel : Panel
     {
         if (e.Button == System.Windows.Forms.MouseButtons.Left)
         {
-            if (m_ddPlayer_is_BPM_Mode == false)
+            if (m_isMuted == false)
             {
                 this.label_mute.ImageIndex = UI_ON;
             }
@@ -2186,7 +2186,7 @@ public partial class PlayerPanel : Panel
 
     private void Label_Mute_MouseEnter(object sender, EventArgs e)
     {
-        if (m_ddPlayer_is_BPM_Mode == false)
+        if (m_isMuted == false)
         {
             this.label_mute.ImageIndex = UI_OVER;
         }
@@ -2198,7 +2198,7 @@ public partial class PlayerPanel : Panel
 
     private void Label_Mute_MouseLeave(object sender, EventArgs e)
     {
-        if (m_ddPlayer_is_BPM_Mode == false)
+        if (m_isMuted == false)
         {
             this.label_mute.ImageIndex = UI_DEFAULT;
         }
@@ -2222,7 +2222,7 @@ public partial class PlayerPanel : Panel
                 Point loc = e.Location;
                 if (loc.X >= 0 && loc.Y >= 0 && loc.X <= label.Width && loc.Y <= label.Height)
                 {
-                    if (m_ddPlayer_is_BPM_Mode == false)
+                    if (m_isMuted == false)
                     {
                         label.ImageIndex = UI_ON_OVER;
                     }
@@ -2231,7 +2231,7 @@ public partial class PlayerPanel : Panel
                         label.ImageIndex = UI_OVER;
                     }
                     // This toggles mute. Unmuting sends the stored volume to the engine again.
-                    DDPFrameIsBpmMode(m_ddPlayer_is_BPM_Mode == false);
+                    SetMute(m_isMuted == false);
                 }
             }
         }
@@ -2246,7 +2246,7 @@ public partial class PlayerPanel : Panel
         {
             label_mute.ImageIndex = UI_GRAY;
         }
-        else if (m_ddPlayer_is_BPM_Mode == false)
+        else if (m_isMuted == false)
         {
             label_mute.ImageIndex = UI_DEFAULT;
         }
