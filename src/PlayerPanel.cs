@@ -1081,8 +1081,8 @@ public partial class PlayerPanel : Panel
     {
         try
         {
-            StreamInfo cr = GetContentInfo();
-            int mode = cr.Format;
+            StreamInfo info = GetContentInfo();
+            int mode = info.Format;
             // Mode 2 is MP3, mode 1 is WAVE, and anything else is treated as unknown. A kbps value
             // is shown only for constant-rate MP3.
             if (mode == 2)
@@ -1090,14 +1090,14 @@ public partial class PlayerPanel : Panel
                 //---------------------------
                 // MP3(可変か？)
                 //---------------------------
-                if (cr.IsVbr)
+                if (info.IsVbr)
                 {
                     label_bitRate_value.Text = "VBR";
                     label_bitRate_kbps.Visible = false;
                 }
                 else
                 {
-                    int bitRate = cr.Bitrate;
+                    int bitRate = info.Bitrate;
                     // The bitrate is padded to three digits. For example, 96 is shown as "096".
                     label_bitRate_value.Text = bitRate.ToString("000");
                     label_bitRate_kbps.Visible = true;
@@ -1134,9 +1134,9 @@ public partial class PlayerPanel : Panel
         try
         {
             int mode;
-            StreamInfo cr;
-            cr = GetContentInfo();
-            mode = cr.Format;
+            StreamInfo info;
+            info = GetContentInfo();
+            mode = info.Format;
 
             #region [CheckContentInfo]
             if (mode == 2)
@@ -1170,7 +1170,7 @@ public partial class PlayerPanel : Panel
             // both are hidden.
             if (m_contentsIsPlayer)
             {
-                if (cr.IsMono)
+                if (info.IsMono)
                 {
                     label_ch_stereo.Visible = false;
                     label_ch_mono.Visible = true;
@@ -1259,26 +1259,26 @@ public partial class PlayerPanel : Panel
             // Playback time is shown as minutes:seconds:frames at 75 frames per second. For
             // example, 61500 ms gives 4612 frame ticks, 61 s, minute 01, second 01, and frame 4612
             // % 75 = 37.
-            int siki6 = decodeMs * 75 / 1000;
+            int frames = decodeMs * 75 / 1000;
 
             int second;
             second = decodeMs / 1000;
 
-            int minute_w;
-            int remarks2_min;
-            int remarks1_min;
-            minute_w = second / 60;
+            int minutes;
+            int shownFrame;
+            int shownMinute;
+            minutes = second / 60;
             // Minutes wrap at 100 so the value always fits the two-digit "00" field. For example,
             // minute 123 is shown as 23.
-            remarks1_min = minute_w - ((minute_w / 100) * 100);
-            label_currentTime_min.Text = remarks1_min.ToString("00");
+            shownMinute = minutes - ((minutes / 100) * 100);
+            label_currentTime_min.Text = shownMinute.ToString("00");
 
-            int remarks2_second;
-            remarks2_second = second - minute_w * 60;
-            label_currentTime_sec.Text = remarks2_second.ToString("00");
+            int shownSecond;
+            shownSecond = second - minutes * 60;
+            label_currentTime_sec.Text = shownSecond.ToString("00");
             // This keeps only the frame part within the current second, always 0 to 74.
-            remarks2_min = siki6 - ((siki6 / 75) * 75);
-            label_currentTime_frame.Text = remarks2_min.ToString("00");
+            shownFrame = frames - ((frames / 75) * 75);
+            label_currentTime_frame.Text = shownFrame.ToString("00");
         }
         catch (Exception e)
         {
@@ -1292,11 +1292,11 @@ public partial class PlayerPanel : Panel
     /// <param name="decodeBPM_Value">double bpmValue</param>
     private void SetCurrentBpmValue(double decodeBPM_Value)
     {
-        int y0;
-        y0 = (int)decodeBPM_Value;
+        int bpm;
+        bpm = (int)decodeBPM_Value;
         // The value is truncated, not rounded, to a three-digit integer. For example, 128.9 is
         // shown as "128".
-        label_bpm_value_int.Text = y0.ToString("000");
+        label_bpm_value_int.Text = bpm.ToString("000");
     }
 
     /// <summary>
@@ -1402,20 +1402,20 @@ public partial class PlayerPanel : Panel
             //-----------------------
             // 0〜100に換算
             //-----------------------
-            int as_100;
+            int volume;
             // The pixel offset is converted to 0 to 100. For example, a 116 px label gives a 112
             // px bar, and x = 56 gives 50.
-            as_100 = x_pos * 100 / volumeui_MaxWidth;
+            volume = x_pos * 100 / volumeui_MaxWidth;
 
             //-----------------------
             // ボリューム保存＆ボリュームを設定
             //-----------------------
-            m_volumeValue = as_100;
+            m_volumeValue = volume;
             // While muted, only the stored level changes and the engine is not told.
             // SetMute(false) sends the level once mute is lifted.
             if (m_isMuted == false)
             {
-                SetVolume(as_100);
+                SetVolume(volume);
             }
         }
         catch (Exception e)
