@@ -560,52 +560,52 @@ public partial class PlayerPanel : Panel
         //---------------------------
         // 11pt
         //---------------------------
-        label_sampleRate_value.Font = new Font("Arial", (float)(11f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_bitRate_value.Font = new Font("Arial", (float)(11f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
+        label_sampleRate_value.Font = new Font("Arial", 11f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_bitRate_value.Font = new Font("Arial", 11f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
         //---------------------------
         // 25pt
         //---------------------------
-        label_currentIndex_value.Font = new Font("Arial", (float)(25f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
+        label_currentIndex_value.Font = new Font("Arial", 25f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
         //---------------------------
         // 9pt
         //---------------------------
-        label_M.Font = new Font("Arial", (float)(9f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_S.Font = new Font("Arial", (float)(9f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_F.Font = new Font("Arial", (float)(9f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
+        label_M.Font = new Font("Arial", 9f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_S.Font = new Font("Arial", 9f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_F.Font = new Font("Arial", 9f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
         //---------------------------
         // 35pt
         //---------------------------
-        label_currentTime_min.Font = new Font("Arial", (float)(35f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_currentTime_colon1.Font = new Font("Arial", (float)(35f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_currentTime_sec.Font = new Font("Arial", (float)(35f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_currentTime_colon2.Font = new Font("Arial", (float)(35f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_currentTime_frame.Font = new Font("Arial", (float)(35f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_bpm_value_int.Font = new Font("Arial", (float)(25f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
+        label_currentTime_min.Font = new Font("Arial", 35f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_currentTime_colon1.Font = new Font("Arial", 35f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_currentTime_sec.Font = new Font("Arial", 35f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_currentTime_colon2.Font = new Font("Arial", 35f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_currentTime_frame.Font = new Font("Arial", 35f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_bpm_value_int.Font = new Font("Arial", 25f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
 
         //---------------------------
         // 12pt
         //---------------------------
-        label_bpm2.Font = new Font("Arial", (float)(12f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_title.Font = new Font("Arial", (float)(12f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_title_value.Font = new Font("Arial", (float)(12f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_title_value2.Font = new Font("Arial", (float)(12f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_artist.Font = new Font("Arial", (float)(12f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_artist_value.Font = new Font("Arial", (float)(12f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_artist_value2.Font = new Font("Arial", (float)(12f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_album.Font = new Font("Arial", (float)(12f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_album_value.Font = new Font("Arial", (float)(12f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_album_value2.Font = new Font("Arial", (float)(12f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_playList.Font = new Font("Arial", (float)(12f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_playList_value.Font = new Font("Arial", (float)(12f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_playList_value2.Font = new Font("Arial", (float)(12f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
+        label_bpm2.Font = new Font("Arial", 12f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_title.Font = new Font("Arial", 12f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_title_value.Font = new Font("Arial", 12f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_title_value2.Font = new Font("Arial", 12f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_artist.Font = new Font("Arial", 12f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_artist_value.Font = new Font("Arial", 12f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_artist_value2.Font = new Font("Arial", 12f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_album.Font = new Font("Arial", 12f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_album_value.Font = new Font("Arial", 12f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_album_value2.Font = new Font("Arial", 12f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_playList.Font = new Font("Arial", 12f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_playList_value.Font = new Font("Arial", 12f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_playList_value2.Font = new Font("Arial", 12f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
 
         //---------------------------
         // BPM
         //---------------------------
-        maskedTextBox_bpm_value.Font = new Font("Arial", (float)(12f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
+        maskedTextBox_bpm_value.Font = new Font("Arial", 12f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
         // This gives the masked box an initial value before Panel_Bpm formats it as "000.0".
         maskedTextBox_bpm_value.Text = "0000";
-        label_bpm.Font = new Font("Arial", (float)(12f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
+        label_bpm.Font = new Font("Arial", 12f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
     }
 
     //---------------------------
@@ -824,7 +824,7 @@ public partial class PlayerPanel : Panel
                     graphics.FillRectangle(brush, rect);
 
                     // ブラシを解放
-                    ((IDisposable)brush).Dispose();
+                    brush.Dispose();
                 }
                 brush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(255, 159, 63));
 
@@ -833,11 +833,11 @@ public partial class PlayerPanel : Panel
                     graphics.FillRectangle(brush, m_trackUi_UpdateRect);
 
                     // ブラシを解放
-                    ((IDisposable)brush).Dispose();
+                    brush.Dispose();
                     brush = null;
                 }
                 // Graphicsを解放
-                ((IDisposable)graphics).Dispose();
+                graphics.Dispose();
                 graphics = null;
             }
         }
@@ -885,7 +885,7 @@ public partial class PlayerPanel : Panel
                     graphics.FillRectangle(brush, rect);
 
                     // ブラシを解放
-                    ((IDisposable)brush).Dispose();
+                    brush.Dispose();
                     brush = null;
                 }
 
@@ -903,12 +903,12 @@ public partial class PlayerPanel : Panel
                     graphics.FillRectangle(brush, volume_rectangle);
 
                     // ブラシを解放
-                    ((IDisposable)brush).Dispose();
+                    brush.Dispose();
                     brush = null;
                 }
 
                 // Graphicsを解放
-                ((IDisposable)graphics).Dispose();
+                graphics.Dispose();
                 graphics = null;
             }
         }
@@ -1766,7 +1766,7 @@ public partial class PlayerPanel : Panel
             // While dragging, only the bar and the time label show the target: ms = max / barWidth
             // × px. For example, 240000 / 474 × 237 = 120000 ms. The engine is not moved until the
             // button is released.
-            SetCurrentTime((int)((double)GetDecodeMaximumTime() / (double)m_trackUi_FormMaxWidth * width));
+            SetCurrentTime((int)((double)GetDecodeMaximumTime() / m_trackUi_FormMaxWidth * width));
         }
     }
 
@@ -1780,7 +1780,7 @@ public partial class PlayerPanel : Panel
             }
             TrackBar_UpdateVar(e.Location.X);
             double width = m_trackUi_UpdateRect.Width;
-            SetCurrentTime((int)((double)GetDecodeMaximumTime() / (double)m_trackUi_FormMaxWidth * width));
+            SetCurrentTime((int)((double)GetDecodeMaximumTime() / m_trackUi_FormMaxWidth * width));
         }
     }
 
@@ -1796,7 +1796,7 @@ public partial class PlayerPanel : Panel
             x_pos = Math.Min(x_pos, m_trackUi_FormMaxWidth);
             // Only here is the engine actually sought. x is kept within 0 to the bar's width so
             // the position stays within the track.
-            SetDecodeTime((int)((double)GetDecodeMaximumTime() / (double)m_trackUi_FormMaxWidth * x_pos));
+            SetDecodeTime((int)((double)GetDecodeMaximumTime() / m_trackUi_FormMaxWidth * x_pos));
             if (IsEngineReady())
             {
                 // Engine-driven bar updates in TimerProcess resume only after the seek has been
@@ -2672,10 +2672,10 @@ public partial class PlayerPanel : Panel
             int mode = info.Format;
             if (mode == 2 || mode == 1)
             {
-                m_contentFileInfo.SetBreakPoint(0, counter.ToSamples((long)decodeTime));
+                m_contentFileInfo.SetBreakPoint(0, counter.ToSamples(decodeTime));
                 // The end point is capped at info.Length so the loop cannot run past that limit. Both
                 // points go through the same 44100 counter as the start.
-                m_contentFileInfo.SetBreakPoint(1, counter.ToSamples((long)Math.Min(endTime, info.Length)));
+                m_contentFileInfo.SetBreakPoint(1, counter.ToSamples(Math.Min(endTime, info.Length)));
             }
         }
     }
@@ -2695,7 +2695,7 @@ public partial class PlayerPanel : Panel
             int mode = info.Format;
             if (mode == 2 || mode == 1)
             {
-                m_contentFileInfo.SetBreakPoint(index, counter.ToSamples((long)decodeTime));
+                m_contentFileInfo.SetBreakPoint(index, counter.ToSamples(decodeTime));
             }
         }
     }
