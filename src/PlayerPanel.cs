@@ -357,26 +357,22 @@ public partial class PlayerPanel : Panel
         //---------------------------
         // Title
         //---------------------------
-        Label title_value = label_title_value;
-        UiTitle_Process(title_value.Text, title_value, label_title_value2, panel_title, ref title_value_scroll_enable);
+        UiTitle_Process(label_title_value.Text, label_title_value, label_title_value2, panel_title, ref title_value_scroll_enable);
 
         //---------------------------
         // Artist
         //---------------------------
-        Label artist_value = label_artist_value;
-        UiTitle_Process(artist_value.Text, artist_value, label_artist_value2, panel_artist, ref artist_value_scroll_enable);
+        UiTitle_Process(label_artist_value.Text, label_artist_value, label_artist_value2, panel_artist, ref artist_value_scroll_enable);
 
         //---------------------------
         // Album
         //---------------------------
-        Label album_value = label_album_value;
-        UiTitle_Process(album_value.Text, album_value, label_album_value2, panel_album, ref album_value_scroll_enable);
+        UiTitle_Process(label_album_value.Text, label_album_value, label_album_value2, panel_album, ref album_value_scroll_enable);
 
         //---------------------------
         // Playlist
         //---------------------------
-        Label playlist_value = label_playList_value;
-        UiTitle_Process(playlist_value.Text, playlist_value, label_playList_value2, panel_playList, ref playlist_value_scroll_enable);
+        UiTitle_Process(label_playList_value.Text, label_playList_value, label_playList_value2, panel_playList, ref playlist_value_scroll_enable);
 
         //---------------------------
         // スクロールモード
@@ -442,7 +438,6 @@ public partial class PlayerPanel : Panel
     /// <param name="volume">ボリューム</param>
     public int SetVolume(int volume)
     {
-        int ret;
         // The level sent to the engine is always clamped to 0 to 100. Out-of-range input is
         // clamped, not rejected.
         if (volume < 0)
@@ -470,9 +465,7 @@ public partial class PlayerPanel : Panel
         //---------------------------
         // SetVolume
         //---------------------------
-        ret = m_player.SetVolume(m_volumeValue);
-
-        return ret;
+        return m_player.SetVolume(m_volumeValue);
     }
 
     /// <summary>
@@ -481,9 +474,7 @@ public partial class PlayerPanel : Panel
     /// <returns>int 音量</returns>
     public int GetVolume()
     {
-        int ret;
-        ret = m_volumeValue;
-        return ret;
+        return m_volumeValue;
     }
 
     /// <summary>
@@ -492,9 +483,7 @@ public partial class PlayerPanel : Panel
     /// <returns>int 再生状態</returns>
     public int GetEngineStatus()
     {
-        int ret;
-        ret = m_player.GetStatus();
-        return ret;
+        return m_player.GetStatus();
     }
 
     /// <summary>
@@ -1309,7 +1298,6 @@ public partial class PlayerPanel : Panel
     /// <param name="enable">スクロールの状態の変更</param>
     private void UiTitle_Process(string setValue, Label label, Label label2, Panel panel, ref bool enable)
     {
-        System.Exception e = null;
         try
         {
             //---------------------------
@@ -1346,9 +1334,8 @@ public partial class PlayerPanel : Panel
                 enable = false;
             }
         }
-        catch (Exception ex)
+        catch (Exception e)
         {
-            e = ex;
             Logger.GetMessageLog().WriteMessageLog(e.Message);
         }
     }
@@ -1429,10 +1416,9 @@ public partial class PlayerPanel : Panel
     /// </summary>
     private void Panel_Bpm(double bpmValue)
     {
-        double tempValue = bpmValue;
         // The "000.0" format fills the "999.9" mask exactly. For example, 0 is shown as "000.0"
         // and 128.5 as "128.5".
-        maskedTextBox_bpm_value.Text = tempValue.ToString("000.0");
+        maskedTextBox_bpm_value.Text = bpmValue.ToString("000.0");
     }
 
     //---------------------------
