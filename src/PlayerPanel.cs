@@ -299,7 +299,7 @@ public partial class PlayerPanel : Panel
             //---------------------------
             // ファイル存在チェック
             //---------------------------
-            if (File.Exists(filePath) != false)
+            if (File.Exists(filePath))
             {
                 //---------------------------
                 // PlaylistPath保存
