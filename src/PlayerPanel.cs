@@ -168,7 +168,7 @@ public partial class PlayerPanel : Panel
     private double[] m_BPM_current_array;
     private int m_BPM_current_array_count;
     private double m_BPM_current_average;
-    private bool m_ddPlayer_is_BPM_Mode;
+    private bool m_isMuted;
     private bool m_trackUi_DragEnable;
     private int m_currentState;
 
@@ -299,7 +299,7 @@ public partial class PlayerPanel : Panel
             //---------------------------
             // ファイル存在チェック
             //---------------------------
-            if (File.Exists(filePath) != false)
+            if (File.Exists(filePath))
             {
                 //---------------------------
                 // PlaylistPath保存
@@ -357,26 +357,22 @@ public partial class PlayerPanel : Panel
         //---------------------------
         // Title
         //---------------------------
-        Label title_value = label_title_value;
-        UiTitle_Process(title_value.Text, title_value, label_title_value2, panel_title, ref title_value_scroll_enable);
+        UiTitle_Process(label_title_value.Text, label_title_value, label_title_value2, panel_title, ref title_value_scroll_enable);
 
         //---------------------------
         // Artist
         //---------------------------
-        Label artist_value = label_artist_value;
-        UiTitle_Process(artist_value.Text, artist_value, label_artist_value2, panel_artist, ref artist_value_scroll_enable);
+        UiTitle_Process(label_artist_value.Text, label_artist_value, label_artist_value2, panel_artist, ref artist_value_scroll_enable);
 
         //---------------------------
         // Album
         //---------------------------
-        Label album_value = label_album_value;
-        UiTitle_Process(album_value.Text, album_value, label_album_value2, panel_album, ref album_value_scroll_enable);
+        UiTitle_Process(label_album_value.Text, label_album_value, label_album_value2, panel_album, ref album_value_scroll_enable);
 
         //---------------------------
         // Playlist
         //---------------------------
-        Label playlist_value = label_playList_value;
-        UiTitle_Process(playlist_value.Text, playlist_value, label_playList_value2, panel_playList, ref playlist_value_scroll_enable);
+        UiTitle_Process(label_playList_value.Text, label_playList_value, label_playList_value2, panel_playList, ref playlist_value_scroll_enable);
 
         //---------------------------
         // スクロールモード
@@ -442,7 +438,6 @@ public partial class PlayerPanel : Panel
     /// <param name="volume">ボリューム</param>
     public int SetVolume(int volume)
     {
-        int ret;
         // The level sent to the engine is always clamped to 0 to 100. Out-of-range input is
         // clamped, not rejected.
         if (volume < 0)
@@ -470,9 +465,7 @@ public partial class PlayerPanel : Panel
         //---------------------------
         // SetVolume
         //---------------------------
-        ret = m_player.SetVolume(m_volumeValue);
-
-        return ret;
+        return m_player.SetVolume(m_volumeValue);
     }
 
     /// <summary>
@@ -481,9 +474,7 @@ public partial class PlayerPanel : Panel
     /// <returns>int 音量</returns>
     public int GetVolume()
     {
-        int ret;
-        ret = m_volumeValue;
-        return ret;
+        return m_volumeValue;
     }
 
     /// <summary>
@@ -492,9 +483,7 @@ public partial class PlayerPanel : Panel
     /// <returns>int 再生状態</returns>
     public int GetEngineStatus()
     {
-        int ret;
-        ret = m_player.GetStatus();
-        return ret;
+        return m_player.GetStatus();
     }
 
     /// <summary>
@@ -560,52 +549,52 @@ public partial class PlayerPanel : Panel
         //---------------------------
         // 11pt
         //---------------------------
-        label_sampleRate_value.Font = new Font("Arial", (float)(11f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_bitRate_value.Font = new Font("Arial", (float)(11f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
+        label_sampleRate_value.Font = new Font("Arial", 11f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_bitRate_value.Font = new Font("Arial", 11f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
         //---------------------------
         // 25pt
         //---------------------------
-        label_currentIndex_value.Font = new Font("Arial", (float)(25f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
+        label_currentIndex_value.Font = new Font("Arial", 25f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
         //---------------------------
         // 9pt
         //---------------------------
-        label_M.Font = new Font("Arial", (float)(9f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_S.Font = new Font("Arial", (float)(9f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_F.Font = new Font("Arial", (float)(9f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
+        label_M.Font = new Font("Arial", 9f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_S.Font = new Font("Arial", 9f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_F.Font = new Font("Arial", 9f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
         //---------------------------
         // 35pt
         //---------------------------
-        label_currentTime_min.Font = new Font("Arial", (float)(35f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_currentTime_colon1.Font = new Font("Arial", (float)(35f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_currentTime_sec.Font = new Font("Arial", (float)(35f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_currentTime_colon2.Font = new Font("Arial", (float)(35f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_currentTime_frame.Font = new Font("Arial", (float)(35f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_bpm_value_int.Font = new Font("Arial", (float)(25f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
+        label_currentTime_min.Font = new Font("Arial", 35f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_currentTime_colon1.Font = new Font("Arial", 35f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_currentTime_sec.Font = new Font("Arial", 35f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_currentTime_colon2.Font = new Font("Arial", 35f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_currentTime_frame.Font = new Font("Arial", 35f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_bpm_value_int.Font = new Font("Arial", 25f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
 
         //---------------------------
         // 12pt
         //---------------------------
-        label_bpm2.Font = new Font("Arial", (float)(12f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_title.Font = new Font("Arial", (float)(12f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_title_value.Font = new Font("Arial", (float)(12f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_title_value2.Font = new Font("Arial", (float)(12f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_artist.Font = new Font("Arial", (float)(12f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_artist_value.Font = new Font("Arial", (float)(12f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_artist_value2.Font = new Font("Arial", (float)(12f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_album.Font = new Font("Arial", (float)(12f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_album_value.Font = new Font("Arial", (float)(12f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_album_value2.Font = new Font("Arial", (float)(12f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_playList.Font = new Font("Arial", (float)(12f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_playList_value.Font = new Font("Arial", (float)(12f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-        label_playList_value2.Font = new Font("Arial", (float)(12f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
+        label_bpm2.Font = new Font("Arial", 12f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_title.Font = new Font("Arial", 12f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_title_value.Font = new Font("Arial", 12f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_title_value2.Font = new Font("Arial", 12f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_artist.Font = new Font("Arial", 12f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_artist_value.Font = new Font("Arial", 12f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_artist_value2.Font = new Font("Arial", 12f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_album.Font = new Font("Arial", 12f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_album_value.Font = new Font("Arial", 12f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_album_value2.Font = new Font("Arial", 12f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_playList.Font = new Font("Arial", 12f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_playList_value.Font = new Font("Arial", 12f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
+        label_playList_value2.Font = new Font("Arial", 12f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
 
         //---------------------------
         // BPM
         //---------------------------
-        maskedTextBox_bpm_value.Font = new Font("Arial", (float)(12f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
+        maskedTextBox_bpm_value.Font = new Font("Arial", 12f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
         // This gives the masked box an initial value before Panel_Bpm formats it as "000.0".
         maskedTextBox_bpm_value.Text = "0000";
-        label_bpm.Font = new Font("Arial", (float)(12f * optimizeMonitorDpi / monitorDpiX), FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
+        label_bpm.Font = new Font("Arial", 12f * optimizeMonitorDpi / monitorDpiX, FontStyle.Regular, GraphicsUnit.Point, 0);
     }
 
     //---------------------------
@@ -824,7 +813,7 @@ public partial class PlayerPanel : Panel
                     graphics.FillRectangle(brush, rect);
 
                     // ブラシを解放
-                    ((IDisposable)brush).Dispose();
+                    brush.Dispose();
                 }
                 brush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(255, 159, 63));
 
@@ -833,11 +822,11 @@ public partial class PlayerPanel : Panel
                     graphics.FillRectangle(brush, m_trackUi_UpdateRect);
 
                     // ブラシを解放
-                    ((IDisposable)brush).Dispose();
+                    brush.Dispose();
                     brush = null;
                 }
                 // Graphicsを解放
-                ((IDisposable)graphics).Dispose();
+                graphics.Dispose();
                 graphics = null;
             }
         }
@@ -885,12 +874,12 @@ public partial class PlayerPanel : Panel
                     graphics.FillRectangle(brush, rect);
 
                     // ブラシを解放
-                    ((IDisposable)brush).Dispose();
+                    brush.Dispose();
                     brush = null;
                 }
 
                 // バーの色のブラシ作成
-                if (m_ddPlayer_is_BPM_Mode == false)
+                if (m_isMuted == false)
                 {
                     brush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(255, 159, 63));
                 }
@@ -903,12 +892,12 @@ public partial class PlayerPanel : Panel
                     graphics.FillRectangle(brush, volume_rectangle);
 
                     // ブラシを解放
-                    ((IDisposable)brush).Dispose();
+                    brush.Dispose();
                     brush = null;
                 }
 
                 // Graphicsを解放
-                ((IDisposable)graphics).Dispose();
+                graphics.Dispose();
                 graphics = null;
             }
         }
@@ -1028,7 +1017,7 @@ public partial class PlayerPanel : Panel
             // The bar starts with a 2 px inset on each side and at half width, matching the level
             // of 50 set just below.
             volume_rectangle = new Rectangle(2, 2, volumeui_MaxWidth * 50 / 100, label_volume.Height - 4);
-            m_ddPlayer_is_BPM_Mode = false;
+            m_isMuted = false;
             SetVolume(50);
         }
         catch (Exception e)
@@ -1081,8 +1070,8 @@ public partial class PlayerPanel : Panel
     {
         try
         {
-            StreamInfo cr = GetContentInfo();
-            int mode = cr.Format;
+            StreamInfo info = GetContentInfo();
+            int mode = info.Format;
             // Mode 2 is MP3, mode 1 is WAVE, and anything else is treated as unknown. A kbps value
             // is shown only for constant-rate MP3.
             if (mode == 2)
@@ -1090,14 +1079,14 @@ public partial class PlayerPanel : Panel
                 //---------------------------
                 // MP3(可変か？)
                 //---------------------------
-                if (cr.IsVbr)
+                if (info.IsVbr)
                 {
                     label_bitRate_value.Text = "VBR";
                     label_bitRate_kbps.Visible = false;
                 }
                 else
                 {
-                    int bitRate = cr.Bitrate;
+                    int bitRate = info.Bitrate;
                     // The bitrate is padded to three digits. For example, 96 is shown as "096".
                     label_bitRate_value.Text = bitRate.ToString("000");
                     label_bitRate_kbps.Visible = true;
@@ -1134,9 +1123,9 @@ public partial class PlayerPanel : Panel
         try
         {
             int mode;
-            StreamInfo cr;
-            cr = GetContentInfo();
-            mode = cr.Format;
+            StreamInfo info;
+            info = GetContentInfo();
+            mode = info.Format;
 
             #region [CheckContentInfo]
             if (mode == 2)
@@ -1170,7 +1159,7 @@ public partial class PlayerPanel : Panel
             // both are hidden.
             if (m_contentsIsPlayer)
             {
-                if (cr.IsMono)
+                if (info.IsMono)
                 {
                     label_ch_stereo.Visible = false;
                     label_ch_mono.Visible = true;
@@ -1259,26 +1248,26 @@ public partial class PlayerPanel : Panel
             // Playback time is shown as minutes:seconds:frames at 75 frames per second. For
             // example, 61500 ms gives 4612 frame ticks, 61 s, minute 01, second 01, and frame 4612
             // % 75 = 37.
-            int siki6 = decodeMs * 75 / 1000;
+            int frames = decodeMs * 75 / 1000;
 
             int second;
             second = decodeMs / 1000;
 
-            int minute_w;
-            int remarks2_min;
-            int remarks1_min;
-            minute_w = second / 60;
+            int minutes;
+            int shownFrame;
+            int shownMinute;
+            minutes = second / 60;
             // Minutes wrap at 100 so the value always fits the two-digit "00" field. For example,
             // minute 123 is shown as 23.
-            remarks1_min = minute_w - ((minute_w / 100) * 100);
-            label_currentTime_min.Text = remarks1_min.ToString("00");
+            shownMinute = minutes - ((minutes / 100) * 100);
+            label_currentTime_min.Text = shownMinute.ToString("00");
 
-            int remarks2_second;
-            remarks2_second = second - minute_w * 60;
-            label_currentTime_sec.Text = remarks2_second.ToString("00");
+            int shownSecond;
+            shownSecond = second - minutes * 60;
+            label_currentTime_sec.Text = shownSecond.ToString("00");
             // This keeps only the frame part within the current second, always 0 to 74.
-            remarks2_min = siki6 - ((siki6 / 75) * 75);
-            label_currentTime_frame.Text = remarks2_min.ToString("00");
+            shownFrame = frames - ((frames / 75) * 75);
+            label_currentTime_frame.Text = shownFrame.ToString("00");
         }
         catch (Exception e)
         {
@@ -1292,11 +1281,11 @@ public partial class PlayerPanel : Panel
     /// <param name="decodeBPM_Value">double bpmValue</param>
     private void SetCurrentBpmValue(double decodeBPM_Value)
     {
-        int y0;
-        y0 = (int)decodeBPM_Value;
+        int bpm;
+        bpm = (int)decodeBPM_Value;
         // The value is truncated, not rounded, to a three-digit integer. For example, 128.9 is
         // shown as "128".
-        label_bpm_value_int.Text = y0.ToString("000");
+        label_bpm_value_int.Text = bpm.ToString("000");
     }
 
     /// <summary>
@@ -1309,7 +1298,6 @@ public partial class PlayerPanel : Panel
     /// <param name="enable">スクロールの状態の変更</param>
     private void UiTitle_Process(string setValue, Label label, Label label2, Panel panel, ref bool enable)
     {
-        System.Exception e = null;
         try
         {
             //---------------------------
@@ -1346,9 +1334,8 @@ public partial class PlayerPanel : Panel
                 enable = false;
             }
         }
-        catch (Exception ex)
+        catch (Exception e)
         {
-            e = ex;
             Logger.GetMessageLog().WriteMessageLog(e.Message);
         }
     }
@@ -1402,20 +1389,20 @@ public partial class PlayerPanel : Panel
             //-----------------------
             // 0〜100に換算
             //-----------------------
-            int as_100;
+            int volume;
             // The pixel offset is converted to 0 to 100. For example, a 116 px label gives a 112
             // px bar, and x = 56 gives 50.
-            as_100 = x_pos * 100 / volumeui_MaxWidth;
+            volume = x_pos * 100 / volumeui_MaxWidth;
 
             //-----------------------
             // ボリューム保存＆ボリュームを設定
             //-----------------------
-            m_volumeValue = as_100;
+            m_volumeValue = volume;
             // While muted, only the stored level changes and the engine is not told.
-            // DDPFrameIsBpmMode(false) sends the level once mute is lifted.
-            if (m_ddPlayer_is_BPM_Mode == false)
+            // SetMute(false) sends the level once mute is lifted.
+            if (m_isMuted == false)
             {
-                SetVolume(as_100);
+                SetVolume(volume);
             }
         }
         catch (Exception e)
@@ -1429,10 +1416,9 @@ public partial class PlayerPanel : Panel
     /// </summary>
     private void Panel_Bpm(double bpmValue)
     {
-        double tempValue = bpmValue;
         // The "000.0" format fills the "999.9" mask exactly. For example, 0 is shown as "000.0"
         // and 128.5 as "128.5".
-        maskedTextBox_bpm_value.Text = tempValue.ToString("000.0");
+        maskedTextBox_bpm_value.Text = bpmValue.ToString("000.0");
     }
 
     //---------------------------
@@ -1517,7 +1503,7 @@ public partial class PlayerPanel : Panel
             //---------------------------
             // ミュート状態を反映
             //---------------------------
-            DDPFrameIsBpmMode(m_ddPlayer_is_BPM_Mode);
+            SetMute(m_isMuted);
 
             //---------------------------
             // タップ入力を初期化
@@ -1606,15 +1592,15 @@ public partial class PlayerPanel : Panel
     /// <summary>
     /// ミュート状態を設定する
     /// </summary>
-    /// <param name="ddframeIsBpmMode">bool ミュート</param>
-    private void DDPFrameIsBpmMode(bool ddframeIsBpmMode)
+    /// <param name="mute">bool ミュート</param>
+    private void SetMute(bool mute)
     {
         try
         {
-            m_ddPlayer_is_BPM_Mode = ddframeIsBpmMode;
-            m_player.SetMute(ddframeIsBpmMode);
+            m_isMuted = mute;
+            m_player.SetMute(mute);
 
-            if (!m_ddPlayer_is_BPM_Mode)
+            if (!m_isMuted)
             {
                 //---------------------------
                 // ボリュームを更新
@@ -1766,7 +1752,7 @@ public partial class PlayerPanel : Panel
             // While dragging, only the bar and the time label show the target: ms = max / barWidth
             // × px. For example, 240000 / 474 × 237 = 120000 ms. The engine is not moved until the
             // button is released.
-            SetCurrentTime((int)((double)GetDecodeMaximumTime() / (double)m_trackUi_FormMaxWidth * width));
+            SetCurrentTime((int)((double)GetDecodeMaximumTime() / m_trackUi_FormMaxWidth * width));
         }
     }
 
@@ -1780,7 +1766,7 @@ public partial class PlayerPanel : Panel
             }
             TrackBar_UpdateVar(e.Location.X);
             double width = m_trackUi_UpdateRect.Width;
-            SetCurrentTime((int)((double)GetDecodeMaximumTime() / (double)m_trackUi_FormMaxWidth * width));
+            SetCurrentTime((int)((double)GetDecodeMaximumTime() / m_trackUi_FormMaxWidth * width));
         }
     }
 
@@ -1796,7 +1782,7 @@ public partial class PlayerPanel : Panel
             x_pos = Math.Min(x_pos, m_trackUi_FormMaxWidth);
             // Only here is the engine actually sought. x is kept within 0 to the bar's width so
             // the position stays within the track.
-            SetDecodeTime((int)((double)GetDecodeMaximumTime() / (double)m_trackUi_FormMaxWidth * x_pos));
+            SetDecodeTime((int)((double)GetDecodeMaximumTime() / m_trackUi_FormMaxWidth * x_pos));
             if (IsEngineReady())
             {
                 // Engine-driven bar updates in TimerProcess resume only after the seek has been
@@ -1815,10 +1801,10 @@ public partial class PlayerPanel : Panel
         {
             VolumeBar_UpdateVar(e.Location.X);
             // Moving the volume bar also lifts mute, so the change is heard immediately.
-            if (m_ddPlayer_is_BPM_Mode)
+            if (m_isMuted)
             {
                 label_mute.ImageIndex = UI_DEFAULT;
-                DDPFrameIsBpmMode(false);
+                SetMute(false);
             }
         }
     }
@@ -1828,10 +1814,10 @@ public partial class PlayerPanel : Panel
         if (System.Windows.Forms.Control.MouseButtons == System.Windows.Forms.MouseButtons.Left)
         {
             VolumeBar_UpdateVar(e.Location.X);
-            if (m_ddPlayer_is_BPM_Mode)
+            if (m_isMuted)
             {
                 label_mute.ImageIndex = UI_DEFAULT;
-                DDPFrameIsBpmMode(false);
+                SetMute(false);
             }
         }
     }
@@ -2173,7 +2159,7 @@ public partial class PlayerPanel : Panel
     {
         if (e.Button == System.Windows.Forms.MouseButtons.Left)
         {
-            if (m_ddPlayer_is_BPM_Mode == false)
+            if (m_isMuted == false)
             {
                 this.label_mute.ImageIndex = UI_ON;
             }
@@ -2186,7 +2172,7 @@ public partial class PlayerPanel : Panel
 
     private void Label_Mute_MouseEnter(object sender, EventArgs e)
     {
-        if (m_ddPlayer_is_BPM_Mode == false)
+        if (m_isMuted == false)
         {
             this.label_mute.ImageIndex = UI_OVER;
         }
@@ -2198,7 +2184,7 @@ public partial class PlayerPanel : Panel
 
     private void Label_Mute_MouseLeave(object sender, EventArgs e)
     {
-        if (m_ddPlayer_is_BPM_Mode == false)
+        if (m_isMuted == false)
         {
             this.label_mute.ImageIndex = UI_DEFAULT;
         }
@@ -2222,7 +2208,7 @@ public partial class PlayerPanel : Panel
                 Point loc = e.Location;
                 if (loc.X >= 0 && loc.Y >= 0 && loc.X <= label.Width && loc.Y <= label.Height)
                 {
-                    if (m_ddPlayer_is_BPM_Mode == false)
+                    if (m_isMuted == false)
                     {
                         label.ImageIndex = UI_ON_OVER;
                     }
@@ -2231,7 +2217,7 @@ public partial class PlayerPanel : Panel
                         label.ImageIndex = UI_OVER;
                     }
                     // This toggles mute. Unmuting sends the stored volume to the engine again.
-                    DDPFrameIsBpmMode(m_ddPlayer_is_BPM_Mode == false);
+                    SetMute(m_isMuted == false);
                 }
             }
         }
@@ -2246,7 +2232,7 @@ public partial class PlayerPanel : Panel
         {
             label_mute.ImageIndex = UI_GRAY;
         }
-        else if (m_ddPlayer_is_BPM_Mode == false)
+        else if (m_isMuted == false)
         {
             label_mute.ImageIndex = UI_DEFAULT;
         }
@@ -2672,10 +2658,10 @@ public partial class PlayerPanel : Panel
             int mode = info.Format;
             if (mode == 2 || mode == 1)
             {
-                m_contentFileInfo.SetBreakPoint(0, counter.ToSamples((long)decodeTime));
+                m_contentFileInfo.SetBreakPoint(0, counter.ToSamples(decodeTime));
                 // The end point is capped at info.Length so the loop cannot run past that limit. Both
                 // points go through the same 44100 counter as the start.
-                m_contentFileInfo.SetBreakPoint(1, counter.ToSamples((long)Math.Min(endTime, info.Length)));
+                m_contentFileInfo.SetBreakPoint(1, counter.ToSamples(Math.Min(endTime, info.Length)));
             }
         }
     }
@@ -2695,7 +2681,7 @@ public partial class PlayerPanel : Panel
             int mode = info.Format;
             if (mode == 2 || mode == 1)
             {
-                m_contentFileInfo.SetBreakPoint(index, counter.ToSamples((long)decodeTime));
+                m_contentFileInfo.SetBreakPoint(index, counter.ToSamples(decodeTime));
             }
         }
     }
