@@ -14,7 +14,7 @@ public class RenameDialog : Form
 
     private Label mRenameLabel;
 
-    private Button mRenameButton;
+    private Button mCancelButton;
 
     private Button mOkButton;
 
@@ -33,7 +33,7 @@ public class RenameDialog : Form
         {
             this.InitializeComponent();
             new ControlGuard(this.mOkButton);
-            new ControlGuard(this.mRenameButton);
+            new ControlGuard(this.mCancelButton);
             // Truncated to match the box's MaxLength. Setting Text fires TextChanged, so the OK
             // button starts out enabled only if this name is valid.
             string str = (name.Length <= 30 ? name : name.Substring(0, 30));
@@ -64,7 +64,7 @@ public class RenameDialog : Form
         ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(RenameDialog));
         this.mRenameText = new TextBox();
         this.mRenameLabel = new Label();
-        this.mRenameButton = new Button();
+        this.mCancelButton = new Button();
         this.mRenameCancelImg = new ImageList(this.components);
         this.mOkButton = new Button();
         this.mRenameOkImg = new ImageList(this.components);
@@ -86,20 +86,20 @@ public class RenameDialog : Form
         this.mRenameLabel.Size = new Size(83, 15);
         this.mRenameLabel.TabIndex = 3;
         this.mRenameLabel.Text = "Playlist Name";
-        this.mRenameButton.Anchor = AnchorStyles.Right;
-        this.mRenameButton.BackColor = Color.Transparent;
-        this.mRenameButton.DialogResult = DialogResult.Cancel;
-        this.mRenameButton.FlatStyle = FlatStyle.Flat;
-        this.mRenameButton.ForeColor = Color.FromArgb(33, 33, 33);
-        this.mRenameButton.ImageIndex = 1;
-        this.mRenameButton.ImageList = this.mRenameCancelImg;
-        this.mRenameButton.Location = new Point(378, 68);
-        this.mRenameButton.Margin = new Padding(0);
-        this.mRenameButton.Name = "cancelBtn";
-        this.mRenameButton.Size = new Size(80, 28);
-        this.mRenameButton.TabIndex = 2;
-        this.mRenameButton.UseVisualStyleBackColor = false;
-        this.mRenameButton.Click += new EventHandler(this.Button_Click);
+        this.mCancelButton.Anchor = AnchorStyles.Right;
+        this.mCancelButton.BackColor = Color.Transparent;
+        this.mCancelButton.DialogResult = DialogResult.Cancel;
+        this.mCancelButton.FlatStyle = FlatStyle.Flat;
+        this.mCancelButton.ForeColor = Color.FromArgb(33, 33, 33);
+        this.mCancelButton.ImageIndex = 1;
+        this.mCancelButton.ImageList = this.mRenameCancelImg;
+        this.mCancelButton.Location = new Point(378, 68);
+        this.mCancelButton.Margin = new Padding(0);
+        this.mCancelButton.Name = "cancelBtn";
+        this.mCancelButton.Size = new Size(80, 28);
+        this.mCancelButton.TabIndex = 2;
+        this.mCancelButton.UseVisualStyleBackColor = false;
+        this.mCancelButton.Click += new EventHandler(this.Button_Click);
         this.mRenameCancelImg.ImageStream = (ImageListStreamer)componentResourceManager.GetObject("imgListCancel.ImageStream");
         this.mRenameCancelImg.TransparentColor = Color.Transparent;
         this.mRenameCancelImg.Images.SetKeyName(0, "CancelBtn_gray.bmp");
@@ -133,7 +133,7 @@ public class RenameDialog : Form
         base.AutoScaleMode = AutoScaleMode.Font;
         base.BackColor = Color.FromArgb(33, 33, 33);
         base.ClientSize = new Size(474, 111);
-        base.Controls.Add(this.mRenameButton);
+        base.Controls.Add(this.mCancelButton);
         base.Controls.Add(this.mOkButton);
         base.Controls.Add(this.mRenameLabel);
         base.Controls.Add(this.mRenameText);
