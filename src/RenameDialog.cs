@@ -26,9 +26,9 @@ public class RenameDialog : Form
 
     public RenameDialog(string name)
     {
-        // If construction fails partway, the flag stays false and the partly built form is
+        // If construction fails partway, constructed stays false and the partly built form is
         // disposed before the exception propagates.
-        bool flag = false;
+        bool constructed = false;
         try
         {
             this.InitializeComponent();
@@ -36,13 +36,12 @@ public class RenameDialog : Form
             new ControlGuard(this.mCancelButton);
             // Truncated to match the box's MaxLength. Setting Text fires TextChanged, so the OK
             // button starts out enabled only if this name is valid.
-            string str = (name.Length <= 30 ? name : name.Substring(0, 30));
-            this.mRenameText.Text = str;
-            flag = true;
+            this.mRenameText.Text = name.Length <= 30 ? name : name.Substring(0, 30);
+            constructed = true;
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
                 base.Dispose(true);
             }
@@ -51,10 +50,9 @@ public class RenameDialog : Form
 
     private void DisposeComponents()
     {
-        IContainer container = this.components;
-        if (container != null)
+        if (this.components != null)
         {
-            container.Dispose();
+            this.components.Dispose();
         }
     }
 
@@ -187,9 +185,8 @@ public class RenameDialog : Form
 
     private void EditBox_TextChanged(object sender, EventArgs e)
     {
-        bool length = this.mRenameText.Text.Length > 0;
         // A non-short-circuiting & is used, so both checks always run.
-        this.mOkButton.Enabled = FileNameValidator.IsValid(this.mRenameText.Text) & length;
+        this.mOkButton.Enabled = FileNameValidator.IsValid(this.mRenameText.Text) & this.mRenameText.Text.Length > 0;
     }
 
     /// <summary>
