@@ -51,7 +51,7 @@ public class PlaylistStore : IDisposable
         return str;
     }
 
-    public string PrimaryPath(int index)
+    public string ExistItemPath(int index)
     {
         List<PlaylistEntry> entries = this.mExistItems;
         if (entries != null)
@@ -67,7 +67,7 @@ public class PlaylistStore : IDisposable
         return null;
     }
 
-    public string SecondaryPath(int index)
+    public string NotExistItemPath(int index)
     {
         List<PlaylistEntry> entries = this.mNotExistItems;
         if (entries != null)
@@ -96,7 +96,7 @@ public class PlaylistStore : IDisposable
         return str;
     }
 
-    public string PrimaryDirectory(int index)
+    public string ExistItemDirectory(int index)
     {
         List<PlaylistEntry> entries = this.mExistItems;
         if (entries != null && index >= 0 && index < entries.Count)
@@ -106,7 +106,7 @@ public class PlaylistStore : IDisposable
         return null;
     }
 
-    public string SecondaryDirectory(int index)
+    public string NotExistItemDirectory(int index)
     {
         List<PlaylistEntry> entries = this.mNotExistItems;
         string str;
@@ -144,7 +144,7 @@ public class PlaylistStore : IDisposable
         return str;
     }
 
-    public string PrimaryName(int index)
+    public string ExistItemName(int index)
     {
         List<PlaylistEntry> entries = this.mExistItems;
         string str;
@@ -167,7 +167,7 @@ public class PlaylistStore : IDisposable
         return str;
     }
 
-    public string SecondaryName(int index)
+    public string NotExistItemName(int index)
     {
         List<PlaylistEntry> entries = this.mNotExistItems;
         string str;
@@ -234,7 +234,7 @@ public class PlaylistStore : IDisposable
     /// Returns the live list, not a copy, so changes made by callers show up here. Null while
     /// unset.
     /// </summary>
-    public List<PlaylistEntry> PlaylistItems
+    public List<PlaylistEntry> ExistItems
     {
         get
         {

@@ -48,10 +48,10 @@ public class PlaylistImportTests : IDisposable
             var store = new PlaylistStore();
             Assert.Equal("mix", store.LoadPlaylist(list));
             Assert.Equal(2, store.ExistItemCount);
-            Assert.Equal(Path.Combine(dir, "a.mp3"), store.PrimaryPath(0));
-            Assert.Equal("b.mp3", store.PrimaryName(1));
+            Assert.Equal(Path.Combine(dir, "a.mp3"), store.ExistItemPath(0));
+            Assert.Equal("b.mp3", store.ExistItemName(1));
             Assert.Equal(1, store.NonExistItemCount);
-            Assert.Equal(Path.Combine(dir, "gone.mp3"), store.SecondaryPath(0));
+            Assert.Equal(Path.Combine(dir, "gone.mp3"), store.NotExistItemPath(0));
         }
         var missing = new PlaylistStore();
         Form box = null;
@@ -119,9 +119,9 @@ public class PlaylistImportTests : IDisposable
         Assert.Equal("mix", plain.LoadPlaylist(List("mix.txt", lines)));
         Assert.Equal(1, plain.ExistItemCount);
         Assert.Equal(2, plain.NonExistItemCount);
-        Assert.Equal("#EXTM3U", plain.SecondaryName(0));
-        Assert.Equal(Path.GetDirectoryName(@"C:\Music\x.mp3"), plain.SecondaryDirectory(1));
-        Assert.Equal("x.mp3", plain.SecondaryName(1));
+        Assert.Equal("#EXTM3U", plain.NotExistItemName(0));
+        Assert.Equal(Path.GetDirectoryName(@"C:\Music\x.mp3"), plain.NotExistItemDirectory(1));
+        Assert.Equal("x.mp3", plain.NotExistItemName(1));
         var m3u = new PlaylistStore();
         Assert.Equal("mix", UiTestHelper.AnswerNextDialog(() => m3u.LoadPlaylist(List("mix.m3u", lines))));
         Assert.Equal(1, m3u.ExistItemCount);
@@ -139,6 +139,6 @@ public class PlaylistImportTests : IDisposable
         var store = new PlaylistStore();
         Assert.Equal("mix", store.LoadPlaylist(List("mix.m3u", sub + "/c.mp3")));
         Assert.Equal(1, store.ExistItemCount);
-        Assert.Equal(Path.Combine(dir, sub, "c.mp3"), store.PrimaryPath(0));
+        Assert.Equal(Path.Combine(dir, sub, "c.mp3"), store.ExistItemPath(0));
     }
 }
