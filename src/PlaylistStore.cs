@@ -26,7 +26,7 @@ public class PlaylistStore : IDisposable
     {
         if (this.mImporter != null)
         {
-            ((IDisposable)this.mImporter).Dispose();
+            this.mImporter.Dispose();
             // Cleared so that a later Dispose or a second call does not dispose the same importer
             // twice.
             this.mImporter = null;
@@ -38,26 +38,23 @@ public class PlaylistStore : IDisposable
     /// </summary>
     public string SourceDirectory(int index)
     {
-        PlaylistSource playlistImporter = this.mImporter;
-        string str;
-        if (playlistImporter != null)
+        string directory;
+        if (this.mImporter != null)
         {
-            str = playlistImporter.GetDirectoryName(index);
+            directory = this.mImporter.GetDirectoryName(index);
         }
         else
         {
-            str = null;
+            directory = null;
         }
-        return str;
+        return directory;
     }
 
     public string ExistItemPath(int index)
     {
-        List<PlaylistEntry> entries = this.mExistItems;
-        if (entries != null)
+        if (this.mExistItems != null)
         {
-            int num = index;
-            if (num >= 0 && num < entries.Count)
+            if (index >= 0 && index < this.mExistItems.Count)
             {
                 // Rebuilds the full path from the split parts, e.g. "D:\Music" and "a.mp3" give
                 // "D:\Music\a.mp3".
@@ -69,11 +66,9 @@ public class PlaylistStore : IDisposable
 
     public string NotExistItemPath(int index)
     {
-        List<PlaylistEntry> entries = this.mNotExistItems;
-        if (entries != null)
+        if (this.mNotExistItems != null)
         {
-            int num = index;
-            if (num >= 0 && num < entries.Count)
+            if (index >= 0 && index < this.mNotExistItems.Count)
             {
                 return String.Concat(this.mNotExistItems[index].path, Path.DirectorySeparatorChar, this.mNotExistItems[index].fileName);
             }
@@ -83,23 +78,21 @@ public class PlaylistStore : IDisposable
 
     public string SourceName(int index)
     {
-        PlaylistSource playlistImporter = this.mImporter;
-        string str;
-        if (playlistImporter != null)
+        string name;
+        if (this.mImporter != null)
         {
-            str = playlistImporter.GetPlaylistName(index);
+            name = this.mImporter.GetPlaylistName(index);
         }
         else
         {
-            str = null;
+            name = null;
         }
-        return str;
+        return name;
     }
 
     public string ExistItemDirectory(int index)
     {
-        List<PlaylistEntry> entries = this.mExistItems;
-        if (entries != null && index >= 0 && index < entries.Count)
+        if (this.mExistItems != null && index >= 0 && index < this.mExistItems.Count)
         {
             return this.mExistItems[index].path;
         }
@@ -108,86 +101,79 @@ public class PlaylistStore : IDisposable
 
     public string NotExistItemDirectory(int index)
     {
-        List<PlaylistEntry> entries = this.mNotExistItems;
-        string str;
-        if (entries != null)
+        string directory;
+        if (this.mNotExistItems != null)
         {
-            int num = index;
-            if (num >= 0 && num < entries.Count)
+            if (index >= 0 && index < this.mNotExistItems.Count)
             {
-                str = this.mNotExistItems[index].path;
+                directory = this.mNotExistItems[index].path;
             }
             else
             {
-                str = null;
+                directory = null;
             }
         }
         else
         {
-            str = null;
+            directory = null;
         }
-        return str;
+        return directory;
     }
 
     public string SourcePath(int index)
     {
-        PlaylistSource playlistImporter = this.mImporter;
-        string str;
-        if (playlistImporter != null)
+        string path;
+        if (this.mImporter != null)
         {
-            str = playlistImporter.GetExistItemPath(index);
+            path = this.mImporter.GetExistItemPath(index);
         }
         else
         {
-            str = null;
+            path = null;
         }
-        return str;
+        return path;
     }
 
     public string ExistItemName(int index)
     {
-        List<PlaylistEntry> entries = this.mExistItems;
-        string str;
-        if (entries != null)
+        string name;
+        if (this.mExistItems != null)
         {
-            int num = index;
-            if (num >= 0 && num < entries.Count)
+            if (index >= 0 && index < this.mExistItems.Count)
             {
-                str = this.mExistItems[index].fileName;
+                name = this.mExistItems[index].fileName;
             }
             else
             {
-                str = null;
+                name = null;
             }
         }
         else
         {
-            str = null;
+            name = null;
         }
-        return str;
+        return name;
     }
 
     public string NotExistItemName(int index)
     {
-        List<PlaylistEntry> entries = this.mNotExistItems;
-        string str;
-        if (entries != null)
+        string name;
+        if (this.mNotExistItems != null)
         {
-            int num = index;
-            if (num >= 0 && num < entries.Count)
+            if (index >= 0 && index < this.mNotExistItems.Count)
             {
-                str = this.mNotExistItems[index].fileName;
+                name = this.mNotExistItems[index].fileName;
             }
             else
             {
-                str = null;
+                name = null;
             }
         }
         else
         {
-            str = null;
+            name = null;
         }
-        return str;
+        return name;
     }
 
     /// <summary>
@@ -198,11 +184,10 @@ public class PlaylistStore : IDisposable
     {
         get
         {
-            List<PlaylistEntry> entries = this.mExistItems;
             int count;
-            if (entries != null)
+            if (this.mExistItems != null)
             {
-                count = entries.Count;
+                count = this.mExistItems.Count;
             }
             else
             {
@@ -216,11 +201,10 @@ public class PlaylistStore : IDisposable
     {
         get
         {
-            List<PlaylistEntry> entries = this.mNotExistItems;
             int count;
-            if (entries != null)
+            if (this.mNotExistItems != null)
             {
-                count = entries.Count;
+                count = this.mNotExistItems.Count;
             }
             else
             {
@@ -340,7 +324,7 @@ public class PlaylistStore : IDisposable
             // ShowDialog is not disposed when it closes.
             if (renameDialog != null)
             {
-                ((IDisposable)renameDialog).Dispose();
+                renameDialog.Dispose();
             }
         }
     }
@@ -352,10 +336,9 @@ public class PlaylistStore : IDisposable
     {
         if (disposing)
         {
-            PlaylistSource playlistImporter = this.mImporter;
-            if (playlistImporter != null)
+            if (this.mImporter != null)
             {
-                ((IDisposable)playlistImporter).Dispose();
+                this.mImporter.Dispose();
                 this.mImporter = null;
             }
         }
