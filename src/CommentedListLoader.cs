@@ -23,14 +23,13 @@ public class CommentedListLoader : ListFileLoader
             {
                 return false;
             }
-            PlaylistEntry entry = null;
-            string str = null;
+            string line = null;
             this.filePath = filePath;
             streamReader = new StreamReader(filePath, Encoding.Default);
             while (true)
             {
-                str = streamReader.ReadLine();
-                if (str == null)
+                line = streamReader.ReadLine();
+                if (line == null)
                 {
                     if (streamReader != null)
                     {
@@ -39,18 +38,17 @@ public class CommentedListLoader : ListFileLoader
                     }
                     return true;
                 }
-                else if (str.IndexOf('#') != 0 && !String.IsNullOrEmpty(str) && str.IndexOfAny(Path.GetInvalidPathChars()) == -1)
+                else if (line.IndexOf('#') != 0 && !String.IsNullOrEmpty(line) && line.IndexOfAny(Path.GetInvalidPathChars()) == -1)
                 {
                     // As in ListFileLoader, a line with invalid path characters is skipped instead
                     // of failing the whole load.
-                    str = this.ResolvePath(str);
-                    entry = new PlaylistEntry()
+                    line = this.ResolvePath(line);
+                    this.mPlaylistItems.Add(new PlaylistEntry()
                     {
-                        path = Path.GetDirectoryName(str),
-                        fileName = Path.GetFileName(str),
-                        exist = File.Exists(str)
-                    };
-                    this.mPlaylistItems.Add(entry);
+                        path = Path.GetDirectoryName(line),
+                        fileName = Path.GetFileName(line),
+                        exist = File.Exists(line)
+                    });
                 }
             }
         }

@@ -21,7 +21,6 @@ public class ListFileLoader : PlaylistSource
     /// </summary>
     protected string ResolvePath(string path_or_filename)
     {
-        string empty;
         string path;
         if (!String.IsNullOrEmpty(this.filePath) && !String.IsNullOrEmpty(path_or_filename))
         {
@@ -41,9 +40,7 @@ public class ListFileLoader : PlaylistSource
                         // is always prepended.
                         if (path_or_filename.IndexOf(Path.GetDirectoryName(this.filePath).Substring(3)) != 0)
                         {
-                            string directoryName = Path.GetDirectoryName(this.filePath);
-                            char directorySeparatorChar = Path.DirectorySeparatorChar;
-                            path = String.Concat(directoryName, directorySeparatorChar.ToString(), path_or_filename);
+                            path = String.Concat(Path.GetDirectoryName(this.filePath), Path.DirectorySeparatorChar.ToString(), path_or_filename);
                         }
                         else
                         {
@@ -66,13 +63,12 @@ public class ListFileLoader : PlaylistSource
             {
                 path = String.Copy(path_or_filename);
             }
-            empty = path;
         }
         else
         {
-            empty = null;
+            path = null;
         }
-        return empty;
+        return path;
     }
 
     /// <summary>
@@ -90,8 +86,7 @@ public class ListFileLoader : PlaylistSource
             {
                 return false;
             }
-            PlaylistEntry entry = null;
-            string str = null;
+            string line = null;
             string fileName = null;
             char[] invalidPathChars = Path.GetInvalidPathChars();
             // Must be set before reading, because ResolvePath uses it for every line.
@@ -99,8 +94,8 @@ public class ListFileLoader : PlaylistSource
             streamReader = new StreamReader(filePath, Encoding.Default);
             while (true)
             {
-                str = streamReader.ReadLine();
-                if (str == null)
+                line = streamReader.ReadLine();
+                if (line == null)
                 {
                     if (streamReader != null)
                     {
@@ -110,16 +105,16 @@ public class ListFileLoader : PlaylistSource
                     }
                     return true;
                 }
-                str = this.ResolvePath(str);
-                if (!String.IsNullOrEmpty(str))
+                line = this.ResolvePath(line);
+                if (!String.IsNullOrEmpty(line))
                 {
                     // Lines with invalid path characters are skipped silently instead of failing
                     // the whole load.
-                    if (str.IndexOfAny(invalidPathChars) == -1)
+                    if (line.IndexOfAny(invalidPathChars) == -1)
                     {
                         try
                         {
-                            fileName = Path.GetFileName(str);
+                            fileName = Path.GetFileName(line);
                         }
                         catch (ArgumentException argumentException)
                         {
@@ -128,20 +123,19 @@ public class ListFileLoader : PlaylistSource
                             // loads.
                             continue;
                         }
-                        entry = new PlaylistEntry()
+                        this.mPlaylistItems.Add(new PlaylistEntry()
                         {
-                            path = Path.GetDirectoryName(str),
+                            path = Path.GetDirectoryName(line),
                             fileName = String.Copy(fileName),
-                            exist = File.Exists(str)
-                        };
-                        this.mPlaylistItems.Add(entry);
+                            exist = File.Exists(line)
+                        });
                     }
                 }
             }
         }
-        catch (ArgumentException argumentException1)
+        catch (ArgumentException argumentException)
         {
-            Logger.GetMessageLog().WriteMessageLog(String.Format("{0} >> {1}", String.Concat(String.Concat(MethodBase.GetCurrentMethod().DeclaringType.Name, "::"), MethodBase.GetCurrentMethod().Name), argumentException1.Message));
+            Logger.GetMessageLog().WriteMessageLog(String.Format("{0} >> {1}", String.Concat(String.Concat(MethodBase.GetCurrentMethod().DeclaringType.Name, "::"), MethodBase.GetCurrentMethod().Name), argumentException.Message));
             MessageBoxHelper.ShowError(PlaylistErrorMessages.GetErrorMessage(PlaylistError.InvalidPathLetters));
             return false;
         }
