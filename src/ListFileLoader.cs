@@ -56,12 +56,12 @@ public class ListFileLoader : PlaylistSource
                 }
                 else
                 {
-                    path = String.Copy(path_or_filename);
+                    path = path_or_filename;
                 }
             }
             else
             {
-                path = String.Copy(path_or_filename);
+                path = path_or_filename;
             }
         }
         else
@@ -126,7 +126,7 @@ public class ListFileLoader : PlaylistSource
                         this.mPlaylistItems.Add(new PlaylistEntry()
                         {
                             path = Path.GetDirectoryName(line),
-                            fileName = String.Copy(fileName),
+                            fileName = fileName,
                             exist = File.Exists(line)
                         });
                     }

@@ -285,7 +285,7 @@ public class PlaylistStore : IDisposable
                     if (renameDialog.ShowDialog() != DialogResult.Cancel)
                     {
                         // NewName is taken before the finally block disposes the dialog.
-                        return String.Copy(renameDialog.NewName);
+                        return renameDialog.NewName;
                     }
                     else
                     {
@@ -307,7 +307,7 @@ public class PlaylistStore : IDisposable
                 }
                 else
                 {
-                    return String.Copy(renameDialog.NewName);
+                    return renameDialog.NewName;
                 }
             }
         }
