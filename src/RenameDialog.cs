@@ -14,7 +14,7 @@ public class RenameDialog : Form
 
     private Label mRenameLabel;
 
-    private Button mRenameButton;
+    private Button mCancelButton;
 
     private Button mOkButton;
 
@@ -26,23 +26,22 @@ public class RenameDialog : Form
 
     public RenameDialog(string name)
     {
-        // If construction fails partway, the flag stays false and the partly built form is
+        // If construction fails partway, constructed stays false and the partly built form is
         // disposed before the exception propagates.
-        bool flag = false;
+        bool constructed = false;
         try
         {
             this.InitializeComponent();
             new ControlGuard(this.mOkButton);
-            new ControlGuard(this.mRenameButton);
+            new ControlGuard(this.mCancelButton);
             // Truncated to match the box's MaxLength. Setting Text fires TextChanged, so the OK
             // button starts out enabled only if this name is valid.
-            string str = (name.Length <= 30 ? name : name.Substring(0, 30));
-            this.mRenameText.Text = str;
-            flag = true;
+            this.mRenameText.Text = name.Length <= 30 ? name : name.Substring(0, 30);
+            constructed = true;
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
                 base.Dispose(true);
             }
@@ -51,10 +50,9 @@ public class RenameDialog : Form
 
     private void DisposeComponents()
     {
-        IContainer container = this.components;
-        if (container != null)
+        if (this.components != null)
         {
-            container.Dispose();
+            this.components.Dispose();
         }
     }
 
@@ -64,7 +62,7 @@ public class RenameDialog : Form
         ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(RenameDialog));
         this.mRenameText = new TextBox();
         this.mRenameLabel = new Label();
-        this.mRenameButton = new Button();
+        this.mCancelButton = new Button();
         this.mRenameCancelImg = new ImageList(this.components);
         this.mOkButton = new Button();
         this.mRenameOkImg = new ImageList(this.components);
@@ -86,20 +84,20 @@ public class RenameDialog : Form
         this.mRenameLabel.Size = new Size(83, 15);
         this.mRenameLabel.TabIndex = 3;
         this.mRenameLabel.Text = "Playlist Name";
-        this.mRenameButton.Anchor = AnchorStyles.Right;
-        this.mRenameButton.BackColor = Color.Transparent;
-        this.mRenameButton.DialogResult = DialogResult.Cancel;
-        this.mRenameButton.FlatStyle = FlatStyle.Flat;
-        this.mRenameButton.ForeColor = Color.FromArgb(33, 33, 33);
-        this.mRenameButton.ImageIndex = 1;
-        this.mRenameButton.ImageList = this.mRenameCancelImg;
-        this.mRenameButton.Location = new Point(378, 68);
-        this.mRenameButton.Margin = new Padding(0);
-        this.mRenameButton.Name = "cancelBtn";
-        this.mRenameButton.Size = new Size(80, 28);
-        this.mRenameButton.TabIndex = 2;
-        this.mRenameButton.UseVisualStyleBackColor = false;
-        this.mRenameButton.Click += new EventHandler(this.Button_Click);
+        this.mCancelButton.Anchor = AnchorStyles.Right;
+        this.mCancelButton.BackColor = Color.Transparent;
+        this.mCancelButton.DialogResult = DialogResult.Cancel;
+        this.mCancelButton.FlatStyle = FlatStyle.Flat;
+        this.mCancelButton.ForeColor = Color.FromArgb(33, 33, 33);
+        this.mCancelButton.ImageIndex = 1;
+        this.mCancelButton.ImageList = this.mRenameCancelImg;
+        this.mCancelButton.Location = new Point(378, 68);
+        this.mCancelButton.Margin = new Padding(0);
+        this.mCancelButton.Name = "cancelBtn";
+        this.mCancelButton.Size = new Size(80, 28);
+        this.mCancelButton.TabIndex = 2;
+        this.mCancelButton.UseVisualStyleBackColor = false;
+        this.mCancelButton.Click += new EventHandler(this.Button_Click);
         this.mRenameCancelImg.ImageStream = (ImageListStreamer)componentResourceManager.GetObject("imgListCancel.ImageStream");
         this.mRenameCancelImg.TransparentColor = Color.Transparent;
         this.mRenameCancelImg.Images.SetKeyName(0, "CancelBtn_gray.bmp");
@@ -133,7 +131,7 @@ public class RenameDialog : Form
         base.AutoScaleMode = AutoScaleMode.Font;
         base.BackColor = Color.FromArgb(33, 33, 33);
         base.ClientSize = new Size(474, 111);
-        base.Controls.Add(this.mRenameButton);
+        base.Controls.Add(this.mCancelButton);
         base.Controls.Add(this.mOkButton);
         base.Controls.Add(this.mRenameLabel);
         base.Controls.Add(this.mRenameText);
@@ -187,9 +185,8 @@ public class RenameDialog : Form
 
     private void EditBox_TextChanged(object sender, EventArgs e)
     {
-        bool length = this.mRenameText.Text.Length > 0;
         // A non-short-circuiting & is used, so both checks always run.
-        this.mOkButton.Enabled = FileNameValidator.IsValid(this.mRenameText.Text) & length;
+        this.mOkButton.Enabled = FileNameValidator.IsValid(this.mRenameText.Text) & this.mRenameText.Text.Length > 0;
     }
 
     /// <summary>
