@@ -340,7 +340,7 @@ public class TagFrameCollection : List<TagFrame>, IDisposable
         }
     }
 
-    protected virtual void Dispose3(bool B)
+    protected virtual void Dispose(bool disposing)
     {
     } // Dispose()
 
@@ -348,7 +348,7 @@ public class TagFrameCollection : List<TagFrame>, IDisposable
     Dispose()
     {
         // Release unmanaged and managed resources
-        Dispose3(true);
+        Dispose(true);
 
         // Tell the CLR not to call Finalize()
         GC.SuppressFinalize(this);
@@ -1462,7 +1462,7 @@ public partial class ID3Tag : IDisposable
         }
     }
 
-    protected virtual void Dispose2(bool B)
+    protected virtual void Dispose(bool disposing)
     {
     } // Dispose()
 
@@ -1470,7 +1470,7 @@ public partial class ID3Tag : IDisposable
     Dispose()
     {
         // Release unmanaged and managed resources
-        Dispose2(true);
+        Dispose(true);
 
         // Tell the CLR not to call Finalize()
         GC.SuppressFinalize(this);
