@@ -601,29 +601,29 @@ public partial class ID3Tag : IDisposable
             n++;
         }
 
-        byte[]  fr;
-        TagFrame    f;
-        fr = this.frames.GetFrameIdBytes(X);
-        if(fr != null)
+        byte[]  id;
+        TagFrame    frame;
+        id = this.frames.GetFrameIdBytes(X);
+        if(id != null)
         {
-            f = new TagFrame(X, fr, B.GetBytes());
-            f.Index = (UInt32)this.frames.Count;
-            this.frames.Add(f);
+            frame = new TagFrame(X, id, B.GetBytes());
+            frame.Index = (UInt32)this.frames.Count;
+            this.frames.Add(frame);
         }
 
-        byte[]  d1;
-        TagFrame    d2 ;
-        d1 = this.frames.GetDdjFrameIdBytes(X);
+        byte[]  subId;
+        TagFrame    userFrame ;
+        subId = this.frames.GetDdjFrameIdBytes(X);
         // The collection itself is not checked here.
-        if(d1 != null)
+        if(subId != null)
         {
-            d2 = new TagFrame(
+            userFrame = new TagFrame(
                 X, 
                 this.frames.GetFrameIdBytes(FrameId.UserDefine),
                 B.GetBytes());
-            d2.Index = (uint)this.frames.Count;
-            d2.SubId = d1;
-            this.frames.Add(d2);
+            userFrame.Index = (uint)this.frames.Count;
+            userFrame.SubId = subId;
+            this.frames.Add(userFrame);
         }
     }
 
@@ -660,30 +660,30 @@ public partial class ID3Tag : IDisposable
         }
 
         // New create 
-        byte[]  fr1;
-        TagFrame    fo1;
-        fr1 = this.frames.GetFrameIdBytes(X);
-        if(fr1 != null)
+        byte[]  id;
+        TagFrame    frame;
+        id = this.frames.GetFrameIdBytes(X);
+        if(id != null)
          {
-            fo1 = new TagFrame(X, fr1, str);
-            fo1.Index = (uint)this.frames.Count;
-            this.frames.Add(fo1);
+            frame = new TagFrame(X, id, str);
+            frame.Index = (uint)this.frames.Count;
+            this.frames.Add(frame);
             return;
         }
 
-        byte[]  dat;
-        TagFrame   fIo;
+        byte[]  subId;
+        TagFrame   userFrame;
     
-        dat = this.frames.GetDdjFrameIdBytes(X);
-        if(dat != null)
+        subId = this.frames.GetDdjFrameIdBytes(X);
+        if(subId != null)
         {
-            fIo = new TagFrame(
+            userFrame = new TagFrame(
                 X, 
                 this.frames.GetFrameIdBytes(FrameId.UserDefine), // V2_3_User,
                 str);
-            fIo.Index = (uint)this.frames.Count;
-            fIo.SubId = dat;
-            this.frames.Add(fIo);
+            userFrame.Index = (uint)this.frames.Count;
+            userFrame.SubId = subId;
+            this.frames.Add(userFrame);
         }
     }
 
@@ -828,11 +828,11 @@ public partial class ID3Tag : IDisposable
         }
         BR.BaseStream.Position = BR.BaseStream.Length - 128L;
 
-        byte[] abyte0;
+        byte[] marker;
         try
         {
-            abyte0 = BR.ReadBytes(3);
-            if(abyte0[0] == (byte) 'T' && abyte0[1] == (byte) 'A' && abyte0[2] == (byte) 'G')
+            marker = BR.ReadBytes(3);
+            if(marker[0] == (byte) 'T' && marker[1] == (byte) 'A' && marker[2] == (byte) 'G')
             {
                 return true;
             }
@@ -887,11 +887,11 @@ public partial class ID3Tag : IDisposable
                 // synchsafe tag size.
                 BR.BaseStream.Position += 3L;
             
-                UInt32  si = DecodeSynchsafe4(BR.ReadBytes(4));	
+                UInt32  tagSize = DecodeSynchsafe4(BR.ReadBytes(4));	
                     
                 // Pos adds up the whole length of each tag, header included. Example: a body size
                 // of 1000 gives Pos 1010, and the next tag is looked for at offset 1010.
-                Pos += si + 10;
+                Pos += tagSize + 10;
                     
                 BR.BaseStream.Position = (Int64)Pos;
                 bR = true;
@@ -920,34 +920,34 @@ public partial class ID3Tag : IDisposable
     //
     private void ReadTagV1(BinaryReader BR)
     {
-        byte[]    tmpBDT;
+        byte[]    artist;
 
         // The 3-byte "TAG" marker has already been read. What follows is title 30, artist 30,
         // album 30, year 4 and comment 30 bytes, then 1 genre byte, for 128 bytes in all.
-        byte[] dT1 = BR.ReadBytes(30);
-        tmpBDT     = BR.ReadBytes(30);
-        byte[] dT2 = BR.ReadBytes(30);
-        byte[] dT3 = BR.ReadBytes(4);
-        byte[] dT4 = BR.ReadBytes(30);
+        byte[] title = BR.ReadBytes(30);
+        artist     = BR.ReadBytes(30);
+        byte[] album = BR.ReadBytes(30);
+        byte[] year = BR.ReadBytes(4);
+        byte[] comment = BR.ReadBytes(30);
         // A zero at comment byte 28 followed by a nonzero byte 29 marks ID3v1.1. Byte 29 then
         // holds the track number and the comment is cut to 28 bytes.
-        if(dT4[28] == 0 && dT4[29] != 0)
+        if(comment[28] == 0 && comment[29] != 0)
         {
             subVersion = 1;		// v1.1
                 
             // ファームの新規作成
             frames = new TagFrameCollection(1, 1, 0 );
-            AddV1Frame(Encoding.ASCII.GetBytes("NAME"), FrameId.Title, dT1);
-            AddV1Frame(Encoding.ASCII.GetBytes("ARTIST"), FrameId.Artist, tmpBDT);
-            AddV1Frame(Encoding.ASCII.GetBytes("ALBUM"), FrameId.Album, dT2);
-            AddV1Frame(Encoding.ASCII.GetBytes("YEAR"), FrameId.Year, dT3);
+            AddV1Frame(Encoding.ASCII.GetBytes("NAME"), FrameId.Title, title);
+            AddV1Frame(Encoding.ASCII.GetBytes("ARTIST"), FrameId.Artist, artist);
+            AddV1Frame(Encoding.ASCII.GetBytes("ALBUM"), FrameId.Album, album);
+            AddV1Frame(Encoding.ASCII.GetBytes("YEAR"), FrameId.Year, year);
         
-            byte[]    BDT = new byte[28];
-            System.Array.Copy(dT4, 0, BDT, 0, 28);
-            AddV1Frame(Encoding.ASCII.GetBytes("COMMENT"), FrameId.Comment, BDT);
-            byte[] wdt = new byte[1];
-            System.Array.Copy(dT4, 29, wdt, 0, 1);
-            AddV1Frame(Encoding.ASCII.GetBytes("TRACK"), FrameId.Track, wdt);
+            byte[]    shortComment = new byte[28];
+            System.Array.Copy(comment, 0, shortComment, 0, 28);
+            AddV1Frame(Encoding.ASCII.GetBytes("COMMENT"), FrameId.Comment, shortComment);
+            byte[] track = new byte[1];
+            System.Array.Copy(comment, 29, track, 0, 1);
+            AddV1Frame(Encoding.ASCII.GetBytes("TRACK"), FrameId.Track, track);
             
             AddV1Frame(Encoding.ASCII.GetBytes("GENRE"), FrameId.Genre, BR.ReadBytes(1));
 
@@ -958,12 +958,12 @@ public partial class ID3Tag : IDisposable
                 
             // ファームの新規作成
             frames = new TagFrameCollection(1, 0, 0 );
-            AddV1Frame(Encoding.ASCII.GetBytes("NAME"), FrameId.Title, dT1);
-            AddV1Frame(Encoding.ASCII.GetBytes("ARTIST"), FrameId.Artist, tmpBDT);
-            AddV1Frame(Encoding.ASCII.GetBytes("ALBUM"), FrameId.Album, dT2);
-            AddV1Frame(Encoding.ASCII.GetBytes("YEAR"), FrameId.Year, dT3);
+            AddV1Frame(Encoding.ASCII.GetBytes("NAME"), FrameId.Title, title);
+            AddV1Frame(Encoding.ASCII.GetBytes("ARTIST"), FrameId.Artist, artist);
+            AddV1Frame(Encoding.ASCII.GetBytes("ALBUM"), FrameId.Album, album);
+            AddV1Frame(Encoding.ASCII.GetBytes("YEAR"), FrameId.Year, year);
             // An ID3v1.0 tag has no track field, so all 30 bytes are kept as the comment.
-            AddV1Frame(Encoding.ASCII.GetBytes("COMMENT"), FrameId.Comment, dT4);
+            AddV1Frame(Encoding.ASCII.GetBytes("COMMENT"), FrameId.Comment, comment);
 
             AddV1Frame(Encoding.ASCII.GetBytes("GENRE"), FrameId.Genre, BR.ReadBytes(1));
         }
@@ -1019,7 +1019,7 @@ public partial class ID3Tag : IDisposable
     }
     //*****************************************************************************
     // Bytes 配列に新規バイト列を保管する。
-  void    AddV1Frame(byte[] t4c, FrameId XName, byte[] Data)
+  void    AddV1Frame(byte[] id, FrameId XName, byte[] Data)
     {
         // An empty field adds no frame at all.
         if(Data.Length == 0)
@@ -1031,7 +1031,7 @@ public partial class ID3Tag : IDisposable
         byte[]  wData;
         f = new TagFrame();
         f.Index = (uint)frames.Count;
-        f.Id = t4c;		// ID
+        f.Id = id;		// ID
         f.Flags1 = 0x00;	// flgs
         f.Flags2 = 0x00;	// flgs
         f.Position = 0x00;
@@ -1063,28 +1063,28 @@ public partial class ID3Tag : IDisposable
     private void ReadTagV2(BinaryReader BR)
     {
         // バージョン番号を取得
-        byte    ftp, fsbt;
-        ftp = BR.ReadByte();
-        fsbt = BR.ReadByte();
+        byte    majorVersion, revision;
+        majorVersion = BR.ReadByte();
+        revision = BR.ReadByte();
 
-        if(ftp == 2)	// ID3v2.2
+        if(majorVersion == 2)	// ID3v2.2
         {
             subVersion = 2;
         }
-        else if(ftp == 3)		// ID3v2.3
+        else if(majorVersion == 3)		// ID3v2.3
         {
             // A major version of 3 with a revision byte of 1 is still v2.3. Any other revision
             // value leaves subVersion as it was.
-            if(fsbt == 0)
+            if(revision == 0)
             {
                 subVersion = 3;
             }
-            else if(fsbt == 1)
+            else if(revision == 1)
             {
                 subVersion = 3;
             }
         }
-        else if(ftp == 4)		// ID3v2.4
+        else if(majorVersion == 4)		// ID3v2.4
         {
             subVersion = 4;
         }
@@ -1095,9 +1095,9 @@ public partial class ID3Tag : IDisposable
         {
             // The synchsafe tag size covers only the frame area after the 10-byte header, so
             // exactly that many bytes are handed to ParseFrames.
-            UInt32 bFull	= DecodeSynchsafe4(BR.ReadBytes(4));	// サイズ
+            UInt32 tagSize	= DecodeSynchsafe4(BR.ReadBytes(4));	// サイズ
             
-            ParseFrames(BR.ReadBytes((int)bFull));
+            ParseFrames(BR.ReadBytes((int)tagSize));
         }
         // hasPrivateFrame reflects only the frames parsed from this tag.
         hasPrivateFrame = (FindFrame(FrameId.PrivateFrame) == null) ? false : true;
