@@ -94,7 +94,7 @@ public class TagFrameCollection : List<TagFrame>, IDisposable
                     result[4] = (byte)(binary_size >> 8);		// サイズ
                     result[5] = (byte)(binary_size);			// サイズ
 
-                    result[6] = (byte)(frame.TextEncoding);    // エンコード
+                    result[6] = frame.TextEncoding;    // エンコード
                     uint head = 7;
                     byte[]  b1 = frame.SubId;
                     if(null != b1)
@@ -107,7 +107,7 @@ public class TagFrameCollection : List<TagFrame>, IDisposable
                     data = frame.Data;
                     if(null != data)
                     {
-                        System.Array.Copy(data, 0, result, (int)head, (int)data.Length);
+                        System.Array.Copy(data, 0, result, (int)head, data.Length);
                     }
                     break;
                 case 3:		// ID3 v2.3
@@ -134,10 +134,10 @@ public class TagFrameCollection : List<TagFrame>, IDisposable
                         result[7] = (byte)(binary_size & 0x7f);		// サイズ
                     }
 
-                    result[8] = (byte)(frame.Flags1);		// Flags1
-                    result[9] = (byte)(frame.Flags2);		// Flags2
+                    result[8] = frame.Flags1;		// Flags1
+                    result[9] = frame.Flags2;		// Flags2
                 
-                    result[10] = (byte)(frame.TextEncoding);		// エンコード
+                    result[10] = frame.TextEncoding;		// エンコード
 
                     head = 11;
                     b1 = frame.SubId;
@@ -750,7 +750,7 @@ public partial class ID3Tag : IDisposable
         {
             if(this.frames[n].Kind ==  X)
             {
-                this.frames[n].TextEncoding = (byte)r;
+                this.frames[n].TextEncoding = r;
                 // Only the first matching frame changes. If none matches, nothing happens and no
                 // frame is created.
                 return;
@@ -893,7 +893,7 @@ public partial class ID3Tag : IDisposable
                 // of 1000 gives Pos 1010, and the next tag is looked for at offset 1010.
                 Pos += tagSize + 10;
                     
-                BR.BaseStream.Position = (Int64)Pos;
+                BR.BaseStream.Position = Pos;
                 bR = true;
             }
             return bR;
@@ -1090,7 +1090,7 @@ public partial class ID3Tag : IDisposable
         }
         // The header flags byte is read next and becomes the collection's Flags.
         headerFlags = BR.ReadByte();		// フラグ
-        frames = new TagFrameCollection(2, (int)subVersion, (int)headerFlags);
+        frames = new TagFrameCollection(2, subVersion, headerFlags);
 
         {
             // The synchsafe tag size covers only the frame area after the 10-byte header, so
@@ -1170,7 +1170,7 @@ public partial class ID3Tag : IDisposable
         for(int i = 0; i < List.Length; i++)
         {
             byte c = List[i];
-            if(c == (byte)0xff)
+            if(c == 0xff)
             {
                 flag = true;
             }
@@ -1261,7 +1261,7 @@ public partial class ID3Tag : IDisposable
                 }
                 BW.Write(Obj.Data);
                 // This adds a 6-byte header plus the size: 3 * 2 for the ID and size fields.
-                writtenSize += (int)fsz[(Int32)sb] * 2 + (int)size;
+                writtenSize += (int)fsz[sb] * 2 + (int)size;
             }
         }
         catch(Exception exp)
@@ -1399,24 +1399,24 @@ public partial class ID3Tag : IDisposable
     {
         byte[]  p = new byte[4];
         // Each output byte keeps 7 bits, so values above 2^28 - 1 lose their high bits.
-        p[3] = (byte)(n & (Byte)0x7f);
+        p[3] = (byte)(n & 0x7f);
         n >>= 7;    // 7 ビットシフト
-        p[2] = (byte)(n & (Byte)0x7f);
+        p[2] = (byte)(n & 0x7f);
         n >>= 7;    // 7 ビットシフト
-        p[1] = (byte)(n & (Byte)0x7f);
+        p[1] = (byte)(n & 0x7f);
         n >>= 7;    // 7 ビットシフト
-        p[0] = (byte)(n & (Byte)0x7f);
+        p[0] = (byte)(n & 0x7f);
         return p;
     } // UInt32ToSynchsafe()
     // 符号の無い 32 ビット整数を Synchsafe 化した 3 バイトの値に変換する
     byte[]  EncodeSynchsafe3(UInt32 n)
     {
         byte[]  p = new byte[3];
-        p[2] = (byte)(n & (Byte)0x7f);
+        p[2] = (byte)(n & 0x7f);
         n >>= 7;    // 7 ビットシフト
-        p[1] = (byte)(n & (Byte)0x7f);
+        p[1] = (byte)(n & 0x7f);
         n >>= 7;    // 7 ビットシフト
-        p[0] = (byte)(n & (Byte)0x7f);
+        p[0] = (byte)(n & 0x7f);
         return p;
     } // UInt32ToSynchsafe()
 
