@@ -1446,8 +1446,7 @@ public partial class ID3Tag : IDisposable
         else
         {
             // This is a plain big-endian read with no 7-bit packing: 00 00 01 2C gives 300.
-            UInt32 n = (((UInt32)p[0] << 8 | (UInt32)p[1]) << 8 | (UInt32)p[2]) << 8 | (UInt32)p[3];
-            return n;
+            return (((UInt32)p[0] << 8 | (UInt32)p[1]) << 8 | (UInt32)p[2]) << 8 | (UInt32)p[3];
         } // if...else...
     } // Bytes4ToUInt32()
     // 符号無し 8 ビット整数→32 ビット整数変換（共用体に頼っていない）
@@ -1457,8 +1456,7 @@ public partial class ID3Tag : IDisposable
             throw new Exception("Bytes4ToUInt32()");
         else
         {
-            UInt32 n = ((UInt32)p[0] << 8 | (UInt32)p[1]) << 8 | (UInt32)p[2];
-            return n;
+            return ((UInt32)p[0] << 8 | (UInt32)p[1]) << 8 | (UInt32)p[2];
         }
     }
 
