@@ -15,16 +15,14 @@ public class MessageBoxHelper
     /// </summary>
     public static DialogResult ShowInformation(Form pCurrentForm, string pInfoMessage)
     {
-        DialogResult result = MessageBox.Show(pCurrentForm, pInfoMessage, "RALRALIX DJ Music Manager Information", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
-        return result;
+        return MessageBox.Show(pCurrentForm, pInfoMessage, "RALRALIX DJ Music Manager Information", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
 
     }
 
     public static DialogResult ShowInformation(string pInfoMessage)
     {
         // Asterisk is the same icon as Information, so both overloads look alike.
-        DialogResult result = MessageBox.Show(pInfoMessage, "RALRALIX DJ Music Manager Information", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-        return result;
+        return MessageBox.Show(pInfoMessage, "RALRALIX DJ Music Manager Information", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
     }
     #endregion
@@ -32,16 +30,14 @@ public class MessageBoxHelper
     #region WARNING MESSAGE
     public static DialogResult ShowWarning(Form pCurrentForm, string pInfoMessage)
     {
-        DialogResult result = MessageBox.Show(pCurrentForm, pInfoMessage, "RALRALIX DJ Music Manager Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
-        return result;
+        return MessageBox.Show(pCurrentForm, pInfoMessage, "RALRALIX DJ Music Manager Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
 
     }
 
     public static DialogResult ShowWarning(string pInfoMessage)
     {
         // Exclamation is the same icon as Warning.
-        DialogResult result = MessageBox.Show(pInfoMessage, "RALRALIX DJ Music Manager Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-        return result;
+        return MessageBox.Show(pInfoMessage, "RALRALIX DJ Music Manager Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 
     }
     #endregion
@@ -49,15 +45,13 @@ public class MessageBoxHelper
     #region ERROR MESSAGE
     public static DialogResult ShowError(Form pCurrentForm, string pInfoMessage)
     {
-        DialogResult result = MessageBox.Show(pCurrentForm, pInfoMessage, "RALRALIX DJ Music Manager Error", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
-        return result;
+        return MessageBox.Show(pCurrentForm, pInfoMessage, "RALRALIX DJ Music Manager Error", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
     }
 
     public static DialogResult ShowError(string pInfoMessage)
     {
         // Hand is the same icon as Error.
-        DialogResult result = MessageBox.Show(pInfoMessage, "RALRALIX DJ Music Manager Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-        return result;
+        return MessageBox.Show(pInfoMessage, "RALRALIX DJ Music Manager Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
     }
     #endregion
 
@@ -67,14 +61,12 @@ public class MessageBoxHelper
     /// </summary>
     public static DialogResult ShowOkCancelQuestion(Form pCurrentForm, string pInfoMessage)
     {
-        DialogResult result = MessageBox.Show(pCurrentForm, pInfoMessage, "RALRALIX DJ Music Manager Question", MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
-        return result;
+        return MessageBox.Show(pCurrentForm, pInfoMessage, "RALRALIX DJ Music Manager Question", MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
     }
 
     public static DialogResult ShowOkCancelQuestion(string pInfoMessage)
     {
-        DialogResult result = MessageBox.Show(pInfoMessage, "RALRALIX DJ Music Manager Question", MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
-        return result;
+        return MessageBox.Show(pInfoMessage, "RALRALIX DJ Music Manager Question", MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
     }
     #endregion
 
@@ -84,8 +76,7 @@ public class MessageBoxHelper
     /// </summary>
     public static DialogResult ShowYesNoCancelQuestion(Form pCurrentForm, string pInfoMessage)
     {
-        DialogResult result = MessageBox.Show(pCurrentForm, pInfoMessage, "RALRALIX DJ Music Manager Question", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
-        return result;
+        return MessageBox.Show(pCurrentForm, pInfoMessage, "RALRALIX DJ Music Manager Question", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
     }
     #endregion
 
@@ -96,14 +87,12 @@ public class MessageBoxHelper
     /// </summary>
     public static DialogResult ShowException(Form pCurrentForm, string pInfoMessage)
     {
-        DialogResult result = MessageBox.Show(pCurrentForm, pInfoMessage, "RALRALIX DJ Music Manager Exception", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
-        return result;
+        return MessageBox.Show(pCurrentForm, pInfoMessage, "RALRALIX DJ Music Manager Exception", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
     }
 
     public static DialogResult ShowException(string pInfoMessage)
     {
-        DialogResult result = MessageBox.Show(pInfoMessage, "RALRALIX DJ Music Manager Exception", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-        return result;
+        return MessageBox.Show(pInfoMessage, "RALRALIX DJ Music Manager Exception", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
     }
     #endregion
 }
