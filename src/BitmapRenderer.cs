@@ -20,14 +20,14 @@ public class BitmapRenderer : DisposableBase
 
 	/// <summary>
 	/// One bar per byte, so bitmap width equals data.Length; columns greenStart to greenEnd
-	/// inclusive use ch. Returns 0, or -1 with ErrorMessage set; an empty array fails in the Bitmap
-	/// constructor.
+	/// inclusive use greenArgb. Returns 0, or -1 with ErrorMessage set; an empty array fails in the
+	/// Bitmap constructor.
 	/// </summary>
-	public int RenderWaveform(byte[] data, int greenStart, int greenEnd, int ch)
+	public int RenderWaveform(byte[] data, int greenStart, int greenEnd, int greenArgb)
 	{
 		Graphics graphics = null;
-		Pen pen = null;
-		Pen pen2 = null;
+		Pen basePen = null;
+		Pen greenPen = null;
 		if (data != null && data.Length >= 0)
 		{
 			try
@@ -36,30 +36,30 @@ public class BitmapRenderer : DisposableBase
 				Bitmap bitmap = (OutputBitmap = new Bitmap(data.Length, (int)ThreadedWorker.BitmapHeight));
 				graphics = Graphics.FromImage(bitmap);
 				graphics.Clear(Color.Transparent);
-				pen = new Pen(BaseColor);
-				pen2 = new Pen(Color.FromArgb(ch));
+				basePen = new Pen(BaseColor);
+				greenPen = new Pen(Color.FromArgb(greenArgb));
 				for (int i = 0; i < OutputBitmap.Width; i++)
 				{
 					if (i >= greenStart && i <= greenEnd)
 					{
 						// Bars rise from the bottom edge; at height 14 a byte of 5 spans y 14 to
 						// 9.
-						graphics.DrawLine(pen2, i, OutputBitmap.Height, i, OutputBitmap.Height - data[i]);
+						graphics.DrawLine(greenPen, i, OutputBitmap.Height, i, OutputBitmap.Height - data[i]);
 					}
 					else
 					{
-						graphics.DrawLine(pen, i, OutputBitmap.Height, i, OutputBitmap.Height - data[i]);
+						graphics.DrawLine(basePen, i, OutputBitmap.Height, i, OutputBitmap.Height - data[i]);
 					}
 				}
-				if (pen2 != null)
+				if (greenPen != null)
 				{
-					pen2.Dispose();
-					pen2 = null;
+					greenPen.Dispose();
+					greenPen = null;
 				}
-				if (pen != null)
+				if (basePen != null)
 				{
-					pen.Dispose();
-					pen = null;
+					basePen.Dispose();
+					basePen = null;
 				}
 				if (graphics != null)
 				{
