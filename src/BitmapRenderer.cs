@@ -10,10 +10,9 @@ public class BitmapRenderer : DisposableBase
 
 	private void ReleaseBitmap()
 	{
-		Bitmap bitmap = OutputBitmap;
-		if (bitmap != null)
+		if (OutputBitmap != null)
 		{
-			bitmap.Dispose();
+			OutputBitmap.Dispose();
 			OutputBitmap = null;
 		}
 	}
@@ -33,8 +32,8 @@ public class BitmapRenderer : DisposableBase
 			try
 			{
 				ReleaseBitmap();
-				Bitmap bitmap = (OutputBitmap = new Bitmap(data.Length, (int)ThreadedWorker.BitmapHeight));
-				graphics = Graphics.FromImage(bitmap);
+				OutputBitmap = new Bitmap(data.Length, (int)ThreadedWorker.BitmapHeight);
+				graphics = Graphics.FromImage(OutputBitmap);
 				graphics.Clear(Color.Transparent);
 				basePen = new Pen(BaseColor);
 				greenPen = new Pen(Color.FromArgb(greenArgb));
