@@ -3,10 +3,10 @@ using System.Runtime.InteropServices;
 public class ApiWorker : ThreadedWorker
 {
 	/// <summary>
-	/// Same 320-entry buffers as TimedWorker, with no state of its own.
+	/// Same BufferSize-entry buffers as TimedWorker, with no state of its own.
 	/// </summary>
 	public ApiWorker()
-		: base(320)
+		: base(BufferSize)
 	{
 	}
 

@@ -10,7 +10,7 @@ public partial class ThreadedWorker
 	protected int Progress;
 
 	/// <summary>
-	/// Buffers of size entries; the subclasses use 320, matching BufferSize.
+	/// Buffers of size entries; the subclasses use BufferSize (320).
 	/// </summary>
 	public ThreadedWorker(int size)
 	{

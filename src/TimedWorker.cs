@@ -9,10 +9,10 @@ public class TimedWorker : ThreadedWorker
 	protected long Budget;
 
 	/// <summary>
-	/// Stores the settings as given; buffers take 320 entries, matching BufferSize.
+	/// Stores the settings as given; buffers take BufferSize (320) entries.
 	/// </summary>
 	public TimedWorker([MarshalAs(UnmanagedType.U1)] bool enabled, uint timeout, long budget)
-		: base(320)
+		: base(BufferSize)
 	{
 		IsEnabled = enabled;
 		Timeout = timeout;
