@@ -1,5 +1,3 @@
-using System.Runtime.InteropServices;
-
 public class ApiWorker : ThreadedWorker
 {
 	/// <summary>
@@ -10,7 +8,7 @@ public class ApiWorker : ThreadedWorker
 	{
 	}
 
-	protected override void DisposeCore([MarshalAs(UnmanagedType.U1)] bool disposing)
+	protected override void DisposeCore(bool disposing)
 	{
 		if (disposing)
 		{

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Runtime.InteropServices;
 
 public class BitmapRenderer : DisposableBase
 {
@@ -88,7 +87,7 @@ public class BitmapRenderer : DisposableBase
 		return OutputBitmap;
 	}
 
-	protected override void DisposeCore([MarshalAs(UnmanagedType.U1)] bool disposing)
+	protected override void DisposeCore(bool disposing)
 	{
 		if (disposing)
 		{

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 public class DisposableBase : IDisposable
 {
@@ -17,7 +16,7 @@ public class DisposableBase : IDisposable
 	/// <summary>
 	/// Overrides release their own resources, then call this base version last.
 	/// </summary>
-	protected virtual void DisposeCore([MarshalAs(UnmanagedType.U1)] bool disposing)
+	protected virtual void DisposeCore(bool disposing)
 	{
 	}
 

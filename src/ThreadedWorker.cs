@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 using System.Threading;
 
 public partial class ThreadedWorker : DisposableBase
@@ -62,7 +61,6 @@ public partial class ThreadedWorker : DisposableBase
 		}
 	}
 
-	[return: MarshalAs(UnmanagedType.U1)]
 	public bool IsWorkerRunning()
 	{
 		Thread thread = WorkerThread;
@@ -152,7 +150,7 @@ public partial class ThreadedWorker : DisposableBase
 		return 0;
 	}
 
-	protected override void DisposeCore([MarshalAs(UnmanagedType.U1)] bool disposing)
+	protected override void DisposeCore(bool disposing)
 	{
 		if (disposing)
 		{

@@ -1,5 +1,3 @@
-using System.Runtime.InteropServices;
-
 public class TimedWorker : ThreadedWorker
 {
 	protected bool IsEnabled;
@@ -11,7 +9,7 @@ public class TimedWorker : ThreadedWorker
 	/// <summary>
 	/// Stores the settings as given; buffers take BufferSize (320) entries.
 	/// </summary>
-	public TimedWorker([MarshalAs(UnmanagedType.U1)] bool enabled, uint timeout, long budget)
+	public TimedWorker(bool enabled, uint timeout, long budget)
 		: base(BufferSize)
 	{
 		IsEnabled = enabled;
@@ -28,7 +26,7 @@ public class TimedWorker : ThreadedWorker
 		return IsEnabled && (milliseconds > Timeout || frames > Budget);
 	}
 
-	protected override void DisposeCore([MarshalAs(UnmanagedType.U1)] bool disposing)
+	protected override void DisposeCore(bool disposing)
 	{
 		if (disposing)
 		{
