@@ -29,7 +29,7 @@ public partial class ThreadedWorker
 			return false;
 		}
 		AllocateBuffers(BufferSize);
-		PendingName = path;
+		FilePath = path;
 		WorkerThread = new Thread(RunWorker);
 		WorkerThread.IsBackground = true;
 		WorkerThread.Start();
@@ -52,7 +52,7 @@ public partial class ThreadedWorker
 		long frames = 0;
 		try
 		{
-			using (FileStream file = File.OpenRead(PendingName))
+			using (FileStream file = File.OpenRead(FilePath))
 			using (BinaryReader reader = new BinaryReader(file))
 			{
 				int channels;
@@ -67,11 +67,11 @@ public partial class ThreadedWorker
 					if (mpeg != null)
 					{
 						channels = mpeg.Channels;
-						TotalCount = (ulong)(mpeg.Length / 4 / channels);
+						TotalFrames = (ulong)(mpeg.Length / 4 / channels);
 					}
 					// The accumulator counts the frames of the current column, carrying the fraction over.
-					double perColumn = (double)TotalCount / SampleBuffer.Length;
-					while (Position < SampleBuffer.Length && (ulong)frames < TotalCount)
+					double perColumn = (double)TotalFrames / ColumnLevels.Length;
+					while (Position < ColumnLevels.Length && (ulong)frames < TotalFrames)
 					{
 						if (StopRequested)
 						{
@@ -82,17 +82,17 @@ public partial class ThreadedWorker
 							ErrorMessage = "The waveform run went over its time or sample limit.";
 							return;
 						}
-						int count = (mpeg != null) ? mpeg.ReadSamples(chunk, 0, chunk.Length) : ReadWaveSamples(reader, width, chunk, ((long)TotalCount - frames) * channels);
+						int count = (mpeg != null) ? mpeg.ReadSamples(chunk, 0, chunk.Length) : ReadWaveSamples(reader, width, chunk, ((long)TotalFrames - frames) * channels);
 						if (count <= 0)
 						{
 							break;
 						}
-						for (int i = 0; i + channels <= count && Position < SampleBuffer.Length; i += channels)
+						for (int i = 0; i + channels <= count && Position < ColumnLevels.Length; i += channels)
 						{
 							for (int c = 0; c < channels; c++)
 							{
-								ScratchBuffer[0] = Math.Min(ScratchBuffer[0], chunk[i + c]);
-								ScratchBuffer[1] = Math.Max(ScratchBuffer[1], chunk[i + c]);
+								ColumnRange[0] = Math.Min(ColumnRange[0], chunk[i + c]);
+								ColumnRange[1] = Math.Max(ColumnRange[1], chunk[i + c]);
 							}
 							frames++;
 							Accumulator += 1.0;
@@ -104,7 +104,7 @@ public partial class ThreadedWorker
 						}
 					}
 					// Rounding can leave the last column open at the end of the samples.
-					if (Position < SampleBuffer.Length && frames > 0)
+					if (Position < ColumnLevels.Length && frames > 0)
 					{
 						EndColumn();
 					}
@@ -119,20 +119,20 @@ public partial class ThreadedWorker
 
 	/// <summary>
 	/// Closes the column at Position: its level is the larger of its lowest and highest sample
-	/// (ScratchBuffer 0 and 1) in size, its byte that level times BitmapHeight.
+	/// (ColumnRange 0 and 1) in size, its byte that level times BitmapHeight.
 	/// </summary>
 	private void EndColumn()
 	{
-		SampleBuffer[Position] = Math.Max(-ScratchBuffer[0], ScratchBuffer[1]);
-		DataBytes[Position] = (byte)Math.Min(BitmapHeight, SampleBuffer[Position] * BitmapHeight);
-		ScratchBuffer[0] = 0f;
-		ScratchBuffer[1] = 0f;
+		ColumnLevels[Position] = Math.Max(-ColumnRange[0], ColumnRange[1]);
+		DataBytes[Position] = (byte)Math.Min(BitmapHeight, ColumnLevels[Position] * BitmapHeight);
+		ColumnRange[0] = 0f;
+		ColumnRange[1] = 0f;
 		Position++;
-		Progress = Position * 100 / SampleBuffer.Length;
+		Progress = Position * 100 / ColumnLevels.Length;
 	}
 
 	/// <summary>
-	/// Reads a RIFF header up to the data chunk and sets TotalCount to its frames; false when the
+	/// Reads a RIFF header up to the data chunk and sets TotalFrames to its frames; false when the
 	/// file is no RIFF file, which is then taken for MP3.
 	/// </summary>
 	private bool ReadWaveHeader(BinaryReader reader, out int channels, out int width)
@@ -151,7 +151,7 @@ public partial class ThreadedWorker
 			uint size = reader.ReadUInt32();
 			if (id == "data")
 			{
-				TotalCount = size / (ulong)(channels * width);
+				TotalFrames = size / (ulong)(channels * width);
 				return true;
 			}
 			if (id == "fmt ")

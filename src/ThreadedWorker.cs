@@ -9,19 +9,19 @@ public partial class ThreadedWorker : DisposableBase
 
 	protected Thread WorkerThread;
 
-	protected string PendingName;
+	protected string FilePath;
 
 	protected bool StopRequested;
 
-	protected float[] ScratchBuffer;
+	protected float[] ColumnRange;
 
 	protected float[] SecondaryBuffer;
 
-	protected float[] SampleBuffer;
+	protected float[] ColumnLevels;
 
 	protected byte[] DataBytes;
 
-	protected ulong TotalCount;
+	protected ulong TotalFrames;
 
 	protected double Accumulator;
 
@@ -55,9 +55,9 @@ public partial class ThreadedWorker : DisposableBase
 		// Cleared only after the thread is gone, so the next run starts unstopped.
 		StopRequested = false;
 		Progress = 0;
-		if (PendingName != null)
+		if (FilePath != null)
 		{
-			PendingName = null;
+			FilePath = null;
 		}
 	}
 
@@ -99,22 +99,22 @@ public partial class ThreadedWorker : DisposableBase
 	protected void AllocateBuffers(int size)
 	{
 		WorkerThread = null;
-		PendingName = null;
+		FilePath = null;
 		Progress = 0;
 		StopRequested = false;
-		ScratchBuffer = new float[2];
+		ColumnRange = new float[2];
 		SecondaryBuffer = new float[2];
-		SampleBuffer = null;
+		ColumnLevels = null;
 		DataBytes = null;
-		TotalCount = 0uL;
+		TotalFrames = 0uL;
 		Accumulator = 0.0;
 		Position = 0;
 		ErrorMessage = null;
-		SampleBuffer = new float[size];
+		ColumnLevels = new float[size];
 		DataBytes = new byte[size];
 		for (int index = 0; index < size; index++)
 		{
-			SampleBuffer[index] = 0f;
+			ColumnLevels[index] = 0f;
 			DataBytes[index] = 0;
 		}
 	}
@@ -126,18 +126,18 @@ public partial class ThreadedWorker : DisposableBase
 		ErrorMessage = null;
 		Position = 0;
 		Accumulator = 0.0;
-		TotalCount = 0uL;
+		TotalFrames = 0uL;
 		if (DataBytes != null)
 		{
 			DataBytes = null;
 		}
-		if (SampleBuffer != null)
+		if (ColumnLevels != null)
 		{
-			SampleBuffer = null;
+			ColumnLevels = null;
 		}
-		if (ScratchBuffer != null)
+		if (ColumnRange != null)
 		{
-			ScratchBuffer = null;
+			ColumnRange = null;
 		}
 		if (SecondaryBuffer != null)
 		{
