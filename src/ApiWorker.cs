@@ -1,16 +1,14 @@
-using System.Runtime.InteropServices;
-
 public class ApiWorker : ThreadedWorker
 {
 	/// <summary>
-	/// Same 320-entry buffers as TimedWorker, with no state of its own.
+	/// Same BufferSize-entry buffers as TimedWorker, with no state of its own.
 	/// </summary>
 	public ApiWorker()
-		: base(320)
+		: base(BufferSize)
 	{
 	}
 
-	protected override void DisposeCore([MarshalAs(UnmanagedType.U1)] bool disposing)
+	protected override void DisposeCore(bool disposing)
 	{
 		if (disposing)
 		{

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Runtime.InteropServices;
 
 public class BitmapRenderer : DisposableBase
 {
@@ -10,56 +9,55 @@ public class BitmapRenderer : DisposableBase
 
 	private void ReleaseBitmap()
 	{
-		Bitmap bitmap = OutputBitmap;
-		if (bitmap != null)
+		if (OutputBitmap != null)
 		{
-			bitmap.Dispose();
+			OutputBitmap.Dispose();
 			OutputBitmap = null;
 		}
 	}
 
 	/// <summary>
 	/// One bar per byte, so bitmap width equals data.Length; columns greenStart to greenEnd
-	/// inclusive use ch. Returns 0, or -1 with ErrorMessage set; an empty array fails in the Bitmap
-	/// constructor.
+	/// inclusive use greenArgb. Returns 0, or -1 with ErrorMessage set; an empty array fails in the
+	/// Bitmap constructor.
 	/// </summary>
-	public int RenderWaveform(byte[] data, int greenStart, int greenEnd, int ch)
+	public int RenderWaveform(byte[] data, int greenStart, int greenEnd, int greenArgb)
 	{
 		Graphics graphics = null;
-		Pen pen = null;
-		Pen pen2 = null;
+		Pen basePen = null;
+		Pen greenPen = null;
 		if (data != null && data.Length >= 0)
 		{
 			try
 			{
 				ReleaseBitmap();
-				Bitmap bitmap = (OutputBitmap = new Bitmap(data.Length, (int)ThreadedWorker.BitmapHeight));
-				graphics = Graphics.FromImage(bitmap);
+				OutputBitmap = new Bitmap(data.Length, (int)ThreadedWorker.BitmapHeight);
+				graphics = Graphics.FromImage(OutputBitmap);
 				graphics.Clear(Color.Transparent);
-				pen = new Pen(BaseColor);
-				pen2 = new Pen(Color.FromArgb(ch));
+				basePen = new Pen(BaseColor);
+				greenPen = new Pen(Color.FromArgb(greenArgb));
 				for (int i = 0; i < OutputBitmap.Width; i++)
 				{
 					if (i >= greenStart && i <= greenEnd)
 					{
 						// Bars rise from the bottom edge; at height 14 a byte of 5 spans y 14 to
 						// 9.
-						graphics.DrawLine(pen2, i, OutputBitmap.Height, i, OutputBitmap.Height - data[i]);
+						graphics.DrawLine(greenPen, i, OutputBitmap.Height, i, OutputBitmap.Height - data[i]);
 					}
 					else
 					{
-						graphics.DrawLine(pen, i, OutputBitmap.Height, i, OutputBitmap.Height - data[i]);
+						graphics.DrawLine(basePen, i, OutputBitmap.Height, i, OutputBitmap.Height - data[i]);
 					}
 				}
-				if (pen2 != null)
+				if (greenPen != null)
 				{
-					pen2.Dispose();
-					pen2 = null;
+					greenPen.Dispose();
+					greenPen = null;
 				}
-				if (pen != null)
+				if (basePen != null)
 				{
-					pen.Dispose();
-					pen = null;
+					basePen.Dispose();
+					basePen = null;
 				}
 				if (graphics != null)
 				{
@@ -89,7 +87,7 @@ public class BitmapRenderer : DisposableBase
 		return OutputBitmap;
 	}
 
-	protected override void DisposeCore([MarshalAs(UnmanagedType.U1)] bool disposing)
+	protected override void DisposeCore(bool disposing)
 	{
 		if (disposing)
 		{

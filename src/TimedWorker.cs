@@ -1,5 +1,3 @@
-using System.Runtime.InteropServices;
-
 public class TimedWorker : ThreadedWorker
 {
 	protected bool IsEnabled;
@@ -9,10 +7,10 @@ public class TimedWorker : ThreadedWorker
 	protected long Budget;
 
 	/// <summary>
-	/// Stores the settings as given; buffers take 320 entries, matching BufferSize.
+	/// Stores the settings as given; buffers take BufferSize (320) entries.
 	/// </summary>
-	public TimedWorker([MarshalAs(UnmanagedType.U1)] bool enabled, uint timeout, long budget)
-		: base(320)
+	public TimedWorker(bool enabled, uint timeout, long budget)
+		: base(BufferSize)
 	{
 		IsEnabled = enabled;
 		Timeout = timeout;
@@ -28,7 +26,7 @@ public class TimedWorker : ThreadedWorker
 		return IsEnabled && (milliseconds > Timeout || frames > Budget);
 	}
 
-	protected override void DisposeCore([MarshalAs(UnmanagedType.U1)] bool disposing)
+	protected override void DisposeCore(bool disposing)
 	{
 		if (disposing)
 		{
