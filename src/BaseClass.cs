@@ -454,7 +454,7 @@ public partial class ID3Tag : IDisposable
 
         if(null != enc)
         {
-            B._Deleted = enc;
+            B.Encoding = enc;
         }
 
         if(null == this.frames)
@@ -526,7 +526,7 @@ public partial class ID3Tag : IDisposable
 
         if(null != enc)
         {
-            B._Deleted = enc;
+            B.Encoding = enc;
         }
 
         if(null == this.frames)

@@ -117,7 +117,7 @@ public class ByteString : IDisposable {
     /**
      * The encoding used to convert to and from text.
      */
-    public System.Text.Encoding _Deleted {
+    public System.Text.Encoding Encoding {
         get {
             return encoding;
         }
