@@ -18,12 +18,12 @@ public class ByteString : IDisposable {
      */
     public ByteString(ByteString source, UInt32 length) {
         if (source == null) {
-            SetData((byte[])null, length);
+            SetData(null, length);
         } else {
             // The encoding must be taken before SetData, because SetData reads it to decide
             // whether to stop at the first zero byte.
             encoding = source.encoding;
-            SetData((source.data), length);
+            SetData(source.data, length);
         }
     }
 
@@ -31,12 +31,11 @@ public class ByteString : IDisposable {
      * Encodes text into a buffer of the given length.
      */
     public ByteString(string text, UInt32 length) {
-        System.Text.Encoding textEncoding = System.Text.Encoding.Default;
-        encoding = textEncoding;
+        encoding = System.Text.Encoding.Default;
         if (text == null) {
-            SetData((byte[])null, length);
+            SetData(null, length);
         } else {
-            SetData(textEncoding.GetBytes(text), length);
+            SetData(encoding.GetBytes(text), length);
         }
     }
 
@@ -61,10 +60,10 @@ public class ByteString : IDisposable {
      */
     public ByteString(ByteString source) {
         if (source == null) {
-            SetData((byte[])null, 0);
+            SetData(null, 0);
         } else {
             encoding = source.encoding;
-            SetData((source.data), 0);
+            SetData(source.data, 0);
         }
     }
 
@@ -72,13 +71,11 @@ public class ByteString : IDisposable {
      * Encodes text.
      */
     public ByteString(string text) {
-        System.Text.Encoding textEncoding;
-        textEncoding = System.Text.Encoding.Default;
-        encoding = textEncoding;
+        encoding = System.Text.Encoding.Default;
         if (text == null) {
-            SetData((byte[])null, 0);
+            SetData(null, 0);
         } else {
-            SetData(textEncoding.GetBytes(text), 0);
+            SetData(encoding.GetBytes(text), 0);
         }
     }
 
@@ -103,7 +100,7 @@ public class ByteString : IDisposable {
      */
     public ByteString(UInt32 length) {
         encoding = System.Text.Encoding.Default;
-        SetData((byte[])null, length);
+        SetData(null, length);
     }
 
     /**
@@ -111,7 +108,7 @@ public class ByteString : IDisposable {
      */
     public ByteString() {
         encoding = System.Text.Encoding.Default;
-        SetData((byte[])null, 0);
+        SetData(null, 0);
     }
 
     /**
@@ -131,10 +128,10 @@ public class ByteString : IDisposable {
         // Keeps this buffer's current fixed length rather than the source's.
         UInt32 length = fixedLength;
         if (source == null) {
-            SetData((byte[])null, length);
+            SetData(null, length);
         } else {
             encoding = source.encoding;
-            SetData((source.data), length);
+            SetData(source.data, length);
         }
     }
 
@@ -144,7 +141,7 @@ public class ByteString : IDisposable {
     public void AssignText(string text) {
         UInt32 length = fixedLength;
         if (text == null) {
-            SetData((byte[])null, length);
+            SetData(null, length);
         } else {
             SetData(encoding.GetBytes(text), length);
         }
@@ -169,10 +166,10 @@ public class ByteString : IDisposable {
      */
     public void AssignFromWithLength(ByteString source, UInt32 length) {
         if (source == null) {
-            SetData((byte[])null, length);
+            SetData(null, length);
         } else {
             encoding = source.encoding;
-            SetData((source.data), length);
+            SetData(source.data, length);
         }
     }
 
@@ -181,7 +178,7 @@ public class ByteString : IDisposable {
      */
     public void AssignTextWithLength(string text, UInt32 length) {
         if (text == null) {
-            SetData((byte[])null, length);
+            SetData(null, length);
         } else {
             SetData(encoding.GetBytes(text), length);
         }
@@ -192,7 +189,7 @@ public class ByteString : IDisposable {
      */
     public unsafe void AssignPointerWithLength(sbyte* text, UInt32 length) {
         if (text == null) {
-            SetData((byte[])null, length);
+            SetData(null, length);
         } else {
             // text must point to memory that ends with a zero byte. The scan reads until it finds
             // one.
@@ -240,14 +237,14 @@ public class ByteString : IDisposable {
             }
             // For UTF-16 encodings a zero byte can sit inside a character, so the whole array is
             // kept instead of stopping at the first zero; UTF8 is treated the same way.
-            if ((encoding == System.Text.Encoding.Unicode || encoding == System.Text.Encoding.BigEndianUnicode || encoding == System.Text.Encoding.UTF8)) {
-                count = (bytes.Length + 1);
+            if (encoding == System.Text.Encoding.Unicode || encoding == System.Text.Encoding.BigEndianUnicode || encoding == System.Text.Encoding.UTF8) {
+                count = bytes.Length + 1;
             }
             UInt32 size;
             if (fixedLength != 0) {
                 size = fixedLength;
             } else {
-                size = ((uint)count);
+                size = (uint)count;
             }
             data = new Byte[size];
             Int32 index = 0;
@@ -284,12 +281,12 @@ public class ByteString : IDisposable {
                 data[i] = 0;
             }
         } else {
-            Int32 count = (bytes.Length + 1);
+            Int32 count = bytes.Length + 1;
             UInt32 size;
             if (length != 0) {
                 size = length;
             } else {
-                size = ((uint)count);
+                size = (uint)count;
             }
             data = new Byte[size];
             Int32 index = 0;
@@ -312,8 +309,7 @@ public class ByteString : IDisposable {
             // A null argument gives a copy of this string.
             return new ByteString(this);
         }
-        Byte[] bytes = (other.data);
-        return ConcatBytes(bytes);
+        return ConcatBytes(other.data);
     }
 
     /**
@@ -361,7 +357,7 @@ public class ByteString : IDisposable {
         if (terminated != 0) {
             otherCount = terminated;
         } else {
-            otherCount = (bytes.Length + 1);
+            otherCount = bytes.Length + 1;
         }
         // otherCount already includes one slot, which holds the final zero.
         Int32 total = otherCount + ownCount;
@@ -386,8 +382,7 @@ public class ByteString : IDisposable {
         if (other == null) {
             joined = new ByteString(this);
         } else {
-            Byte[] bytes = (other.data);
-            joined = ConcatBytes(bytes);
+            joined = ConcatBytes(other.data);
         }
         // AssignFrom keeps this object's fixed length, so a fixed buffer truncates the joined text
         // to fit. The returned copy has no fixed length.
@@ -456,14 +451,14 @@ public class ByteString : IDisposable {
         Int32 terminated = NullTerminatedLength(data);
         // Counts only the bytes before the terminator. A fixed length further caps the count.
         if (terminated != 0) {
-            count = ((uint)(terminated - 1));
+            count = (uint)(terminated - 1);
         } else {
-            count = ((uint)(data.Length));
+            count = (uint)data.Length;
         }
         // For these encodings the whole buffer but its last byte (always the terminator, which would
         // leave UTF-16 text one odd byte) is decoded; the text ends at its first NUL character.
-        if ((encoding == System.Text.Encoding.Unicode || encoding == System.Text.Encoding.BigEndianUnicode || encoding == System.Text.Encoding.UTF8)) {
-            count = ((uint)(data.Length - 1));
+        if (encoding == System.Text.Encoding.Unicode || encoding == System.Text.Encoding.BigEndianUnicode || encoding == System.Text.Encoding.UTF8) {
+            count = (uint)(data.Length - 1);
         }
         if (fixedLength != 0 && fixedLength < count) {
             count = fixedLength;
@@ -488,7 +483,7 @@ public class ByteString : IDisposable {
         }
         for (Int32 i = 0; i < bytes.Length; i++) {
             if (bytes[i] == 0) {
-                return (i + 1);
+                return i + 1;
             }
         }
         return 0;
@@ -524,7 +519,7 @@ public class ByteString : IDisposable {
             // Only ASCII a–z (97–122) are shifted by 32. Bytes from 128 up are left unchanged.
             // count includes the terminator when there is one.
             if (value >= 97 && value <= 122) {
-                result[i] = ((byte)(value - 32));
+                result[i] = (byte)(value - 32);
             } else {
                 result[i] = value;
             }
@@ -537,7 +532,7 @@ public class ByteString : IDisposable {
      */
     public static byte ToUpperByte(byte value) {
         if (value >= 97 && value <= 122) {
-            return ((byte)(value - 32));
+            return (byte)(value - 32);
         }
         return value;
     }
@@ -687,8 +682,8 @@ public class ByteString : IDisposable {
      * Compares two strings byte by byte up to the first terminator.
      */
     public static Int32 CompareNullTerminated(ByteString first, ByteString second) {
-        Byte[] firstBytes = (first.data);
-        Byte[] secondBytes = (second.data);
+        Byte[] firstBytes = first.data;
+        Byte[] secondBytes = second.data;
         Int32 count = firstBytes.Length;
         // Walks the length of the first buffer. Equal bytes up to a shared zero count as equal,
         // and later bytes are ignored.
@@ -797,11 +792,11 @@ public class ByteString : IDisposable {
         // Uses the other string's text length plus its terminator, so padding is left out. Cutting
         // this string to that size keeps size - 1 bytes plus a zero. "HELLO" cut to "HE\0"'s size 3
         // becomes "HE", which then compares equal.
-        Int32 otherLength = (other.TerminatedLength() + 1);
+        Int32 otherLength = other.TerminatedLength() + 1;
         if (otherLength > data.Length) {
             return false;
         }
-        return CompareIgnoreCase(new ByteString(this, ((uint)(otherLength))), other, ignoreCase) == 0;
+        return CompareIgnoreCase(new ByteString(this, (uint)otherLength), other, ignoreCase) == 0;
     }
 
     /**
@@ -842,14 +837,14 @@ public class ByteString : IDisposable {
         Byte[] source;
         if (ignoreCase) {
             // With ignoreCase the returned text is upper-cased as well, and so is the character.
-            source = ToUpperBytes((data));
+            source = ToUpperBytes(data);
             character = (sbyte)ToUpperByte((byte)character);
         } else {
-            source = (data);
+            source = data;
         }
         // Wrapping the bytes in a new ByteString cuts them at the first zero and adds a
         // terminator.
-        Byte[] bytes = ((new ByteString(source)).data);
+        Byte[] bytes = new ByteString(source).data;
         Int32 count = bytes.Length;
         Int32 skip = 0;
         // A byte compared with an sbyte is promoted to int, so a negative character (128 and up as
@@ -870,7 +865,7 @@ public class ByteString : IDisposable {
      */
     public ByteString TrimTrailing(sbyte character) {
         // Trailing trim is done as reverse, trim the leading characters, then reverse back.
-        return new ByteString(ReverseBytes((new ByteString(ReverseBytes(data))).TrimLeadingOption(character, false).data));
+        return new ByteString(ReverseBytes(new ByteString(ReverseBytes(data)).TrimLeadingOption(character, false).data));
     }
 
     /**
@@ -916,10 +911,10 @@ public class ByteString : IDisposable {
         UInt32 last = length > 0 ? (length - 1) : 0;
         UInt32 index = 0;
         while (index < last) {
-            Int32 position = ((int)(start + index));
+            Int32 position = (int)(start + index);
             // The unsigned comparison also stops the copy when start + index wraps past Int32 and
             // turns negative.
-            if (((uint)(position)) >= ((uint)(data.Length))) {
+            if ((uint)position >= (uint)data.Length) {
                 break;
             }
             result[index] = data[position];
@@ -942,7 +937,7 @@ public class ByteString : IDisposable {
      */
     public Int32 GetLength() {
         // This is the buffer size, terminator and padding included: "AB" gives 3.
-        return (data.Length);
+        return data.Length;
     }
 
     /**
@@ -951,7 +946,7 @@ public class ByteString : IDisposable {
     public Int32 TerminatedLength() {
         // Buffers built by SetData and AssignBytes always end in zero, so this is the length of
         // the text.
-        Int32 terminated = NullTerminatedLength((data));
+        Int32 terminated = NullTerminatedLength(data);
         if (terminated != 0) {
             return terminated - 1;
         }
@@ -1044,10 +1039,7 @@ public class ByteString : IDisposable {
         } catch (Exception error) {
             // On any exception the message is shown in a dialog box and the bytes converted so far
             // are still returned.
-            string message;
-            message = "A fatal error occurred.\n";
-            message = message + error.Message;
-            MessageBox.Show(message, "ByteString::ToASCII Error");
+            MessageBox.Show("A fatal error occurred.\n" + error.Message, "ByteString::ToASCII Error");
         }
         return new ByteString(result);
     }
@@ -1062,20 +1054,19 @@ public class ByteString : IDisposable {
 
     private void Initialize(ByteString source, UInt32 length) {
         if (source == null) {
-            SetData((byte[])null, length);
+            SetData(null, length);
         } else {
             encoding = source.encoding;
-            SetData((source.data), length);
+            SetData(source.data, length);
         }
     }
 
     private void Initialize(string text, UInt32 length) {
-        System.Text.Encoding textEncoding = System.Text.Encoding.Default;
-        encoding = textEncoding;
+        encoding = System.Text.Encoding.Default;
         if (text == null) {
-            SetData((byte[])null, length);
+            SetData(null, length);
         } else {
-            SetData(textEncoding.GetBytes(text), length);
+            SetData(encoding.GetBytes(text), length);
         }
     }
 
