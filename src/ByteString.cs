@@ -607,7 +607,7 @@ public class ByteString : IDisposable {
     /**
      * Compares two strings, optionally ignoring case.
      */
-    public static Int32 CompareIgnoreCase(ByteString first, ByteString second, [MarshalAs(UnmanagedType.U1)] Boolean ignoreCase) {
+    public static Int32 Compare(ByteString first, ByteString second, [MarshalAs(UnmanagedType.U1)] Boolean ignoreCase) {
         if (ignoreCase) {
             ByteString upperSecond;
             if (second == null) {
@@ -707,7 +707,7 @@ public class ByteString : IDisposable {
      * Compares this string with another, optionally ignoring case.
      */
     public Int32 CompareWith(ByteString other, [MarshalAs(UnmanagedType.U1)] Boolean ignoreCase) {
-        return CompareIgnoreCase(this, other, ignoreCase);
+        return Compare(this, other, ignoreCase);
     }
 
     /**
@@ -796,7 +796,7 @@ public class ByteString : IDisposable {
         if (otherLength > data.Length) {
             return false;
         }
-        return CompareIgnoreCase(new ByteString(this, (uint)otherLength), other, ignoreCase) == 0;
+        return Compare(new ByteString(this, (uint)otherLength), other, ignoreCase) == 0;
     }
 
     /**
