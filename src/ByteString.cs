@@ -1046,9 +1046,9 @@ public class ByteString : IDisposable {
 
     public void Dispose()
     {
-        // Only managed memory is held. Dispose2 is the point subclasses override to release
+        // Only managed memory is held. Dispose(bool) is the point subclasses override to release
         // anything else.
-        this.Dispose2(true);
+        this.Dispose(true);
         GC.SuppressFinalize(this);
     }
 
@@ -1112,6 +1112,6 @@ public class ByteString : IDisposable {
         return false;
     }
 
-    protected virtual void Dispose2([MarshalAs(UnmanagedType.U1)] Boolean disposing) {
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] Boolean disposing) {
     }
 }
