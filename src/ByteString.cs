@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Text;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 /// <summary>
@@ -607,7 +606,7 @@ public class ByteString : IDisposable {
     /**
      * Compares two strings, optionally ignoring case.
      */
-    public static Int32 Compare(ByteString first, ByteString second, [MarshalAs(UnmanagedType.U1)] Boolean ignoreCase) {
+    public static Int32 Compare(ByteString first, ByteString second, Boolean ignoreCase) {
         if (ignoreCase) {
             ByteString upperSecond;
             if (second == null) {
@@ -706,7 +705,7 @@ public class ByteString : IDisposable {
     /**
      * Compares this string with another, optionally ignoring case.
      */
-    public Int32 CompareWith(ByteString other, [MarshalAs(UnmanagedType.U1)] Boolean ignoreCase) {
+    public Int32 CompareWith(ByteString other, Boolean ignoreCase) {
         return Compare(this, other, ignoreCase);
     }
 
@@ -775,7 +774,6 @@ public class ByteString : IDisposable {
     /**
      * Tells whether this string starts with another.
      */
-    [return: MarshalAs(UnmanagedType.U1)]
     public Boolean StartsWith(ByteString other) {
         return StartsWithOption(other, false);
     }
@@ -783,8 +781,7 @@ public class ByteString : IDisposable {
     /**
      * Tells whether this string starts with another, optionally ignoring case.
      */
-    [return: MarshalAs(UnmanagedType.U1)]
-    public Boolean StartsWithOption(ByteString other, [MarshalAs(UnmanagedType.U1)] Boolean ignoreCase) {
+    public Boolean StartsWithOption(ByteString other, Boolean ignoreCase) {
         if (other == null) {
             // A null prefix never matches.
             return false;
@@ -802,7 +799,6 @@ public class ByteString : IDisposable {
     /**
      * Tells whether this string ends with another.
      */
-    [return: MarshalAs(UnmanagedType.U1)]
     public Boolean EndsWith(ByteString other) {
         return EndsWithOption(other, false);
     }
@@ -810,8 +806,7 @@ public class ByteString : IDisposable {
     /**
      * Tells whether this string ends with another, optionally ignoring case.
      */
-    [return: MarshalAs(UnmanagedType.U1)]
-    public Boolean EndsWithOption(ByteString other, [MarshalAs(UnmanagedType.U1)] Boolean ignoreCase) {
+    public Boolean EndsWithOption(ByteString other, Boolean ignoreCase) {
         if (other == null) {
             return false;
         }
@@ -833,7 +828,7 @@ public class ByteString : IDisposable {
     /**
      * Removes leading occurrences of a character, upper-casing first if asked.
      */
-    public ByteString TrimLeadingOption(sbyte character, [MarshalAs(UnmanagedType.U1)] Boolean ignoreCase) {
+    public ByteString TrimLeadingOption(sbyte character, Boolean ignoreCase) {
         Byte[] source;
         if (ignoreCase) {
             // With ignoreCase the returned text is upper-cased as well, and so is the character.
@@ -871,7 +866,7 @@ public class ByteString : IDisposable {
     /**
      * Removes trailing occurrences of a character, upper-casing first if asked.
      */
-    public ByteString TrimTrailingOption(sbyte character, [MarshalAs(UnmanagedType.U1)] Boolean ignoreCase) {
+    public ByteString TrimTrailingOption(sbyte character, Boolean ignoreCase) {
         return new ByteString(ReverseBytes(new ByteString(ReverseBytes(data)).TrimLeadingOption(character, ignoreCase).data));
     }
 
@@ -926,7 +921,6 @@ public class ByteString : IDisposable {
     /**
      * Tells whether the string is empty.
      */
-    [return: MarshalAs(UnmanagedType.U1)]
     public Boolean IsEmpty() {
         // data always holds at least one byte, so index 0 can be read.
         return data[0] == 0;
@@ -1083,7 +1077,6 @@ public class ByteString : IDisposable {
     /**
      * Tells whether a character is dropped when converting to ASCII.
      */
-    [return: MarshalAs(UnmanagedType.U1)]
     private Boolean IsSeparator(Byte value) {
         // ASCII space, ", &, ', ( ), comma, -, ., /, :, <, >, [, \, ], _, { and } are removed by
         // ToAscii.
@@ -1112,6 +1105,6 @@ public class ByteString : IDisposable {
         return false;
     }
 
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] Boolean disposing) {
+    protected virtual void Dispose(Boolean disposing) {
     }
 }
