@@ -775,13 +775,13 @@ public class ByteString : IDisposable {
      * Tells whether this string starts with another.
      */
     public Boolean StartsWith(ByteString other) {
-        return StartsWithOption(other, false);
+        return StartsWith(other, false);
     }
 
     /**
      * Tells whether this string starts with another, optionally ignoring case.
      */
-    public Boolean StartsWithOption(ByteString other, Boolean ignoreCase) {
+    public Boolean StartsWith(ByteString other, Boolean ignoreCase) {
         if (other == null) {
             // A null prefix never matches.
             return false;
@@ -800,13 +800,13 @@ public class ByteString : IDisposable {
      * Tells whether this string ends with another.
      */
     public Boolean EndsWith(ByteString other) {
-        return EndsWithOption(other, false);
+        return EndsWith(other, false);
     }
 
     /**
      * Tells whether this string ends with another, optionally ignoring case.
      */
-    public Boolean EndsWithOption(ByteString other, Boolean ignoreCase) {
+    public Boolean EndsWith(ByteString other, Boolean ignoreCase) {
         if (other == null) {
             return false;
         }
@@ -815,20 +815,20 @@ public class ByteString : IDisposable {
         // because "OLLEH" starts with "OL".
         ByteString reversed = new ByteString(ReverseBytes(data));
         ByteString otherReversed = new ByteString(ReverseBytes(other.data));
-        return reversed.StartsWithOption(otherReversed, ignoreCase);
+        return reversed.StartsWith(otherReversed, ignoreCase);
     }
 
     /**
      * Removes leading occurrences of a character.
      */
     public ByteString TrimLeading(sbyte character) {
-        return TrimLeadingOption(character, false);
+        return TrimLeading(character, false);
     }
 
     /**
      * Removes leading occurrences of a character, upper-casing first if asked.
      */
-    public ByteString TrimLeadingOption(sbyte character, Boolean ignoreCase) {
+    public ByteString TrimLeading(sbyte character, Boolean ignoreCase) {
         Byte[] source;
         if (ignoreCase) {
             // With ignoreCase the returned text is upper-cased as well, and so is the character.
@@ -860,14 +860,14 @@ public class ByteString : IDisposable {
      */
     public ByteString TrimTrailing(sbyte character) {
         // Trailing trim is done as reverse, trim the leading characters, then reverse back.
-        return new ByteString(ReverseBytes(new ByteString(ReverseBytes(data)).TrimLeadingOption(character, false).data));
+        return new ByteString(ReverseBytes(new ByteString(ReverseBytes(data)).TrimLeading(character, false).data));
     }
 
     /**
      * Removes trailing occurrences of a character, upper-casing first if asked.
      */
-    public ByteString TrimTrailingOption(sbyte character, Boolean ignoreCase) {
-        return new ByteString(ReverseBytes(new ByteString(ReverseBytes(data)).TrimLeadingOption(character, ignoreCase).data));
+    public ByteString TrimTrailing(sbyte character, Boolean ignoreCase) {
+        return new ByteString(ReverseBytes(new ByteString(ReverseBytes(data)).TrimLeading(character, ignoreCase).data));
     }
 
     /**
