@@ -116,8 +116,8 @@ public class Database : IDisposable
 			{
 				fileStream.Close();
 			}
-            // Runs even after a failed read, so addresses are clamped on whatever was loaded.
-            this.Contents.ClampAddresses();
+            // Runs even after a failed read, so lengths are clamped on whatever was loaded.
+            this.Contents.ClampLengths();
 
             Cursor.Current = current;
 		}
@@ -237,28 +237,28 @@ public class Database : IDisposable
             ByteString nameBlock = new ByteString(68u);
             nameBlock.AssignText(content.ContentName);
             short keyB = (short)num2;
-            remap.PrimaryHandle = this.ContentIndex.Add(nameBlock, keyBlock, keyB);
+            remap.ContentHandle = this.ContentIndex.Add(nameBlock, keyBlock, keyB);
             num = 5;
             ByteString titleBlock = new ByteString(239u);
             titleBlock.AssignText(content.FolderPath);
             this.MapPrimary(titleBlock);
-            remap.SecondaryHandle = this.TitleIndex.GetOrAdd(titleBlock);
+            remap.TitleHandle = this.TitleIndex.GetOrAdd(titleBlock);
             num = 6;
             remap.Group = content.Group;
             num = 7;
-            remap.TertiaryHandle = this.FileIndex.Add(content.Title, keyB);
+            remap.FileHandle = this.FileIndex.Add(content.Title, keyB);
             num = 8;
-            remap.QuaternaryHandle = this.ArtistIndex.GetOrAdd(content.Artist);
+            remap.ArtistHandle = this.ArtistIndex.GetOrAdd(content.Artist);
             num = 9;
-            remap.QuinaryHandle = this.AlbumIndex.GetOrAdd(content.Album);
+            remap.AlbumHandle = this.AlbumIndex.GetOrAdd(content.Album);
             num = 10;
-            remap.SenaryHandle = this.KeywordTable.Add(content.Keyword, 1);
+            remap.KeywordHandle = this.KeywordTable.Add(content.Keyword, 1);
             num = 11;
-            remap.SeptenaryHandle = this.GenreTable.Add(content.GenreCode);
+            remap.GenreHandle = this.GenreTable.Add(content.GenreCode);
             num = 12;
             if (content.Bpm > 0)
             {
-                remap.OctonaryHandle = this.YearTable.Add((short)content.Bpm);
+                remap.YearHandle = this.YearTable.Add((short)content.Bpm);
             }
             num = 13;
             // Relocate must run before SetEntry so other entries' handles follow the index shifts
@@ -307,20 +307,20 @@ public class Database : IDisposable
 			this.MapPrimary(keyBlock);
 			ByteString nameBlock = new ByteString(68u);
 			nameBlock.AssignText(content.ContentName);
-			remap.PrimaryHandle = this.ContentIndex.Add(nameBlock, keyBlock, num);
+			remap.ContentHandle = this.ContentIndex.Add(nameBlock, keyBlock, num);
 			ByteString titleBlock = new ByteString(239u);
 			titleBlock.AssignText(content.FolderPath);
 			this.MapPrimary(titleBlock);
-			remap.SecondaryHandle = this.TitleIndex.Add(titleBlock, num);
+			remap.TitleHandle = this.TitleIndex.Add(titleBlock, num);
 			remap.Group = content.Group;
-			remap.TertiaryHandle = this.FileIndex.Add(content.Title, num);
-			remap.QuaternaryHandle = this.ArtistIndex.Add(content.Artist, num);
-			remap.QuinaryHandle = this.AlbumIndex.Add(content.Album, num);
-			remap.SenaryHandle = this.KeywordTable.Add(content.Keyword, 1, num);
-			remap.SeptenaryHandle = this.GenreTable.Add(content.GenreCode, num);
+			remap.FileHandle = this.FileIndex.Add(content.Title, num);
+			remap.ArtistHandle = this.ArtistIndex.Add(content.Artist, num);
+			remap.AlbumHandle = this.AlbumIndex.Add(content.Album, num);
+			remap.KeywordHandle = this.KeywordTable.Add(content.Keyword, 1, num);
+			remap.GenreHandle = this.GenreTable.Add(content.GenreCode, num);
 			if (content.Bpm > 0)
 			{
-				remap.OctonaryHandle = this.YearTable.Add((short)content.Bpm, num);
+				remap.YearHandle = this.YearTable.Add((short)content.Bpm, num);
 			}
 			this.Contents.SetEntry(remap, content.Length, num);
 		}
@@ -348,21 +348,21 @@ public class Database : IDisposable
 		{
 			this.Contents.RemoveEntry(remap, keyA);
             num = 1;
-            remap.PrimaryHandle = this.ContentIndex.Remove(remap.PrimaryHandle.Index);
+            remap.ContentHandle = this.ContentIndex.Remove(remap.ContentHandle.Index);
             num = 2;
-            remap.SecondaryHandle = this.TitleIndex.Remove(remap.SecondaryHandle.Index);
+            remap.TitleHandle = this.TitleIndex.Remove(remap.TitleHandle.Index);
             num = 3;
-            remap.TertiaryHandle = this.FileIndex.Remove(remap.TertiaryHandle.Index);
+            remap.FileHandle = this.FileIndex.Remove(remap.FileHandle.Index);
             num = 4;
-            remap.QuaternaryHandle = this.ArtistIndex.Remove(remap.QuaternaryHandle.Index);
+            remap.ArtistHandle = this.ArtistIndex.Remove(remap.ArtistHandle.Index);
             num = 5;
-            remap.QuinaryHandle = this.AlbumIndex.Remove(remap.QuinaryHandle.Index);
+            remap.AlbumHandle = this.AlbumIndex.Remove(remap.AlbumHandle.Index);
             num = 6;
-            remap.SenaryHandle = this.KeywordTable.Remove(remap.SenaryHandle.Index);
+            remap.KeywordHandle = this.KeywordTable.Remove(remap.KeywordHandle.Index);
             num = 7;
-            remap.SeptenaryHandle = this.GenreTable.Remove(remap.SeptenaryHandle.Index);
+            remap.GenreHandle = this.GenreTable.Remove(remap.GenreHandle.Index);
             num = 8;
-            remap.OctonaryHandle = this.YearTable.Remove(remap.OctonaryHandle.Index);
+            remap.YearHandle = this.YearTable.Remove(remap.YearHandle.Index);
             num = 9;
             // Moves remaining entries' handles past the removed index rows.
             this.Contents.Relocate(remap);
@@ -417,7 +417,7 @@ public class Database : IDisposable
 
 	/// <summary>
 	/// After each index is sorted, every content entry's stored handle is rewritten to the new
-	/// sorted position. Crc is used as a per-entry "already rewritten" flag: 65535 means pending, 1
+	/// sorted position. RebuildMark is used as a per-entry "already rewritten" flag: 65535 means pending, 1
 	/// means done, so an entry is not moved twice when a new position equals an old one still to be
 	/// processed.
 	/// </summary>
@@ -440,13 +440,13 @@ public class Database : IDisposable
 			ushort num = (ushort)i;
 			if (this.ContentIndex.GetPriority(num) != 65535)
 			{
-				ushort num2 = this.Contents.Relocations[(int)this.ContentIndex.GetPriority(num)].Width;
+				ushort num2 = this.Contents.Relocations[(int)this.ContentIndex.GetPriority(num)].ContentHandle;
 				for (int j = 0; j < this.Contents.GetCapacity(); j++)
 				{
-					if (this.Contents.Relocations[j].Crc == 65535 && this.Contents.Relocations[j].Width == num2)
+					if (this.Contents.Relocations[j].RebuildMark == 65535 && this.Contents.Relocations[j].ContentHandle == num2)
 					{
-						this.Contents.Relocations[j].Width = num;
-						this.Contents.Relocations[j].Crc = 1;
+						this.Contents.Relocations[j].ContentHandle = num;
+						this.Contents.Relocations[j].RebuildMark = 1;
 					}
 				}
 			}
@@ -455,125 +455,125 @@ public class Database : IDisposable
 		for (int k = 0; k < this.TitleIndex.GetCount(); k++)
 		{
 			ushort num = (ushort)k;
-			ushort num2 = this.Contents.Relocations[(int)this.TitleIndex.GetSlot(num)].Height;
+			ushort num2 = this.Contents.Relocations[(int)this.TitleIndex.GetSlot(num)].TitleHandle;
 			for (int j = 0; j < this.Contents.GetCapacity(); j++)
 			{
-				if (this.Contents.Relocations[j].Crc == 65535 && this.Contents.Relocations[j].Height == num2)
+				if (this.Contents.Relocations[j].RebuildMark == 65535 && this.Contents.Relocations[j].TitleHandle == num2)
 				{
-					this.Contents.Relocations[j].Height = num;
-					this.Contents.Relocations[j].Crc = 1;
+					this.Contents.Relocations[j].TitleHandle = num;
+					this.Contents.Relocations[j].RebuildMark = 1;
 				}
 			}
 		}
 		foreach (FileHeader current in this.Contents.Relocations)
 		{
-			current.Crc = 65535;
+			current.RebuildMark = 65535;
 		}
 		for (int l = 0; l < this.FileIndex.GetCapacity(); l++)
 		{
 			ushort num = (ushort)l;
 			if (this.FileIndex.GetPriority(num) != 65535)
 			{
-				ushort num2 = this.Contents.Relocations[(int)this.FileIndex.GetPriority(num)].Flags;
+				ushort num2 = this.Contents.Relocations[(int)this.FileIndex.GetPriority(num)].FileHandle;
 				for (int j = 0; j < this.Contents.GetCapacity(); j++)
 				{
-					if (this.Contents.Relocations[j].Crc == 65535 && this.Contents.Relocations[j].Flags == num2)
+					if (this.Contents.Relocations[j].RebuildMark == 65535 && this.Contents.Relocations[j].FileHandle == num2)
 					{
-						this.Contents.Relocations[j].Flags = num;
-						this.Contents.Relocations[j].Crc = 1;
+						this.Contents.Relocations[j].FileHandle = num;
+						this.Contents.Relocations[j].RebuildMark = 1;
 					}
 				}
 			}
 		}
 		foreach (FileHeader current2 in this.Contents.Relocations)
 		{
-			current2.Crc = 65535;
+			current2.RebuildMark = 65535;
 		}
 		for (int m = 0; m < this.ArtistIndex.GetCount(); m++)
 		{
 			ushort num = (ushort)m;
-			ushort num2 = this.Contents.Relocations[(int)this.ArtistIndex.GetSlot(num)].Reserved;
+			ushort num2 = this.Contents.Relocations[(int)this.ArtistIndex.GetSlot(num)].ArtistHandle;
 			for (int j = 0; j < this.Contents.GetCapacity(); j++)
 			{
-				if (this.Contents.Relocations[j].Crc == 65535 && this.Contents.Relocations[j].Reserved == num2)
+				if (this.Contents.Relocations[j].RebuildMark == 65535 && this.Contents.Relocations[j].ArtistHandle == num2)
 				{
-					this.Contents.Relocations[j].Reserved = num;
-					this.Contents.Relocations[j].Crc = 1;
+					this.Contents.Relocations[j].ArtistHandle = num;
+					this.Contents.Relocations[j].RebuildMark = 1;
 				}
 			}
 		}
 		foreach (FileHeader current3 in this.Contents.Relocations)
 		{
-			current3.Crc = 65535;
+			current3.RebuildMark = 65535;
 		}
 		for (int n = 0; n < this.AlbumIndex.GetCount(); n++)
 		{
 			ushort num = (ushort)n;
-			ushort num2 = this.Contents.Relocations[(int)this.AlbumIndex.GetSlot(num)].Offset;
+			ushort num2 = this.Contents.Relocations[(int)this.AlbumIndex.GetSlot(num)].AlbumHandle;
 			for (int j = 0; j < this.Contents.GetCapacity(); j++)
 			{
-				if (this.Contents.Relocations[j].Crc == 65535 && this.Contents.Relocations[j].Offset == num2)
+				if (this.Contents.Relocations[j].RebuildMark == 65535 && this.Contents.Relocations[j].AlbumHandle == num2)
 				{
-					this.Contents.Relocations[j].Offset = num;
-					this.Contents.Relocations[j].Crc = 1;
+					this.Contents.Relocations[j].AlbumHandle = num;
+					this.Contents.Relocations[j].RebuildMark = 1;
 				}
 			}
 		}
 		foreach (FileHeader current4 in this.Contents.Relocations)
 		{
-			current4.Crc = 65535;
+			current4.RebuildMark = 65535;
 		}
 		for (int num3 = 0; num3 < this.KeywordTable.GetCount(); num3++)
 		{
 			ushort num = (ushort)num3;
 			if (this.KeywordTable.GetSubIndex(num) != 65535)
 			{
-				ushort num2 = this.Contents.Relocations[(int)this.KeywordTable.GetSubIndex(num)].Length;
+				ushort num2 = this.Contents.Relocations[(int)this.KeywordTable.GetSubIndex(num)].KeywordHandle;
 				for (int j = 0; j < this.Contents.GetCapacity(); j++)
 				{
-					if (this.Contents.Relocations[j].Crc == 65535 && this.Contents.Relocations[j].Length == num2)
+					if (this.Contents.Relocations[j].RebuildMark == 65535 && this.Contents.Relocations[j].KeywordHandle == num2)
 					{
-						this.Contents.Relocations[j].Length = num;
-						this.Contents.Relocations[j].Crc = 1;
+						this.Contents.Relocations[j].KeywordHandle = num;
+						this.Contents.Relocations[j].RebuildMark = 1;
 					}
 				}
 			}
 		}
 		foreach (FileHeader current5 in this.Contents.Relocations)
 		{
-			current5.Crc = 65535;
+			current5.RebuildMark = 65535;
 		}
 		for (int num4 = 0; num4 < this.GenreTable.GetCount(); num4++)
 		{
 			ushort num = (ushort)num4;
-			ushort num2 = this.Contents.Relocations[(int)this.GenreTable.GetLink(num)].Extra;
+			ushort num2 = this.Contents.Relocations[(int)this.GenreTable.GetLink(num)].GenreHandle;
 			for (int j = 0; j < this.Contents.GetCapacity(); j++)
 			{
-				if (this.Contents.Relocations[j].Crc == 65535 && this.Contents.Relocations[j].Extra == num2)
+				if (this.Contents.Relocations[j].RebuildMark == 65535 && this.Contents.Relocations[j].GenreHandle == num2)
 				{
-					this.Contents.Relocations[j].Extra = num;
-					this.Contents.Relocations[j].Crc = 1;
+					this.Contents.Relocations[j].GenreHandle = num;
+					this.Contents.Relocations[j].RebuildMark = 1;
 				}
 			}
 		}
 		foreach (FileHeader current6 in this.Contents.Relocations)
 		{
-			current6.Crc = 65535;
+			current6.RebuildMark = 65535;
 		}
 		for (int num5 = 0; num5 < this.YearTable.GetCount(); num5++)
 		{
 			ushort num = (ushort)num5;
-			ushort num2 = this.Contents.Relocations[(int)this.YearTable.GetLink(num)].Version;
+			ushort num2 = this.Contents.Relocations[(int)this.YearTable.GetLink(num)].YearHandle;
 			for (int j = 0; j < this.Contents.GetCapacity(); j++)
 			{
-				if (this.Contents.Relocations[j].Crc == 65535 && this.Contents.Relocations[j].Version == num2)
+				if (this.Contents.Relocations[j].RebuildMark == 65535 && this.Contents.Relocations[j].YearHandle == num2)
 				{
-					this.Contents.Relocations[j].Version = num;
-					this.Contents.Relocations[j].Crc = 1;
+					this.Contents.Relocations[j].YearHandle = num;
+					this.Contents.Relocations[j].RebuildMark = 1;
 				}
 			}
 		}
-        // Crc is reset to 0 once all handles are rewritten.
+        // RebuildMark is reset to 0 once all handles are rewritten.
         this.MarkRelocations(0);
 		// Exit is skipped if any step throws, leaving the lock held.
 		Monitor.Exit(this);
@@ -596,10 +596,10 @@ public class Database : IDisposable
 			{
 				ushort num = (ushort)i;
 				this.Contents.ExtractEntry(remap, num);
-				if (remap.PrimaryHandle.Index != 65535)
+				if (remap.ContentHandle.Index != 65535)
 				{
-					ByteString title = this.TitleIndex.GetKey(remap.SecondaryHandle.Index);
-					ByteString value = this.ContentIndex.GetValue(remap.PrimaryHandle.Index);
+					ByteString title = this.TitleIndex.GetKey(remap.TitleHandle.Index);
+					ByteString value = this.ContentIndex.GetValue(remap.ContentHandle.Index);
 					ByteString titleCopy = new ByteString();
 					titleCopy.AssignFrom(title);
 					this.MapSecondary(titleCopy);
@@ -607,22 +607,22 @@ public class Database : IDisposable
 					valueCopy.AssignFrom(value);
 					this.MapSecondary(valueCopy);
 					ContentInfo content = new ContentInfo(titleCopy.ToText(), valueCopy.ToText());
-					content.ContentName = this.ContentIndex.GetKey(remap.PrimaryHandle.Index).ToText();
+					content.ContentName = this.ContentIndex.GetKey(remap.ContentHandle.Index).ToText();
 					content.Id = num;
-					content.Length = this.Contents.GetAddress(num);
-					content.Title.AssignFrom(this.FileIndex.GetKey(remap.TertiaryHandle.Index));
-					content.Artist.AssignFrom(this.ArtistIndex.GetKey(remap.QuaternaryHandle.Index));
-					content.Album.AssignFrom(this.AlbumIndex.GetKey(remap.QuinaryHandle.Index));
-					content.Keyword.AssignFrom(this.KeywordTable.GetKey(remap.SenaryHandle.Index));
+					content.Length = this.Contents.GetLength(num);
+					content.Title.AssignFrom(this.FileIndex.GetKey(remap.FileHandle.Index));
+					content.Artist.AssignFrom(this.ArtistIndex.GetKey(remap.ArtistHandle.Index));
+					content.Album.AssignFrom(this.AlbumIndex.GetKey(remap.AlbumHandle.Index));
+					content.Keyword.AssignFrom(this.KeywordTable.GetKey(remap.KeywordHandle.Index));
 					// A stored -1 means no genre or year was recorded, so the content keeps its
 					// default.
-					if (this.GenreTable.GetValue(remap.SeptenaryHandle.Index) != -1)
+					if (this.GenreTable.GetValue(remap.GenreHandle.Index) != -1)
 					{
-						content.GenreCode = this.GenreTable.GetValue(remap.SeptenaryHandle.Index);
+						content.GenreCode = this.GenreTable.GetValue(remap.GenreHandle.Index);
 					}
-					if (this.YearTable.GetValue(remap.OctonaryHandle.Index) != -1)
+					if (this.YearTable.GetValue(remap.YearHandle.Index) != -1)
 					{
-						content.Bpm = (int)this.YearTable.GetValue(remap.OctonaryHandle.Index);
+						content.Bpm = (int)this.YearTable.GetValue(remap.YearHandle.Index);
 					}
 					contents.Add(content);
 					count += 1;
@@ -648,7 +648,7 @@ public class Database : IDisposable
             {
                 ushort num2 = (ushort)i;
                 this.Contents.ExtractEntry(remap, num2);
-                if (remap.PrimaryHandle.Index != 65535)
+                if (remap.ContentHandle.Index != 65535)
                 {
                     num += 1;
                 }
@@ -989,7 +989,7 @@ public class Database : IDisposable
 	{
 		foreach (FileHeader current in this.Contents.Relocations)
 		{
-			current.Crc = marker;
+			current.RebuildMark = marker;
 		}
 	}
 

@@ -7,17 +7,17 @@ using System.IO;
 /// </summary>
 public class FileHeader : IDisposable
 {
-	public uint Tag;
-	public ushort Width;
-	public ushort Height;
-	public ushort Depth;
-	public ushort Flags;
-	public ushort Reserved;
-	public ushort Offset;
-	public ushort Length;
-	public ushort Extra;
-	public ushort Version;
-	public ushort Crc;
+	public uint Length;
+	public ushort ContentHandle;
+	public ushort TitleHandle;
+	public ushort Group;
+	public ushort FileHandle;
+	public ushort ArtistHandle;
+	public ushort AlbumHandle;
+	public ushort KeywordHandle;
+	public ushort GenreHandle;
+	public ushort YearHandle;
+	public ushort RebuildMark;
 
 	public FileHeader()
 	{
@@ -30,18 +30,18 @@ public class FileHeader : IDisposable
 	/// </summary>
 	public uint ReadFrom(BinaryReader reader)
 	{
-		Tag = (uint)ByteOrder.Swap(reader.ReadInt32());
-		Width = (ushort)ByteOrder.Swap(reader.ReadInt16());
-		Height = (ushort)ByteOrder.Swap(reader.ReadInt16());
-		Depth = (ushort)ByteOrder.Swap(reader.ReadInt16());
-		Flags = (ushort)ByteOrder.Swap(reader.ReadInt16());
-		Reserved = (ushort)ByteOrder.Swap(reader.ReadInt16());
-		Offset = (ushort)ByteOrder.Swap(reader.ReadInt16());
-		Length = (ushort)ByteOrder.Swap(reader.ReadInt16());
-		Extra = (ushort)ByteOrder.Swap(reader.ReadInt16());
-		Version = (ushort)ByteOrder.Swap(reader.ReadInt16());
-		Crc = (ushort)ByteOrder.Swap(reader.ReadInt16());
-		// Crc itself is included in the sum, so changing it changes the returned checksum.
+		Length = (uint)ByteOrder.Swap(reader.ReadInt32());
+		ContentHandle = (ushort)ByteOrder.Swap(reader.ReadInt16());
+		TitleHandle = (ushort)ByteOrder.Swap(reader.ReadInt16());
+		Group = (ushort)ByteOrder.Swap(reader.ReadInt16());
+		FileHandle = (ushort)ByteOrder.Swap(reader.ReadInt16());
+		ArtistHandle = (ushort)ByteOrder.Swap(reader.ReadInt16());
+		AlbumHandle = (ushort)ByteOrder.Swap(reader.ReadInt16());
+		KeywordHandle = (ushort)ByteOrder.Swap(reader.ReadInt16());
+		GenreHandle = (ushort)ByteOrder.Swap(reader.ReadInt16());
+		YearHandle = (ushort)ByteOrder.Swap(reader.ReadInt16());
+		RebuildMark = (ushort)ByteOrder.Swap(reader.ReadInt16());
+		// RebuildMark itself is included in the sum, so changing it changes the returned checksum.
 		return ComputeChecksum();
 	}
 
@@ -51,17 +51,17 @@ public class FileHeader : IDisposable
 	/// </summary>
 	public uint WriteTo(BufferedStream stream)
 	{
-		byte[] array = BitConverter.GetBytes(ByteOrder.Swap(Tag));
-		byte[] array2 = BitConverter.GetBytes(ByteOrder.Swap(Width));
-		byte[] array3 = BitConverter.GetBytes(ByteOrder.Swap(Height));
-		byte[] array4 = BitConverter.GetBytes(ByteOrder.Swap(Depth));
-		byte[] array5 = BitConverter.GetBytes(ByteOrder.Swap(Flags));
-		byte[] array6 = BitConverter.GetBytes(ByteOrder.Swap(Reserved));
-		byte[] array7 = BitConverter.GetBytes(ByteOrder.Swap(Offset));
-		byte[] array8 = BitConverter.GetBytes(ByteOrder.Swap(Length));
-		byte[] array9 = BitConverter.GetBytes(ByteOrder.Swap(Extra));
-		byte[] array10 = BitConverter.GetBytes(ByteOrder.Swap(Version));
-		byte[] array11 = BitConverter.GetBytes(ByteOrder.Swap(Crc));
+		byte[] array = BitConverter.GetBytes(ByteOrder.Swap(Length));
+		byte[] array2 = BitConverter.GetBytes(ByteOrder.Swap(ContentHandle));
+		byte[] array3 = BitConverter.GetBytes(ByteOrder.Swap(TitleHandle));
+		byte[] array4 = BitConverter.GetBytes(ByteOrder.Swap(Group));
+		byte[] array5 = BitConverter.GetBytes(ByteOrder.Swap(FileHandle));
+		byte[] array6 = BitConverter.GetBytes(ByteOrder.Swap(ArtistHandle));
+		byte[] array7 = BitConverter.GetBytes(ByteOrder.Swap(AlbumHandle));
+		byte[] array8 = BitConverter.GetBytes(ByteOrder.Swap(KeywordHandle));
+		byte[] array9 = BitConverter.GetBytes(ByteOrder.Swap(GenreHandle));
+		byte[] array10 = BitConverter.GetBytes(ByteOrder.Swap(YearHandle));
+		byte[] array11 = BitConverter.GetBytes(ByteOrder.Swap(RebuildMark));
 		stream.Write(array, 0, array.Length);
 		stream.Write(array2, 0, array2.Length);
 		stream.Write(array3, 0, array3.Length);
@@ -78,33 +78,33 @@ public class FileHeader : IDisposable
 
 	public void ResetDefaults()
 	{
-		// Every field except Crc starts at all-ones, so an unread header is distinguishable from a
+		// Every field except RebuildMark starts at all-ones, so an unread header is distinguishable from a
 		// zeroed one.
-		Tag = uint.MaxValue;
-		Depth = 65535;
-		Height = 65535;
-		Width = 65535;
-		Offset = 65535;
-		Reserved = 65535;
-		Flags = 65535;
-		Extra = 65535;
-		Length = 65535;
-		Version = 65535;
-		Crc = 0;
+		Length = uint.MaxValue;
+		Group = 65535;
+		TitleHandle = 65535;
+		ContentHandle = 65535;
+		AlbumHandle = 65535;
+		ArtistHandle = 65535;
+		FileHandle = 65535;
+		GenreHandle = 65535;
+		KeywordHandle = 65535;
+		YearHandle = 65535;
+		RebuildMark = 0;
 	}
 
 	/// <summary>
-	/// Sums Tag with pairwise checksums of the ten ushort fields. Pairing order must match the
+	/// Sums Length with pairwise checksums of the ten ushort fields. Pairing order must match the
 	/// field order, since Checksum.Compute takes two values per call.
 	/// </summary>
 	private uint ComputeChecksum()
 	{
-		uint num = Tag;
-		num += Checksum.Compute(Width, Height);
-		num += Checksum.Compute(Depth, Flags);
-		num += Checksum.Compute(Reserved, Offset);
-		num += Checksum.Compute(Length, Extra);
-		return num + Checksum.Compute(Version, Crc);
+		uint num = Length;
+		num += Checksum.Compute(ContentHandle, TitleHandle);
+		num += Checksum.Compute(Group, FileHandle);
+		num += Checksum.Compute(ArtistHandle, AlbumHandle);
+		num += Checksum.Compute(KeywordHandle, GenreHandle);
+		return num + Checksum.Compute(YearHandle, RebuildMark);
 	}
 
 	protected virtual void Dispose8(bool disposing)

@@ -112,17 +112,17 @@ public class LinkTable : TableBase
 		Slot vRet = new Slot();
 		// The record at usSvyoCode is overwritten in place; the index must already be below
 		// Capacity.
-		this.Relocations[(int)usSvyoCode].Tag = uiChapter;
-		this.Relocations[(int)usSvyoCode].Width = recSrc.PrimaryHandle.Index;
-		this.Relocations[(int)usSvyoCode].Height = recSrc.SecondaryHandle.Index;
-		// Group goes to Depth, which Relocate and ExcludeSharedHandles never touch.
-		this.Relocations[(int)usSvyoCode].Depth = recSrc.Group;
-		this.Relocations[(int)usSvyoCode].Flags = recSrc.TertiaryHandle.Index;
-		this.Relocations[(int)usSvyoCode].Reserved = recSrc.QuaternaryHandle.Index;
-		this.Relocations[(int)usSvyoCode].Offset = recSrc.QuinaryHandle.Index;
-		this.Relocations[(int)usSvyoCode].Length = recSrc.SenaryHandle.Index;
-		this.Relocations[(int)usSvyoCode].Extra = recSrc.SeptenaryHandle.Index;
-		this.Relocations[(int)usSvyoCode].Version = recSrc.OctonaryHandle.Index;
+		this.Relocations[(int)usSvyoCode].Length = uiChapter;
+		this.Relocations[(int)usSvyoCode].ContentHandle = recSrc.ContentHandle.Index;
+		this.Relocations[(int)usSvyoCode].TitleHandle = recSrc.TitleHandle.Index;
+		// Group goes to its own field, which Relocate and ExcludeSharedHandles never touch.
+		this.Relocations[(int)usSvyoCode].Group = recSrc.Group;
+		this.Relocations[(int)usSvyoCode].FileHandle = recSrc.FileHandle.Index;
+		this.Relocations[(int)usSvyoCode].ArtistHandle = recSrc.ArtistHandle.Index;
+		this.Relocations[(int)usSvyoCode].AlbumHandle = recSrc.AlbumHandle.Index;
+		this.Relocations[(int)usSvyoCode].KeywordHandle = recSrc.KeywordHandle.Index;
+		this.Relocations[(int)usSvyoCode].GenreHandle = recSrc.GenreHandle.Index;
+		this.Relocations[(int)usSvyoCode].YearHandle = recSrc.YearHandle.Index;
 		// Count is raised even if that slot was already in use, so callers should pass a free
 		// index such as one from FindUnusedIndex.
 		this.Count = this.Count + 1;
@@ -146,8 +146,8 @@ public class LinkTable : TableBase
 		// Any handle another record still uses is set to 65535 so the caller does not delete the
 		// entry it points to.
 		this.ExcludeSharedHandles(recSrc, usSvyoCode);
-		// A record already unused (Width 65535) is not counted off again.
-		if (this.Relocations[(int)usSvyoCode].Width != 65535)
+		// A record already unused (ContentHandle 65535) is not counted off again.
+		if (this.Relocations[(int)usSvyoCode].ContentHandle != 65535)
 		{
 			this.Count = this.Count - 1;
 		}
@@ -163,25 +163,25 @@ public class LinkTable : TableBase
 	 */
 	public void ExtractEntry(RemapSet recSrc, ushort usSvyoCode)
 	{
-		recSrc.PrimaryHandle.Index = this.Relocations[(int)usSvyoCode].Width;
-		recSrc.SecondaryHandle.Index = this.Relocations[(int)usSvyoCode].Height;
-		recSrc.TertiaryHandle.Index = this.Relocations[(int)usSvyoCode].Flags;
-		recSrc.QuaternaryHandle.Index = this.Relocations[(int)usSvyoCode].Reserved;
-		recSrc.QuinaryHandle.Index = this.Relocations[(int)usSvyoCode].Offset;
-		recSrc.SenaryHandle.Index = this.Relocations[(int)usSvyoCode].Length;
-		recSrc.SeptenaryHandle.Index = this.Relocations[(int)usSvyoCode].Extra;
-		recSrc.OctonaryHandle.Index = this.Relocations[(int)usSvyoCode].Version;
+		recSrc.ContentHandle.Index = this.Relocations[(int)usSvyoCode].ContentHandle;
+		recSrc.TitleHandle.Index = this.Relocations[(int)usSvyoCode].TitleHandle;
+		recSrc.FileHandle.Index = this.Relocations[(int)usSvyoCode].FileHandle;
+		recSrc.ArtistHandle.Index = this.Relocations[(int)usSvyoCode].ArtistHandle;
+		recSrc.AlbumHandle.Index = this.Relocations[(int)usSvyoCode].AlbumHandle;
+		recSrc.KeywordHandle.Index = this.Relocations[(int)usSvyoCode].KeywordHandle;
+		recSrc.GenreHandle.Index = this.Relocations[(int)usSvyoCode].GenreHandle;
+		recSrc.YearHandle.Index = this.Relocations[(int)usSvyoCode].YearHandle;
 	}
 
 
 	/**
-	 * To return the tag of the record
+	 * To return the length of the record
 	 *
 	 * @param	usSvyoCode
 	 */
-	public uint GetAddress(ushort usSvyoCode)
+	public uint GetLength(ushort usSvyoCode)
 	{
-		return this.Relocations[(int)usSvyoCode].Tag;
+		return this.Relocations[(int)usSvyoCode].Length;
 	}
 
 
@@ -214,57 +214,57 @@ public class LinkTable : TableBase
 			do
 			{
 				entry = enumerator.Current;
-				v16 = recSrc.PrimaryHandle;
-				v2 = entry.Width;
+				v16 = recSrc.ContentHandle;
+				v2 = entry.ContentHandle;
 				// Only handles at or above the changed index are moved; 65535 means unset and is
 				// never shifted.
 				if ((v2 >= v16.Index) && (v2 != 65535))
 				{
 					// For example, with Index 10 and Change -1 after a removal, a handle of 12
 					// becomes 11 and a handle of 9 is unchanged.
-					entry.Width = (ushort)(v16.Change + v2);
+					entry.ContentHandle = (ushort)(v16.Change + v2);
 				}
-				v15 = recSrc.SecondaryHandle;
-				v3 = entry.Height;
+				v15 = recSrc.TitleHandle;
+				v3 = entry.TitleHandle;
 				if ((v3 >= v15.Index) && (v3 != 65535))
 				{
-					entry.Height = (ushort)(v15.Change + v3);
+					entry.TitleHandle = (ushort)(v15.Change + v3);
 				}
-				v14 = recSrc.TertiaryHandle;
-				v4 = entry.Flags;
+				v14 = recSrc.FileHandle;
+				v4 = entry.FileHandle;
 				if ((v4 >= v14.Index) && (v4 != 65535))
 				{
-					entry.Flags = (ushort)(v14.Change + v4);
+					entry.FileHandle = (ushort)(v14.Change + v4);
 				}
-				v13 = recSrc.QuaternaryHandle;
-				v5 = entry.Reserved;
+				v13 = recSrc.ArtistHandle;
+				v5 = entry.ArtistHandle;
 				if ((v5 >= v13.Index) && (v5 != 65535))
 				{
-					entry.Reserved = (ushort)(v13.Change + v5);
+					entry.ArtistHandle = (ushort)(v13.Change + v5);
 				}
-				v12 = recSrc.QuinaryHandle;
-				v6 = entry.Offset;
+				v12 = recSrc.AlbumHandle;
+				v6 = entry.AlbumHandle;
 				if ((v6 >= v12.Index) && (v6 != 65535))
 				{
-					entry.Offset = (ushort)(v12.Change + v6);
+					entry.AlbumHandle = (ushort)(v12.Change + v6);
 				}
-				v11 = recSrc.SenaryHandle;
-				v7 = entry.Length;
+				v11 = recSrc.KeywordHandle;
+				v7 = entry.KeywordHandle;
 				if ((v7 >= v11.Index) && (v7 != 65535))
 				{
-					entry.Length = (ushort)(v11.Change + v7);
+					entry.KeywordHandle = (ushort)(v11.Change + v7);
 				}
-				v10 = recSrc.SeptenaryHandle;
-				v8 = entry.Extra;
+				v10 = recSrc.GenreHandle;
+				v8 = entry.GenreHandle;
 				if ((v8 >= v10.Index) && (v8 != 65535))
 				{
-					entry.Extra = (ushort)(v10.Change + v8);
+					entry.GenreHandle = (ushort)(v10.Change + v8);
 				}
-				lpvcA = recSrc.OctonaryHandle;
-				ushort v9 = entry.Version;
+				lpvcA = recSrc.YearHandle;
+				ushort v9 = entry.YearHandle;
 				if ((v9 >= lpvcA.Index) && (v9 != 65535))
 				{
-					entry.Version = (ushort)(lpvcA.Change + v9);
+					entry.YearHandle = (ushort)(lpvcA.Change + v9);
 				}
 			}
 			while (enumerator.MoveNext());
@@ -273,9 +273,9 @@ public class LinkTable : TableBase
 
 
 	/**
-	 * To clamp the tags to the upper limit
+	 * To clamp the lengths to the upper limit
 	 */
-	public void ClampAddresses()
+	public void ClampLengths()
 	{
 		uint v2;
 		FileHeader entry;
@@ -285,12 +285,12 @@ public class LinkTable : TableBase
 			do
 			{
 				entry = enumerator.Current;
-				v2 = entry.Tag;
-				// uint.MaxValue marks an unset tag and is left as is; other tags are limited to
+				v2 = entry.Length;
+				// uint.MaxValue marks an unset length and is left as is; other lengths are limited to
 				// 2699925.
 				if ((v2 != uint.MaxValue) && (v2 > 2699925u))
 				{
-					entry.Tag = 2699925u;
+					entry.Length = 2699925u;
 				}
 			}
 			while (enumerator.MoveNext());
@@ -309,8 +309,8 @@ public class LinkTable : TableBase
 		List<FileHeader>.Enumerator enumerator = this.Relocations.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
-			// A Width of 65535 marks an unused record, the state these records start in.
-			if (enumerator.Current.Width == 65535)
+			// A ContentHandle of 65535 marks an unused record, the state these records start in.
+			if (enumerator.Current.ContentHandle == 65535)
 			{
 				return v2;
 			}
@@ -341,43 +341,43 @@ public class LinkTable : TableBase
 				// alive.
 				if (v2 != usSvyoCode)
 				{
-					lpvcA = recSrc.PrimaryHandle;
-					if (entry.Width == lpvcA.Index)
+					lpvcA = recSrc.ContentHandle;
+					if (entry.ContentHandle == lpvcA.Index)
 					{
 						lpvcA.Index = 65535;
 					}
-					lpvcA = recSrc.SecondaryHandle;
-					if (entry.Height == lpvcA.Index)
+					lpvcA = recSrc.TitleHandle;
+					if (entry.TitleHandle == lpvcA.Index)
 					{
 						lpvcA.Index = 65535;
 					}
-					lpvcA = recSrc.TertiaryHandle;
-					if (entry.Flags == lpvcA.Index)
+					lpvcA = recSrc.FileHandle;
+					if (entry.FileHandle == lpvcA.Index)
 					{
 						lpvcA.Index = 65535;
 					}
-					lpvcA = recSrc.QuaternaryHandle;
-					if (entry.Reserved == lpvcA.Index)
+					lpvcA = recSrc.ArtistHandle;
+					if (entry.ArtistHandle == lpvcA.Index)
 					{
 						lpvcA.Index = 65535;
 					}
-					lpvcA = recSrc.QuinaryHandle;
-					if (entry.Offset == lpvcA.Index)
+					lpvcA = recSrc.AlbumHandle;
+					if (entry.AlbumHandle == lpvcA.Index)
 					{
 						lpvcA.Index = 65535;
 					}
-					lpvcA = recSrc.SenaryHandle;
-					if (entry.Length == lpvcA.Index)
+					lpvcA = recSrc.KeywordHandle;
+					if (entry.KeywordHandle == lpvcA.Index)
 					{
 						lpvcA.Index = 65535;
 					}
-					lpvcA = recSrc.SeptenaryHandle;
-					if (entry.Extra == lpvcA.Index)
+					lpvcA = recSrc.GenreHandle;
+					if (entry.GenreHandle == lpvcA.Index)
 					{
 						lpvcA.Index = 65535;
 					}
-					lpvcA = recSrc.OctonaryHandle;
-					if (entry.Version == lpvcA.Index)
+					lpvcA = recSrc.YearHandle;
+					if (entry.YearHandle == lpvcA.Index)
 					{
 						lpvcA.Index = 65535;
 					}

@@ -4,21 +4,21 @@
 
 public class RemapSet
 {
-	public Slot PrimaryHandle;
+	public Slot ContentHandle;
 
-	public Slot SecondaryHandle;
+	public Slot TitleHandle;
 
-	public Slot TertiaryHandle;
+	public Slot FileHandle;
 
-	public Slot QuaternaryHandle;
+	public Slot ArtistHandle;
 
-	public Slot QuinaryHandle;
+	public Slot AlbumHandle;
 
-	public Slot SenaryHandle;
+	public Slot KeywordHandle;
 
-	public Slot SeptenaryHandle;
+	public Slot GenreHandle;
 
-	public Slot OctonaryHandle;
+	public Slot YearHandle;
 
 	/// <summary>
 	/// Stored with the handles but never shifted by Relocate.
@@ -32,13 +32,13 @@ public class RemapSet
 	public RemapSet()
 	{
 		// All eight handles start at 65535 with a change of 0, so an unset handle shifts nothing.
-		this.PrimaryHandle = new Slot();
-		this.SecondaryHandle = new Slot();
-		this.TertiaryHandle = new Slot();
-		this.QuaternaryHandle = new Slot();
-		this.QuinaryHandle = new Slot();
-		this.SenaryHandle = new Slot();
-		this.SeptenaryHandle = new Slot();
-		this.OctonaryHandle = new Slot();
+		this.ContentHandle = new Slot();
+		this.TitleHandle = new Slot();
+		this.FileHandle = new Slot();
+		this.ArtistHandle = new Slot();
+		this.AlbumHandle = new Slot();
+		this.KeywordHandle = new Slot();
+		this.GenreHandle = new Slot();
+		this.YearHandle = new Slot();
 	}
 }
