@@ -21,7 +21,7 @@ public class Database : IDisposable
 	public StringTable AlbumIndex;
 	public MessageGroupTable KeywordTable;
 	public ShortIndexTable GenreTable;
-	public ShortIndexTable YearTable;
+	public ShortIndexTable BpmTable;
 	public PersonNameTable PlayLists;
 	public RecordTable PlayListItems;
 
@@ -78,7 +78,7 @@ public class Database : IDisposable
 			num2 += this.AlbumIndex.Read(binaryReader);
 			num2 += this.KeywordTable.Read(binaryReader);
 			num2 += this.GenreTable.Read(binaryReader);
-			num2 += this.YearTable.Read(binaryReader);
+			num2 += this.BpmTable.Read(binaryReader);
 			// Separator word between the index tables and the playlist tables; its value is read
 			// only to advance the stream.
 			uint num4 = binaryReader.ReadUInt32();
@@ -146,7 +146,7 @@ public class Database : IDisposable
 			num += this.AlbumIndex.Write(bufferedStream);
 			num += this.KeywordTable.Write(bufferedStream);
 			num += this.GenreTable.Write(bufferedStream);
-			num += this.YearTable.Write(bufferedStream);
+			num += this.BpmTable.Write(bufferedStream);
             array = BitConverter.GetBytes(ByteOrder.Swap(1048577u));
 			bufferedStream.Write(array, 0, array.Length);
 			num += 1048577u;
@@ -258,7 +258,7 @@ public class Database : IDisposable
             num = 12;
             if (content.Bpm > 0)
             {
-                remap.YearHandle = this.YearTable.Add((short)content.Bpm);
+                remap.BpmHandle = this.BpmTable.Add((short)content.Bpm);
             }
             num = 13;
             // Relocate must run before SetEntry so other entries' handles follow the index shifts
@@ -320,7 +320,7 @@ public class Database : IDisposable
 			remap.GenreHandle = this.GenreTable.Add(content.GenreCode, num);
 			if (content.Bpm > 0)
 			{
-				remap.YearHandle = this.YearTable.Add((short)content.Bpm, num);
+				remap.BpmHandle = this.BpmTable.Add((short)content.Bpm, num);
 			}
 			this.Contents.SetEntry(remap, content.Length, num);
 		}
@@ -362,7 +362,7 @@ public class Database : IDisposable
             num = 7;
             remap.GenreHandle = this.GenreTable.Remove(remap.GenreHandle.Index);
             num = 8;
-            remap.YearHandle = this.YearTable.Remove(remap.YearHandle.Index);
+            remap.BpmHandle = this.BpmTable.Remove(remap.BpmHandle.Index);
             num = 9;
             // Moves remaining entries' handles past the removed index rows.
             this.Contents.Relocate(remap);
@@ -432,7 +432,7 @@ public class Database : IDisposable
         this.AlbumIndex.Sort();
         this.KeywordTable.Sort();
         this.GenreTable.Sort();
-        this.YearTable.Sort();
+        this.BpmTable.Sort();
         // Every entry starts pending before the first handle pass.
         this.MarkRelocations(65535);
 		for (int i = 0; i < this.ContentIndex.GetCapacity(); i++)
@@ -560,15 +560,15 @@ public class Database : IDisposable
 		{
 			current6.RebuildMark = 65535;
 		}
-		for (int num5 = 0; num5 < this.YearTable.GetCount(); num5++)
+		for (int num5 = 0; num5 < this.BpmTable.GetCount(); num5++)
 		{
 			ushort num = (ushort)num5;
-			ushort num2 = this.Contents.Relocations[(int)this.YearTable.GetLink(num)].YearHandle;
+			ushort num2 = this.Contents.Relocations[(int)this.BpmTable.GetLink(num)].BpmHandle;
 			for (int j = 0; j < this.Contents.GetCapacity(); j++)
 			{
-				if (this.Contents.Relocations[j].RebuildMark == 65535 && this.Contents.Relocations[j].YearHandle == num2)
+				if (this.Contents.Relocations[j].RebuildMark == 65535 && this.Contents.Relocations[j].BpmHandle == num2)
 				{
-					this.Contents.Relocations[j].YearHandle = num;
+					this.Contents.Relocations[j].BpmHandle = num;
 					this.Contents.Relocations[j].RebuildMark = 1;
 				}
 			}
@@ -614,15 +614,15 @@ public class Database : IDisposable
 					content.Artist.AssignFrom(this.ArtistIndex.GetKey(remap.ArtistHandle.Index));
 					content.Album.AssignFrom(this.AlbumIndex.GetKey(remap.AlbumHandle.Index));
 					content.Keyword.AssignFrom(this.KeywordTable.GetKey(remap.KeywordHandle.Index));
-					// A stored -1 means no genre or year was recorded, so the content keeps its
+					// A stored -1 means no genre or BPM was recorded, so the content keeps its
 					// default.
 					if (this.GenreTable.GetValue(remap.GenreHandle.Index) != -1)
 					{
 						content.GenreCode = this.GenreTable.GetValue(remap.GenreHandle.Index);
 					}
-					if (this.YearTable.GetValue(remap.YearHandle.Index) != -1)
+					if (this.BpmTable.GetValue(remap.BpmHandle.Index) != -1)
 					{
-						content.Bpm = (int)this.YearTable.GetValue(remap.YearHandle.Index);
+						content.Bpm = (int)this.BpmTable.GetValue(remap.BpmHandle.Index);
 					}
 					contents.Add(content);
 					count += 1;
@@ -836,7 +836,7 @@ public class Database : IDisposable
 	}
 
 	/// <summary>
-	/// Checks room only for tables that would need a new row; an existing title, genre or year
+	/// Checks room only for tables that would need a new row; an existing title, genre or BPM
 	/// needs none. LastError is reset first so a true result leaves no stale code.
 	/// </summary>
 	private bool CanAddContent(ContentInfo content)
@@ -861,7 +861,7 @@ public class Database : IDisposable
 			this.LastError = ErrorCode.IDS_E_LABEL_DIC_FULL;
 			return false;
 		}
-		if (this.YearTable.FindByValue(content.Bpm) == 65535 && !this.YearTable.HasRoom())
+		if (this.BpmTable.FindByValue(content.Bpm) == 65535 && !this.BpmTable.HasRoom())
 		{
 			this.LastError = ErrorCode.IDS_E_ARTIST_DIC_FULL;
 			return false;
@@ -900,7 +900,7 @@ public class Database : IDisposable
 		this.AlbumIndex = new StringTable(10000, 31);
 		this.KeywordTable = new MessageGroupTable(500);
 		this.GenreTable = new ShortIndexTable(200);
-		this.YearTable = new ShortIndexTable(6000);
+		this.BpmTable = new ShortIndexTable(6000);
 		this.LoadDefaultKeywords();
 		this.PlayLists = new PersonNameTable(1000);
         this.PlayListItems = new RecordTable(1000);
@@ -948,7 +948,7 @@ public class Database : IDisposable
 		{
 			iDisposable8.Dispose();
 		}
-		IDisposable iDisposable9 = this.YearTable as IDisposable;
+		IDisposable iDisposable9 = this.BpmTable as IDisposable;
 		if (iDisposable9 != null)
 		{
 			iDisposable9.Dispose();

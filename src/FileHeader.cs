@@ -16,7 +16,7 @@ public class FileHeader : IDisposable
 	public ushort AlbumHandle;
 	public ushort KeywordHandle;
 	public ushort GenreHandle;
-	public ushort YearHandle;
+	public ushort BpmHandle;
 	public ushort RebuildMark;
 
 	public FileHeader()
@@ -39,7 +39,7 @@ public class FileHeader : IDisposable
 		AlbumHandle = (ushort)ByteOrder.Swap(reader.ReadInt16());
 		KeywordHandle = (ushort)ByteOrder.Swap(reader.ReadInt16());
 		GenreHandle = (ushort)ByteOrder.Swap(reader.ReadInt16());
-		YearHandle = (ushort)ByteOrder.Swap(reader.ReadInt16());
+		BpmHandle = (ushort)ByteOrder.Swap(reader.ReadInt16());
 		RebuildMark = (ushort)ByteOrder.Swap(reader.ReadInt16());
 		// RebuildMark itself is included in the sum, so changing it changes the returned checksum.
 		return ComputeChecksum();
@@ -60,7 +60,7 @@ public class FileHeader : IDisposable
 		byte[] array7 = BitConverter.GetBytes(ByteOrder.Swap(AlbumHandle));
 		byte[] array8 = BitConverter.GetBytes(ByteOrder.Swap(KeywordHandle));
 		byte[] array9 = BitConverter.GetBytes(ByteOrder.Swap(GenreHandle));
-		byte[] array10 = BitConverter.GetBytes(ByteOrder.Swap(YearHandle));
+		byte[] array10 = BitConverter.GetBytes(ByteOrder.Swap(BpmHandle));
 		byte[] array11 = BitConverter.GetBytes(ByteOrder.Swap(RebuildMark));
 		stream.Write(array, 0, array.Length);
 		stream.Write(array2, 0, array2.Length);
@@ -89,7 +89,7 @@ public class FileHeader : IDisposable
 		FileHandle = 65535;
 		GenreHandle = 65535;
 		KeywordHandle = 65535;
-		YearHandle = 65535;
+		BpmHandle = 65535;
 		RebuildMark = 0;
 	}
 
@@ -104,7 +104,7 @@ public class FileHeader : IDisposable
 		num += Checksum.Compute(Group, FileHandle);
 		num += Checksum.Compute(ArtistHandle, AlbumHandle);
 		num += Checksum.Compute(KeywordHandle, GenreHandle);
-		return num + Checksum.Compute(YearHandle, RebuildMark);
+		return num + Checksum.Compute(BpmHandle, RebuildMark);
 	}
 
 	protected virtual void Dispose8(bool disposing)

@@ -122,7 +122,7 @@ public class LinkTable : TableBase
 		this.Relocations[(int)usSvyoCode].AlbumHandle = recSrc.AlbumHandle.Index;
 		this.Relocations[(int)usSvyoCode].KeywordHandle = recSrc.KeywordHandle.Index;
 		this.Relocations[(int)usSvyoCode].GenreHandle = recSrc.GenreHandle.Index;
-		this.Relocations[(int)usSvyoCode].YearHandle = recSrc.YearHandle.Index;
+		this.Relocations[(int)usSvyoCode].BpmHandle = recSrc.BpmHandle.Index;
 		// Count is raised even if that slot was already in use, so callers should pass a free
 		// index such as one from FindUnusedIndex.
 		this.Count = this.Count + 1;
@@ -170,7 +170,7 @@ public class LinkTable : TableBase
 		recSrc.AlbumHandle.Index = this.Relocations[(int)usSvyoCode].AlbumHandle;
 		recSrc.KeywordHandle.Index = this.Relocations[(int)usSvyoCode].KeywordHandle;
 		recSrc.GenreHandle.Index = this.Relocations[(int)usSvyoCode].GenreHandle;
-		recSrc.YearHandle.Index = this.Relocations[(int)usSvyoCode].YearHandle;
+		recSrc.BpmHandle.Index = this.Relocations[(int)usSvyoCode].BpmHandle;
 	}
 
 
@@ -260,11 +260,11 @@ public class LinkTable : TableBase
 				{
 					entry.GenreHandle = (ushort)(v10.Change + v8);
 				}
-				lpvcA = recSrc.YearHandle;
-				ushort v9 = entry.YearHandle;
+				lpvcA = recSrc.BpmHandle;
+				ushort v9 = entry.BpmHandle;
 				if ((v9 >= lpvcA.Index) && (v9 != 65535))
 				{
-					entry.YearHandle = (ushort)(lpvcA.Change + v9);
+					entry.BpmHandle = (ushort)(lpvcA.Change + v9);
 				}
 			}
 			while (enumerator.MoveNext());
@@ -376,8 +376,8 @@ public class LinkTable : TableBase
 					{
 						lpvcA.Index = 65535;
 					}
-					lpvcA = recSrc.YearHandle;
-					if (entry.YearHandle == lpvcA.Index)
+					lpvcA = recSrc.BpmHandle;
+					if (entry.BpmHandle == lpvcA.Index)
 					{
 						lpvcA.Index = 65535;
 					}

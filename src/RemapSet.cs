@@ -18,7 +18,7 @@ public class RemapSet
 
 	public Slot GenreHandle;
 
-	public Slot YearHandle;
+	public Slot BpmHandle;
 
 	/// <summary>
 	/// Stored with the handles but never shifted by Relocate.
@@ -39,6 +39,6 @@ public class RemapSet
 		this.AlbumHandle = new Slot();
 		this.KeywordHandle = new Slot();
 		this.GenreHandle = new Slot();
-		this.YearHandle = new Slot();
+		this.BpmHandle = new Slot();
 	}
 }

@@ -210,7 +210,7 @@ public class DatabaseTests
     static int[] SharedRows(Database db)
     {
         return new[] { db.TitleIndex.GetCount(), db.ArtistIndex.GetCount(), db.AlbumIndex.GetCount(),
-            db.KeywordTable.GetCount(), db.GenreTable.GetCount(), db.YearTable.GetCount() };
+            db.KeywordTable.GetCount(), db.GenreTable.GetCount(), db.BpmTable.GetCount() };
     }
 
     [Fact]
