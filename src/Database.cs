@@ -440,13 +440,13 @@ public class Database : IDisposable
 			ushort num = (ushort)i;
 			if (this.ContentIndex.GetPriority(num) != 65535)
 			{
-				ushort num2 = this.Contents.Relocations[(int)this.ContentIndex.GetPriority(num)].ContentHandle;
+				ushort num2 = this.Contents.Entries[(int)this.ContentIndex.GetPriority(num)].ContentHandle;
 				for (int j = 0; j < this.Contents.GetCapacity(); j++)
 				{
-					if (this.Contents.Relocations[j].RebuildMark == 65535 && this.Contents.Relocations[j].ContentHandle == num2)
+					if (this.Contents.Entries[j].RebuildMark == 65535 && this.Contents.Entries[j].ContentHandle == num2)
 					{
-						this.Contents.Relocations[j].ContentHandle = num;
-						this.Contents.Relocations[j].RebuildMark = 1;
+						this.Contents.Entries[j].ContentHandle = num;
+						this.Contents.Entries[j].RebuildMark = 1;
 					}
 				}
 			}
@@ -455,17 +455,17 @@ public class Database : IDisposable
 		for (int k = 0; k < this.TitleIndex.GetCount(); k++)
 		{
 			ushort num = (ushort)k;
-			ushort num2 = this.Contents.Relocations[(int)this.TitleIndex.GetSlot(num)].TitleHandle;
+			ushort num2 = this.Contents.Entries[(int)this.TitleIndex.GetSlot(num)].TitleHandle;
 			for (int j = 0; j < this.Contents.GetCapacity(); j++)
 			{
-				if (this.Contents.Relocations[j].RebuildMark == 65535 && this.Contents.Relocations[j].TitleHandle == num2)
+				if (this.Contents.Entries[j].RebuildMark == 65535 && this.Contents.Entries[j].TitleHandle == num2)
 				{
-					this.Contents.Relocations[j].TitleHandle = num;
-					this.Contents.Relocations[j].RebuildMark = 1;
+					this.Contents.Entries[j].TitleHandle = num;
+					this.Contents.Entries[j].RebuildMark = 1;
 				}
 			}
 		}
-		foreach (FileHeader current in this.Contents.Relocations)
+		foreach (FileHeader current in this.Contents.Entries)
 		{
 			current.RebuildMark = 65535;
 		}
@@ -474,52 +474,52 @@ public class Database : IDisposable
 			ushort num = (ushort)l;
 			if (this.FileIndex.GetPriority(num) != 65535)
 			{
-				ushort num2 = this.Contents.Relocations[(int)this.FileIndex.GetPriority(num)].FileHandle;
+				ushort num2 = this.Contents.Entries[(int)this.FileIndex.GetPriority(num)].FileHandle;
 				for (int j = 0; j < this.Contents.GetCapacity(); j++)
 				{
-					if (this.Contents.Relocations[j].RebuildMark == 65535 && this.Contents.Relocations[j].FileHandle == num2)
+					if (this.Contents.Entries[j].RebuildMark == 65535 && this.Contents.Entries[j].FileHandle == num2)
 					{
-						this.Contents.Relocations[j].FileHandle = num;
-						this.Contents.Relocations[j].RebuildMark = 1;
+						this.Contents.Entries[j].FileHandle = num;
+						this.Contents.Entries[j].RebuildMark = 1;
 					}
 				}
 			}
 		}
-		foreach (FileHeader current2 in this.Contents.Relocations)
+		foreach (FileHeader current2 in this.Contents.Entries)
 		{
 			current2.RebuildMark = 65535;
 		}
 		for (int m = 0; m < this.ArtistIndex.GetCount(); m++)
 		{
 			ushort num = (ushort)m;
-			ushort num2 = this.Contents.Relocations[(int)this.ArtistIndex.GetSlot(num)].ArtistHandle;
+			ushort num2 = this.Contents.Entries[(int)this.ArtistIndex.GetSlot(num)].ArtistHandle;
 			for (int j = 0; j < this.Contents.GetCapacity(); j++)
 			{
-				if (this.Contents.Relocations[j].RebuildMark == 65535 && this.Contents.Relocations[j].ArtistHandle == num2)
+				if (this.Contents.Entries[j].RebuildMark == 65535 && this.Contents.Entries[j].ArtistHandle == num2)
 				{
-					this.Contents.Relocations[j].ArtistHandle = num;
-					this.Contents.Relocations[j].RebuildMark = 1;
+					this.Contents.Entries[j].ArtistHandle = num;
+					this.Contents.Entries[j].RebuildMark = 1;
 				}
 			}
 		}
-		foreach (FileHeader current3 in this.Contents.Relocations)
+		foreach (FileHeader current3 in this.Contents.Entries)
 		{
 			current3.RebuildMark = 65535;
 		}
 		for (int n = 0; n < this.AlbumIndex.GetCount(); n++)
 		{
 			ushort num = (ushort)n;
-			ushort num2 = this.Contents.Relocations[(int)this.AlbumIndex.GetSlot(num)].AlbumHandle;
+			ushort num2 = this.Contents.Entries[(int)this.AlbumIndex.GetSlot(num)].AlbumHandle;
 			for (int j = 0; j < this.Contents.GetCapacity(); j++)
 			{
-				if (this.Contents.Relocations[j].RebuildMark == 65535 && this.Contents.Relocations[j].AlbumHandle == num2)
+				if (this.Contents.Entries[j].RebuildMark == 65535 && this.Contents.Entries[j].AlbumHandle == num2)
 				{
-					this.Contents.Relocations[j].AlbumHandle = num;
-					this.Contents.Relocations[j].RebuildMark = 1;
+					this.Contents.Entries[j].AlbumHandle = num;
+					this.Contents.Entries[j].RebuildMark = 1;
 				}
 			}
 		}
-		foreach (FileHeader current4 in this.Contents.Relocations)
+		foreach (FileHeader current4 in this.Contents.Entries)
 		{
 			current4.RebuildMark = 65535;
 		}
@@ -528,48 +528,48 @@ public class Database : IDisposable
 			ushort num = (ushort)num3;
 			if (this.KeywordTable.GetSubIndex(num) != 65535)
 			{
-				ushort num2 = this.Contents.Relocations[(int)this.KeywordTable.GetSubIndex(num)].KeywordHandle;
+				ushort num2 = this.Contents.Entries[(int)this.KeywordTable.GetSubIndex(num)].KeywordHandle;
 				for (int j = 0; j < this.Contents.GetCapacity(); j++)
 				{
-					if (this.Contents.Relocations[j].RebuildMark == 65535 && this.Contents.Relocations[j].KeywordHandle == num2)
+					if (this.Contents.Entries[j].RebuildMark == 65535 && this.Contents.Entries[j].KeywordHandle == num2)
 					{
-						this.Contents.Relocations[j].KeywordHandle = num;
-						this.Contents.Relocations[j].RebuildMark = 1;
+						this.Contents.Entries[j].KeywordHandle = num;
+						this.Contents.Entries[j].RebuildMark = 1;
 					}
 				}
 			}
 		}
-		foreach (FileHeader current5 in this.Contents.Relocations)
+		foreach (FileHeader current5 in this.Contents.Entries)
 		{
 			current5.RebuildMark = 65535;
 		}
 		for (int num4 = 0; num4 < this.GenreTable.GetCount(); num4++)
 		{
 			ushort num = (ushort)num4;
-			ushort num2 = this.Contents.Relocations[(int)this.GenreTable.GetLink(num)].GenreHandle;
+			ushort num2 = this.Contents.Entries[(int)this.GenreTable.GetLink(num)].GenreHandle;
 			for (int j = 0; j < this.Contents.GetCapacity(); j++)
 			{
-				if (this.Contents.Relocations[j].RebuildMark == 65535 && this.Contents.Relocations[j].GenreHandle == num2)
+				if (this.Contents.Entries[j].RebuildMark == 65535 && this.Contents.Entries[j].GenreHandle == num2)
 				{
-					this.Contents.Relocations[j].GenreHandle = num;
-					this.Contents.Relocations[j].RebuildMark = 1;
+					this.Contents.Entries[j].GenreHandle = num;
+					this.Contents.Entries[j].RebuildMark = 1;
 				}
 			}
 		}
-		foreach (FileHeader current6 in this.Contents.Relocations)
+		foreach (FileHeader current6 in this.Contents.Entries)
 		{
 			current6.RebuildMark = 65535;
 		}
 		for (int num5 = 0; num5 < this.BpmTable.GetCount(); num5++)
 		{
 			ushort num = (ushort)num5;
-			ushort num2 = this.Contents.Relocations[(int)this.BpmTable.GetLink(num)].BpmHandle;
+			ushort num2 = this.Contents.Entries[(int)this.BpmTable.GetLink(num)].BpmHandle;
 			for (int j = 0; j < this.Contents.GetCapacity(); j++)
 			{
-				if (this.Contents.Relocations[j].RebuildMark == 65535 && this.Contents.Relocations[j].BpmHandle == num2)
+				if (this.Contents.Entries[j].RebuildMark == 65535 && this.Contents.Entries[j].BpmHandle == num2)
 				{
-					this.Contents.Relocations[j].BpmHandle = num;
-					this.Contents.Relocations[j].RebuildMark = 1;
+					this.Contents.Entries[j].BpmHandle = num;
+					this.Contents.Entries[j].RebuildMark = 1;
 				}
 			}
 		}
@@ -987,7 +987,7 @@ public class Database : IDisposable
 	/// </summary>
 	private void MarkRelocations(ushort marker)
 	{
-		foreach (FileHeader current in this.Contents.Relocations)
+		foreach (FileHeader current in this.Contents.Entries)
 		{
 			current.RebuildMark = marker;
 		}

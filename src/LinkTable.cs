@@ -8,7 +8,7 @@ using System.Runtime.InteropServices;
 
 public class LinkTable : TableBase
 {
-	public List<FileHeader> Relocations;
+	public List<FileHeader> Entries;
 
 
 	/**
@@ -19,7 +19,7 @@ public class LinkTable : TableBase
 	public LinkTable(int capacity)
 	{
 		this.Capacity = capacity;
-		this.Relocations = EmptyRecords(capacity, () => new FileHeader());
+		this.Entries = EmptyRecords(capacity, () => new FileHeader());
 	}
 
 	/**
@@ -27,7 +27,7 @@ public class LinkTable : TableBase
 	 */
 	private void ReleaseEntries()
 	{
-		IDisposable _disposable = this.Relocations as IDisposable;
+		IDisposable _disposable = this.Entries as IDisposable;
 		if (_disposable != null)
 		{
 			_disposable.Dispose();
@@ -44,7 +44,7 @@ public class LinkTable : TableBase
 	{
 		int v2;
 		// The list is cleared first so that a second Read does not append to old records.
-		this.Relocations.Clear();
+		this.Entries.Clear();
 		this.Count = 0;
 		uint v6 = base.Read(br);
 		v2 = 0;
@@ -57,7 +57,7 @@ public class LinkTable : TableBase
 				FileHeader entry = new FileHeader();
 				// Each record's checksum share is added to the header sum.
 				v6 = entry.ReadFrom(br) + v6;
-				this.Relocations.Add(entry);
+				this.Entries.Add(entry);
 				v2 = v2 + 1;
 			}
 			while (v2 < this.Capacity);
@@ -74,7 +74,7 @@ public class LinkTable : TableBase
 	public uint Write(System.IO.BufferedStream bw)
 	{
 		uint v4 = base.Write(bw);
-		List<FileHeader>.Enumerator enumerator = this.Relocations.GetEnumerator();
+		List<FileHeader>.Enumerator enumerator = this.Entries.GetEnumerator();
 		if (enumerator.MoveNext())
 		{
 			do
@@ -92,8 +92,8 @@ public class LinkTable : TableBase
 	 */
 	public void Clear()
 	{
-		this.Relocations.Clear();
-		this.Relocations.AddRange(EmptyRecords(this.Capacity, () => new FileHeader()));
+		this.Entries.Clear();
+		this.Entries.AddRange(EmptyRecords(this.Capacity, () => new FileHeader()));
 		this.Count = 0;
 	}
 
@@ -112,17 +112,17 @@ public class LinkTable : TableBase
 		Slot vRet = new Slot();
 		// The record at usSvyoCode is overwritten in place; the index must already be below
 		// Capacity.
-		this.Relocations[(int)usSvyoCode].Length = uiChapter;
-		this.Relocations[(int)usSvyoCode].ContentHandle = recSrc.ContentHandle.Index;
-		this.Relocations[(int)usSvyoCode].TitleHandle = recSrc.TitleHandle.Index;
+		this.Entries[(int)usSvyoCode].Length = uiChapter;
+		this.Entries[(int)usSvyoCode].ContentHandle = recSrc.ContentHandle.Index;
+		this.Entries[(int)usSvyoCode].TitleHandle = recSrc.TitleHandle.Index;
 		// Group goes to its own field, which Relocate and ExcludeSharedHandles never touch.
-		this.Relocations[(int)usSvyoCode].Group = recSrc.Group;
-		this.Relocations[(int)usSvyoCode].FileHandle = recSrc.FileHandle.Index;
-		this.Relocations[(int)usSvyoCode].ArtistHandle = recSrc.ArtistHandle.Index;
-		this.Relocations[(int)usSvyoCode].AlbumHandle = recSrc.AlbumHandle.Index;
-		this.Relocations[(int)usSvyoCode].KeywordHandle = recSrc.KeywordHandle.Index;
-		this.Relocations[(int)usSvyoCode].GenreHandle = recSrc.GenreHandle.Index;
-		this.Relocations[(int)usSvyoCode].BpmHandle = recSrc.BpmHandle.Index;
+		this.Entries[(int)usSvyoCode].Group = recSrc.Group;
+		this.Entries[(int)usSvyoCode].FileHandle = recSrc.FileHandle.Index;
+		this.Entries[(int)usSvyoCode].ArtistHandle = recSrc.ArtistHandle.Index;
+		this.Entries[(int)usSvyoCode].AlbumHandle = recSrc.AlbumHandle.Index;
+		this.Entries[(int)usSvyoCode].KeywordHandle = recSrc.KeywordHandle.Index;
+		this.Entries[(int)usSvyoCode].GenreHandle = recSrc.GenreHandle.Index;
+		this.Entries[(int)usSvyoCode].BpmHandle = recSrc.BpmHandle.Index;
 		// Count is raised even if that slot was already in use, so callers should pass a free
 		// index such as one from FindUnusedIndex.
 		this.Count = this.Count + 1;
@@ -147,11 +147,11 @@ public class LinkTable : TableBase
 		// entry it points to.
 		this.ExcludeSharedHandles(recSrc, usSvyoCode);
 		// A record already unused (ContentHandle 65535) is not counted off again.
-		if (this.Relocations[(int)usSvyoCode].ContentHandle != 65535)
+		if (this.Entries[(int)usSvyoCode].ContentHandle != 65535)
 		{
 			this.Count = this.Count - 1;
 		}
-		this.Relocations[(int)usSvyoCode].ResetDefaults();
+		this.Entries[(int)usSvyoCode].ResetDefaults();
 	}
 
 
@@ -163,14 +163,14 @@ public class LinkTable : TableBase
 	 */
 	public void ExtractEntry(RemapSet recSrc, ushort usSvyoCode)
 	{
-		recSrc.ContentHandle.Index = this.Relocations[(int)usSvyoCode].ContentHandle;
-		recSrc.TitleHandle.Index = this.Relocations[(int)usSvyoCode].TitleHandle;
-		recSrc.FileHandle.Index = this.Relocations[(int)usSvyoCode].FileHandle;
-		recSrc.ArtistHandle.Index = this.Relocations[(int)usSvyoCode].ArtistHandle;
-		recSrc.AlbumHandle.Index = this.Relocations[(int)usSvyoCode].AlbumHandle;
-		recSrc.KeywordHandle.Index = this.Relocations[(int)usSvyoCode].KeywordHandle;
-		recSrc.GenreHandle.Index = this.Relocations[(int)usSvyoCode].GenreHandle;
-		recSrc.BpmHandle.Index = this.Relocations[(int)usSvyoCode].BpmHandle;
+		recSrc.ContentHandle.Index = this.Entries[(int)usSvyoCode].ContentHandle;
+		recSrc.TitleHandle.Index = this.Entries[(int)usSvyoCode].TitleHandle;
+		recSrc.FileHandle.Index = this.Entries[(int)usSvyoCode].FileHandle;
+		recSrc.ArtistHandle.Index = this.Entries[(int)usSvyoCode].ArtistHandle;
+		recSrc.AlbumHandle.Index = this.Entries[(int)usSvyoCode].AlbumHandle;
+		recSrc.KeywordHandle.Index = this.Entries[(int)usSvyoCode].KeywordHandle;
+		recSrc.GenreHandle.Index = this.Entries[(int)usSvyoCode].GenreHandle;
+		recSrc.BpmHandle.Index = this.Entries[(int)usSvyoCode].BpmHandle;
 	}
 
 
@@ -181,7 +181,7 @@ public class LinkTable : TableBase
 	 */
 	public uint GetLength(ushort usSvyoCode)
 	{
-		return this.Relocations[(int)usSvyoCode].Length;
+		return this.Entries[(int)usSvyoCode].Length;
 	}
 
 
@@ -208,7 +208,7 @@ public class LinkTable : TableBase
 		Slot v14;
 		Slot v15;
 		Slot v16;
-		List<FileHeader>.Enumerator enumerator = this.Relocations.GetEnumerator();
+		List<FileHeader>.Enumerator enumerator = this.Entries.GetEnumerator();
 		if (enumerator.MoveNext())
 		{
 			do
@@ -279,7 +279,7 @@ public class LinkTable : TableBase
 	{
 		uint v2;
 		FileHeader entry;
-		List<FileHeader>.Enumerator enumerator = this.Relocations.GetEnumerator();
+		List<FileHeader>.Enumerator enumerator = this.Entries.GetEnumerator();
 		if (enumerator.MoveNext())
 		{
 			do
@@ -306,7 +306,7 @@ public class LinkTable : TableBase
 	public ushort FindUnusedIndex()
 	{
 		ushort v2 = 0;
-		List<FileHeader>.Enumerator enumerator = this.Relocations.GetEnumerator();
+		List<FileHeader>.Enumerator enumerator = this.Entries.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
 			// A ContentHandle of 65535 marks an unused record, the state these records start in.
@@ -331,7 +331,7 @@ public class LinkTable : TableBase
 		FileHeader entry;
 		ushort v2 = 0;
 		Slot lpvcA;
-		List<FileHeader>.Enumerator enumerator = this.Relocations.GetEnumerator();
+		List<FileHeader>.Enumerator enumerator = this.Entries.GetEnumerator();
 		if (enumerator.MoveNext())
 		{
 			do

@@ -192,7 +192,7 @@ public class DatabaseTests
         Assert.Equal(0, playLists.Add(new ByteString("Set"), items.AddRecord(new ByteString("SET.DPF")), 0).Index);
         Assert.Equal(0, contents.FindUnusedIndex());
         Assert.Equal(new[] { 3, 3, 3, 3, 3, 3, 3 }, new[] { titles.Entries.Count, keywords.Groups.Count, genres.Indexes.Count,
-            names.Strings.Count, playLists.Names.Count, items.Records.Count, contents.Relocations.Count });
+            names.Strings.Count, playLists.Names.Count, items.Records.Count, contents.Entries.Count });
     }
 
     [Theory]
