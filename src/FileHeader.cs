@@ -107,13 +107,13 @@ public class FileHeader : IDisposable
 		return num + Checksum.Compute(BpmHandle, RebuildMark);
 	}
 
-	protected virtual void Dispose8(bool disposing)
+	protected virtual void Dispose(bool disposing)
 	{
 	}
 
 	public void Dispose()
 	{
-		Dispose8(true);
+		Dispose(true);
 		GC.SuppressFinalize(this);
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 /**
@@ -381,11 +380,11 @@ public class IdStringTable : TableBase
 	/**
 	 * This method is called by the public Dispose().
 	 *
-	 * @param	placeholder
+	 * @param	disposing
 	 */
-	protected override void Dispose4([MarshalAs(UnmanagedType.U1)] bool placeholder)
+	protected override void Dispose(bool disposing)
 	{
-		if (placeholder)
+		if (disposing)
 		{
 			try
 			{
@@ -394,9 +393,9 @@ public class IdStringTable : TableBase
 			}
 			finally
 			{
-				base.Dispose4(true);
+				base.Dispose(true);
 			}
 		}
-		base.Dispose4(false);
+		base.Dispose(false);
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.InteropServices;
 
 /**
  * @file wh_ah.cs
@@ -392,12 +391,12 @@ public class LinkTable : TableBase
 	/**
 	 * This method is called by the public Dispose().
 	 *
-	 * @param	placeholder
+	 * @param	disposing
 	 */
-	protected override void Dispose4([MarshalAs(UnmanagedType.U1)] bool placeholder)
+	protected override void Dispose(bool disposing)
 	{
 		// Releasing the list is inside try, so the base disposal still runs if that throws.
-		if (placeholder)
+		if (disposing)
 		{
 			try
 			{
@@ -406,9 +405,9 @@ public class LinkTable : TableBase
 			}
 			finally
 			{
-				base.Dispose4(true);
+				base.Dispose(true);
 			}
 		}
-		base.Dispose4(false);
+		base.Dispose(false);
 	}
 }

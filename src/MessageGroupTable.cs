@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 /**
@@ -321,11 +320,11 @@ public class MessageGroupTable : TableBase
 	/**
 	 * This method is called by the public Dispose().
 	 *
-	 * @param	placeholder
+	 * @param	disposing
 	 */
-	protected override void Dispose4([MarshalAs(UnmanagedType.U1)] bool placeholder)
+	protected override void Dispose(bool disposing)
 	{
-		if (placeholder)
+		if (disposing)
 		{
 			try
 			{
@@ -334,9 +333,9 @@ public class MessageGroupTable : TableBase
 			}
 			finally
 			{
-				base.Dispose4(true);
+				base.Dispose(true);
 			}
 		}
-		base.Dispose4(false);
+		base.Dispose(false);
 	}
 }

@@ -78,13 +78,13 @@ public class NamedRecord : IComparable<NamedRecord>, IDisposable
 		return DataBlock.CompareWithValue(other.DataBlock) * num;
 	}
 
-	protected virtual void Dispose5(bool disposing)
+	protected virtual void Dispose(bool disposing)
 	{
 	}
 
 	public void Dispose()
 	{
-		Dispose5(true);
+		Dispose(true);
 		GC.SuppressFinalize(this);
 	}
 }

@@ -177,7 +177,7 @@ public class RecordTable : TableBase
         return 65535;
 	}
 
-	protected override void Dispose4(bool disposing)
+	protected override void Dispose(bool disposing)
 	{
 		if (disposing)
 		{
@@ -188,9 +188,9 @@ public class RecordTable : TableBase
 			}
 			finally
 			{
-				base.Dispose4(true);
+				base.Dispose(true);
 			}
 		}
-		base.Dispose4(false);
+		base.Dispose(false);
 	}
 }

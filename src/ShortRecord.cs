@@ -82,13 +82,13 @@ public class ShortRecord : IComparable<ShortRecord>, IDisposable
 		return Status + sum;
 	}
 
-	protected virtual void Dispose6(bool disposing)
+	protected virtual void Dispose(bool disposing)
 	{
 	}
 
 	public void Dispose()
 	{
-		Dispose6(true);
+		Dispose(true);
 		GC.SuppressFinalize(this);
 	}
 }

@@ -123,13 +123,13 @@ public class SizedRecord : IComparable<SizedRecord>, IDisposable
 		return num3.CompareTo(num4);
 	}
 
-	protected virtual void Dispose2(bool disposing)
+	protected virtual void Dispose(bool disposing)
 	{
 	}
 
 	public void Dispose()
 	{
-		Dispose2(true);
+		Dispose(true);
 		GC.SuppressFinalize(this);
 	}
 }

@@ -39,13 +39,13 @@ public class SmallRecord : IComparable<SmallRecord>, IDisposable
 		return num2.CompareTo(num);
 	}
 
-	protected virtual void Dispose9(bool disposing)
+	protected virtual void Dispose(bool disposing)
 	{
 	}
 
 	public void Dispose()
 	{
-		Dispose9(true);
+		Dispose(true);
 		GC.SuppressFinalize(this);
 	}
 }

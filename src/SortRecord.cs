@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 /**
@@ -128,9 +127,9 @@ public class SortRecord : IComparable<SortRecord>, IDisposable
 	/**
 	 * This method is called by the public Dispose().
 	 *
-	 * @param	placeholder
+	 * @param	disposing
 	 */
-	protected virtual void Dispose7([MarshalAs(UnmanagedType.U1)] bool placeholder)
+	protected virtual void Dispose(bool disposing)
 	{
 	}
 	/**
@@ -138,7 +137,7 @@ public class SortRecord : IComparable<SortRecord>, IDisposable
 	 */
 	public void Dispose()
 	{
-		this.Dispose7(true);
+		this.Dispose(true);
 		GC.SuppressFinalize(this);
 	}
 }

@@ -122,9 +122,9 @@ public abstract class TableBase : IDisposable
 	/**
 	 * This method is called by the public Dispose().
 	 *
-	 * @param	placeholder
+	 * @param	disposing
 	 */
-	protected virtual void Dispose4([MarshalAs(UnmanagedType.U1)] bool placeholder)
+	protected virtual void Dispose(bool disposing)
 	{
 	}
 	/**
@@ -132,7 +132,7 @@ public abstract class TableBase : IDisposable
 	 */
 	public void Dispose()
 	{
-		this.Dispose4(true);
+		this.Dispose(true);
 		GC.SuppressFinalize(this);
 	}
 }

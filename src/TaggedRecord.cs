@@ -76,13 +76,13 @@ public class TaggedRecord : IComparable<TaggedRecord>, IDisposable
 		return SecondaryBlock.CompareWithValue(other.SecondaryBlock) * num;
 	}
 
-	protected virtual void Dispose3(bool disposing)
+	protected virtual void Dispose(bool disposing)
 	{
 	}
 
 	public void Dispose()
 	{
-		Dispose3(true);
+		Dispose(true);
 		GC.SuppressFinalize(this);
 	}
 }
