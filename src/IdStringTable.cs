@@ -118,7 +118,7 @@ public class IdStringTable : TableBase
 			// Capacity.
 			vRet.Index = (ushort)this.Count;
 			this.Strings[(int)vRet.Index].PrimaryBlock.AssignFrom(nameN);
-			this.Strings[(int)vRet.Index].SecondaryBlock.AssignFrom(SortKeyBuilder.BuildSortKey(nameN, this.KeyLength));
+			this.Strings[(int)vRet.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(nameN, this.KeyLength));
 			this.Strings[(int)vRet.Index].Index = sNum;
 			this.Strings[(int)vRet.Index].TrailerBlock.AssignFrom(nameS);
 			this.Count = this.Count + 1;
@@ -148,7 +148,7 @@ public class IdStringTable : TableBase
 		{
 			vRet.Index = (ushort)this.Count;
 			this.Strings[(int)vRet.Index].PrimaryBlock.AssignFrom(strName);
-			this.Strings[(int)vRet.Index].SecondaryBlock.AssignFrom(SortKeyBuilder.BuildSortKey(strName, this.KeyLength));
+			this.Strings[(int)vRet.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(strName, this.KeyLength));
 			this.Strings[(int)vRet.Index].Index = sNum;
 			this.Count = this.Count + 1;
 			this.InsertionSort();
@@ -177,7 +177,7 @@ public class IdStringTable : TableBase
 			// No sort is done here, so the caller must sort once after a bulk load.
 			vRet.Index = (ushort)this.Count;
 			this.Strings[(int)vRet.Index].PrimaryBlock.AssignFrom(nameN);
-			this.Strings[(int)vRet.Index].SecondaryBlock.AssignFrom(SortKeyBuilder.BuildSortKey(nameN, this.KeyLength));
+			this.Strings[(int)vRet.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(nameN, this.KeyLength));
 			this.Strings[(int)vRet.Index].TrailerBlock.AssignFrom(nameS);
 			this.Count = this.Count + 1;
 			vRet.Change = 1;
@@ -201,7 +201,7 @@ public class IdStringTable : TableBase
 		{
 			vRet.Index = (ushort)this.Count;
 			this.Strings[(int)vRet.Index].PrimaryBlock.AssignFrom(strName);
-			this.Strings[(int)vRet.Index].SecondaryBlock.AssignFrom(SortKeyBuilder.BuildSortKey(strName, this.KeyLength));
+			this.Strings[(int)vRet.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(strName, this.KeyLength));
 			this.Count = this.Count + 1;
 			vRet.Change = 1;
 			this.Strings[(int)vRet.Index].Index = sNum;
@@ -226,7 +226,7 @@ public class IdStringTable : TableBase
 			// The id is set to -1 so FindById no longer matches the cleared record.
 			this.Strings[(int)usIndex].Index = -1;
 			this.Strings[(int)usIndex].PrimaryBlock.AssignText("");
-			this.Strings[(int)usIndex].SecondaryBlock.AssignText("");
+			this.Strings[(int)usIndex].SortKey.AssignText("");
 			this.Strings[(int)usIndex].TrailerBlock.AssignText("");
 			this.Count = this.Count - 1;
 			// After sorting, empty records end up after the used ones, so the next Add can write
@@ -330,7 +330,7 @@ public class IdStringTable : TableBase
 						v4 = v3 - 1;
 						// The scan stops at the first used record whose sort key is not greater,
 						// which keeps equal keys in insertion order.
-						if (!this.Strings[v4].PrimaryBlock.IsEmpty() && (this.Strings[v4].SecondaryBlock.CompareWithValue(instance.SecondaryBlock) <= 0))
+						if (!this.Strings[v4].PrimaryBlock.IsEmpty() && (this.Strings[v4].SortKey.CompareWithValue(instance.SortKey) <= 0))
 						{
 							break;
 						}

@@ -123,7 +123,7 @@ public class MessageGroupTable : TableBase
 					ushort v6 = (ushort)iVar;
 					vRet.Index = v6;
 					this.Groups[(int)v6].NameBlock.AssignFrom(instance);
-					this.Groups[(int)vRet.Index].DataBlock.AssignFrom(SortKeyBuilder.BuildSortKey(instance, 50));
+					this.Groups[(int)vRet.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(instance, 50));
 					this.Groups[(int)vRet.Index].Code = size;
 					this.Count = this.Count + 1;
 					this.InsertionSort();
@@ -166,7 +166,7 @@ public class MessageGroupTable : TableBase
 				ushort v6 = (ushort)this.Count;
 				vRet.Index = v6;
 				this.Groups[(int)v6].NameBlock.AssignFrom(instance);
-				this.Groups[(int)vRet.Index].DataBlock.AssignFrom(SortKeyBuilder.BuildSortKey(instance, 50));
+				this.Groups[(int)vRet.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(instance, 50));
 				this.Groups[(int)vRet.Index].Code = size;
 				this.Count = this.Count + 1;
 				vRet.Change = 1;
@@ -197,7 +197,7 @@ public class MessageGroupTable : TableBase
 		if ((usIndex != 65535) && (this.Groups[(int)usIndex].Code != 0) && (!this.Groups[(int)usIndex].NameBlock.IsEmpty()))
 		{
 			this.Groups[(int)usIndex].NameBlock.AssignText("");
-			this.Groups[(int)usIndex].DataBlock.AssignText("");
+			this.Groups[(int)usIndex].SortKey.AssignText("");
 			// Code is zeroed so the Remove check above rejects this slot until it is reused.
 			this.Groups[(int)usIndex].Code = 0;
 			this.Count = this.Count - 1;
@@ -269,7 +269,7 @@ public class MessageGroupTable : TableBase
 					v4 = v3 - 1;
 					// A record whose name is empty is never moved; others move past
 					// larger keys and past such records.
-					if((this.Groups[v4].DataBlock.CompareWithValue(instance.DataBlock) <= 0) && !this.Groups[v4].NameBlock.IsEmpty() || instance.NameBlock.IsEmpty())
+					if((this.Groups[v4].SortKey.CompareWithValue(instance.SortKey) <= 0) && !this.Groups[v4].NameBlock.IsEmpty() || instance.NameBlock.IsEmpty())
 					{
 						break;
 					}

@@ -9,13 +9,13 @@ public class NamedRecord : IComparable<NamedRecord>, IDisposable
 	public short Code;
 	public ushort Extra;
 	public ByteString NameBlock;
-	public ByteString DataBlock;
+	public ByteString SortKey;
 	public short Trailer;
 
 	public NamedRecord()
 	{
 		NameBlock = new ByteString(50u);
-		DataBlock = new ByteString(50u);
+		SortKey = new ByteString(50u);
 		Code = 0;
 	}
 
@@ -32,9 +32,9 @@ public class NamedRecord : IComparable<NamedRecord>, IDisposable
 		}
 		NameBlock = new ByteString(50u);
 		NameBlock.SetData(array, 50u);
-		DataBlock = new ByteString(50u);
-		// DataBlock holds the name's sort key, not separate file data. It is never written.
-		DataBlock.AssignFrom(SortKeyBuilder.BuildSortKey(NameBlock, 50));
+		SortKey = new ByteString(50u);
+		// SortKey is derived from the name, not read from the file. It is never written.
+		SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(NameBlock, 50));
 		Trailer = ByteOrder.Swap(reader.ReadInt16());
 		// Trailer is sign-extended before adding, so a negative value wraps in the unsigned sum.
 		// Only 49 name bytes count, because the 50th is the terminator.
@@ -75,7 +75,7 @@ public class NamedRecord : IComparable<NamedRecord>, IDisposable
 		{
 			num = -1;
 		}
-		return DataBlock.CompareWithValue(other.DataBlock) * num;
+		return SortKey.CompareWithValue(other.SortKey) * num;
 	}
 
 	protected virtual void Dispose(bool disposing)

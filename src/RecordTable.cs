@@ -107,7 +107,7 @@ public class RecordTable : TableBase
 		if (num != 65535 && !this.Records[(int)num].PrimaryKey.IsEmpty())
 		{
 			this.Records[(int)num].PrimaryKey.AssignText("");
-			this.Records[(int)num].SecondaryKey.AssignText("");
+			this.Records[(int)num].SortKey.AssignText("");
 			this.Count -= 1;
 			this.SortRecords();
 			slot.Index = num;

@@ -9,7 +9,7 @@ public class SizedRecord : IComparable<SizedRecord>, IDisposable
 {
 	public int Index;
 	public ByteString PrimaryBlock;
-	public ByteString SecondaryBlock;
+	public ByteString SortKey;
 	public ByteString TrailerBlock;
 	public int Size;
 
@@ -18,7 +18,7 @@ public class SizedRecord : IComparable<SizedRecord>, IDisposable
 		Index = -1;
 		Size = size;
 		PrimaryBlock = new ByteString((uint)Size);
-		SecondaryBlock = new ByteString((uint)Size);
+		SortKey = new ByteString((uint)Size);
 		// Trailer buffer is 13 bytes, one more than the 12 stored.
 		TrailerBlock = new ByteString(13u);
 	}
@@ -35,10 +35,10 @@ public class SizedRecord : IComparable<SizedRecord>, IDisposable
 		}
 		PrimaryBlock = new ByteString((uint)Size);
 		PrimaryBlock.SetData(array, (uint)Size);
-		SecondaryBlock = new ByteString((uint)Size);
-		// SecondaryBlock holds the sort key derived from the text, used by CompareTo instead of
+		SortKey = new ByteString((uint)Size);
+		// The sort key is derived from the text and used by CompareTo instead of
 		// the raw bytes.
-		SecondaryBlock.AssignFrom(SortKeyBuilder.BuildSortKey(PrimaryBlock, Size));
+		SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(PrimaryBlock, Size));
 		// Only the 68-byte record size carries a trailer. Other sizes keep the trailer from the
 		// constructor.
 		if (Size == 68)
@@ -113,7 +113,7 @@ public class SizedRecord : IComparable<SizedRecord>, IDisposable
 		{
 			num = -1;
 		}
-		int num2 = SecondaryBlock.CompareWithValue(other.SecondaryBlock);
+		int num2 = SortKey.CompareWithValue(other.SortKey);
 		if (num2 != 0)
 		{
 			return num2 * num;

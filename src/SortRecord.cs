@@ -9,7 +9,7 @@ public class SortRecord : IComparable<SortRecord>, IDisposable
 {
 	public ByteString PrimaryKey;
 
-	public ByteString SecondaryKey;
+	public ByteString SortKey;
 
 	public short Priority;
 
@@ -23,7 +23,7 @@ public class SortRecord : IComparable<SortRecord>, IDisposable
 	{
 		// Both keys hold 50 bytes, the fixed width of the key field in the record layout.
 		this.PrimaryKey = new ByteString(50u);
-		this.SecondaryKey = new ByteString(50u);
+		this.SortKey = new ByteString(50u);
 	}
 
 
@@ -48,9 +48,9 @@ public class SortRecord : IComparable<SortRecord>, IDisposable
 		while ((uint)v2 < 50);
 		this.PrimaryKey = new ByteString(50u);
 		this.PrimaryKey.SetData(array, 50u);
-		this.SecondaryKey = new ByteString(50u);
-		// The secondary key is derived from the primary, never read from the file.
-		this.SecondaryKey.AssignFrom(SortKeyBuilder.BuildSortKey(this.PrimaryKey, 50));
+		this.SortKey = new ByteString(50u);
+		// The sort key is derived from the primary key, never read from the file.
+		this.SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(this.PrimaryKey, 50));
 		this.Priority = ByteOrder.Swap(br.ReadInt16());
 		this.Rank = ByteOrder.Swap(br.ReadInt32());
 		// The returned sum feeds the caller's running checksum, so it must match what Write
@@ -115,7 +115,7 @@ public class SortRecord : IComparable<SortRecord>, IDisposable
 		}
 		// Records are ordered by the article-free sort key first and fall back to the primary key
 		// only on a tie.
-		int v6 = this.SecondaryKey.CompareWithValue(gtTemp.SecondaryKey);
+		int v6 = this.SortKey.CompareWithValue(gtTemp.SortKey);
 		if (v6 == 0)
 		{
 			return this.PrimaryKey.CompareWith(gtTemp.PrimaryKey, true) * ints;

@@ -131,7 +131,7 @@ public class StringTable : TableBase
 					ushort v6 = (ushort)iVar;
 					vRet.Index = v6;
 					this.Entries[(int)v6].PrimaryBlock.AssignFrom(instance);
-					this.Entries[(int)vRet.Index].SecondaryBlock.AssignFrom(SortKeyBuilder.BuildSortKey(instance, this.NameLength));
+					this.Entries[(int)vRet.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(instance, this.NameLength));
 					this.Count = this.Count + 1;
 					this.InsertionSort();
 					// Sorting moves the entry, so it is found again by name.
@@ -168,7 +168,7 @@ public class StringTable : TableBase
 				v6 = (ushort)this.Count;
 				vRet.Index = v6;
 				this.Entries[(int)v6].PrimaryBlock.AssignFrom(instance);
-				this.Entries[(int)vRet.Index].SecondaryBlock.AssignFrom(SortKeyBuilder.BuildSortKey(instance, this.NameLength));
+				this.Entries[(int)vRet.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(instance, this.NameLength));
 				this.Count = this.Count + 1;
 				vRet.Change = 1;
 				// The value is set after the count, on the unsorted slot, so the returned index is
@@ -192,7 +192,7 @@ public class StringTable : TableBase
 		{
 			// Only the two strings are cleared; Value keeps its old content until it is reused.
 			this.Entries[(int)usIndex].PrimaryBlock.AssignText("");
-			this.Entries[(int)usIndex].SecondaryBlock.AssignText("");
+			this.Entries[(int)usIndex].SortKey.AssignText("");
 			this.Count = this.Count - 1;
 			this.InsertionSort();
 			vRet.Index = usIndex;
@@ -292,7 +292,7 @@ public class StringTable : TableBase
 					while (v3 >= 1)
 					{
 						v4 = v3 - 1;
-						if (!this.Entries[v4].PrimaryBlock.IsEmpty() && (this.Entries[v4].SecondaryBlock.CompareWithValue(instance.SecondaryBlock) <= 0))
+						if (!this.Entries[v4].PrimaryBlock.IsEmpty() && (this.Entries[v4].SortKey.CompareWithValue(instance.SortKey) <= 0))
 						{
 							break;
 						}

@@ -7,7 +7,7 @@ using System.IO;
 public class TaggedRecord : IComparable<TaggedRecord>, IDisposable
 {
 	public ByteString PrimaryBlock;
-	public ByteString SecondaryBlock;
+	public ByteString SortKey;
 	public byte Tag;
 	public int Value;
 	public int Size;
@@ -16,7 +16,7 @@ public class TaggedRecord : IComparable<TaggedRecord>, IDisposable
 	{
 		Size = size;
 		PrimaryBlock = new ByteString((uint)Size);
-		SecondaryBlock = new ByteString((uint)Size);
+		SortKey = new ByteString((uint)Size);
 	}
 
 	public uint ReadFrom(BinaryReader reader)
@@ -31,9 +31,9 @@ public class TaggedRecord : IComparable<TaggedRecord>, IDisposable
 		}
 		PrimaryBlock = new ByteString((uint)Size);
 		PrimaryBlock.SetData(array, (uint)Size);
-		SecondaryBlock = new ByteString((uint)Size);
+		SortKey = new ByteString((uint)Size);
 		// Sort key from the text, used by CompareTo.
-		SecondaryBlock.AssignFrom(SortKeyBuilder.BuildSortKey(PrimaryBlock, Size));
+		SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(PrimaryBlock, Size));
 		Tag = reader.ReadByte();
 		Value = ByteOrder.Swap(reader.ReadInt32());
 		// Tag and Value are added as integers. A negative Value wraps in the unsigned sum.
@@ -73,7 +73,7 @@ public class TaggedRecord : IComparable<TaggedRecord>, IDisposable
 		{
 			num = -1;
 		}
-		return SecondaryBlock.CompareWithValue(other.SecondaryBlock) * num;
+		return SortKey.CompareWithValue(other.SortKey) * num;
 	}
 
 	protected virtual void Dispose(bool disposing)
