@@ -438,9 +438,9 @@ public class Database : IDisposable
 		for (int i = 0; i < this.ContentIndex.GetCapacity(); i++)
 		{
 			ushort num = (ushort)i;
-			if (this.ContentIndex.GetPriority(num) != 65535)
+			if (this.ContentIndex.GetContentId(num) != 65535)
 			{
-				ushort num2 = this.Contents.Entries[(int)this.ContentIndex.GetPriority(num)].ContentHandle;
+				ushort num2 = this.Contents.Entries[(int)this.ContentIndex.GetContentId(num)].ContentHandle;
 				for (int j = 0; j < this.Contents.GetCapacity(); j++)
 				{
 					if (this.Contents.Entries[j].RebuildMark == 65535 && this.Contents.Entries[j].ContentHandle == num2)
@@ -455,7 +455,7 @@ public class Database : IDisposable
 		for (int k = 0; k < this.TitleIndex.GetCount(); k++)
 		{
 			ushort num = (ushort)k;
-			ushort num2 = this.Contents.Entries[(int)this.TitleIndex.GetSlot(num)].TitleHandle;
+			ushort num2 = this.Contents.Entries[(int)this.TitleIndex.GetContentId(num)].TitleHandle;
 			for (int j = 0; j < this.Contents.GetCapacity(); j++)
 			{
 				if (this.Contents.Entries[j].RebuildMark == 65535 && this.Contents.Entries[j].TitleHandle == num2)
@@ -472,9 +472,9 @@ public class Database : IDisposable
 		for (int l = 0; l < this.FileIndex.GetCapacity(); l++)
 		{
 			ushort num = (ushort)l;
-			if (this.FileIndex.GetPriority(num) != 65535)
+			if (this.FileIndex.GetContentId(num) != 65535)
 			{
-				ushort num2 = this.Contents.Entries[(int)this.FileIndex.GetPriority(num)].FileHandle;
+				ushort num2 = this.Contents.Entries[(int)this.FileIndex.GetContentId(num)].FileHandle;
 				for (int j = 0; j < this.Contents.GetCapacity(); j++)
 				{
 					if (this.Contents.Entries[j].RebuildMark == 65535 && this.Contents.Entries[j].FileHandle == num2)
@@ -492,7 +492,7 @@ public class Database : IDisposable
 		for (int m = 0; m < this.ArtistIndex.GetCount(); m++)
 		{
 			ushort num = (ushort)m;
-			ushort num2 = this.Contents.Entries[(int)this.ArtistIndex.GetSlot(num)].ArtistHandle;
+			ushort num2 = this.Contents.Entries[(int)this.ArtistIndex.GetContentId(num)].ArtistHandle;
 			for (int j = 0; j < this.Contents.GetCapacity(); j++)
 			{
 				if (this.Contents.Entries[j].RebuildMark == 65535 && this.Contents.Entries[j].ArtistHandle == num2)
@@ -509,7 +509,7 @@ public class Database : IDisposable
 		for (int n = 0; n < this.AlbumIndex.GetCount(); n++)
 		{
 			ushort num = (ushort)n;
-			ushort num2 = this.Contents.Entries[(int)this.AlbumIndex.GetSlot(num)].AlbumHandle;
+			ushort num2 = this.Contents.Entries[(int)this.AlbumIndex.GetContentId(num)].AlbumHandle;
 			for (int j = 0; j < this.Contents.GetCapacity(); j++)
 			{
 				if (this.Contents.Entries[j].RebuildMark == 65535 && this.Contents.Entries[j].AlbumHandle == num2)
@@ -526,9 +526,9 @@ public class Database : IDisposable
 		for (int num3 = 0; num3 < this.KeywordTable.GetCount(); num3++)
 		{
 			ushort num = (ushort)num3;
-			if (this.KeywordTable.GetSubIndex(num) != 65535)
+			if (this.KeywordTable.GetContentId(num) != 65535)
 			{
-				ushort num2 = this.Contents.Entries[(int)this.KeywordTable.GetSubIndex(num)].KeywordHandle;
+				ushort num2 = this.Contents.Entries[(int)this.KeywordTable.GetContentId(num)].KeywordHandle;
 				for (int j = 0; j < this.Contents.GetCapacity(); j++)
 				{
 					if (this.Contents.Entries[j].RebuildMark == 65535 && this.Contents.Entries[j].KeywordHandle == num2)
@@ -546,7 +546,7 @@ public class Database : IDisposable
 		for (int num4 = 0; num4 < this.GenreTable.GetCount(); num4++)
 		{
 			ushort num = (ushort)num4;
-			ushort num2 = this.Contents.Entries[(int)this.GenreTable.GetLink(num)].GenreHandle;
+			ushort num2 = this.Contents.Entries[(int)this.GenreTable.GetContentId(num)].GenreHandle;
 			for (int j = 0; j < this.Contents.GetCapacity(); j++)
 			{
 				if (this.Contents.Entries[j].RebuildMark == 65535 && this.Contents.Entries[j].GenreHandle == num2)
@@ -563,7 +563,7 @@ public class Database : IDisposable
 		for (int num5 = 0; num5 < this.BpmTable.GetCount(); num5++)
 		{
 			ushort num = (ushort)num5;
-			ushort num2 = this.Contents.Entries[(int)this.BpmTable.GetLink(num)].BpmHandle;
+			ushort num2 = this.Contents.Entries[(int)this.BpmTable.GetContentId(num)].BpmHandle;
 			for (int j = 0; j < this.Contents.GetCapacity(); j++)
 			{
 				if (this.Contents.Entries[j].RebuildMark == 65535 && this.Contents.Entries[j].BpmHandle == num2)

@@ -119,7 +119,7 @@ public class IdStringTable : TableBase
 			vRet.Index = (ushort)this.Count;
 			this.Strings[(int)vRet.Index].PrimaryBlock.AssignFrom(nameN);
 			this.Strings[(int)vRet.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(nameN, this.KeyLength));
-			this.Strings[(int)vRet.Index].Index = sNum;
+			this.Strings[(int)vRet.Index].ContentId = sNum;
 			this.Strings[(int)vRet.Index].TrailerBlock.AssignFrom(nameS);
 			this.Count = this.Count + 1;
 			// Sorting moves the record, so its final position is looked up again by its id.
@@ -149,7 +149,7 @@ public class IdStringTable : TableBase
 			vRet.Index = (ushort)this.Count;
 			this.Strings[(int)vRet.Index].PrimaryBlock.AssignFrom(strName);
 			this.Strings[(int)vRet.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(strName, this.KeyLength));
-			this.Strings[(int)vRet.Index].Index = sNum;
+			this.Strings[(int)vRet.Index].ContentId = sNum;
 			this.Count = this.Count + 1;
 			this.InsertionSort();
 			vRet.Index = this.FindById((int)sNum);
@@ -181,7 +181,7 @@ public class IdStringTable : TableBase
 			this.Strings[(int)vRet.Index].TrailerBlock.AssignFrom(nameS);
 			this.Count = this.Count + 1;
 			vRet.Change = 1;
-			this.Strings[(int)vRet.Index].Index = sNum;
+			this.Strings[(int)vRet.Index].ContentId = sNum;
 		}
 		return vRet;
 	}
@@ -204,7 +204,7 @@ public class IdStringTable : TableBase
 			this.Strings[(int)vRet.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(strName, this.KeyLength));
 			this.Count = this.Count + 1;
 			vRet.Change = 1;
-			this.Strings[(int)vRet.Index].Index = sNum;
+			this.Strings[(int)vRet.Index].ContentId = sNum;
 		}
 		return vRet;
 	}
@@ -224,7 +224,7 @@ public class IdStringTable : TableBase
 		if ((usIndex != 65535) && (!this.Strings[(int)usIndex].PrimaryBlock.IsEmpty()))
 		{
 			// The id is set to -1 so FindById no longer matches the cleared record.
-			this.Strings[(int)usIndex].Index = -1;
+			this.Strings[(int)usIndex].ContentId = -1;
 			this.Strings[(int)usIndex].PrimaryBlock.AssignText("");
 			this.Strings[(int)usIndex].SortKey.AssignText("");
 			this.Strings[(int)usIndex].TrailerBlock.AssignText("");
@@ -276,16 +276,16 @@ public class IdStringTable : TableBase
 
 
 	/**
-	 * To return sId
+	 * To return the content id of the record
 	 *
 	 * @param	usIndex
 	 *
-	 * @return	sId
+	 * @return	the content id
 	 */
-	public ushort GetPriority(ushort usIndex)
+	public ushort GetContentId(ushort usIndex)
 	{
 		// The stored short is cast to ushort, so an id of -1 reads as 65535.
-		return (ushort)this.Strings[(int)usIndex].Index;
+		return (ushort)this.Strings[(int)usIndex].ContentId;
 	}
 
 
@@ -367,7 +367,7 @@ public class IdStringTable : TableBase
 		List<SizedRecord>.Enumerator enumerator = this.Strings.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
-			if (enumerator.Current.Index == iId)
+			if (enumerator.Current.ContentId == iId)
 			{
 				return (ushort)v2;
 			}

@@ -170,12 +170,12 @@ public class MessageGroupTable : TableBase
 				this.Groups[(int)vRet.Index].Code = size;
 				this.Count = this.Count + 1;
 				vRet.Change = 1;
-				this.Groups[(int)vRet.Index].Extra = iIndex;
+				this.Groups[(int)vRet.Index].ContentId = iIndex;
 			}
 			else
 			{
 				// For an existing name only the sub index is updated, and the change stays 0.
-				this.Groups[(int)v7].Extra = iIndex;
+				this.Groups[(int)v7].ContentId = iIndex;
 			}
 		}
 		return vRet;
@@ -227,15 +227,15 @@ public class MessageGroupTable : TableBase
 
 
 	/**
-	 * To return the sub index of the record
+	 * To return the content id of the record
 	 *
 	 * @param	usIndex
 	 *
-	 * @return	the sub index
+	 * @return	the content id
 	 */
-	public ushort GetSubIndex(ushort usIndex)
+	public ushort GetContentId(ushort usIndex)
 	{
-		return this.Groups[(int)usIndex].Extra;
+		return this.Groups[(int)usIndex].ContentId;
 	}
 
 

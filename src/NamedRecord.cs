@@ -2,12 +2,12 @@ using System;
 using System.IO;
 
 /// <summary>
-/// 56-byte record on disk: swapped Code and Extra, 50 name bytes, and a swapped 2-byte Trailer.
+/// 56-byte record on disk: swapped Code and ContentId, 50 name bytes, and a swapped 2-byte Trailer.
 /// </summary>
 public class NamedRecord : IComparable<NamedRecord>, IDisposable
 {
 	public short Code;
-	public ushort Extra;
+	public ushort ContentId;
 	public ByteString NameBlock;
 	public ByteString SortKey;
 	public short Trailer;
@@ -22,7 +22,7 @@ public class NamedRecord : IComparable<NamedRecord>, IDisposable
 	public uint ReadFrom(BinaryReader reader)
 	{
 		Code = ByteOrder.Swap(reader.ReadInt16());
-		Extra = (ushort)ByteOrder.Swap(reader.ReadInt16());
+		ContentId = (ushort)ByteOrder.Swap(reader.ReadInt16());
 		byte[] array = new byte[50];
 		int num = 0;
 		while (num < 50)
@@ -38,7 +38,7 @@ public class NamedRecord : IComparable<NamedRecord>, IDisposable
 		Trailer = ByteOrder.Swap(reader.ReadInt16());
 		// Trailer is sign-extended before adding, so a negative value wraps in the unsigned sum.
 		// Only 49 name bytes count, because the 50th is the terminator.
-		return (uint)Trailer + (Checksum.Compute((ushort)Code, Extra) + Checksum.Compute(NameBlock.GetBytes(), 49));
+		return (uint)Trailer + (Checksum.Compute((ushort)Code, ContentId) + Checksum.Compute(NameBlock.GetBytes(), 49));
 	}
 
 	public uint WriteTo(BufferedStream stream)
@@ -46,7 +46,7 @@ public class NamedRecord : IComparable<NamedRecord>, IDisposable
 		byte[] array = NameBlock.GetBytes();
 		byte[] array2 = BitConverter.GetBytes(ByteOrder.Swap(Code));
 		stream.Write(array2, 0, array2.Length);
-		byte[] array3 = BitConverter.GetBytes(ByteOrder.Swap(Extra));
+		byte[] array3 = BitConverter.GetBytes(ByteOrder.Swap(ContentId));
 		stream.Write(array3, 0, array3.Length);
 		int num = 0;
 		while (num < 49)
@@ -64,7 +64,7 @@ public class NamedRecord : IComparable<NamedRecord>, IDisposable
 		stream.WriteByte(0);
 		byte[] array4 = BitConverter.GetBytes(ByteOrder.Swap(Trailer));
 		stream.Write(array4, 0, array4.Length);
-		return (uint)Trailer + (Checksum.Compute((ushort)Code, Extra) + Checksum.Compute(NameBlock.GetBytes(), 49));
+		return (uint)Trailer + (Checksum.Compute((ushort)Code, ContentId) + Checksum.Compute(NameBlock.GetBytes(), 49));
 	}
 
 	public virtual int CompareTo(NamedRecord other)

@@ -155,7 +155,7 @@ public class ShortIndexTable : TableBase
 			this.Indexes[(int)usIndex].Kind = isPi;
 			this.Count = this.Count + 1;
 			vRet.Change = 1;
-			this.Indexes[(int)vRet.Index].Index = seq;
+			this.Indexes[(int)vRet.Index].ContentId = seq;
 		}
 		return vRet;
 	}
@@ -204,15 +204,15 @@ public class ShortIndexTable : TableBase
 
 
 	/**
-	 * To return seq
+	 * To return the content id of the record
 	 *
 	 * @param	usIndex
 	 *
-	 * @return	seq
+	 * @return	the content id
 	 */
-	public ushort GetLink(ushort usIndex)
+	public ushort GetContentId(ushort usIndex)
 	{
-		return this.Indexes[(int)usIndex].Index;
+		return this.Indexes[(int)usIndex].ContentId;
 	}
 
 

@@ -2,12 +2,12 @@ using System;
 using System.IO;
 
 /// <summary>
-/// On disk this is a 4-byte swapped Index, Size bytes of text and, only when Size is 68, a 12-byte
+/// On disk this is a 4-byte swapped ContentId, Size bytes of text and, only when Size is 68, a 12-byte
 /// trailer.
 /// </summary>
 public class SizedRecord : IComparable<SizedRecord>, IDisposable
 {
-	public int Index;
+	public int ContentId;
 	public ByteString PrimaryBlock;
 	public ByteString SortKey;
 	public ByteString TrailerBlock;
@@ -15,7 +15,7 @@ public class SizedRecord : IComparable<SizedRecord>, IDisposable
 
 	public SizedRecord(int size)
 	{
-		Index = -1;
+		ContentId = -1;
 		Size = size;
 		PrimaryBlock = new ByteString((uint)Size);
 		SortKey = new ByteString((uint)Size);
@@ -25,7 +25,7 @@ public class SizedRecord : IComparable<SizedRecord>, IDisposable
 
 	public uint ReadFrom(BinaryReader reader)
 	{
-		Index = ByteOrder.Swap(reader.ReadInt32());
+		ContentId = ByteOrder.Swap(reader.ReadInt32());
 		byte[] array = new byte[Size];
 		int num = 0;
 		while (num < Size)
@@ -54,7 +54,7 @@ public class SizedRecord : IComparable<SizedRecord>, IDisposable
 			TrailerBlock = new ByteString(13u);
 			TrailerBlock.SetData(array, 13u);
 		}
-		uint sum = (uint)Index;
+		uint sum = (uint)ContentId;
 		// Only Size - 1 text bytes count, because the last byte is always written as a zero
 		// terminator.
 		sum = Checksum.Compute(PrimaryBlock.GetBytes(), Size - 1) + sum;
@@ -65,7 +65,7 @@ public class SizedRecord : IComparable<SizedRecord>, IDisposable
 	{
 		byte[] array = PrimaryBlock.GetBytes();
 		byte[] array2 = TrailerBlock.GetBytes();
-		byte[] array3 = BitConverter.GetBytes(ByteOrder.Swap(Index));
+		byte[] array3 = BitConverter.GetBytes(ByteOrder.Swap(ContentId));
 		stream.Write(array3, 0, array3.Length);
 		int num = 0;
 		// Writes Size - 1 bytes, padding short text with zeros, then a forced terminator, so the
@@ -99,7 +99,7 @@ public class SizedRecord : IComparable<SizedRecord>, IDisposable
 				num++;
 			}
 		}
-		uint sum = (uint)Index;
+		uint sum = (uint)ContentId;
 		sum = Checksum.Compute(PrimaryBlock.GetBytes(), Size - 1) + sum;
 		return Checksum.Compute(TrailerBlock.GetBytes(), 12) + sum;
 	}
@@ -107,7 +107,7 @@ public class SizedRecord : IComparable<SizedRecord>, IDisposable
 	public virtual int CompareTo(SizedRecord other)
 	{
 		int num = 1;
-		// When either text is empty the key order is inverted. Ties fall back to Index, giving a
+		// When either text is empty the key order is inverted. Ties fall back to ContentId, giving a
 		// stable total order.
 		if (PrimaryBlock.IsEmpty() || other.PrimaryBlock.IsEmpty())
 		{
@@ -118,8 +118,8 @@ public class SizedRecord : IComparable<SizedRecord>, IDisposable
 		{
 			return num2 * num;
 		}
-		int num3 = Index;
-		int num4 = other.Index;
+		int num3 = ContentId;
+		int num4 = other.ContentId;
 		return num3.CompareTo(num4);
 	}
 

@@ -2,12 +2,12 @@ using System;
 using System.IO;
 
 /// <summary>
-/// 4-byte record: swapped Kind and Index. Kind starts at -1 until read.
+/// 4-byte record: swapped Kind and ContentId. Kind starts at -1 until read.
 /// </summary>
 public class SmallRecord : IComparable<SmallRecord>, IDisposable
 {
 	public short Kind;
-	public ushort Index;
+	public ushort ContentId;
 
 	public SmallRecord()
 	{
@@ -17,23 +17,23 @@ public class SmallRecord : IComparable<SmallRecord>, IDisposable
 	public uint ReadFrom(BinaryReader reader)
 	{
 		Kind = ByteOrder.Swap(reader.ReadInt16());
-		Index = (ushort)ByteOrder.Swap(reader.ReadInt16());
-		return Checksum.Compute((ushort)Kind, Index);
+		ContentId = (ushort)ByteOrder.Swap(reader.ReadInt16());
+		return Checksum.Compute((ushort)Kind, ContentId);
 	}
 
 	public uint WriteTo(BufferedStream stream)
 	{
 		byte[] array = BitConverter.GetBytes(ByteOrder.Swap(Kind));
 		stream.Write(array, 0, array.Length);
-		byte[] array2 = BitConverter.GetBytes(ByteOrder.Swap(Index));
+		byte[] array2 = BitConverter.GetBytes(ByteOrder.Swap(ContentId));
 		stream.Write(array2, 0, array2.Length);
-		return Checksum.Compute((ushort)Kind, Index);
+		return Checksum.Compute((ushort)Kind, ContentId);
 	}
 
 	public virtual int CompareTo(SmallRecord other)
 	{
 		// Kind is compared as unsigned, so the default -1 (65535) sorts after all other kinds.
-		// Index is ignored.
+		// ContentId is ignored.
 		ushort num = (ushort)other.Kind;
 		ushort num2 = (ushort)Kind;
 		return num2.CompareTo(num);

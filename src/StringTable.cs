@@ -173,7 +173,7 @@ public class StringTable : TableBase
 				vRet.Change = 1;
 				// The value is set after the count, on the unsorted slot, so the returned index is
 				// still valid.
-				this.Entries[(int)vRet.Index].Value = sIDIndex;
+				this.Entries[(int)vRet.Index].ContentId = sIDIndex;
 			}
 		}
 		return vRet;
@@ -220,16 +220,16 @@ public class StringTable : TableBase
 
 
 	/**
-	 * To return sIDIndex of the specified usIndex
+	 * To return the content id of the record
 	 *
 	 * @param	usIndex
 	 *
-	 * @return	sIDIndex of the specified usIndex
+	 * @return	the content id
 	 */
-	public ushort GetSlot(ushort usIndex)
+	public ushort GetContentId(ushort usIndex)
 	{
 		// Value is cast to ushort as stored.
-		return (ushort)this.Entries[(int)usIndex].Value;
+		return (ushort)this.Entries[(int)usIndex].ContentId;
 	}
 
 

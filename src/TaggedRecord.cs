@@ -2,14 +2,14 @@ using System;
 using System.IO;
 
 /// <summary>
-/// On disk this is Size text bytes, a 1-byte Tag and a 4-byte swapped Value. Size + 5 bytes in all.
+/// On disk this is Size text bytes, a 1-byte Tag and a 4-byte swapped ContentId. Size + 5 bytes in all.
 /// </summary>
 public class TaggedRecord : IComparable<TaggedRecord>, IDisposable
 {
 	public ByteString PrimaryBlock;
 	public ByteString SortKey;
 	public byte Tag;
-	public int Value;
+	public int ContentId;
 	public int Size;
 
 	public TaggedRecord(int size)
@@ -35,9 +35,9 @@ public class TaggedRecord : IComparable<TaggedRecord>, IDisposable
 		// Sort key from the text, used by CompareTo.
 		SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(PrimaryBlock, Size));
 		Tag = reader.ReadByte();
-		Value = ByteOrder.Swap(reader.ReadInt32());
-		// Tag and Value are added as integers. A negative Value wraps in the unsigned sum.
-		return (uint)(Tag + Value) + Checksum.Compute(PrimaryBlock.GetBytes(), Size - 1);
+		ContentId = ByteOrder.Swap(reader.ReadInt32());
+		// Tag and ContentId are added as integers. A negative ContentId wraps in the unsigned sum.
+		return (uint)(Tag + ContentId) + Checksum.Compute(PrimaryBlock.GetBytes(), Size - 1);
 	}
 
 	public uint WriteTo(BufferedStream stream)
@@ -59,9 +59,9 @@ public class TaggedRecord : IComparable<TaggedRecord>, IDisposable
 		}
 		stream.WriteByte(0);
 		stream.WriteByte(Tag);
-		byte[] array2 = BitConverter.GetBytes(ByteOrder.Swap(Value));
+		byte[] array2 = BitConverter.GetBytes(ByteOrder.Swap(ContentId));
 		stream.Write(array2, 0, array2.Length);
-		return (uint)(Tag + Value) + Checksum.Compute(PrimaryBlock.GetBytes(), Size - 1);
+		return (uint)(Tag + ContentId) + Checksum.Compute(PrimaryBlock.GetBytes(), Size - 1);
 	}
 
 	public virtual int CompareTo(TaggedRecord other)
