@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-/**
- * @file ar9.cs
- */
-
 public class IdStringTable : TableBase
 {
 	public List<SizedRecord> Strings;

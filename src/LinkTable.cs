@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-/**
- * @file wh_ah.cs
- */
-
 public class LinkTable : TableBase
 {
 	public List<FileHeader> Entries;

@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-/**
- * @file xi.cs
- */
-
 public class MessageGroupTable : TableBase
 {
 	public List<NamedRecord> Groups;

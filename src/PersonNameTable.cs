@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-/**
- * @file cf_.cs
- */
-
 public class PersonNameTable : TableBase
 {
 	public List<ShortRecord> Names;

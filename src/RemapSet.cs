@@ -1,7 +1,3 @@
-/**
- * @file ad4.cs
- */
-
 public class RemapSet
 {
 	public Slot ContentHandle;

@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-/**
- * @file v9.cs
- */
-
 public class ShortIndexTable : TableBase
 {
 	public List<SmallRecord> Indexes;

@@ -1,9 +1,5 @@
 using System;
 
-/**
- * @file u0.cs
- */
-
 public class Slot
 {
 	public ushort Index;

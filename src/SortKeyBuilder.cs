@@ -1,9 +1,5 @@
 using System.Windows.Forms;
 
-/**
- * @file mp.cs
- */
-
 public class SortKeyBuilder
 {
 	/**

@@ -1,10 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-/**
- * @file paqrdb.cs
- */
-
 public class SortRecord : IComparable<SortRecord>, IDisposable
 {
 	public ByteString PrimaryKey;

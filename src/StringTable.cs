@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-/**
- * @file eay.cs
- */
-
 public class StringTable : TableBase
 {
 	public List<TaggedRecord> Entries;

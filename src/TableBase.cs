@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
-/**
- * @file aj6.cs
- */
-
 public abstract class TableBase : IDisposable
 {
 	protected int DataSize;
