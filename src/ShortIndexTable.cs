@@ -92,32 +92,32 @@ public class ShortIndexTable : TableBase
 	/**
 	 * To add a record to the end of this table
 	 *
-	 * @param	isPi
+	 * @param	value
 	 *
 	 * @return	the index of the record and the change of the count
 	 */
-	public Slot Add(short isPi)
+	public Slot Add(short value)
 	{
 		Slot vRet = new Slot();
 		ushort v4;
 		ushort v5;
-		// -1 is the empty marker for Kind, so it is never stored as a value.
-		if (isPi == -1)
+		// -1 marks an empty record, so it is never stored as a value.
+		if (value == -1)
 		{
 			return vRet;
 		}
-		v5 = this.FindByValue((int)isPi);
+		v5 = this.FindByValue((int)value);
 		vRet.Index = v5;
 		// Existing values return their index with a change of 0, so each value appears only once.
 		if (v5 == 65535)
 		{
 			v4 = (ushort)this.Count;
-			this.Indexes[(int)v4].Kind = isPi;
+			this.Indexes[(int)v4].Value = value;
 			this.Count = this.Count + 1;
 			// List.Sort reorders the records by SmallRecord's comparison, so the position is found
 			// again.
 			this.Indexes.Sort();
-			vRet.Index = this.FindByValue((int)isPi);
+			vRet.Index = this.FindByValue((int)value);
 			vRet.Change = 1;
 		}
 		return vRet;
@@ -127,31 +127,31 @@ public class ShortIndexTable : TableBase
 	/**
 	 * To add a record to the end of this table
 	 *
-	 * @param	isPi
-	 * @param	seq
+	 * @param	value
+	 * @param	contentId
 	 *
 	 * @return	the index of the record and the change of the count
 	 */
-	public Slot Add(short isPi, ushort seq)
+	public Slot Add(short value, ushort contentId)
 	{
 		Slot vRet = new Slot();
 		ushort v5;
 		ushort usIndex;
-		if (isPi == -1)
+		if (value == -1)
 		{
 			return vRet;
 		}
-		v5 = this.FindByValue((int)isPi);
+		v5 = this.FindByValue((int)value);
 		vRet.Index = v5;
 		// This overload does not sort and does not check Capacity; the caller must sort later.
 		if (v5 == 65535)
 		{
 			usIndex = (ushort)this.Count;
 			vRet.Index = usIndex;
-			this.Indexes[(int)usIndex].Kind = isPi;
+			this.Indexes[(int)usIndex].Value = value;
 			this.Count = this.Count + 1;
 			vRet.Change = 1;
-			this.Indexes[(int)vRet.Index].ContentId = seq;
+			this.Indexes[(int)vRet.Index].ContentId = contentId;
 		}
 		return vRet;
 	}
@@ -167,11 +167,11 @@ public class ShortIndexTable : TableBase
 	public Slot Remove(ushort usIndex)
 	{
 		Slot vRet = new Slot();
-		// A record whose Kind is already -1 is empty, so removing it again changes nothing.
-		if ((usIndex != 65535) && (this.Indexes[(int)usIndex].Kind != -1))
+		// A record whose Value is already -1 is empty, so removing it again changes nothing.
+		if ((usIndex != 65535) && (this.Indexes[(int)usIndex].Value != -1))
 		{
-			// Kind -1 marks the record as empty before the sort moves it.
-			this.Indexes[(int)usIndex].Kind = -1;
+			// Value -1 marks the record as empty before the sort moves it.
+			this.Indexes[(int)usIndex].Value = -1;
 			this.Count = this.Count - 1;
 			this.Indexes.Sort();
 			vRet.Index = usIndex;
@@ -182,11 +182,11 @@ public class ShortIndexTable : TableBase
 
 
 	/**
-	 * To return isPi
+	 * To return value
 	 *
 	 * @param	usIndex
 	 *
-	 * @return	isPi
+	 * @return	value
 	 */
 	public short GetValue(ushort usIndex)
 	{
@@ -195,7 +195,7 @@ public class ShortIndexTable : TableBase
 			// 65535 maps to -1, the same empty marker Remove writes.
 			return -1;
 		}
-		return this.Indexes[(int)usIndex].Kind;
+		return this.Indexes[(int)usIndex].Value;
 	}
 
 
@@ -224,17 +224,17 @@ public class ShortIndexTable : TableBase
 	/**
 	 * To search the table
 	 *
-	 * @param	isPi
+	 * @param	value
 	 *
 	 * @return	Index of the record, or 65535 if there is none
 	 */
-	public ushort FindByValue(int isPi)
+	public ushort FindByValue(int value)
 	{
 		ushort v2 = 0;
 		List<SmallRecord>.Enumerator enumerator = this.Indexes.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
-			if (enumerator.Current.Kind == isPi)
+			if (enumerator.Current.Value == value)
 			{
 				return v2;
 			}
