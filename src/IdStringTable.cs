@@ -97,32 +97,32 @@ public class IdStringTable : TableBase
 	/**
 	 * To add a record to the end of this table (name and value)
 	 *
-	 * @param	nameN
-	 * @param	nameS
-	 * @param	sNum
+	 * @param	name
+	 * @param	key
+	 * @param	contentId
 	 *
 	 * @return	the index of the record and the change of the count
 	 */
-	public Slot Add(ByteString nameN, ByteString nameS, short sNum)
+	public Slot Add(ByteString name, ByteString key, short contentId)
 	{
 		Slot vRet = new Slot();
-		// Nothing is added when nameS is empty, and the returned slot then keeps 65535
+		// Nothing is added when key is empty, and the returned slot then keeps 65535
 		// and a change of 0.
-		if (!nameS.IsEmpty())
+		if (!key.IsEmpty())
 		{
 			// The new record goes into the first slot after the used ones, so Count must be below
 			// Capacity.
 			vRet.Index = (ushort)this.Count;
-			this.Strings[(int)vRet.Index].PrimaryBlock.AssignFrom(nameN);
-			this.Strings[(int)vRet.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(nameN, this.KeyLength));
-			this.Strings[(int)vRet.Index].ContentId = sNum;
-			this.Strings[(int)vRet.Index].TrailerBlock.AssignFrom(nameS);
+			this.Strings[(int)vRet.Index].PrimaryBlock.AssignFrom(name);
+			this.Strings[(int)vRet.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(name, this.KeyLength));
+			this.Strings[(int)vRet.Index].ContentId = contentId;
+			this.Strings[(int)vRet.Index].TrailerBlock.AssignFrom(key);
 			this.Count = this.Count + 1;
 			// Sorting moves the record, so its final position is looked up again by its id.
 			this.InsertionSort();
-			// If sNum is duplicated, FindById returns the first match, which may not be the record
+			// If contentId is duplicated, FindById returns the first match, which may not be the record
 			// just added.
-			vRet.Index = this.FindById((int)sNum);
+			vRet.Index = this.FindById((int)contentId);
 			vRet.Change = 1;
 		}
 		return vRet;
@@ -132,23 +132,23 @@ public class IdStringTable : TableBase
 	/**
 	 * To add a record to the end of this table (name is a normal string)
 	 *
-	 * @param	strName
-	 * @param	sNum
+	 * @param	name
+	 * @param	contentId
 	 *
 	 * @return	the index of the record and the change of the count
 	 */
-	public Slot Add(ByteString strName, short sNum)
+	public Slot Add(ByteString name, short contentId)
 	{
 		Slot vRet = new Slot();
-		if (!strName.IsEmpty())
+		if (!name.IsEmpty())
 		{
 			vRet.Index = (ushort)this.Count;
-			this.Strings[(int)vRet.Index].PrimaryBlock.AssignFrom(strName);
-			this.Strings[(int)vRet.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(strName, this.KeyLength));
-			this.Strings[(int)vRet.Index].ContentId = sNum;
+			this.Strings[(int)vRet.Index].PrimaryBlock.AssignFrom(name);
+			this.Strings[(int)vRet.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(name, this.KeyLength));
+			this.Strings[(int)vRet.Index].ContentId = contentId;
 			this.Count = this.Count + 1;
 			this.InsertionSort();
-			vRet.Index = this.FindById((int)sNum);
+			vRet.Index = this.FindById((int)contentId);
 			vRet.Change = 1;
 		}
 		return vRet;
@@ -158,26 +158,26 @@ public class IdStringTable : TableBase
 	/**
 	 * To add a record to the end of this table (name and value) without sorting.
 	 *
-	 * @param	nameN
-	 * @param	nameS
+	 * @param	name
+	 * @param	key
 	 *
 	 * @return	the index of the record and the change of the count
 	 */
-	public Slot Add(ByteString nameN, ByteString nameS, ushort sNum)
+	public Slot Add(ByteString name, ByteString key, ushort contentId)
 	{
-		// The unsorted overloads differ only in taking sNum as ushort; a short argument picks the
+		// The unsorted overloads differ only in taking contentId as ushort; a short argument picks the
 		// sorting overload instead.
 		Slot vRet = new Slot();
-		if (!nameS.IsEmpty())
+		if (!key.IsEmpty())
 		{
 			// No sort is done here, so the caller must sort once after a bulk load.
 			vRet.Index = (ushort)this.Count;
-			this.Strings[(int)vRet.Index].PrimaryBlock.AssignFrom(nameN);
-			this.Strings[(int)vRet.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(nameN, this.KeyLength));
-			this.Strings[(int)vRet.Index].TrailerBlock.AssignFrom(nameS);
+			this.Strings[(int)vRet.Index].PrimaryBlock.AssignFrom(name);
+			this.Strings[(int)vRet.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(name, this.KeyLength));
+			this.Strings[(int)vRet.Index].TrailerBlock.AssignFrom(key);
 			this.Count = this.Count + 1;
 			vRet.Change = 1;
-			this.Strings[(int)vRet.Index].ContentId = sNum;
+			this.Strings[(int)vRet.Index].ContentId = contentId;
 		}
 		return vRet;
 	}
@@ -186,21 +186,21 @@ public class IdStringTable : TableBase
 	/**
 	 * To add a record to the end of this table (name is a normal string) without sorting.
 	 *
-	 * @param	strName
+	 * @param	name
 	 *
 	 * @return	the index of the record and the change of the count
 	 */
-	public Slot Add(ByteString strName, ushort sNum)
+	public Slot Add(ByteString name, ushort contentId)
 	{
 		Slot vRet = new Slot();
-		if (!strName.IsEmpty())
+		if (!name.IsEmpty())
 		{
 			vRet.Index = (ushort)this.Count;
-			this.Strings[(int)vRet.Index].PrimaryBlock.AssignFrom(strName);
-			this.Strings[(int)vRet.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(strName, this.KeyLength));
+			this.Strings[(int)vRet.Index].PrimaryBlock.AssignFrom(name);
+			this.Strings[(int)vRet.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(name, this.KeyLength));
 			this.Count = this.Count + 1;
 			vRet.Change = 1;
-			this.Strings[(int)vRet.Index].ContentId = sNum;
+			this.Strings[(int)vRet.Index].ContentId = contentId;
 		}
 		return vRet;
 	}

@@ -94,11 +94,11 @@ public class MessageGroupTable : TableBase
 	 * To add a record to the end of this table
 	 *
 	 * @param	name
-	 * @param	size
+	 * @param	code
 	 *
 	 * @return		the index of the record and the change of the count
 	 */
-	public Slot Add(ByteString name, short size)
+	public Slot Add(ByteString name, short code)
 	{
 		Slot vRet = new Slot();
 		if (!name.IsEmpty())
@@ -120,7 +120,7 @@ public class MessageGroupTable : TableBase
 					vRet.Index = v6;
 					this.Groups[(int)v6].NameBlock.AssignFrom(instance);
 					this.Groups[(int)vRet.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(instance, 50));
-					this.Groups[(int)vRet.Index].Code = size;
+					this.Groups[(int)vRet.Index].Code = code;
 					this.Count = this.Count + 1;
 					this.InsertionSort();
 					vRet.Index = this.Find(instance);
@@ -134,15 +134,15 @@ public class MessageGroupTable : TableBase
 
 	/**
 	 * To add a record to the end of this table without sorting,
-	 * or to set the sub index of an existing record.
+	 * or to set the content id of an existing record.
 	 *
 	 * @param	name
-	 * @param	size
-	 * @param	iIndex
+	 * @param	code
+	 * @param	contentId
 	 *
 	 * @return	the index of the record and the change of the count
 	 */
-	public Slot Add(ByteString name, short size, ushort iIndex)
+	public Slot Add(ByteString name, short code, ushort contentId)
 	{
 		Slot vRet = new Slot();
 		if (!name.IsEmpty())
@@ -163,15 +163,15 @@ public class MessageGroupTable : TableBase
 				vRet.Index = v6;
 				this.Groups[(int)v6].NameBlock.AssignFrom(instance);
 				this.Groups[(int)vRet.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(instance, 50));
-				this.Groups[(int)vRet.Index].Code = size;
+				this.Groups[(int)vRet.Index].Code = code;
 				this.Count = this.Count + 1;
 				vRet.Change = 1;
-				this.Groups[(int)vRet.Index].ContentId = iIndex;
+				this.Groups[(int)vRet.Index].ContentId = contentId;
 			}
 			else
 			{
-				// For an existing name only the sub index is updated, and the change stays 0.
-				this.Groups[(int)v7].ContentId = iIndex;
+				// For an existing name only the content id is updated, and the change stays 0.
+				this.Groups[(int)v7].ContentId = contentId;
 			}
 		}
 		return vRet;

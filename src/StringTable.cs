@@ -101,20 +101,20 @@ public class StringTable : TableBase
 	/**
 	 * To add a record to the end of this table unless it is already there.
 	 *
-	 * @param	gou
+	 * @param	name
 	 *
 	 * @return	the index of the record and the change of the count
 	 */
-	public Slot GetOrAdd(ByteString gou)
+	public Slot GetOrAdd(ByteString name)
 	{
 		Slot vRet = new Slot();
-		if (!gou.IsEmpty())
+		if (!name.IsEmpty())
 		{
 			// The name is copied into a block of NameLength, so a longer name is matched and
 			// stored at that width.
 			ByteString instance = new ByteString((uint)this.NameLength);
 			int iVar;
-			instance.AssignFrom(gou);
+			instance.AssignFrom(name);
 			// An existing match is returned with a change of 0, so no duplicate names are stored.
 			ushort v7 = this.Find(instance);
 			vRet.Index = v7;
@@ -143,19 +143,19 @@ public class StringTable : TableBase
 	/**
 	 * To add a record to the end of this table.
 	 *
-	 * @param	gou
-	 * @param	sIDIndex
+	 * @param	name
+	 * @param	contentId
 	 *
 	 * @return	the index of the record and the change of the count
 	 */
-	public Slot Add(ByteString gou, ushort sIDIndex)
+	public Slot Add(ByteString name, ushort contentId)
 	{
 		Slot vRet = new Slot();
-		if (!gou.IsEmpty())
+		if (!name.IsEmpty())
 		{
 			ByteString instance = new ByteString((uint)this.NameLength);
 			ushort v6;
-			instance.AssignFrom(gou);
+			instance.AssignFrom(name);
 			ushort v7 = this.Find(instance);
 			vRet.Index = v7;
 			// As in GetOrAdd, when the table is full the index stays 65535 and nothing is added.
@@ -169,7 +169,7 @@ public class StringTable : TableBase
 				vRet.Change = 1;
 				// The value is set after the count, on the unsorted slot, so the returned index is
 				// still valid.
-				this.Entries[(int)vRet.Index].ContentId = sIDIndex;
+				this.Entries[(int)vRet.Index].ContentId = contentId;
 			}
 		}
 		return vRet;
@@ -241,18 +241,18 @@ public class StringTable : TableBase
 	/**
 	 * To search the list of the string. Exact matches.
 	 *
-	 * @param	gou
+	 * @param	name
 	 *
 	 * @return	Exact matches index
 	 */
-	public ushort Find(ByteString gou)
+	public ushort Find(ByteString name)
 	{
 		ushort v2 = 0;
 		List<TaggedRecord>.Enumerator enumerator = this.Entries.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
 			// Find compares the full primary key exactly, not the article-free sort key.
-			if (enumerator.Current.PrimaryBlock.CompareWithValue(gou) == 0)
+			if (enumerator.Current.PrimaryBlock.CompareWithValue(name) == 0)
 			{
 				return v2;
 			}
