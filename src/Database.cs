@@ -785,7 +785,7 @@ public class Database : IDisposable
 					PlayList playList = new PlayList();
 					playList.Id = num2;
 					playList.Title.AssignFrom(this.PlayLists.GetKey(num2));
-					playList.Entries.AssignFrom(this.PlayListItems.GetRecordData(this.PlayLists.GetIndex(num2)));
+					playList.Entries.AssignFrom(this.PlayListItems.GetRecordData(this.PlayLists.GetItemsIndex(num2)));
 					playLists.Add(playList);
 					num += 1;
 				}

@@ -93,30 +93,30 @@ public class PersonNameTable : TableBase
 	/**
 	 * To add a record at the given index of this table
 	 *
-	 * @param	Name
-	 * @param	vzPrev
-	 * @param	Prev
+	 * @param	name
+	 * @param	itemsSlot
+	 * @param	id
 	 *
 	 * @return	the index of the record and the change of the count
 	 */
-	public Slot Add(ByteString Name, Slot vzPrev, ushort Prev)
+	public Slot Add(ByteString name, Slot itemsSlot, ushort id)
 	{
 		Slot vRet = new Slot();
 		ByteString v9;
-		// Duplicates are found with CompareWith(Name, false), a different mode from the sort's
+		// Duplicates are found with CompareWith(name, false), a different mode from the sort's
 		// CompareWith(..., true).
-		ushort v2 = this.Find(Name);
+		ushort v2 = this.Find(name);
 		vRet.Index = v2;
 		if (v2 == 65535)
 		{
 			// Person names are limited to 31 bytes.
 			v9 = new ByteString(31u);
-			v9.AssignFrom(Name);
-			// The record at Prev is overwritten and Count is raised, so Prev should be an empty
+			v9.AssignFrom(name);
+			// The record at id is overwritten and Count is raised, so id should be an empty
 			// slot such as one from FindEmpty.
-			this.Names[(int)Prev].Payload.AssignFrom(v9);
-			short v3 = (short)vzPrev.Index;
-			this.Names[(int)Prev].Type = v3;
+			this.Names[(int)id].Name.AssignFrom(v9);
+			short v3 = (short)itemsSlot.Index;
+			this.Names[(int)id].ItemsIndex = v3;
 			this.Count = this.Count + 1;
 			this.InsertionSort();
 			// The lookup uses the truncated 31-byte copy, since that is what was stored.
@@ -130,27 +130,27 @@ public class PersonNameTable : TableBase
 	/**
 	 * To remove the data from table
 	 *
-	 * @param	vzPrev
-	 * @param	Prev
+	 * @param	itemsSlot
+	 * @param	id
 	 *
 	 * @return	the index of the record and the change of the count
 	 */
-	public Slot Remove(Slot vzPrev, ushort Prev)
+	public Slot Remove(Slot itemsSlot, ushort id)
 	{
 		Slot vRet = new Slot();
-		if ((Prev != 65535) && (!this.Names[(int)Prev].Payload.IsEmpty()))
+		if ((id != 65535) && (!this.Names[(int)id].Name.IsEmpty()))
 		{
-			// The old Type is handed back through vzPrev so the caller can remove what it pointed
+			// The old ItemsIndex is handed back through itemsSlot so the caller can remove what it pointed
 			// to.
-			vzPrev.Index = (ushort)this.Names[(int)Prev].Type;
-			// If another record still uses that Type, vzPrev becomes 65535 and the caller keeps
+			itemsSlot.Index = (ushort)this.Names[(int)id].ItemsIndex;
+			// If another record still uses that ItemsIndex, itemsSlot becomes 65535 and the caller keeps
 			// it.
-			this.ExcludeSharedType(vzPrev, Prev);
-			this.Names[(int)Prev].Payload.AssignText("");
-			this.Names[(int)Prev].Type = -1;
+			this.ExcludeSharedItemsIndex(itemsSlot, id);
+			this.Names[(int)id].Name.AssignText("");
+			this.Names[(int)id].ItemsIndex = -1;
 			this.Count = this.Count - 1;
 			this.InsertionSort();
-			vRet.Index = Prev;
+			vRet.Index = id;
 			vRet.Change = -1;
 		}
 		return vRet;
@@ -170,33 +170,33 @@ public class PersonNameTable : TableBase
 		{
 			return new ByteString(31u);
 		}
-		return this.Names[(int)usIndex].Payload;
+		return this.Names[(int)usIndex].Name;
 	}
 
 
 	/**
-	 * To return usPnPrev
+	 * To return the items index of the record
 	 *
-	 * @param	Prev
+	 * @param	id
 	 *
-	 * @return	usPnPrev
+	 * @return	the items index
 	 */
-	public ushort GetIndex(ushort Prev)
+	public ushort GetItemsIndex(ushort id)
 	{
-		if (Prev == 65535)
+		if (id == 65535)
 		{
 			return 65535;
 		}
-		return (ushort)this.Names[(int)Prev].Type;
+		return (ushort)this.Names[(int)id].ItemsIndex;
 	}
 
 
 	/**
-	 * To update pn_prev
+	 * To shift the items indices by the slot
 	 *
-	 * @param	vzIndex
+	 * @param	itemsSlot
 	 */
-	public void ShiftIndices(Slot vzIndex)
+	public void ShiftIndices(Slot itemsSlot)
 	{
 		short v3;
 		ShortRecord v2;
@@ -206,13 +206,13 @@ public class PersonNameTable : TableBase
 			do
 			{
 				v2 = enumerator.Current;
-				v3 = v2.Type;
-				// The Type is compared as a short, so -1, the empty marker set by Remove, is below
+				v3 = v2.ItemsIndex;
+				// The ItemsIndex is compared as a short, so -1, the empty marker set by Remove, is below
 				// any index and is never shifted; the 65535 test on a short never matches.
-				if ((v3 >= vzIndex.Index) && (v3 != 65535))
+				if ((v3 >= itemsSlot.Index) && (v3 != 65535))
 				{
-					// For example, with Index 5 and Change -1, a Type of 7 becomes 6.
-					v2.Type = (short)(vzIndex.Change + v3);
+					// For example, with Index 5 and Change -1, an ItemsIndex of 7 becomes 6.
+					v2.ItemsIndex = (short)(itemsSlot.Change + v3);
 				}
 			}
 			while (enumerator.MoveNext());
@@ -231,7 +231,7 @@ public class PersonNameTable : TableBase
 		List<ShortRecord>.Enumerator enumerator = this.Names.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
-			if (enumerator.Current.Payload.IsEmpty())
+			if (enumerator.Current.Name.IsEmpty())
 			{
 				return v2;
 			}
@@ -262,7 +262,7 @@ public class PersonNameTable : TableBase
 					v4 = v3 - 1;
 					// Empty records are left in place while used records move past them and past
 					// larger names.
-					if((this.Names[v4].Payload.CompareWith(instance.Payload, true) <= 0) && !this.Names[v4].Payload.IsEmpty() || instance.Payload.IsEmpty())
+					if((this.Names[v4].Name.CompareWith(instance.Name, true) <= 0) && !this.Names[v4].Name.IsEmpty() || instance.Name.IsEmpty())
 					{
 						break;
 					}
@@ -286,12 +286,12 @@ public class PersonNameTable : TableBase
 
 
 	/**
-	 * To exclude pn_prev when another record still uses it
+	 * To exclude the items index when another record still uses it
 	 *
-	 * @param	check
-	 * @param	iTarget
+	 * @param	itemsSlot
+	 * @param	id
 	 */
-	private void ExcludeSharedType(Slot check, ushort iTarget)
+	private void ExcludeSharedItemsIndex(Slot itemsSlot, ushort id)
 	{
 		ushort v2 = 0;
 		ShortRecord v3;
@@ -301,12 +301,12 @@ public class PersonNameTable : TableBase
 			do
 			{
 				v3 = enumerator.Current;
-				// The record being removed is skipped so that it cannot keep its own Type alive.
-				if (v2 != iTarget)
+				// The record being removed is skipped so that it cannot keep its own ItemsIndex alive.
+				if (v2 != id)
 				{
-					if(v3.Type == check.Index)
+					if(v3.ItemsIndex == itemsSlot.Index)
 					{
-						check.Index = 65535;
+						itemsSlot.Index = 65535;
 					}
 				}
 				v2 = (ushort)(v2 + 1u);
@@ -317,19 +317,19 @@ public class PersonNameTable : TableBase
 
 
 	/**
-	 * To return index of the specified Position
+	 * To return the index of the specified name
 	 *
-	 * @param	Position
+	 * @param	name
 	 *
-	 * @return	Index of the specified Position
+	 * @return	the index of the specified name
 	 */
-	private ushort Find(ByteString Position)
+	private ushort Find(ByteString name)
 	{
 		ushort v2 = 0;
 		List<ShortRecord>.Enumerator enumerator = this.Names.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
-			if(enumerator.Current.Payload.CompareWith(Position, false) == 0)
+			if(enumerator.Current.Name.CompareWith(name, false) == 0)
 			{
 				return v2;
 			}

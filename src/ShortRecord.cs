@@ -2,24 +2,24 @@ using System;
 using System.IO;
 
 /// <summary>
-/// 36-byte record: swapped Type and Count, 31 payload bytes and a 1-byte Status.
+/// 36-byte record: swapped ItemsIndex and Count, 31 name bytes and a 1-byte Status.
 /// </summary>
 public class ShortRecord : IComparable<ShortRecord>, IDisposable
 {
-	public short Type;
+	public short ItemsIndex;
 	public short Count;
-	public ByteString Payload;
+	public ByteString Name;
 	public byte Status;
 
 	public ShortRecord()
 	{
-		Type = -1;
-		Payload = new ByteString(31u);
+		ItemsIndex = -1;
+		Name = new ByteString(31u);
 	}
 
 	public uint ReadFrom(BinaryReader reader)
 	{
-		Type = ByteOrder.Swap(reader.ReadInt16());
+		ItemsIndex = ByteOrder.Swap(reader.ReadInt16());
 		Count = ByteOrder.Swap(reader.ReadInt16());
 		byte[] array = new byte[31];
 		int num = 0;
@@ -28,21 +28,21 @@ public class ShortRecord : IComparable<ShortRecord>, IDisposable
 			array[num] = reader.ReadByte();
 			num++;
 		}
-		Payload = new ByteString(31u);
-		Payload.SetData(array, 31u);
+		Name = new ByteString(31u);
+		Name.SetData(array, 31u);
 		Status = reader.ReadByte();
 		return ComputeChecksum();
 	}
 
 	public uint WriteTo(BufferedStream stream)
 	{
-		byte[] array = Payload.GetBytes();
-		byte[] array2 = BitConverter.GetBytes(ByteOrder.Swap(Type));
+		byte[] array = Name.GetBytes();
+		byte[] array2 = BitConverter.GetBytes(ByteOrder.Swap(ItemsIndex));
 		stream.Write(array2, 0, array2.Length);
 		byte[] array3 = BitConverter.GetBytes(ByteOrder.Swap(Count));
 		stream.Write(array3, 0, array3.Length);
 		int num = 0;
-		// Only 30 payload bytes are written from the block, then a forced zero. Byte 31 is always
+		// Only 30 name bytes are written from the block, then a forced zero. Byte 31 is always
 		// a terminator.
 		while (num < 30)
 		{
@@ -64,21 +64,21 @@ public class ShortRecord : IComparable<ShortRecord>, IDisposable
 	public virtual int CompareTo(ShortRecord other)
 	{
 		int num = 1;
-		if (Payload.IsEmpty() || other.Payload.IsEmpty())
+		if (Name.IsEmpty() || other.Name.IsEmpty())
 		{
 			num = -1;
 		}
-		// Compares raw payload bytes, with no sort key, and inverts the order when either payload
+		// Compares raw name bytes, with no sort key, and inverts the order when either name
 		// is empty.
-		return Payload.CompareWithValue(other.Payload) * num;
+		return Name.CompareWithValue(other.Name) * num;
 	}
 
 	private uint ComputeChecksum()
 	{
-		// Type and Count are reinterpreted as unsigned, so -1 contributes 65535. Only the first 30
-		// payload bytes count, matching what WriteTo emits before the terminator.
-		uint sum = Checksum.Compute((ushort)Type, (ushort)Count);
-		sum = Checksum.Compute(Payload.GetBytes(), 30) + sum;
+		// ItemsIndex and Count are reinterpreted as unsigned, so -1 contributes 65535. Only the first 30
+		// name bytes count, matching what WriteTo emits before the terminator.
+		uint sum = Checksum.Compute((ushort)ItemsIndex, (ushort)Count);
+		sum = Checksum.Compute(Name.GetBytes(), 30) + sum;
 		return Status + sum;
 	}
 
