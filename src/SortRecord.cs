@@ -65,8 +65,8 @@ public class SortRecord : IComparable<SortRecord>, IDisposable
 	public uint Write(System.IO.BufferedStream bw)
 	{
 		int v5;
-		byte[] array;
-		byte[] ints;
+		byte[] rankBytes;
+		byte[] priorityBytes;
 		byte[] array2 = this.PrimaryKey.GetBytes();
 		v5 = 0;
 		// Only 49 key bytes are copied; the 50th is always written as 0, so the stored key is
@@ -84,10 +84,10 @@ public class SortRecord : IComparable<SortRecord>, IDisposable
 			v5 = v5 + 1;
 		}
 		bw.WriteByte(0);
-		ints = BitConverter.GetBytes(ByteOrder.Swap(this.Priority));
-		bw.Write(ints, 0, ints.Length);
-		array = BitConverter.GetBytes(ByteOrder.Swap(this.Rank));
-		bw.Write(array, 0, array.Length);
+		priorityBytes = BitConverter.GetBytes(ByteOrder.Swap(this.Priority));
+		bw.Write(priorityBytes, 0, priorityBytes.Length);
+		rankBytes = BitConverter.GetBytes(ByteOrder.Swap(this.Rank));
+		bw.Write(rankBytes, 0, rankBytes.Length);
 		// This matches the value Read returns, so a load and a store of the same data agree.
 		return (uint)this.Priority + (uint)this.Rank + Checksum.Compute(this.PrimaryKey.GetBytes(), 49);
 	}
@@ -98,25 +98,25 @@ public class SortRecord : IComparable<SortRecord>, IDisposable
 	 * This method is used as a predicate when you call the Sort
 	 * method.
 	 *
-	 * @param	gtTemp
+	 * @param	other
 	 */
-	public virtual int CompareTo(SortRecord gtTemp)
+	public virtual int CompareTo(SortRecord other)
 	{
-		int ints = 1;
+		int sign = 1;
 		// When either primary key is empty, the result is negated, which reverses the
 		// order for that pair.
-		if (this.PrimaryKey.IsEmpty() || gtTemp.PrimaryKey.IsEmpty())
+		if (this.PrimaryKey.IsEmpty() || other.PrimaryKey.IsEmpty())
 		{
-			ints = -1;
+			sign = -1;
 		}
 		// Records are ordered by the article-free sort key first and fall back to the primary key
 		// only on a tie.
-		int v6 = this.SortKey.CompareWithValue(gtTemp.SortKey);
-		if (v6 == 0)
+		int result = this.SortKey.CompareWithValue(other.SortKey);
+		if (result == 0)
 		{
-			return this.PrimaryKey.CompareWith(gtTemp.PrimaryKey, true) * ints;
+			return this.PrimaryKey.CompareWith(other.PrimaryKey, true) * sign;
 		}
-		return v6 * ints;
+		return result * sign;
 	}
 
 

@@ -55,10 +55,10 @@ public abstract class TableBase : IDisposable
 		// The header is two 32-bit values, the data size then the record count, converted by
 		// ByteOrder.
 		this.DataSize = (int)ByteOrder.Swap(br.ReadUInt32());
-		uint v5 = ByteOrder.Swap(br.ReadUInt32());
-		this.Count = (int)v5;
+		uint count = ByteOrder.Swap(br.ReadUInt32());
+		this.Count = (int)count;
 		// The returned sum is the header's share of the file checksum.
-		return (uint)this.DataSize + v5;
+		return (uint)this.DataSize + count;
 	}
 
 
@@ -71,12 +71,12 @@ public abstract class TableBase : IDisposable
 	 */
 	public uint Write(System.IO.BufferedStream bw)
 	{
-		byte[] array;
-		byte[] ints = BitConverter.GetBytes(ByteOrder.Swap(this.DataSize));
-		array = BitConverter.GetBytes(ByteOrder.Swap(this.Count));
+		byte[] countBytes;
+		byte[] dataSizeBytes = BitConverter.GetBytes(ByteOrder.Swap(this.DataSize));
+		countBytes = BitConverter.GetBytes(ByteOrder.Swap(this.Count));
 		// The write order, data size then count, must match the order Read expects.
-		bw.Write(ints, 0, ints.Length);
-		bw.Write(array, 0, array.Length);
+		bw.Write(dataSizeBytes, 0, dataSizeBytes.Length);
+		bw.Write(countBytes, 0, countBytes.Length);
 		return (uint)this.Count + (uint)this.DataSize;
 	}
 
