@@ -66,38 +66,34 @@ public class Database : IDisposable
 			fileStream = new FileStream(path, FileMode.Open, FileAccess.Read);
 			binaryReader = new BinaryReader(fileStream);
 			uint num = binaryReader.ReadUInt32();
-			uint num2;
+			uint sum;
 			// The constant is added in both Save and Load, once per header word, so the two sums
 			// match when the files agree.
-			uint num3 = 1048577u;
-			num2 = (this.Contents.Read(binaryReader) + num3);
-			num2 += this.ContentIndex.Read(binaryReader);
-			num2 += this.TitleIndex.Read(binaryReader);
-			num2 += this.FileIndex.Read(binaryReader);
-			num2 += this.ArtistIndex.Read(binaryReader);
-			num2 += this.AlbumIndex.Read(binaryReader);
-			num2 += this.KeywordTable.Read(binaryReader);
-			num2 += this.GenreTable.Read(binaryReader);
-			num2 += this.BpmTable.Read(binaryReader);
+			uint headerWord = 1048577u;
+			sum = (this.Contents.Read(binaryReader) + headerWord);
+			sum += this.ContentIndex.Read(binaryReader);
+			sum += this.TitleIndex.Read(binaryReader);
+			sum += this.FileIndex.Read(binaryReader);
+			sum += this.ArtistIndex.Read(binaryReader);
+			sum += this.AlbumIndex.Read(binaryReader);
+			sum += this.KeywordTable.Read(binaryReader);
+			sum += this.GenreTable.Read(binaryReader);
+			sum += this.BpmTable.Read(binaryReader);
 			// Separator word between the index tables and the playlist tables; its value is read
 			// only to advance the stream.
-			uint num4 = binaryReader.ReadUInt32();
-			num2 += 1048577u;
-			num2 += this.PlayLists.Read(binaryReader);
-			num2 += this.PlayListItems.Read(binaryReader);
+			uint checksum = binaryReader.ReadUInt32();
+			sum += 1048577u;
+			sum += this.PlayLists.Read(binaryReader);
+			sum += this.PlayListItems.Read(binaryReader);
             // The stored sum is byte-order converted the same way Save wrote it.
-            num4 = ByteOrder.Swap(binaryReader.ReadUInt32());
-			if (num4 == num2)
+            checksum = ByteOrder.Swap(binaryReader.ReadUInt32());
+			if (checksum == sum)
 			{
-				uint num5 = num4;
-				uint num6 = num2;
-				Debug.WriteLine(string.Concat("Database::Load : OK : Sum = ", num6.ToString()) + ", CheckSum =  " + num5.ToString());
+				Debug.WriteLine(string.Concat("Database::Load : OK : Sum = ", sum.ToString()) + ", CheckSum =  " + checksum.ToString());
 			}
 			else
 			{
-				uint num5 = num2;
-				uint num6 = num4;
-				Debug.WriteLine(string.Concat("Database::Load : NG : Sum = ", num5.ToString()) + ", CheckSum =  " + num6.ToString());
+				Debug.WriteLine(string.Concat("Database::Load : NG : Sum = ", sum.ToString()) + ", CheckSum =  " + checksum.ToString());
 			}
 		}
 		catch (Exception ex)
@@ -136,25 +132,25 @@ public class Database : IDisposable
 			bufferedStream = new BufferedStream(fileStream, 10000000);
 			byte[] array = BitConverter.GetBytes(ByteOrder.Swap(1048577u));
 			bufferedStream.Write(array, 0, array.Length);
-			uint num;
-			uint num2 = 1048577u;
-			num = (this.Contents.Write(bufferedStream) + num2);
-			num += this.ContentIndex.Write(bufferedStream);
-			num += this.TitleIndex.Write(bufferedStream);
-			num += this.FileIndex.Write(bufferedStream);
-			num += this.ArtistIndex.Write(bufferedStream);
-			num += this.AlbumIndex.Write(bufferedStream);
-			num += this.KeywordTable.Write(bufferedStream);
-			num += this.GenreTable.Write(bufferedStream);
-			num += this.BpmTable.Write(bufferedStream);
+			uint sum;
+			uint headerWord = 1048577u;
+			sum = (this.Contents.Write(bufferedStream) + headerWord);
+			sum += this.ContentIndex.Write(bufferedStream);
+			sum += this.TitleIndex.Write(bufferedStream);
+			sum += this.FileIndex.Write(bufferedStream);
+			sum += this.ArtistIndex.Write(bufferedStream);
+			sum += this.AlbumIndex.Write(bufferedStream);
+			sum += this.KeywordTable.Write(bufferedStream);
+			sum += this.GenreTable.Write(bufferedStream);
+			sum += this.BpmTable.Write(bufferedStream);
             array = BitConverter.GetBytes(ByteOrder.Swap(1048577u));
 			bufferedStream.Write(array, 0, array.Length);
-			num += 1048577u;
-			num += this.PlayLists.Write(bufferedStream);
-			num += this.PlayListItems.Write(bufferedStream);
+			sum += 1048577u;
+			sum += this.PlayLists.Write(bufferedStream);
+			sum += this.PlayListItems.Write(bufferedStream);
             // The trailing checksum is the sum of every table's byte count plus two header
             // constants.
-            array = BitConverter.GetBytes(ByteOrder.Swap(num));
+            array = BitConverter.GetBytes(ByteOrder.Swap(sum));
 			bufferedStream.Write(array, 0, array.Length);
 		}
 		catch (Exception ex)
@@ -204,79 +200,79 @@ public class Database : IDisposable
     public ushort AddContent(ContentInfo content)
     {
         RemapSet remap = null;
-        ushort num2 = ushort.MaxValue;
+        ushort id = ushort.MaxValue;
         // Stage number reported in the error box to show which table the failure hit.
-        short num = 0;
+        short stage = 0;
         try
         {
             remap = new RemapSet();
-            num = 1;
+            stage = 1;
             if (!this.CanAddContent(content))
             {
-                return (ushort)65534;
+                return 65534;
             }
-            num = 2;
-            ushort num3 = content.Id;
+            stage = 2;
+            ushort requestedId = content.Id;
             // An id of 65535 asks for the first unused slot; any other id is reused, as
             // EditContent does.
-            if (num3 == ushort.MaxValue)
+            if (requestedId == ushort.MaxValue)
             {
-                num2 = this.Contents.FindUnusedIndex();
+                id = this.Contents.FindUnusedIndex();
             }
             else
             {
-                num2 = num3;
+                id = requestedId;
             }
-            num = 3;
+            stage = 3;
             // Keys are mapped with the primary byte map so lookups compare mapped bytes
             // throughout.
             ByteString keyBlock = new ByteString(13u);
             keyBlock.AssignText(content.FileName);
             this.MapPrimary(keyBlock);
-            num = 4;
+            stage = 4;
             ByteString nameBlock = new ByteString(68u);
             nameBlock.AssignText(content.ContentName);
-            short keyB = (short)num2;
-            remap.ContentHandle = this.ContentIndex.Add(nameBlock, keyBlock, keyB);
-            num = 5;
+            short contentId = (short)id;
+            remap.ContentHandle = this.ContentIndex.Add(nameBlock, keyBlock, contentId);
+            stage = 5;
             ByteString titleBlock = new ByteString(239u);
             titleBlock.AssignText(content.FolderPath);
             this.MapPrimary(titleBlock);
             remap.TitleHandle = this.TitleIndex.GetOrAdd(titleBlock);
-            num = 6;
+            stage = 6;
             remap.Group = content.Group;
-            num = 7;
-            remap.FileHandle = this.FileIndex.Add(content.Title, keyB);
-            num = 8;
+            stage = 7;
+            remap.FileHandle = this.FileIndex.Add(content.Title, contentId);
+            stage = 8;
             remap.ArtistHandle = this.ArtistIndex.GetOrAdd(content.Artist);
-            num = 9;
+            stage = 9;
             remap.AlbumHandle = this.AlbumIndex.GetOrAdd(content.Album);
-            num = 10;
+            stage = 10;
             remap.KeywordHandle = this.KeywordTable.Add(content.Keyword, 1);
-            num = 11;
+            stage = 11;
             remap.GenreHandle = this.GenreTable.Add(content.GenreCode);
-            num = 12;
+            stage = 12;
             if (content.Bpm > 0)
             {
                 remap.BpmHandle = this.BpmTable.Add((short)content.Bpm);
             }
-            num = 13;
+            stage = 13;
             // Relocate must run before SetEntry so other entries' handles follow the index shifts
             // from these inserts.
             this.Contents.Relocate(remap);
-            num = 14;
-            this.Contents.SetEntry(remap, content.Length, num2);
-            num = 15;
+            stage = 14;
+            this.Contents.SetEntry(remap, content.Length, id);
+            stage = 15;
         }
         catch (Exception ex)
         {
             string text = "A fatal error occurred.\n";
-            text = text + " Error Code = " + num.ToString() + "\n FileName = " + content.ContentName + "\n FilePath = " + content.FilePath + "\n";
+            text = text + " Error Code = " + stage.ToString() + "\n FileName = " + content.ContentName + "\n FilePath = " + content.FilePath + "\n";
             text += ex.Message;
             MessageBox.Show(text, "Database::AddContent Error");
             return ushort.MaxValue;
         }
-        return num2;
+        return id;
     }
 
 	/// <summary>
@@ -285,7 +281,7 @@ public class Database : IDisposable
 	public ushort AddContentEx(ContentInfo content)
 	{
 		RemapSet remap = null;
-		ushort num = 65535;
+		ushort id = 65535;
 		try
 		{
 			remap = new RemapSet();
@@ -293,36 +289,36 @@ public class Database : IDisposable
 			{
 				return 65534;
 			}
-			ushort num2 = content.Id;
-			if (num2 == 65535)
+			ushort requestedId = content.Id;
+			if (requestedId == 65535)
 			{
-				num = this.Contents.FindUnusedIndex();
+				id = this.Contents.FindUnusedIndex();
 			}
 			else
 			{
-				num = num2;
+				id = requestedId;
 			}
 			ByteString keyBlock = new ByteString(13u);
 			keyBlock.AssignText(content.FileName);
 			this.MapPrimary(keyBlock);
 			ByteString nameBlock = new ByteString(68u);
 			nameBlock.AssignText(content.ContentName);
-			remap.ContentHandle = this.ContentIndex.Add(nameBlock, keyBlock, num);
+			remap.ContentHandle = this.ContentIndex.Add(nameBlock, keyBlock, id);
 			ByteString titleBlock = new ByteString(239u);
 			titleBlock.AssignText(content.FolderPath);
 			this.MapPrimary(titleBlock);
-			remap.TitleHandle = this.TitleIndex.Add(titleBlock, num);
+			remap.TitleHandle = this.TitleIndex.Add(titleBlock, id);
 			remap.Group = content.Group;
-			remap.FileHandle = this.FileIndex.Add(content.Title, num);
-			remap.ArtistHandle = this.ArtistIndex.Add(content.Artist, num);
-			remap.AlbumHandle = this.AlbumIndex.Add(content.Album, num);
-			remap.KeywordHandle = this.KeywordTable.Add(content.Keyword, 1, num);
-			remap.GenreHandle = this.GenreTable.Add(content.GenreCode, num);
+			remap.FileHandle = this.FileIndex.Add(content.Title, id);
+			remap.ArtistHandle = this.ArtistIndex.Add(content.Artist, id);
+			remap.AlbumHandle = this.AlbumIndex.Add(content.Album, id);
+			remap.KeywordHandle = this.KeywordTable.Add(content.Keyword, 1, id);
+			remap.GenreHandle = this.GenreTable.Add(content.GenreCode, id);
 			if (content.Bpm > 0)
 			{
-				remap.BpmHandle = this.BpmTable.Add((short)content.Bpm, num);
+				remap.BpmHandle = this.BpmTable.Add((short)content.Bpm, id);
 			}
-			this.Contents.SetEntry(remap, content.Length, num);
+			this.Contents.SetEntry(remap, content.Length, id);
 		}
 		catch (Exception ex)
 		{
@@ -332,7 +328,7 @@ public class Database : IDisposable
 			MessageBox.Show(text, "Database::AddContentEx Error");
 			return 65535;
 		}
-		return num;
+		return id;
 	}
 
 	/// <summary>
@@ -341,42 +337,42 @@ public class Database : IDisposable
 	/// </summary>
 	public ushort DeleteContent(ContentInfo content)
 	{
-		ushort keyA = content.Id;
+		ushort id = content.Id;
 		RemapSet remap = new RemapSet();
-		short num = 0;
+		short stage = 0;
         try
 		{
-			this.Contents.RemoveEntry(remap, keyA);
-            num = 1;
+			this.Contents.RemoveEntry(remap, id);
+            stage = 1;
             remap.ContentHandle = this.ContentIndex.Remove(remap.ContentHandle.Index);
-            num = 2;
+            stage = 2;
             remap.TitleHandle = this.TitleIndex.Remove(remap.TitleHandle.Index);
-            num = 3;
+            stage = 3;
             remap.FileHandle = this.FileIndex.Remove(remap.FileHandle.Index);
-            num = 4;
+            stage = 4;
             remap.ArtistHandle = this.ArtistIndex.Remove(remap.ArtistHandle.Index);
-            num = 5;
+            stage = 5;
             remap.AlbumHandle = this.AlbumIndex.Remove(remap.AlbumHandle.Index);
-            num = 6;
+            stage = 6;
             remap.KeywordHandle = this.KeywordTable.Remove(remap.KeywordHandle.Index);
-            num = 7;
+            stage = 7;
             remap.GenreHandle = this.GenreTable.Remove(remap.GenreHandle.Index);
-            num = 8;
+            stage = 8;
             remap.BpmHandle = this.BpmTable.Remove(remap.BpmHandle.Index);
-            num = 9;
+            stage = 9;
             // Moves remaining entries' handles past the removed index rows.
             this.Contents.Relocate(remap);
-            num = 10;
+            stage = 10;
         }
         catch (Exception ex)
         {
             string text = "A fatal error occurred.\n";
-            text = text + " Error Code = " + num.ToString() + "\n FileName = " + content.ContentName + "\n FilePath = " + content.FilePath + "\n";
+            text = text + " Error Code = " + stage.ToString() + "\n FileName = " + content.ContentName + "\n FilePath = " + content.FilePath + "\n";
             text += ex.Message;
             MessageBox.Show(text, "Database::DeleteContent Error");
             return ushort.MaxValue;
         }
-        return keyA;
+        return id;
     }
 
 	/// <summary>
@@ -622,7 +618,7 @@ public class Database : IDisposable
 					}
 					if (this.BpmTable.GetValue(remap.BpmHandle.Index) != -1)
 					{
-						content.Bpm = (int)this.BpmTable.GetValue(remap.BpmHandle.Index);
+						content.Bpm = this.BpmTable.GetValue(remap.BpmHandle.Index);
 					}
 					contents.Add(content);
 					count += 1;
@@ -673,7 +669,7 @@ public class Database : IDisposable
 		ushort num = 0;
 		if (keywords != null)
 		{
-			for (int i = 0; i < (int)this.KeywordTable.GetCapacity(); i++)
+			for (int i = 0; i < this.KeywordTable.GetCapacity(); i++)
 			{
 				ushort num2 = (ushort)i;
 				if (!this.KeywordTable.GetKey(num2).IsEmpty())
@@ -808,7 +804,7 @@ public class Database : IDisposable
 		ushort num = 0;
 		if (names != null)
 		{
-			for (int i = 0; i < (int)this.PlayListItems.GetCapacity(); i++)
+			for (int i = 0; i < this.PlayListItems.GetCapacity(); i++)
 			{
 				ushort num2 = (ushort)i;
 				if (!this.PlayListItems.GetRecordData(num2).IsEmpty())
@@ -856,7 +852,7 @@ public class Database : IDisposable
 			this.LastError = ErrorCode.IDS_E_TITLE_DIC_FULL;
 			return false;
 		}
-		if (this.GenreTable.FindByValue((int)content.GenreCode) == 65535 && !this.GenreTable.HasRoom())
+		if (this.GenreTable.FindByValue(content.GenreCode) == 65535 && !this.GenreTable.HasRoom())
 		{
 			this.LastError = ErrorCode.IDS_E_LABEL_DIC_FULL;
 			return false;
@@ -1001,7 +997,7 @@ public class Database : IDisposable
 		byte[] array = block.GetBytes();
 		for (int num = 0; num < array.Length; num++)
 		{
-			array[num] = this.ByteMapPrimary[(int)array[num]];
+			array[num] = this.ByteMapPrimary[array[num]];
 		}
 	}
 
@@ -1010,7 +1006,7 @@ public class Database : IDisposable
 		byte[] array = block.GetBytes();
 		for (int num = 0; num < array.Length; num++)
 		{
-			array[num] = this.ByteMapSecondary[(int)array[num]];
+			array[num] = this.ByteMapSecondary[array[num]];
 		}
 	}
 
