@@ -28,8 +28,8 @@ public class Database : IDisposable
 	/* Instance Variables */
 	public string FilePath;
 	public bool IsRebuilding;
-	public byte[] ByteMapPrimary;
-	public byte[] ByteMapSecondary;
+	public byte[] ByteMap;
+	public byte[] ByteUnmap;
 
 	public ErrorCode LastError;
 
@@ -39,14 +39,14 @@ public class Database : IDisposable
         // LCID 1033 is US English; the byte maps chosen here apply to every stored key and title.
         if (CultureInfo.CurrentCulture.LCID == 1033)
 		{
-			this.ByteMapPrimary = CodeTables.UsMap;
-            this.ByteMapSecondary = CodeTables.UsUnmap;
+			this.ByteMap = CodeTables.UsMap;
+            this.ByteUnmap = CodeTables.UsUnmap;
             Debug.WriteLine("US");
 		}
 		else
 		{
-			this.ByteMapPrimary = CodeTables.OtherMap;
-            this.ByteMapSecondary = CodeTables.OtherUnmap;
+			this.ByteMap = CodeTables.OtherMap;
+            this.ByteUnmap = CodeTables.OtherUnmap;
             Debug.WriteLine("Not US");
 		}
 	}
@@ -224,11 +224,11 @@ public class Database : IDisposable
                 id = requestedId;
             }
             stage = 3;
-            // Keys are mapped with the primary byte map so lookups compare mapped bytes
+            // Keys are mapped with the byte map so lookups compare mapped bytes
             // throughout.
             ByteString keyBlock = new ByteString(13u);
             keyBlock.AssignText(content.FileName);
-            this.MapPrimary(keyBlock);
+            this.MapBytes(keyBlock);
             stage = 4;
             ByteString nameBlock = new ByteString(68u);
             nameBlock.AssignText(content.ContentName);
@@ -237,7 +237,7 @@ public class Database : IDisposable
             stage = 5;
             ByteString titleBlock = new ByteString(239u);
             titleBlock.AssignText(content.FolderPath);
-            this.MapPrimary(titleBlock);
+            this.MapBytes(titleBlock);
             remap.TitleHandle = this.TitleIndex.GetOrAdd(titleBlock);
             stage = 6;
             remap.Group = content.Group;
@@ -300,13 +300,13 @@ public class Database : IDisposable
 			}
 			ByteString keyBlock = new ByteString(13u);
 			keyBlock.AssignText(content.FileName);
-			this.MapPrimary(keyBlock);
+			this.MapBytes(keyBlock);
 			ByteString nameBlock = new ByteString(68u);
 			nameBlock.AssignText(content.ContentName);
 			remap.ContentHandle = this.ContentIndex.Add(nameBlock, keyBlock, id);
 			ByteString titleBlock = new ByteString(239u);
 			titleBlock.AssignText(content.FolderPath);
-			this.MapPrimary(titleBlock);
+			this.MapBytes(titleBlock);
 			remap.TitleHandle = this.TitleIndex.Add(titleBlock, id);
 			remap.Group = content.Group;
 			remap.FileHandle = this.FileIndex.Add(content.Title, id);
@@ -578,7 +578,7 @@ public class Database : IDisposable
 
 	/// <summary>
 	/// Rebuilds content records from every used slot; titles and values are copied, then mapped back
-	/// with the secondary byte map, so the stored bytes stay mapped.
+	/// with the inverse byte map, so the stored bytes stay mapped.
 	/// </summary>
 	public ushort GetContents(ContentList contents)
 	{
@@ -598,10 +598,10 @@ public class Database : IDisposable
 					ByteString value = this.ContentIndex.GetValue(remap.ContentHandle.Index);
 					ByteString titleCopy = new ByteString();
 					titleCopy.AssignFrom(title);
-					this.MapSecondary(titleCopy);
+					this.UnmapBytes(titleCopy);
 					ByteString valueCopy = new ByteString();
 					valueCopy.AssignFrom(value);
-					this.MapSecondary(valueCopy);
+					this.UnmapBytes(valueCopy);
 					ContentInfo content = new ContentInfo(titleCopy.ToText(), valueCopy.ToText());
 					content.ContentName = this.ContentIndex.GetKey(remap.ContentHandle.Index).ToText();
 					content.Id = num;
@@ -846,7 +846,7 @@ public class Database : IDisposable
 		}
 		ByteString titleBlock = new ByteString(239u);
 		titleBlock.AssignText(content.FolderPath);
-		this.MapPrimary(titleBlock);
+		this.MapBytes(titleBlock);
 		if (this.TitleIndex.Find(titleBlock) == 65535 && !this.TitleIndex.HasRoom())
 		{
 			this.LastError = ErrorCode.IDS_E_TITLE_DIC_FULL;
@@ -992,21 +992,21 @@ public class Database : IDisposable
 	/// <summary>
 	/// Remaps each byte in place through a 256-entry table.
 	/// </summary>
-	private void MapPrimary(ByteString block)
+	private void MapBytes(ByteString block)
 	{
 		byte[] array = block.GetBytes();
 		for (int num = 0; num < array.Length; num++)
 		{
-			array[num] = this.ByteMapPrimary[array[num]];
+			array[num] = this.ByteMap[array[num]];
 		}
 	}
 
-	private void MapSecondary(ByteString block)
+	private void UnmapBytes(ByteString block)
 	{
 		byte[] array = block.GetBytes();
 		for (int num = 0; num < array.Length; num++)
 		{
-			array[num] = this.ByteMapSecondary[array[num]];
+			array[num] = this.ByteUnmap[array[num]];
 		}
 	}
 

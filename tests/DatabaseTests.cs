@@ -144,8 +144,8 @@ public class DatabaseTests
         var db = new Database();
         // A map that swaps 'A' and 'Q' is its own inverse.
         byte[] map = Enumerable.Range(0, 256).Select(b => (byte)(b == 'A' ? 'Q' : b == 'Q' ? 'A' : b)).ToArray();
-        db.ByteMapPrimary = map;
-        db.ByteMapSecondary = map;
+        db.ByteMap = map;
+        db.ByteUnmap = map;
         db.AddContent(Track("A.MP3", "Song A", "Artist A"));
         Assert.Equal(new[] { "A.MP3" }, Listed(db).Keys);
         Assert.Equal(new[] { "A.MP3" }, Listed(db).Keys);
