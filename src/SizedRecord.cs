@@ -118,9 +118,7 @@ public class SizedRecord : IComparable<SizedRecord>, IDisposable
 		{
 			return num2 * num;
 		}
-		int num3 = ContentId;
-		int num4 = other.ContentId;
-		return num3.CompareTo(num4);
+		return ContentId.CompareTo(other.ContentId);
 	}
 
 	protected virtual void Dispose(bool disposing)

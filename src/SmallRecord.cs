@@ -34,9 +34,7 @@ public class SmallRecord : IComparable<SmallRecord>, IDisposable
 	{
 		// Value is compared as unsigned, so the default -1 (65535) sorts after all other values.
 		// ContentId is ignored.
-		ushort num = (ushort)other.Value;
-		ushort num2 = (ushort)Value;
-		return num2.CompareTo(num);
+		return ((ushort)Value).CompareTo((ushort)other.Value);
 	}
 
 	protected virtual void Dispose(bool disposing)

@@ -21,8 +21,7 @@ public class TaggedRecord : IComparable<TaggedRecord>, IDisposable
 
 	public uint ReadFrom(BinaryReader reader)
 	{
-		int size = Size;
-		byte[] array = new byte[size];
+		byte[] array = new byte[Size];
 		int num = 0;
 		while (num < Size)
 		{
