@@ -1,52 +1,50 @@
-using System.Windows.Forms;
-
 public class SortKeyBuilder
 {
 	/**
-	 * Remove a leading A, AN or THE from strS
+	 * Remove a leading A, AN or THE from text
 	 * for the convenience of sorting.
 	 *
-	 * @param	strS
-	 * @param	iLen
+	 * @param	text
+	 * @param	length
 	 *
 	 * @return	Converted string.
 	 */
-	public static ByteString BuildSortKey(ByteString strS, int iLen)
+	public static ByteString BuildSortKey(ByteString text, int length)
 	{
-		ByteString strRet = new ByteString((uint)iLen);
-		ByteString strCheck;
-		ByteString _strC;
-		ByteString _strT;
+		ByteString key = new ByteString((uint)length);
+		ByteString articleThe;
+		ByteString articleA;
+		ByteString articleAn;
 
-		_strC = new ByteString();
-		_strC.AssignText("A ");
-		_strT = new ByteString();
-		_strT.AssignText("AN ");
-		strCheck = new ByteString();
-		strCheck.AssignText("THE ");
+		articleA = new ByteString();
+		articleA.AssignText("A ");
+		articleAn = new ByteString();
+		articleAn.AssignText("AN ");
+		articleThe = new ByteString();
+		articleThe.AssignText("THE ");
 		
 		// The trimming and case step runs before the article test, so the prefixes "A ", "AN " and
 		// "THE " are matched on the normalised text.
-		strRet.AssignFrom(strS.TrimLeading((sbyte)32));
-		strRet.AssignFrom(ByteString.ToUpper(strRet));
+		key.AssignFrom(text.TrimLeading((sbyte)32));
+		key.AssignFrom(ByteString.ToUpper(key));
 		// "A " is tested before "AN " and "THE "; the trailing space keeps words like "ANT" from
 		// losing their first letter.
-		if (strRet.StartsWith(_strC))
+		if (key.StartsWith(articleA))
 		{
 			// Removes the 2-byte "A " prefix, so "A DAY" sorts as "DAY".
-			strRet.AssignFrom(strRet.Substring(2u, (uint)(strS.TerminatedLength() + 1)));
+			key.AssignFrom(key.Substring(2u, (uint)(text.TerminatedLength() + 1)));
 		}
-		else if (strRet.StartsWith(_strT))
+		else if (key.StartsWith(articleAn))
 		{
-			strRet.AssignFrom(strRet.Substring(3u, (uint)(strS.TerminatedLength() + 1)));
+			key.AssignFrom(key.Substring(3u, (uint)(text.TerminatedLength() + 1)));
 		}
-		else if (strRet.StartsWith(strCheck))
+		else if (key.StartsWith(articleThe))
 		{
-			strRet.AssignFrom(strRet.Substring(4u, (uint)(strS.TerminatedLength() + 1)));
+			key.AssignFrom(key.Substring(4u, (uint)(text.TerminatedLength() + 1)));
 		}
 		// Trims again so that space left after the prefix is gone does not affect ordering.
-		strRet.AssignFrom(strRet.TrimLeading((sbyte)32));
-		strRet.AssignFrom(strRet.ToAscii());
-		return strRet;
+		key.AssignFrom(key.TrimLeading((sbyte)32));
+		key.AssignFrom(key.ToAscii());
+		return key;
 	}
 }
