@@ -1,7 +1,7 @@
 /// <summary>
 /// The byte maps the file format applies to stored keys and paths: UsMap (US English) or OtherMap
-/// (other cultures) on the way in, UsUnmap or OtherUnmap, their inverses, on the way out. No source gives other values,
-/// so each maps every byte to itself.
+/// (other cultures) on the way in, UsUnmap or OtherUnmap, their inverses, on the way out.
+/// Each maps every byte to itself.
 /// </summary>
 public static class CodeTables
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// The keywords a new database starts with. No source gives them, so there are none.
+/// The keywords a new database starts with: none.
 /// </summary>
 public static class Defaults
 {
