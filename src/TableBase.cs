@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.InteropServices;
 
 public abstract class TableBase : IDisposable
 {
@@ -106,7 +105,6 @@ public abstract class TableBase : IDisposable
 	/**
 	 * To determine whether the table has room for another record
 	 */
-	[return: MarshalAs(UnmanagedType.U1)]
 	public bool HasRoom()
 	{
 		// Count is the number of used records, while Capacity is the fixed number of record slots
