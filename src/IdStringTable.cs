@@ -104,27 +104,27 @@ public class IdStringTable : TableBase
 	 */
 	public Slot Add(ByteString name, ByteString key, short contentId)
 	{
-		Slot vRet = new Slot();
+		Slot slot = new Slot();
 		// Nothing is added when key is empty, and the returned slot then keeps 65535
 		// and a change of 0.
 		if (!key.IsEmpty())
 		{
 			// The new record goes into the first slot after the used ones, so Count must be below
 			// Capacity.
-			vRet.Index = (ushort)this.Count;
-			this.Strings[(int)vRet.Index].PrimaryBlock.AssignFrom(name);
-			this.Strings[(int)vRet.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(name, this.KeyLength));
-			this.Strings[(int)vRet.Index].ContentId = contentId;
-			this.Strings[(int)vRet.Index].TrailerBlock.AssignFrom(key);
+			slot.Index = (ushort)this.Count;
+			this.Strings[(int)slot.Index].PrimaryBlock.AssignFrom(name);
+			this.Strings[(int)slot.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(name, this.KeyLength));
+			this.Strings[(int)slot.Index].ContentId = contentId;
+			this.Strings[(int)slot.Index].TrailerBlock.AssignFrom(key);
 			this.Count = this.Count + 1;
 			// Sorting moves the record, so its final position is looked up again by its id.
 			this.InsertionSort();
 			// If contentId is duplicated, FindById returns the first match, which may not be the record
 			// just added.
-			vRet.Index = this.FindById((int)contentId);
-			vRet.Change = 1;
+			slot.Index = this.FindById((int)contentId);
+			slot.Change = 1;
 		}
-		return vRet;
+		return slot;
 	}
 
 
@@ -138,19 +138,19 @@ public class IdStringTable : TableBase
 	 */
 	public Slot Add(ByteString name, short contentId)
 	{
-		Slot vRet = new Slot();
+		Slot slot = new Slot();
 		if (!name.IsEmpty())
 		{
-			vRet.Index = (ushort)this.Count;
-			this.Strings[(int)vRet.Index].PrimaryBlock.AssignFrom(name);
-			this.Strings[(int)vRet.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(name, this.KeyLength));
-			this.Strings[(int)vRet.Index].ContentId = contentId;
+			slot.Index = (ushort)this.Count;
+			this.Strings[(int)slot.Index].PrimaryBlock.AssignFrom(name);
+			this.Strings[(int)slot.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(name, this.KeyLength));
+			this.Strings[(int)slot.Index].ContentId = contentId;
 			this.Count = this.Count + 1;
 			this.InsertionSort();
-			vRet.Index = this.FindById((int)contentId);
-			vRet.Change = 1;
+			slot.Index = this.FindById((int)contentId);
+			slot.Change = 1;
 		}
-		return vRet;
+		return slot;
 	}
 
 
@@ -166,19 +166,19 @@ public class IdStringTable : TableBase
 	{
 		// The unsorted overloads differ only in taking contentId as ushort; a short argument picks the
 		// sorting overload instead.
-		Slot vRet = new Slot();
+		Slot slot = new Slot();
 		if (!key.IsEmpty())
 		{
 			// No sort is done here, so the caller must sort once after a bulk load.
-			vRet.Index = (ushort)this.Count;
-			this.Strings[(int)vRet.Index].PrimaryBlock.AssignFrom(name);
-			this.Strings[(int)vRet.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(name, this.KeyLength));
-			this.Strings[(int)vRet.Index].TrailerBlock.AssignFrom(key);
+			slot.Index = (ushort)this.Count;
+			this.Strings[(int)slot.Index].PrimaryBlock.AssignFrom(name);
+			this.Strings[(int)slot.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(name, this.KeyLength));
+			this.Strings[(int)slot.Index].TrailerBlock.AssignFrom(key);
 			this.Count = this.Count + 1;
-			vRet.Change = 1;
-			this.Strings[(int)vRet.Index].ContentId = contentId;
+			slot.Change = 1;
+			this.Strings[(int)slot.Index].ContentId = contentId;
 		}
-		return vRet;
+		return slot;
 	}
 
 
@@ -191,17 +191,17 @@ public class IdStringTable : TableBase
 	 */
 	public Slot Add(ByteString name, ushort contentId)
 	{
-		Slot vRet = new Slot();
+		Slot slot = new Slot();
 		if (!name.IsEmpty())
 		{
-			vRet.Index = (ushort)this.Count;
-			this.Strings[(int)vRet.Index].PrimaryBlock.AssignFrom(name);
-			this.Strings[(int)vRet.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(name, this.KeyLength));
+			slot.Index = (ushort)this.Count;
+			this.Strings[(int)slot.Index].PrimaryBlock.AssignFrom(name);
+			this.Strings[(int)slot.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(name, this.KeyLength));
 			this.Count = this.Count + 1;
-			vRet.Change = 1;
-			this.Strings[(int)vRet.Index].ContentId = contentId;
+			slot.Change = 1;
+			this.Strings[(int)slot.Index].ContentId = contentId;
 		}
-		return vRet;
+		return slot;
 	}
 
 
@@ -214,7 +214,7 @@ public class IdStringTable : TableBase
 	 */
 	public Slot Remove(ushort usIndex)
 	{
-		Slot vRet = new Slot();
+		Slot slot = new Slot();
 		// Removing an empty record or 65535 is a no-op that returns the default slot.
 		if ((usIndex != 65535) && (!this.Strings[(int)usIndex].PrimaryBlock.IsEmpty()))
 		{
@@ -227,10 +227,10 @@ public class IdStringTable : TableBase
 			// After sorting, empty records end up after the used ones, so the next Add can write
 			// at index Count.
 			this.InsertionSort();
-			vRet.Index = usIndex;
-			vRet.Change = -1;
+			slot.Index = usIndex;
+			slot.Change = -1;
 		}
-		return vRet;
+		return slot;
 	}
 
 

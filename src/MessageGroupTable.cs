@@ -99,7 +99,7 @@ public class MessageGroupTable : TableBase
 	 */
 	public Slot Add(ByteString name, short code)
 	{
-		Slot vRet = new Slot();
+		Slot slot = new Slot();
 		if (!name.IsEmpty())
 		{
 			// Group names always use a 50-byte block, matching the key width in SortRecord.
@@ -107,7 +107,7 @@ public class MessageGroupTable : TableBase
 			int iVar;
 			instance.AssignFrom(name);
 			ushort v7 = this.Find(instance);
-			vRet.Index = v7;
+			slot.Index = v7;
 			// An existing name returns its index with a change of 0.
 			if (v7 == 65535)
 			{
@@ -116,18 +116,18 @@ public class MessageGroupTable : TableBase
 				if (iVar < this.Capacity)
 				{
 					ushort v6 = (ushort)iVar;
-					vRet.Index = v6;
+					slot.Index = v6;
 					this.Groups[(int)v6].NameBlock.AssignFrom(instance);
-					this.Groups[(int)vRet.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(instance, 50));
-					this.Groups[(int)vRet.Index].Code = code;
+					this.Groups[(int)slot.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(instance, 50));
+					this.Groups[(int)slot.Index].Code = code;
 					this.Count = this.Count + 1;
 					this.InsertionSort();
-					vRet.Index = this.Find(instance);
-					vRet.Change = 1;
+					slot.Index = this.Find(instance);
+					slot.Change = 1;
 				}
 			}
 		}
-		return vRet;
+		return slot;
 	}
 
 
@@ -143,29 +143,29 @@ public class MessageGroupTable : TableBase
 	 */
 	public Slot Add(ByteString name, short code, ushort contentId)
 	{
-		Slot vRet = new Slot();
+		Slot slot = new Slot();
 		if (!name.IsEmpty())
 		{
 			ByteString instance = new ByteString(50u);
 			ushort v7;
 			instance.AssignFrom(name);
 			v7 = this.Find(instance);
-			vRet.Index = v7;
+			slot.Index = v7;
 			if (v7 == 65535)
 			{
 				// Adding to a full table returns 65535, as the sorting overload does.
 				if (this.Count >= this.Capacity)
 				{
-					return vRet;
+					return slot;
 				}
 				ushort v6 = (ushort)this.Count;
-				vRet.Index = v6;
+				slot.Index = v6;
 				this.Groups[(int)v6].NameBlock.AssignFrom(instance);
-				this.Groups[(int)vRet.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(instance, 50));
-				this.Groups[(int)vRet.Index].Code = code;
+				this.Groups[(int)slot.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(instance, 50));
+				this.Groups[(int)slot.Index].Code = code;
 				this.Count = this.Count + 1;
-				vRet.Change = 1;
-				this.Groups[(int)vRet.Index].ContentId = contentId;
+				slot.Change = 1;
+				this.Groups[(int)slot.Index].ContentId = contentId;
 			}
 			else
 			{
@@ -173,7 +173,7 @@ public class MessageGroupTable : TableBase
 				this.Groups[(int)v7].ContentId = contentId;
 			}
 		}
-		return vRet;
+		return slot;
 	}
 
 
@@ -186,7 +186,7 @@ public class MessageGroupTable : TableBase
 	 */
 	public Slot Remove(ushort usIndex)
 	{
-		Slot vRet = new Slot();
+		Slot slot = new Slot();
 		// A record with Code 0 is treated as already removed, so removing it again changes
 		// nothing.
 		if ((usIndex != 65535) && (this.Groups[(int)usIndex].Code != 0) && (!this.Groups[(int)usIndex].NameBlock.IsEmpty()))
@@ -197,10 +197,10 @@ public class MessageGroupTable : TableBase
 			this.Groups[(int)usIndex].Code = 0;
 			this.Count = this.Count - 1;
 			this.InsertionSort();
-			vRet.Index = usIndex;
-			vRet.Change = -1;
+			slot.Index = usIndex;
+			slot.Change = -1;
 		}
-		return vRet;
+		return slot;
 	}
 
 

@@ -100,12 +100,12 @@ public class PersonNameTable : TableBase
 	 */
 	public Slot Add(ByteString name, Slot itemsSlot, ushort id)
 	{
-		Slot vRet = new Slot();
+		Slot slot = new Slot();
 		ByteString v9;
 		// Duplicates are found with CompareWith(name, false), a different mode from the sort's
 		// CompareWith(..., true).
 		ushort v2 = this.Find(name);
-		vRet.Index = v2;
+		slot.Index = v2;
 		if (v2 == 65535)
 		{
 			// Person names are limited to 31 bytes.
@@ -119,10 +119,10 @@ public class PersonNameTable : TableBase
 			this.Count = this.Count + 1;
 			this.InsertionSort();
 			// The lookup uses the truncated 31-byte copy, since that is what was stored.
-			vRet.Index = this.Find(v9);
-			vRet.Change = 1;
+			slot.Index = this.Find(v9);
+			slot.Change = 1;
 		}
-		return vRet;
+		return slot;
 	}
 
 
@@ -136,7 +136,7 @@ public class PersonNameTable : TableBase
 	 */
 	public Slot Remove(Slot itemsSlot, ushort id)
 	{
-		Slot vRet = new Slot();
+		Slot slot = new Slot();
 		if ((id != 65535) && (!this.Names[(int)id].Name.IsEmpty()))
 		{
 			// The old ItemsIndex is handed back through itemsSlot so the caller can remove what it pointed
@@ -149,10 +149,10 @@ public class PersonNameTable : TableBase
 			this.Names[(int)id].ItemsIndex = -1;
 			this.Count = this.Count - 1;
 			this.InsertionSort();
-			vRet.Index = id;
-			vRet.Change = -1;
+			slot.Index = id;
+			slot.Change = -1;
 		}
-		return vRet;
+		return slot;
 	}
 
 

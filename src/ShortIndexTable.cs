@@ -98,16 +98,16 @@ public class ShortIndexTable : TableBase
 	 */
 	public Slot Add(short value)
 	{
-		Slot vRet = new Slot();
+		Slot slot = new Slot();
 		ushort v4;
 		ushort v5;
 		// -1 marks an empty record, so it is never stored as a value.
 		if (value == -1)
 		{
-			return vRet;
+			return slot;
 		}
 		v5 = this.FindByValue((int)value);
-		vRet.Index = v5;
+		slot.Index = v5;
 		// Existing values return their index with a change of 0, so each value appears only once.
 		if (v5 == 65535)
 		{
@@ -117,10 +117,10 @@ public class ShortIndexTable : TableBase
 			// List.Sort reorders the records by SmallRecord's comparison, so the position is found
 			// again.
 			this.Indexes.Sort();
-			vRet.Index = this.FindByValue((int)value);
-			vRet.Change = 1;
+			slot.Index = this.FindByValue((int)value);
+			slot.Change = 1;
 		}
-		return vRet;
+		return slot;
 	}
 
 
@@ -134,26 +134,26 @@ public class ShortIndexTable : TableBase
 	 */
 	public Slot Add(short value, ushort contentId)
 	{
-		Slot vRet = new Slot();
+		Slot slot = new Slot();
 		ushort v5;
 		ushort usIndex;
 		if (value == -1)
 		{
-			return vRet;
+			return slot;
 		}
 		v5 = this.FindByValue((int)value);
-		vRet.Index = v5;
+		slot.Index = v5;
 		// This overload does not sort and does not check Capacity; the caller must sort later.
 		if (v5 == 65535)
 		{
 			usIndex = (ushort)this.Count;
-			vRet.Index = usIndex;
+			slot.Index = usIndex;
 			this.Indexes[(int)usIndex].Value = value;
 			this.Count = this.Count + 1;
-			vRet.Change = 1;
-			this.Indexes[(int)vRet.Index].ContentId = contentId;
+			slot.Change = 1;
+			this.Indexes[(int)slot.Index].ContentId = contentId;
 		}
-		return vRet;
+		return slot;
 	}
 
 
@@ -166,7 +166,7 @@ public class ShortIndexTable : TableBase
 	 */
 	public Slot Remove(ushort usIndex)
 	{
-		Slot vRet = new Slot();
+		Slot slot = new Slot();
 		// A record whose Value is already -1 is empty, so removing it again changes nothing.
 		if ((usIndex != 65535) && (this.Indexes[(int)usIndex].Value != -1))
 		{
@@ -174,10 +174,10 @@ public class ShortIndexTable : TableBase
 			this.Indexes[(int)usIndex].Value = -1;
 			this.Count = this.Count - 1;
 			this.Indexes.Sort();
-			vRet.Index = usIndex;
-			vRet.Change = -1;
+			slot.Index = usIndex;
+			slot.Change = -1;
 		}
-		return vRet;
+		return slot;
 	}
 
 

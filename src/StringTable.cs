@@ -106,7 +106,7 @@ public class StringTable : TableBase
 	 */
 	public Slot GetOrAdd(ByteString name)
 	{
-		Slot vRet = new Slot();
+		Slot slot = new Slot();
 		if (!name.IsEmpty())
 		{
 			// The name is copied into a block of NameLength, so a longer name is matched and
@@ -116,7 +116,7 @@ public class StringTable : TableBase
 			instance.AssignFrom(name);
 			// An existing match is returned with a change of 0, so no duplicate names are stored.
 			ushort v7 = this.Find(instance);
-			vRet.Index = v7;
+			slot.Index = v7;
 			if (v7 == 65535)
 			{
 				iVar = this.Count;
@@ -124,18 +124,18 @@ public class StringTable : TableBase
 				if (iVar < this.Capacity)
 				{
 					ushort v6 = (ushort)iVar;
-					vRet.Index = v6;
+					slot.Index = v6;
 					this.Entries[(int)v6].PrimaryBlock.AssignFrom(instance);
-					this.Entries[(int)vRet.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(instance, this.NameLength));
+					this.Entries[(int)slot.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(instance, this.NameLength));
 					this.Count = this.Count + 1;
 					this.InsertionSort();
 					// Sorting moves the entry, so it is found again by name.
-					vRet.Index = this.Find(instance);
-					vRet.Change = 1;
+					slot.Index = this.Find(instance);
+					slot.Change = 1;
 				}
 			}
 		}
-		return vRet;
+		return slot;
 	}
 
 
@@ -149,29 +149,29 @@ public class StringTable : TableBase
 	 */
 	public Slot Add(ByteString name, ushort contentId)
 	{
-		Slot vRet = new Slot();
+		Slot slot = new Slot();
 		if (!name.IsEmpty())
 		{
 			ByteString instance = new ByteString((uint)this.NameLength);
 			ushort v6;
 			instance.AssignFrom(name);
 			ushort v7 = this.Find(instance);
-			vRet.Index = v7;
+			slot.Index = v7;
 			// As in GetOrAdd, when the table is full the index stays 65535 and nothing is added.
 			if ((v7 == 65535) && (this.Count < this.Capacity))
 			{
 				v6 = (ushort)this.Count;
-				vRet.Index = v6;
+				slot.Index = v6;
 				this.Entries[(int)v6].PrimaryBlock.AssignFrom(instance);
-				this.Entries[(int)vRet.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(instance, this.NameLength));
+				this.Entries[(int)slot.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(instance, this.NameLength));
 				this.Count = this.Count + 1;
-				vRet.Change = 1;
+				slot.Change = 1;
 				// The value is set after the count, on the unsorted slot, so the returned index is
 				// still valid.
-				this.Entries[(int)vRet.Index].ContentId = contentId;
+				this.Entries[(int)slot.Index].ContentId = contentId;
 			}
 		}
-		return vRet;
+		return slot;
 	}
 
 
@@ -182,7 +182,7 @@ public class StringTable : TableBase
 	 */
 	public Slot Remove(ushort usIndex)
 	{
-		Slot vRet = new Slot();
+		Slot slot = new Slot();
 		if ((usIndex != 65535) && (!this.Entries[(int)usIndex].PrimaryBlock.IsEmpty()))
 		{
 			// Only the two strings are cleared; Value keeps its old content until it is reused.
@@ -190,10 +190,10 @@ public class StringTable : TableBase
 			this.Entries[(int)usIndex].SortKey.AssignText("");
 			this.Count = this.Count - 1;
 			this.InsertionSort();
-			vRet.Index = usIndex;
-			vRet.Change = -1;
+			slot.Index = usIndex;
+			slot.Change = -1;
 		}
-		return vRet;
+		return slot;
 	}
 
 
