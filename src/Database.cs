@@ -21,15 +21,15 @@ public class Database : IDisposable
 	public StringTable AlbumIndex;
 	public MessageGroupTable KeywordTable;
 	public ShortIndexTable GenreTable;
-	public ShortIndexTable YearTable;
+	public ShortIndexTable BpmTable;
 	public PersonNameTable PlayLists;
 	public RecordTable PlayListItems;
 
 	/* Instance Variables */
 	public string FilePath;
 	public bool IsRebuilding;
-	public byte[] ByteMapPrimary;
-	public byte[] ByteMapSecondary;
+	public byte[] ByteMap;
+	public byte[] ByteUnmap;
 
 	public ErrorCode LastError;
 
@@ -39,14 +39,14 @@ public class Database : IDisposable
         // LCID 1033 is US English; the byte maps chosen here apply to every stored key and title.
         if (CultureInfo.CurrentCulture.LCID == 1033)
 		{
-			this.ByteMapPrimary = CodeTables.UsMap;
-            this.ByteMapSecondary = CodeTables.UsUnmap;
+			this.ByteMap = CodeTables.UsMap;
+            this.ByteUnmap = CodeTables.UsUnmap;
             Debug.WriteLine("US");
 		}
 		else
 		{
-			this.ByteMapPrimary = CodeTables.OtherMap;
-            this.ByteMapSecondary = CodeTables.OtherUnmap;
+			this.ByteMap = CodeTables.OtherMap;
+            this.ByteUnmap = CodeTables.OtherUnmap;
             Debug.WriteLine("Not US");
 		}
 	}
@@ -66,38 +66,34 @@ public class Database : IDisposable
 			fileStream = new FileStream(path, FileMode.Open, FileAccess.Read);
 			binaryReader = new BinaryReader(fileStream);
 			uint num = binaryReader.ReadUInt32();
-			uint num2;
+			uint sum;
 			// The constant is added in both Save and Load, once per header word, so the two sums
 			// match when the files agree.
-			uint num3 = 1048577u;
-			num2 = (this.Contents.Read(binaryReader) + num3);
-			num2 += this.ContentIndex.Read(binaryReader);
-			num2 += this.TitleIndex.Read(binaryReader);
-			num2 += this.FileIndex.Read(binaryReader);
-			num2 += this.ArtistIndex.Read(binaryReader);
-			num2 += this.AlbumIndex.Read(binaryReader);
-			num2 += this.KeywordTable.Read(binaryReader);
-			num2 += this.GenreTable.Read(binaryReader);
-			num2 += this.YearTable.Read(binaryReader);
+			uint headerWord = 1048577u;
+			sum = (this.Contents.Read(binaryReader) + headerWord);
+			sum += this.ContentIndex.Read(binaryReader);
+			sum += this.TitleIndex.Read(binaryReader);
+			sum += this.FileIndex.Read(binaryReader);
+			sum += this.ArtistIndex.Read(binaryReader);
+			sum += this.AlbumIndex.Read(binaryReader);
+			sum += this.KeywordTable.Read(binaryReader);
+			sum += this.GenreTable.Read(binaryReader);
+			sum += this.BpmTable.Read(binaryReader);
 			// Separator word between the index tables and the playlist tables; its value is read
 			// only to advance the stream.
-			uint num4 = binaryReader.ReadUInt32();
-			num2 += 1048577u;
-			num2 += this.PlayLists.Read(binaryReader);
-			num2 += this.PlayListItems.Read(binaryReader);
+			uint checksum = binaryReader.ReadUInt32();
+			sum += 1048577u;
+			sum += this.PlayLists.Read(binaryReader);
+			sum += this.PlayListItems.Read(binaryReader);
             // The stored sum is byte-order converted the same way Save wrote it.
-            num4 = ByteOrder.Swap(binaryReader.ReadUInt32());
-			if (num4 == num2)
+            checksum = ByteOrder.Swap(binaryReader.ReadUInt32());
+			if (checksum == sum)
 			{
-				uint num5 = num4;
-				uint num6 = num2;
-				Debug.WriteLine(string.Concat("Database::Load : OK : Sum = ", num6.ToString()) + ", CheckSum =  " + num5.ToString());
+				Debug.WriteLine(string.Concat("Database::Load : OK : Sum = ", sum.ToString()) + ", CheckSum =  " + checksum.ToString());
 			}
 			else
 			{
-				uint num5 = num2;
-				uint num6 = num4;
-				Debug.WriteLine(string.Concat("Database::Load : NG : Sum = ", num5.ToString()) + ", CheckSum =  " + num6.ToString());
+				Debug.WriteLine(string.Concat("Database::Load : NG : Sum = ", sum.ToString()) + ", CheckSum =  " + checksum.ToString());
 			}
 		}
 		catch (Exception ex)
@@ -116,8 +112,8 @@ public class Database : IDisposable
 			{
 				fileStream.Close();
 			}
-            // Runs even after a failed read, so addresses are clamped on whatever was loaded.
-            this.Contents.ClampAddresses();
+            // Runs even after a failed read, so lengths are clamped on whatever was loaded.
+            this.Contents.ClampLengths();
 
             Cursor.Current = current;
 		}
@@ -136,25 +132,25 @@ public class Database : IDisposable
 			bufferedStream = new BufferedStream(fileStream, 10000000);
 			byte[] array = BitConverter.GetBytes(ByteOrder.Swap(1048577u));
 			bufferedStream.Write(array, 0, array.Length);
-			uint num;
-			uint num2 = 1048577u;
-			num = (this.Contents.Write(bufferedStream) + num2);
-			num += this.ContentIndex.Write(bufferedStream);
-			num += this.TitleIndex.Write(bufferedStream);
-			num += this.FileIndex.Write(bufferedStream);
-			num += this.ArtistIndex.Write(bufferedStream);
-			num += this.AlbumIndex.Write(bufferedStream);
-			num += this.KeywordTable.Write(bufferedStream);
-			num += this.GenreTable.Write(bufferedStream);
-			num += this.YearTable.Write(bufferedStream);
+			uint sum;
+			uint headerWord = 1048577u;
+			sum = (this.Contents.Write(bufferedStream) + headerWord);
+			sum += this.ContentIndex.Write(bufferedStream);
+			sum += this.TitleIndex.Write(bufferedStream);
+			sum += this.FileIndex.Write(bufferedStream);
+			sum += this.ArtistIndex.Write(bufferedStream);
+			sum += this.AlbumIndex.Write(bufferedStream);
+			sum += this.KeywordTable.Write(bufferedStream);
+			sum += this.GenreTable.Write(bufferedStream);
+			sum += this.BpmTable.Write(bufferedStream);
             array = BitConverter.GetBytes(ByteOrder.Swap(1048577u));
 			bufferedStream.Write(array, 0, array.Length);
-			num += 1048577u;
-			num += this.PlayLists.Write(bufferedStream);
-			num += this.PlayListItems.Write(bufferedStream);
+			sum += 1048577u;
+			sum += this.PlayLists.Write(bufferedStream);
+			sum += this.PlayListItems.Write(bufferedStream);
             // The trailing checksum is the sum of every table's byte count plus two header
             // constants.
-            array = BitConverter.GetBytes(ByteOrder.Swap(num));
+            array = BitConverter.GetBytes(ByteOrder.Swap(sum));
 			bufferedStream.Write(array, 0, array.Length);
 		}
 		catch (Exception ex)
@@ -204,79 +200,79 @@ public class Database : IDisposable
     public ushort AddContent(ContentInfo content)
     {
         RemapSet remap = null;
-        ushort num2 = ushort.MaxValue;
+        ushort id = ushort.MaxValue;
         // Stage number reported in the error box to show which table the failure hit.
-        short num = 0;
+        short stage = 0;
         try
         {
             remap = new RemapSet();
-            num = 1;
+            stage = 1;
             if (!this.CanAddContent(content))
             {
-                return (ushort)65534;
+                return 65534;
             }
-            num = 2;
-            ushort num3 = content.Id;
+            stage = 2;
+            ushort requestedId = content.Id;
             // An id of 65535 asks for the first unused slot; any other id is reused, as
             // EditContent does.
-            if (num3 == ushort.MaxValue)
+            if (requestedId == ushort.MaxValue)
             {
-                num2 = this.Contents.FindUnusedIndex();
+                id = this.Contents.FindUnusedIndex();
             }
             else
             {
-                num2 = num3;
+                id = requestedId;
             }
-            num = 3;
-            // Keys are mapped with the primary byte map so lookups compare mapped bytes
+            stage = 3;
+            // Keys are mapped with the byte map so lookups compare mapped bytes
             // throughout.
             ByteString keyBlock = new ByteString(13u);
             keyBlock.AssignText(content.FileName);
-            this.MapPrimary(keyBlock);
-            num = 4;
+            this.MapBytes(keyBlock);
+            stage = 4;
             ByteString nameBlock = new ByteString(68u);
             nameBlock.AssignText(content.ContentName);
-            short keyB = (short)num2;
-            remap.PrimaryHandle = this.ContentIndex.Add(nameBlock, keyBlock, keyB);
-            num = 5;
+            short contentId = (short)id;
+            remap.ContentHandle = this.ContentIndex.Add(nameBlock, keyBlock, contentId);
+            stage = 5;
             ByteString titleBlock = new ByteString(239u);
             titleBlock.AssignText(content.FolderPath);
-            this.MapPrimary(titleBlock);
-            remap.SecondaryHandle = this.TitleIndex.GetOrAdd(titleBlock);
-            num = 6;
+            this.MapBytes(titleBlock);
+            remap.TitleHandle = this.TitleIndex.GetOrAdd(titleBlock);
+            stage = 6;
             remap.Group = content.Group;
-            num = 7;
-            remap.TertiaryHandle = this.FileIndex.Add(content.Title, keyB);
-            num = 8;
-            remap.QuaternaryHandle = this.ArtistIndex.GetOrAdd(content.Artist);
-            num = 9;
-            remap.QuinaryHandle = this.AlbumIndex.GetOrAdd(content.Album);
-            num = 10;
-            remap.SenaryHandle = this.KeywordTable.Add(content.Keyword, 1);
-            num = 11;
-            remap.SeptenaryHandle = this.GenreTable.Add(content.GenreCode);
-            num = 12;
+            stage = 7;
+            remap.FileHandle = this.FileIndex.Add(content.Title, contentId);
+            stage = 8;
+            remap.ArtistHandle = this.ArtistIndex.GetOrAdd(content.Artist);
+            stage = 9;
+            remap.AlbumHandle = this.AlbumIndex.GetOrAdd(content.Album);
+            stage = 10;
+            remap.KeywordHandle = this.KeywordTable.Add(content.Keyword, 1);
+            stage = 11;
+            remap.GenreHandle = this.GenreTable.Add(content.GenreCode);
+            stage = 12;
             if (content.Bpm > 0)
             {
-                remap.OctonaryHandle = this.YearTable.Add((short)content.Bpm);
+                remap.BpmHandle = this.BpmTable.Add((short)content.Bpm);
             }
-            num = 13;
+            stage = 13;
             // Relocate must run before SetEntry so other entries' handles follow the index shifts
             // from these inserts.
             this.Contents.Relocate(remap);
-            num = 14;
-            this.Contents.SetEntry(remap, content.Length, num2);
-            num = 15;
+            stage = 14;
+            this.Contents.SetEntry(remap, content.Length, id);
+            stage = 15;
         }
         catch (Exception ex)
         {
             string text = "A fatal error occurred.\n";
-            text = text + " Error Code = " + num.ToString() + "\n FileName = " + content.ContentName + "\n FilePath = " + content.FilePath + "\n";
+            text = text + " Error Code = " + stage.ToString() + "\n FileName = " + content.ContentName + "\n FilePath = " + content.FilePath + "\n";
             text += ex.Message;
             MessageBox.Show(text, "Database::AddContent Error");
             return ushort.MaxValue;
         }
-        return num2;
+        return id;
     }
 
 	/// <summary>
@@ -285,7 +281,7 @@ public class Database : IDisposable
 	public ushort AddContentEx(ContentInfo content)
 	{
 		RemapSet remap = null;
-		ushort num = 65535;
+		ushort id = 65535;
 		try
 		{
 			remap = new RemapSet();
@@ -293,36 +289,36 @@ public class Database : IDisposable
 			{
 				return 65534;
 			}
-			ushort num2 = content.Id;
-			if (num2 == 65535)
+			ushort requestedId = content.Id;
+			if (requestedId == 65535)
 			{
-				num = this.Contents.FindUnusedIndex();
+				id = this.Contents.FindUnusedIndex();
 			}
 			else
 			{
-				num = num2;
+				id = requestedId;
 			}
 			ByteString keyBlock = new ByteString(13u);
 			keyBlock.AssignText(content.FileName);
-			this.MapPrimary(keyBlock);
+			this.MapBytes(keyBlock);
 			ByteString nameBlock = new ByteString(68u);
 			nameBlock.AssignText(content.ContentName);
-			remap.PrimaryHandle = this.ContentIndex.Add(nameBlock, keyBlock, num);
+			remap.ContentHandle = this.ContentIndex.Add(nameBlock, keyBlock, id);
 			ByteString titleBlock = new ByteString(239u);
 			titleBlock.AssignText(content.FolderPath);
-			this.MapPrimary(titleBlock);
-			remap.SecondaryHandle = this.TitleIndex.Add(titleBlock, num);
+			this.MapBytes(titleBlock);
+			remap.TitleHandle = this.TitleIndex.Add(titleBlock, id);
 			remap.Group = content.Group;
-			remap.TertiaryHandle = this.FileIndex.Add(content.Title, num);
-			remap.QuaternaryHandle = this.ArtistIndex.Add(content.Artist, num);
-			remap.QuinaryHandle = this.AlbumIndex.Add(content.Album, num);
-			remap.SenaryHandle = this.KeywordTable.Add(content.Keyword, 1, num);
-			remap.SeptenaryHandle = this.GenreTable.Add(content.GenreCode, num);
+			remap.FileHandle = this.FileIndex.Add(content.Title, id);
+			remap.ArtistHandle = this.ArtistIndex.Add(content.Artist, id);
+			remap.AlbumHandle = this.AlbumIndex.Add(content.Album, id);
+			remap.KeywordHandle = this.KeywordTable.Add(content.Keyword, 1, id);
+			remap.GenreHandle = this.GenreTable.Add(content.GenreCode, id);
 			if (content.Bpm > 0)
 			{
-				remap.OctonaryHandle = this.YearTable.Add((short)content.Bpm, num);
+				remap.BpmHandle = this.BpmTable.Add((short)content.Bpm, id);
 			}
-			this.Contents.SetEntry(remap, content.Length, num);
+			this.Contents.SetEntry(remap, content.Length, id);
 		}
 		catch (Exception ex)
 		{
@@ -332,7 +328,7 @@ public class Database : IDisposable
 			MessageBox.Show(text, "Database::AddContentEx Error");
 			return 65535;
 		}
-		return num;
+		return id;
 	}
 
 	/// <summary>
@@ -341,42 +337,42 @@ public class Database : IDisposable
 	/// </summary>
 	public ushort DeleteContent(ContentInfo content)
 	{
-		ushort keyA = content.Id;
+		ushort id = content.Id;
 		RemapSet remap = new RemapSet();
-		short num = 0;
+		short stage = 0;
         try
 		{
-			this.Contents.RemoveEntry(remap, keyA);
-            num = 1;
-            remap.PrimaryHandle = this.ContentIndex.Remove(remap.PrimaryHandle.Index);
-            num = 2;
-            remap.SecondaryHandle = this.TitleIndex.Remove(remap.SecondaryHandle.Index);
-            num = 3;
-            remap.TertiaryHandle = this.FileIndex.Remove(remap.TertiaryHandle.Index);
-            num = 4;
-            remap.QuaternaryHandle = this.ArtistIndex.Remove(remap.QuaternaryHandle.Index);
-            num = 5;
-            remap.QuinaryHandle = this.AlbumIndex.Remove(remap.QuinaryHandle.Index);
-            num = 6;
-            remap.SenaryHandle = this.KeywordTable.Remove(remap.SenaryHandle.Index);
-            num = 7;
-            remap.SeptenaryHandle = this.GenreTable.Remove(remap.SeptenaryHandle.Index);
-            num = 8;
-            remap.OctonaryHandle = this.YearTable.Remove(remap.OctonaryHandle.Index);
-            num = 9;
+			this.Contents.RemoveEntry(remap, id);
+            stage = 1;
+            remap.ContentHandle = this.ContentIndex.Remove(remap.ContentHandle.Index);
+            stage = 2;
+            remap.TitleHandle = this.TitleIndex.Remove(remap.TitleHandle.Index);
+            stage = 3;
+            remap.FileHandle = this.FileIndex.Remove(remap.FileHandle.Index);
+            stage = 4;
+            remap.ArtistHandle = this.ArtistIndex.Remove(remap.ArtistHandle.Index);
+            stage = 5;
+            remap.AlbumHandle = this.AlbumIndex.Remove(remap.AlbumHandle.Index);
+            stage = 6;
+            remap.KeywordHandle = this.KeywordTable.Remove(remap.KeywordHandle.Index);
+            stage = 7;
+            remap.GenreHandle = this.GenreTable.Remove(remap.GenreHandle.Index);
+            stage = 8;
+            remap.BpmHandle = this.BpmTable.Remove(remap.BpmHandle.Index);
+            stage = 9;
             // Moves remaining entries' handles past the removed index rows.
             this.Contents.Relocate(remap);
-            num = 10;
+            stage = 10;
         }
         catch (Exception ex)
         {
             string text = "A fatal error occurred.\n";
-            text = text + " Error Code = " + num.ToString() + "\n FileName = " + content.ContentName + "\n FilePath = " + content.FilePath + "\n";
+            text = text + " Error Code = " + stage.ToString() + "\n FileName = " + content.ContentName + "\n FilePath = " + content.FilePath + "\n";
             text += ex.Message;
             MessageBox.Show(text, "Database::DeleteContent Error");
             return ushort.MaxValue;
         }
-        return keyA;
+        return id;
     }
 
 	/// <summary>
@@ -417,7 +413,7 @@ public class Database : IDisposable
 
 	/// <summary>
 	/// After each index is sorted, every content entry's stored handle is rewritten to the new
-	/// sorted position. Crc is used as a per-entry "already rewritten" flag: 65535 means pending, 1
+	/// sorted position. RebuildMark is used as a per-entry "already rewritten" flag: 65535 means pending, 1
 	/// means done, so an entry is not moved twice when a new position equals an old one still to be
 	/// processed.
 	/// </summary>
@@ -432,21 +428,21 @@ public class Database : IDisposable
         this.AlbumIndex.Sort();
         this.KeywordTable.Sort();
         this.GenreTable.Sort();
-        this.YearTable.Sort();
+        this.BpmTable.Sort();
         // Every entry starts pending before the first handle pass.
         this.MarkRelocations(65535);
 		for (int i = 0; i < this.ContentIndex.GetCapacity(); i++)
 		{
 			ushort num = (ushort)i;
-			if (this.ContentIndex.GetPriority(num) != 65535)
+			if (this.ContentIndex.GetContentId(num) != 65535)
 			{
-				ushort num2 = this.Contents.Relocations[(int)this.ContentIndex.GetPriority(num)].Width;
+				ushort num2 = this.Contents.Entries[(int)this.ContentIndex.GetContentId(num)].ContentHandle;
 				for (int j = 0; j < this.Contents.GetCapacity(); j++)
 				{
-					if (this.Contents.Relocations[j].Crc == 65535 && this.Contents.Relocations[j].Width == num2)
+					if (this.Contents.Entries[j].RebuildMark == 65535 && this.Contents.Entries[j].ContentHandle == num2)
 					{
-						this.Contents.Relocations[j].Width = num;
-						this.Contents.Relocations[j].Crc = 1;
+						this.Contents.Entries[j].ContentHandle = num;
+						this.Contents.Entries[j].RebuildMark = 1;
 					}
 				}
 			}
@@ -455,125 +451,125 @@ public class Database : IDisposable
 		for (int k = 0; k < this.TitleIndex.GetCount(); k++)
 		{
 			ushort num = (ushort)k;
-			ushort num2 = this.Contents.Relocations[(int)this.TitleIndex.GetSlot(num)].Height;
+			ushort num2 = this.Contents.Entries[(int)this.TitleIndex.GetContentId(num)].TitleHandle;
 			for (int j = 0; j < this.Contents.GetCapacity(); j++)
 			{
-				if (this.Contents.Relocations[j].Crc == 65535 && this.Contents.Relocations[j].Height == num2)
+				if (this.Contents.Entries[j].RebuildMark == 65535 && this.Contents.Entries[j].TitleHandle == num2)
 				{
-					this.Contents.Relocations[j].Height = num;
-					this.Contents.Relocations[j].Crc = 1;
+					this.Contents.Entries[j].TitleHandle = num;
+					this.Contents.Entries[j].RebuildMark = 1;
 				}
 			}
 		}
-		foreach (FileHeader current in this.Contents.Relocations)
+		foreach (FileHeader current in this.Contents.Entries)
 		{
-			current.Crc = 65535;
+			current.RebuildMark = 65535;
 		}
 		for (int l = 0; l < this.FileIndex.GetCapacity(); l++)
 		{
 			ushort num = (ushort)l;
-			if (this.FileIndex.GetPriority(num) != 65535)
+			if (this.FileIndex.GetContentId(num) != 65535)
 			{
-				ushort num2 = this.Contents.Relocations[(int)this.FileIndex.GetPriority(num)].Flags;
+				ushort num2 = this.Contents.Entries[(int)this.FileIndex.GetContentId(num)].FileHandle;
 				for (int j = 0; j < this.Contents.GetCapacity(); j++)
 				{
-					if (this.Contents.Relocations[j].Crc == 65535 && this.Contents.Relocations[j].Flags == num2)
+					if (this.Contents.Entries[j].RebuildMark == 65535 && this.Contents.Entries[j].FileHandle == num2)
 					{
-						this.Contents.Relocations[j].Flags = num;
-						this.Contents.Relocations[j].Crc = 1;
+						this.Contents.Entries[j].FileHandle = num;
+						this.Contents.Entries[j].RebuildMark = 1;
 					}
 				}
 			}
 		}
-		foreach (FileHeader current2 in this.Contents.Relocations)
+		foreach (FileHeader current2 in this.Contents.Entries)
 		{
-			current2.Crc = 65535;
+			current2.RebuildMark = 65535;
 		}
 		for (int m = 0; m < this.ArtistIndex.GetCount(); m++)
 		{
 			ushort num = (ushort)m;
-			ushort num2 = this.Contents.Relocations[(int)this.ArtistIndex.GetSlot(num)].Reserved;
+			ushort num2 = this.Contents.Entries[(int)this.ArtistIndex.GetContentId(num)].ArtistHandle;
 			for (int j = 0; j < this.Contents.GetCapacity(); j++)
 			{
-				if (this.Contents.Relocations[j].Crc == 65535 && this.Contents.Relocations[j].Reserved == num2)
+				if (this.Contents.Entries[j].RebuildMark == 65535 && this.Contents.Entries[j].ArtistHandle == num2)
 				{
-					this.Contents.Relocations[j].Reserved = num;
-					this.Contents.Relocations[j].Crc = 1;
+					this.Contents.Entries[j].ArtistHandle = num;
+					this.Contents.Entries[j].RebuildMark = 1;
 				}
 			}
 		}
-		foreach (FileHeader current3 in this.Contents.Relocations)
+		foreach (FileHeader current3 in this.Contents.Entries)
 		{
-			current3.Crc = 65535;
+			current3.RebuildMark = 65535;
 		}
 		for (int n = 0; n < this.AlbumIndex.GetCount(); n++)
 		{
 			ushort num = (ushort)n;
-			ushort num2 = this.Contents.Relocations[(int)this.AlbumIndex.GetSlot(num)].Offset;
+			ushort num2 = this.Contents.Entries[(int)this.AlbumIndex.GetContentId(num)].AlbumHandle;
 			for (int j = 0; j < this.Contents.GetCapacity(); j++)
 			{
-				if (this.Contents.Relocations[j].Crc == 65535 && this.Contents.Relocations[j].Offset == num2)
+				if (this.Contents.Entries[j].RebuildMark == 65535 && this.Contents.Entries[j].AlbumHandle == num2)
 				{
-					this.Contents.Relocations[j].Offset = num;
-					this.Contents.Relocations[j].Crc = 1;
+					this.Contents.Entries[j].AlbumHandle = num;
+					this.Contents.Entries[j].RebuildMark = 1;
 				}
 			}
 		}
-		foreach (FileHeader current4 in this.Contents.Relocations)
+		foreach (FileHeader current4 in this.Contents.Entries)
 		{
-			current4.Crc = 65535;
+			current4.RebuildMark = 65535;
 		}
 		for (int num3 = 0; num3 < this.KeywordTable.GetCount(); num3++)
 		{
 			ushort num = (ushort)num3;
-			if (this.KeywordTable.GetSubIndex(num) != 65535)
+			if (this.KeywordTable.GetContentId(num) != 65535)
 			{
-				ushort num2 = this.Contents.Relocations[(int)this.KeywordTable.GetSubIndex(num)].Length;
+				ushort num2 = this.Contents.Entries[(int)this.KeywordTable.GetContentId(num)].KeywordHandle;
 				for (int j = 0; j < this.Contents.GetCapacity(); j++)
 				{
-					if (this.Contents.Relocations[j].Crc == 65535 && this.Contents.Relocations[j].Length == num2)
+					if (this.Contents.Entries[j].RebuildMark == 65535 && this.Contents.Entries[j].KeywordHandle == num2)
 					{
-						this.Contents.Relocations[j].Length = num;
-						this.Contents.Relocations[j].Crc = 1;
+						this.Contents.Entries[j].KeywordHandle = num;
+						this.Contents.Entries[j].RebuildMark = 1;
 					}
 				}
 			}
 		}
-		foreach (FileHeader current5 in this.Contents.Relocations)
+		foreach (FileHeader current5 in this.Contents.Entries)
 		{
-			current5.Crc = 65535;
+			current5.RebuildMark = 65535;
 		}
 		for (int num4 = 0; num4 < this.GenreTable.GetCount(); num4++)
 		{
 			ushort num = (ushort)num4;
-			ushort num2 = this.Contents.Relocations[(int)this.GenreTable.GetLink(num)].Extra;
+			ushort num2 = this.Contents.Entries[(int)this.GenreTable.GetContentId(num)].GenreHandle;
 			for (int j = 0; j < this.Contents.GetCapacity(); j++)
 			{
-				if (this.Contents.Relocations[j].Crc == 65535 && this.Contents.Relocations[j].Extra == num2)
+				if (this.Contents.Entries[j].RebuildMark == 65535 && this.Contents.Entries[j].GenreHandle == num2)
 				{
-					this.Contents.Relocations[j].Extra = num;
-					this.Contents.Relocations[j].Crc = 1;
+					this.Contents.Entries[j].GenreHandle = num;
+					this.Contents.Entries[j].RebuildMark = 1;
 				}
 			}
 		}
-		foreach (FileHeader current6 in this.Contents.Relocations)
+		foreach (FileHeader current6 in this.Contents.Entries)
 		{
-			current6.Crc = 65535;
+			current6.RebuildMark = 65535;
 		}
-		for (int num5 = 0; num5 < this.YearTable.GetCount(); num5++)
+		for (int num5 = 0; num5 < this.BpmTable.GetCount(); num5++)
 		{
 			ushort num = (ushort)num5;
-			ushort num2 = this.Contents.Relocations[(int)this.YearTable.GetLink(num)].Version;
+			ushort num2 = this.Contents.Entries[(int)this.BpmTable.GetContentId(num)].BpmHandle;
 			for (int j = 0; j < this.Contents.GetCapacity(); j++)
 			{
-				if (this.Contents.Relocations[j].Crc == 65535 && this.Contents.Relocations[j].Version == num2)
+				if (this.Contents.Entries[j].RebuildMark == 65535 && this.Contents.Entries[j].BpmHandle == num2)
 				{
-					this.Contents.Relocations[j].Version = num;
-					this.Contents.Relocations[j].Crc = 1;
+					this.Contents.Entries[j].BpmHandle = num;
+					this.Contents.Entries[j].RebuildMark = 1;
 				}
 			}
 		}
-        // Crc is reset to 0 once all handles are rewritten.
+        // RebuildMark is reset to 0 once all handles are rewritten.
         this.MarkRelocations(0);
 		// Exit is skipped if any step throws, leaving the lock held.
 		Monitor.Exit(this);
@@ -582,7 +578,7 @@ public class Database : IDisposable
 
 	/// <summary>
 	/// Rebuilds content records from every used slot; titles and values are copied, then mapped back
-	/// with the secondary byte map, so the stored bytes stay mapped.
+	/// with the inverse byte map, so the stored bytes stay mapped.
 	/// </summary>
 	public ushort GetContents(ContentList contents)
 	{
@@ -596,33 +592,33 @@ public class Database : IDisposable
 			{
 				ushort num = (ushort)i;
 				this.Contents.ExtractEntry(remap, num);
-				if (remap.PrimaryHandle.Index != 65535)
+				if (remap.ContentHandle.Index != 65535)
 				{
-					ByteString title = this.TitleIndex.GetKey(remap.SecondaryHandle.Index);
-					ByteString value = this.ContentIndex.GetValue(remap.PrimaryHandle.Index);
+					ByteString title = this.TitleIndex.GetKey(remap.TitleHandle.Index);
+					ByteString value = this.ContentIndex.GetValue(remap.ContentHandle.Index);
 					ByteString titleCopy = new ByteString();
 					titleCopy.AssignFrom(title);
-					this.MapSecondary(titleCopy);
+					this.UnmapBytes(titleCopy);
 					ByteString valueCopy = new ByteString();
 					valueCopy.AssignFrom(value);
-					this.MapSecondary(valueCopy);
+					this.UnmapBytes(valueCopy);
 					ContentInfo content = new ContentInfo(titleCopy.ToText(), valueCopy.ToText());
-					content.ContentName = this.ContentIndex.GetKey(remap.PrimaryHandle.Index).ToText();
+					content.ContentName = this.ContentIndex.GetKey(remap.ContentHandle.Index).ToText();
 					content.Id = num;
-					content.Length = this.Contents.GetAddress(num);
-					content.Title.AssignFrom(this.FileIndex.GetKey(remap.TertiaryHandle.Index));
-					content.Artist.AssignFrom(this.ArtistIndex.GetKey(remap.QuaternaryHandle.Index));
-					content.Album.AssignFrom(this.AlbumIndex.GetKey(remap.QuinaryHandle.Index));
-					content.Keyword.AssignFrom(this.KeywordTable.GetKey(remap.SenaryHandle.Index));
-					// A stored -1 means no genre or year was recorded, so the content keeps its
+					content.Length = this.Contents.GetLength(num);
+					content.Title.AssignFrom(this.FileIndex.GetKey(remap.FileHandle.Index));
+					content.Artist.AssignFrom(this.ArtistIndex.GetKey(remap.ArtistHandle.Index));
+					content.Album.AssignFrom(this.AlbumIndex.GetKey(remap.AlbumHandle.Index));
+					content.Keyword.AssignFrom(this.KeywordTable.GetKey(remap.KeywordHandle.Index));
+					// A stored -1 means no genre or BPM was recorded, so the content keeps its
 					// default.
-					if (this.GenreTable.GetValue(remap.SeptenaryHandle.Index) != -1)
+					if (this.GenreTable.GetValue(remap.GenreHandle.Index) != -1)
 					{
-						content.GenreCode = this.GenreTable.GetValue(remap.SeptenaryHandle.Index);
+						content.GenreCode = this.GenreTable.GetValue(remap.GenreHandle.Index);
 					}
-					if (this.YearTable.GetValue(remap.OctonaryHandle.Index) != -1)
+					if (this.BpmTable.GetValue(remap.BpmHandle.Index) != -1)
 					{
-						content.Bpm = (int)this.YearTable.GetValue(remap.OctonaryHandle.Index);
+						content.Bpm = this.BpmTable.GetValue(remap.BpmHandle.Index);
 					}
 					contents.Add(content);
 					count += 1;
@@ -648,7 +644,7 @@ public class Database : IDisposable
             {
                 ushort num2 = (ushort)i;
                 this.Contents.ExtractEntry(remap, num2);
-                if (remap.PrimaryHandle.Index != 65535)
+                if (remap.ContentHandle.Index != 65535)
                 {
                     num += 1;
                 }
@@ -673,7 +669,7 @@ public class Database : IDisposable
 		ushort num = 0;
 		if (keywords != null)
 		{
-			for (int i = 0; i < (int)this.KeywordTable.GetCapacity(); i++)
+			for (int i = 0; i < this.KeywordTable.GetCapacity(); i++)
 			{
 				ushort num2 = (ushort)i;
 				if (!this.KeywordTable.GetKey(num2).IsEmpty())
@@ -785,7 +781,7 @@ public class Database : IDisposable
 					PlayList playList = new PlayList();
 					playList.Id = num2;
 					playList.Title.AssignFrom(this.PlayLists.GetKey(num2));
-					playList.Entries.AssignFrom(this.PlayListItems.GetRecordData(this.PlayLists.GetIndex(num2)));
+					playList.Entries.AssignFrom(this.PlayListItems.GetRecordData(this.PlayLists.GetItemsIndex(num2)));
 					playLists.Add(playList);
 					num += 1;
 				}
@@ -808,7 +804,7 @@ public class Database : IDisposable
 		ushort num = 0;
 		if (names != null)
 		{
-			for (int i = 0; i < (int)this.PlayListItems.GetCapacity(); i++)
+			for (int i = 0; i < this.PlayListItems.GetCapacity(); i++)
 			{
 				ushort num2 = (ushort)i;
 				if (!this.PlayListItems.GetRecordData(num2).IsEmpty())
@@ -836,7 +832,7 @@ public class Database : IDisposable
 	}
 
 	/// <summary>
-	/// Checks room only for tables that would need a new row; an existing title, genre or year
+	/// Checks room only for tables that would need a new row; an existing title, genre or BPM
 	/// needs none. LastError is reset first so a true result leaves no stale code.
 	/// </summary>
 	private bool CanAddContent(ContentInfo content)
@@ -850,18 +846,18 @@ public class Database : IDisposable
 		}
 		ByteString titleBlock = new ByteString(239u);
 		titleBlock.AssignText(content.FolderPath);
-		this.MapPrimary(titleBlock);
+		this.MapBytes(titleBlock);
 		if (this.TitleIndex.Find(titleBlock) == 65535 && !this.TitleIndex.HasRoom())
 		{
 			this.LastError = ErrorCode.IDS_E_TITLE_DIC_FULL;
 			return false;
 		}
-		if (this.GenreTable.FindByValue((int)content.GenreCode) == 65535 && !this.GenreTable.HasRoom())
+		if (this.GenreTable.FindByValue(content.GenreCode) == 65535 && !this.GenreTable.HasRoom())
 		{
 			this.LastError = ErrorCode.IDS_E_LABEL_DIC_FULL;
 			return false;
 		}
-		if (this.YearTable.FindByValue(content.Bpm) == 65535 && !this.YearTable.HasRoom())
+		if (this.BpmTable.FindByValue(content.Bpm) == 65535 && !this.BpmTable.HasRoom())
 		{
 			this.LastError = ErrorCode.IDS_E_ARTIST_DIC_FULL;
 			return false;
@@ -900,7 +896,7 @@ public class Database : IDisposable
 		this.AlbumIndex = new StringTable(10000, 31);
 		this.KeywordTable = new MessageGroupTable(500);
 		this.GenreTable = new ShortIndexTable(200);
-		this.YearTable = new ShortIndexTable(6000);
+		this.BpmTable = new ShortIndexTable(6000);
 		this.LoadDefaultKeywords();
 		this.PlayLists = new PersonNameTable(1000);
         this.PlayListItems = new RecordTable(1000);
@@ -948,7 +944,7 @@ public class Database : IDisposable
 		{
 			iDisposable8.Dispose();
 		}
-		IDisposable iDisposable9 = this.YearTable as IDisposable;
+		IDisposable iDisposable9 = this.BpmTable as IDisposable;
 		if (iDisposable9 != null)
 		{
 			iDisposable9.Dispose();
@@ -987,30 +983,30 @@ public class Database : IDisposable
 	/// </summary>
 	private void MarkRelocations(ushort marker)
 	{
-		foreach (FileHeader current in this.Contents.Relocations)
+		foreach (FileHeader current in this.Contents.Entries)
 		{
-			current.Crc = marker;
+			current.RebuildMark = marker;
 		}
 	}
 
 	/// <summary>
 	/// Remaps each byte in place through a 256-entry table.
 	/// </summary>
-	private void MapPrimary(ByteString block)
+	private void MapBytes(ByteString block)
 	{
 		byte[] array = block.GetBytes();
 		for (int num = 0; num < array.Length; num++)
 		{
-			array[num] = this.ByteMapPrimary[(int)array[num]];
+			array[num] = this.ByteMap[array[num]];
 		}
 	}
 
-	private void MapSecondary(ByteString block)
+	private void UnmapBytes(ByteString block)
 	{
 		byte[] array = block.GetBytes();
 		for (int num = 0; num < array.Length; num++)
 		{
-			array[num] = this.ByteMapSecondary[(int)array[num]];
+			array[num] = this.ByteUnmap[array[num]];
 		}
 	}
 

@@ -1,11 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.InteropServices;
-using System.Windows.Forms;
-
-/**
- * @file ar9.cs
- */
 
 public class IdStringTable : TableBase
 {
@@ -102,112 +96,112 @@ public class IdStringTable : TableBase
 	/**
 	 * To add a record to the end of this table (name and value)
 	 *
-	 * @param	nameN
-	 * @param	nameS
-	 * @param	sNum
+	 * @param	name
+	 * @param	key
+	 * @param	contentId
 	 *
 	 * @return	the index of the record and the change of the count
 	 */
-	public Slot Add(ByteString nameN, ByteString nameS, short sNum)
+	public Slot Add(ByteString name, ByteString key, short contentId)
 	{
-		Slot vRet = new Slot();
-		// Nothing is added when nameS is empty, and the returned slot then keeps 65535
+		Slot slot = new Slot();
+		// Nothing is added when key is empty, and the returned slot then keeps 65535
 		// and a change of 0.
-		if (!nameS.IsEmpty())
+		if (!key.IsEmpty())
 		{
 			// The new record goes into the first slot after the used ones, so Count must be below
 			// Capacity.
-			vRet.Index = (ushort)this.Count;
-			this.Strings[(int)vRet.Index].PrimaryBlock.AssignFrom(nameN);
-			this.Strings[(int)vRet.Index].SecondaryBlock.AssignFrom(SortKeyBuilder.BuildSortKey(nameN, this.KeyLength));
-			this.Strings[(int)vRet.Index].Index = sNum;
-			this.Strings[(int)vRet.Index].TrailerBlock.AssignFrom(nameS);
+			slot.Index = (ushort)this.Count;
+			this.Strings[(int)slot.Index].PrimaryBlock.AssignFrom(name);
+			this.Strings[(int)slot.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(name, this.KeyLength));
+			this.Strings[(int)slot.Index].ContentId = contentId;
+			this.Strings[(int)slot.Index].TrailerBlock.AssignFrom(key);
 			this.Count = this.Count + 1;
 			// Sorting moves the record, so its final position is looked up again by its id.
 			this.InsertionSort();
-			// If sNum is duplicated, FindById returns the first match, which may not be the record
+			// If contentId is duplicated, FindById returns the first match, which may not be the record
 			// just added.
-			vRet.Index = this.FindById((int)sNum);
-			vRet.Change = 1;
+			slot.Index = this.FindById((int)contentId);
+			slot.Change = 1;
 		}
-		return vRet;
+		return slot;
 	}
 
 
 	/**
 	 * To add a record to the end of this table (name is a normal string)
 	 *
-	 * @param	strName
-	 * @param	sNum
+	 * @param	name
+	 * @param	contentId
 	 *
 	 * @return	the index of the record and the change of the count
 	 */
-	public Slot Add(ByteString strName, short sNum)
+	public Slot Add(ByteString name, short contentId)
 	{
-		Slot vRet = new Slot();
-		if (!strName.IsEmpty())
+		Slot slot = new Slot();
+		if (!name.IsEmpty())
 		{
-			vRet.Index = (ushort)this.Count;
-			this.Strings[(int)vRet.Index].PrimaryBlock.AssignFrom(strName);
-			this.Strings[(int)vRet.Index].SecondaryBlock.AssignFrom(SortKeyBuilder.BuildSortKey(strName, this.KeyLength));
-			this.Strings[(int)vRet.Index].Index = sNum;
+			slot.Index = (ushort)this.Count;
+			this.Strings[(int)slot.Index].PrimaryBlock.AssignFrom(name);
+			this.Strings[(int)slot.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(name, this.KeyLength));
+			this.Strings[(int)slot.Index].ContentId = contentId;
 			this.Count = this.Count + 1;
 			this.InsertionSort();
-			vRet.Index = this.FindById((int)sNum);
-			vRet.Change = 1;
+			slot.Index = this.FindById((int)contentId);
+			slot.Change = 1;
 		}
-		return vRet;
+		return slot;
 	}
 
 
 	/**
 	 * To add a record to the end of this table (name and value) without sorting.
 	 *
-	 * @param	nameN
-	 * @param	nameS
+	 * @param	name
+	 * @param	key
 	 *
 	 * @return	the index of the record and the change of the count
 	 */
-	public Slot Add(ByteString nameN, ByteString nameS, ushort sNum)
+	public Slot Add(ByteString name, ByteString key, ushort contentId)
 	{
-		// The unsorted overloads differ only in taking sNum as ushort; a short argument picks the
+		// The unsorted overloads differ only in taking contentId as ushort; a short argument picks the
 		// sorting overload instead.
-		Slot vRet = new Slot();
-		if (!nameS.IsEmpty())
+		Slot slot = new Slot();
+		if (!key.IsEmpty())
 		{
 			// No sort is done here, so the caller must sort once after a bulk load.
-			vRet.Index = (ushort)this.Count;
-			this.Strings[(int)vRet.Index].PrimaryBlock.AssignFrom(nameN);
-			this.Strings[(int)vRet.Index].SecondaryBlock.AssignFrom(SortKeyBuilder.BuildSortKey(nameN, this.KeyLength));
-			this.Strings[(int)vRet.Index].TrailerBlock.AssignFrom(nameS);
+			slot.Index = (ushort)this.Count;
+			this.Strings[(int)slot.Index].PrimaryBlock.AssignFrom(name);
+			this.Strings[(int)slot.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(name, this.KeyLength));
+			this.Strings[(int)slot.Index].TrailerBlock.AssignFrom(key);
 			this.Count = this.Count + 1;
-			vRet.Change = 1;
-			this.Strings[(int)vRet.Index].Index = sNum;
+			slot.Change = 1;
+			this.Strings[(int)slot.Index].ContentId = contentId;
 		}
-		return vRet;
+		return slot;
 	}
 
 
 	/**
 	 * To add a record to the end of this table (name is a normal string) without sorting.
 	 *
-	 * @param	strName
+	 * @param	name
 	 *
 	 * @return	the index of the record and the change of the count
 	 */
-	public Slot Add(ByteString strName, ushort sNum)
+	public Slot Add(ByteString name, ushort contentId)
 	{
-		Slot vRet = new Slot();
-		if (!strName.IsEmpty())
+		Slot slot = new Slot();
+		if (!name.IsEmpty())
 		{
-			vRet.Index = (ushort)this.Count;
-			this.Strings[(int)vRet.Index].PrimaryBlock.AssignFrom(strName);
-			this.Strings[(int)vRet.Index].SecondaryBlock.AssignFrom(SortKeyBuilder.BuildSortKey(strName, this.KeyLength));
+			slot.Index = (ushort)this.Count;
+			this.Strings[(int)slot.Index].PrimaryBlock.AssignFrom(name);
+			this.Strings[(int)slot.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(name, this.KeyLength));
 			this.Count = this.Count + 1;
-			vRet.Change = 1;
-			this.Strings[(int)vRet.Index].Index = sNum;
+			slot.Change = 1;
+			this.Strings[(int)slot.Index].ContentId = contentId;
 		}
-		return vRet;
+		return slot;
 	}
 
 
@@ -220,23 +214,23 @@ public class IdStringTable : TableBase
 	 */
 	public Slot Remove(ushort usIndex)
 	{
-		Slot vRet = new Slot();
+		Slot slot = new Slot();
 		// Removing an empty record or 65535 is a no-op that returns the default slot.
 		if ((usIndex != 65535) && (!this.Strings[(int)usIndex].PrimaryBlock.IsEmpty()))
 		{
 			// The id is set to -1 so FindById no longer matches the cleared record.
-			this.Strings[(int)usIndex].Index = -1;
+			this.Strings[(int)usIndex].ContentId = -1;
 			this.Strings[(int)usIndex].PrimaryBlock.AssignText("");
-			this.Strings[(int)usIndex].SecondaryBlock.AssignText("");
+			this.Strings[(int)usIndex].SortKey.AssignText("");
 			this.Strings[(int)usIndex].TrailerBlock.AssignText("");
 			this.Count = this.Count - 1;
 			// After sorting, empty records end up after the used ones, so the next Add can write
 			// at index Count.
 			this.InsertionSort();
-			vRet.Index = usIndex;
-			vRet.Change = -1;
+			slot.Index = usIndex;
+			slot.Change = -1;
 		}
-		return vRet;
+		return slot;
 	}
 
 
@@ -277,16 +271,16 @@ public class IdStringTable : TableBase
 
 
 	/**
-	 * To return sId
+	 * To return the content id of the record
 	 *
 	 * @param	usIndex
 	 *
-	 * @return	sId
+	 * @return	the content id
 	 */
-	public ushort GetPriority(ushort usIndex)
+	public ushort GetContentId(ushort usIndex)
 	{
 		// The stored short is cast to ushort, so an id of -1 reads as 65535.
-		return (ushort)this.Strings[(int)usIndex].Index;
+		return (ushort)this.Strings[(int)usIndex].ContentId;
 	}
 
 
@@ -331,7 +325,7 @@ public class IdStringTable : TableBase
 						v4 = v3 - 1;
 						// The scan stops at the first used record whose sort key is not greater,
 						// which keeps equal keys in insertion order.
-						if (!this.Strings[v4].PrimaryBlock.IsEmpty() && (this.Strings[v4].SecondaryBlock.CompareWithValue(instance.SecondaryBlock) <= 0))
+						if (!this.Strings[v4].PrimaryBlock.IsEmpty() && (this.Strings[v4].SortKey.CompareWithValue(instance.SortKey) <= 0))
 						{
 							break;
 						}
@@ -368,7 +362,7 @@ public class IdStringTable : TableBase
 		List<SizedRecord>.Enumerator enumerator = this.Strings.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
-			if (enumerator.Current.Index == iId)
+			if (enumerator.Current.ContentId == iId)
 			{
 				return (ushort)v2;
 			}
@@ -381,11 +375,11 @@ public class IdStringTable : TableBase
 	/**
 	 * This method is called by the public Dispose().
 	 *
-	 * @param	placeholder
+	 * @param	disposing
 	 */
-	protected override void Dispose4([MarshalAs(UnmanagedType.U1)] bool placeholder)
+	protected override void Dispose(bool disposing)
 	{
-		if (placeholder)
+		if (disposing)
 		{
 			try
 			{
@@ -394,9 +388,9 @@ public class IdStringTable : TableBase
 			}
 			finally
 			{
-				base.Dispose4(true);
+				base.Dispose(true);
 			}
 		}
-		base.Dispose4(false);
+		base.Dispose(false);
 	}
 }

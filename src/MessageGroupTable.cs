@@ -1,11 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.InteropServices;
-using System.Windows.Forms;
-
-/**
- * @file xi.cs
- */
 
 public class MessageGroupTable : TableBase
 {
@@ -99,13 +93,13 @@ public class MessageGroupTable : TableBase
 	 * To add a record to the end of this table
 	 *
 	 * @param	name
-	 * @param	size
+	 * @param	code
 	 *
 	 * @return		the index of the record and the change of the count
 	 */
-	public Slot Add(ByteString name, short size)
+	public Slot Add(ByteString name, short code)
 	{
-		Slot vRet = new Slot();
+		Slot slot = new Slot();
 		if (!name.IsEmpty())
 		{
 			// Group names always use a 50-byte block, matching the key width in SortRecord.
@@ -113,7 +107,7 @@ public class MessageGroupTable : TableBase
 			int iVar;
 			instance.AssignFrom(name);
 			ushort v7 = this.Find(instance);
-			vRet.Index = v7;
+			slot.Index = v7;
 			// An existing name returns its index with a change of 0.
 			if (v7 == 65535)
 			{
@@ -122,64 +116,64 @@ public class MessageGroupTable : TableBase
 				if (iVar < this.Capacity)
 				{
 					ushort v6 = (ushort)iVar;
-					vRet.Index = v6;
+					slot.Index = v6;
 					this.Groups[(int)v6].NameBlock.AssignFrom(instance);
-					this.Groups[(int)vRet.Index].DataBlock.AssignFrom(SortKeyBuilder.BuildSortKey(instance, 50));
-					this.Groups[(int)vRet.Index].Code = size;
+					this.Groups[(int)slot.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(instance, 50));
+					this.Groups[(int)slot.Index].Code = code;
 					this.Count = this.Count + 1;
 					this.InsertionSort();
-					vRet.Index = this.Find(instance);
-					vRet.Change = 1;
+					slot.Index = this.Find(instance);
+					slot.Change = 1;
 				}
 			}
 		}
-		return vRet;
+		return slot;
 	}
 
 
 	/**
 	 * To add a record to the end of this table without sorting,
-	 * or to set the sub index of an existing record.
+	 * or to set the content id of an existing record.
 	 *
 	 * @param	name
-	 * @param	size
-	 * @param	iIndex
+	 * @param	code
+	 * @param	contentId
 	 *
 	 * @return	the index of the record and the change of the count
 	 */
-	public Slot Add(ByteString name, short size, ushort iIndex)
+	public Slot Add(ByteString name, short code, ushort contentId)
 	{
-		Slot vRet = new Slot();
+		Slot slot = new Slot();
 		if (!name.IsEmpty())
 		{
 			ByteString instance = new ByteString(50u);
 			ushort v7;
 			instance.AssignFrom(name);
 			v7 = this.Find(instance);
-			vRet.Index = v7;
+			slot.Index = v7;
 			if (v7 == 65535)
 			{
 				// Adding to a full table returns 65535, as the sorting overload does.
 				if (this.Count >= this.Capacity)
 				{
-					return vRet;
+					return slot;
 				}
 				ushort v6 = (ushort)this.Count;
-				vRet.Index = v6;
+				slot.Index = v6;
 				this.Groups[(int)v6].NameBlock.AssignFrom(instance);
-				this.Groups[(int)vRet.Index].DataBlock.AssignFrom(SortKeyBuilder.BuildSortKey(instance, 50));
-				this.Groups[(int)vRet.Index].Code = size;
+				this.Groups[(int)slot.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(instance, 50));
+				this.Groups[(int)slot.Index].Code = code;
 				this.Count = this.Count + 1;
-				vRet.Change = 1;
-				this.Groups[(int)vRet.Index].Extra = iIndex;
+				slot.Change = 1;
+				this.Groups[(int)slot.Index].ContentId = contentId;
 			}
 			else
 			{
-				// For an existing name only the sub index is updated, and the change stays 0.
-				this.Groups[(int)v7].Extra = iIndex;
+				// For an existing name only the content id is updated, and the change stays 0.
+				this.Groups[(int)v7].ContentId = contentId;
 			}
 		}
-		return vRet;
+		return slot;
 	}
 
 
@@ -192,21 +186,21 @@ public class MessageGroupTable : TableBase
 	 */
 	public Slot Remove(ushort usIndex)
 	{
-		Slot vRet = new Slot();
+		Slot slot = new Slot();
 		// A record with Code 0 is treated as already removed, so removing it again changes
 		// nothing.
 		if ((usIndex != 65535) && (this.Groups[(int)usIndex].Code != 0) && (!this.Groups[(int)usIndex].NameBlock.IsEmpty()))
 		{
 			this.Groups[(int)usIndex].NameBlock.AssignText("");
-			this.Groups[(int)usIndex].DataBlock.AssignText("");
+			this.Groups[(int)usIndex].SortKey.AssignText("");
 			// Code is zeroed so the Remove check above rejects this slot until it is reused.
 			this.Groups[(int)usIndex].Code = 0;
 			this.Count = this.Count - 1;
 			this.InsertionSort();
-			vRet.Index = usIndex;
-			vRet.Change = -1;
+			slot.Index = usIndex;
+			slot.Change = -1;
 		}
-		return vRet;
+		return slot;
 	}
 
 
@@ -228,15 +222,15 @@ public class MessageGroupTable : TableBase
 
 
 	/**
-	 * To return the sub index of the record
+	 * To return the content id of the record
 	 *
 	 * @param	usIndex
 	 *
-	 * @return	the sub index
+	 * @return	the content id
 	 */
-	public ushort GetSubIndex(ushort usIndex)
+	public ushort GetContentId(ushort usIndex)
 	{
-		return this.Groups[(int)usIndex].Extra;
+		return this.Groups[(int)usIndex].ContentId;
 	}
 
 
@@ -270,7 +264,7 @@ public class MessageGroupTable : TableBase
 					v4 = v3 - 1;
 					// A record whose name is empty is never moved; others move past
 					// larger keys and past such records.
-					if((this.Groups[v4].DataBlock.CompareWithValue(instance.DataBlock) <= 0) && !this.Groups[v4].NameBlock.IsEmpty() || instance.NameBlock.IsEmpty())
+					if((this.Groups[v4].SortKey.CompareWithValue(instance.SortKey) <= 0) && !this.Groups[v4].NameBlock.IsEmpty() || instance.NameBlock.IsEmpty())
 					{
 						break;
 					}
@@ -321,11 +315,11 @@ public class MessageGroupTable : TableBase
 	/**
 	 * This method is called by the public Dispose().
 	 *
-	 * @param	placeholder
+	 * @param	disposing
 	 */
-	protected override void Dispose4([MarshalAs(UnmanagedType.U1)] bool placeholder)
+	protected override void Dispose(bool disposing)
 	{
-		if (placeholder)
+		if (disposing)
 		{
 			try
 			{
@@ -334,9 +328,9 @@ public class MessageGroupTable : TableBase
 			}
 			finally
 			{
-				base.Dispose4(true);
+				base.Dispose(true);
 			}
 		}
-		base.Dispose4(false);
+		base.Dispose(false);
 	}
 }

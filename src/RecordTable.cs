@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Windows.Forms;
 using System.Collections.Generic;
 
 /// <summary>
@@ -107,7 +106,7 @@ public class RecordTable : TableBase
 		if (num != 65535 && !this.Records[(int)num].PrimaryKey.IsEmpty())
 		{
 			this.Records[(int)num].PrimaryKey.AssignText("");
-			this.Records[(int)num].SecondaryKey.AssignText("");
+			this.Records[(int)num].SortKey.AssignText("");
 			this.Count -= 1;
 			this.SortRecords();
 			slot.Index = num;
@@ -177,7 +176,7 @@ public class RecordTable : TableBase
         return 65535;
 	}
 
-	protected override void Dispose4(bool disposing)
+	protected override void Dispose(bool disposing)
 	{
 		if (disposing)
 		{
@@ -188,9 +187,9 @@ public class RecordTable : TableBase
 			}
 			finally
 			{
-				base.Dispose4(true);
+				base.Dispose(true);
 			}
 		}
-		base.Dispose4(false);
+		base.Dispose(false);
 	}
 }

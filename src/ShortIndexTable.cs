@@ -1,10 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.InteropServices;
-
-/**
- * @file v9.cs
- */
 
 public class ShortIndexTable : TableBase
 {
@@ -97,68 +92,68 @@ public class ShortIndexTable : TableBase
 	/**
 	 * To add a record to the end of this table
 	 *
-	 * @param	isPi
+	 * @param	value
 	 *
 	 * @return	the index of the record and the change of the count
 	 */
-	public Slot Add(short isPi)
+	public Slot Add(short value)
 	{
-		Slot vRet = new Slot();
+		Slot slot = new Slot();
 		ushort v4;
 		ushort v5;
-		// -1 is the empty marker for Kind, so it is never stored as a value.
-		if (isPi == -1)
+		// -1 marks an empty record, so it is never stored as a value.
+		if (value == -1)
 		{
-			return vRet;
+			return slot;
 		}
-		v5 = this.FindByValue((int)isPi);
-		vRet.Index = v5;
+		v5 = this.FindByValue((int)value);
+		slot.Index = v5;
 		// Existing values return their index with a change of 0, so each value appears only once.
 		if (v5 == 65535)
 		{
 			v4 = (ushort)this.Count;
-			this.Indexes[(int)v4].Kind = isPi;
+			this.Indexes[(int)v4].Value = value;
 			this.Count = this.Count + 1;
 			// List.Sort reorders the records by SmallRecord's comparison, so the position is found
 			// again.
 			this.Indexes.Sort();
-			vRet.Index = this.FindByValue((int)isPi);
-			vRet.Change = 1;
+			slot.Index = this.FindByValue((int)value);
+			slot.Change = 1;
 		}
-		return vRet;
+		return slot;
 	}
 
 
 	/**
 	 * To add a record to the end of this table
 	 *
-	 * @param	isPi
-	 * @param	seq
+	 * @param	value
+	 * @param	contentId
 	 *
 	 * @return	the index of the record and the change of the count
 	 */
-	public Slot Add(short isPi, ushort seq)
+	public Slot Add(short value, ushort contentId)
 	{
-		Slot vRet = new Slot();
+		Slot slot = new Slot();
 		ushort v5;
 		ushort usIndex;
-		if (isPi == -1)
+		if (value == -1)
 		{
-			return vRet;
+			return slot;
 		}
-		v5 = this.FindByValue((int)isPi);
-		vRet.Index = v5;
+		v5 = this.FindByValue((int)value);
+		slot.Index = v5;
 		// This overload does not sort and does not check Capacity; the caller must sort later.
 		if (v5 == 65535)
 		{
 			usIndex = (ushort)this.Count;
-			vRet.Index = usIndex;
-			this.Indexes[(int)usIndex].Kind = isPi;
+			slot.Index = usIndex;
+			this.Indexes[(int)usIndex].Value = value;
 			this.Count = this.Count + 1;
-			vRet.Change = 1;
-			this.Indexes[(int)vRet.Index].Index = seq;
+			slot.Change = 1;
+			this.Indexes[(int)slot.Index].ContentId = contentId;
 		}
-		return vRet;
+		return slot;
 	}
 
 
@@ -171,27 +166,27 @@ public class ShortIndexTable : TableBase
 	 */
 	public Slot Remove(ushort usIndex)
 	{
-		Slot vRet = new Slot();
-		// A record whose Kind is already -1 is empty, so removing it again changes nothing.
-		if ((usIndex != 65535) && (this.Indexes[(int)usIndex].Kind != -1))
+		Slot slot = new Slot();
+		// A record whose Value is already -1 is empty, so removing it again changes nothing.
+		if ((usIndex != 65535) && (this.Indexes[(int)usIndex].Value != -1))
 		{
-			// Kind -1 marks the record as empty before the sort moves it.
-			this.Indexes[(int)usIndex].Kind = -1;
+			// Value -1 marks the record as empty before the sort moves it.
+			this.Indexes[(int)usIndex].Value = -1;
 			this.Count = this.Count - 1;
 			this.Indexes.Sort();
-			vRet.Index = usIndex;
-			vRet.Change = -1;
+			slot.Index = usIndex;
+			slot.Change = -1;
 		}
-		return vRet;
+		return slot;
 	}
 
 
 	/**
-	 * To return isPi
+	 * To return value
 	 *
 	 * @param	usIndex
 	 *
-	 * @return	isPi
+	 * @return	value
 	 */
 	public short GetValue(ushort usIndex)
 	{
@@ -200,20 +195,20 @@ public class ShortIndexTable : TableBase
 			// 65535 maps to -1, the same empty marker Remove writes.
 			return -1;
 		}
-		return this.Indexes[(int)usIndex].Kind;
+		return this.Indexes[(int)usIndex].Value;
 	}
 
 
 	/**
-	 * To return seq
+	 * To return the content id of the record
 	 *
 	 * @param	usIndex
 	 *
-	 * @return	seq
+	 * @return	the content id
 	 */
-	public ushort GetLink(ushort usIndex)
+	public ushort GetContentId(ushort usIndex)
 	{
-		return this.Indexes[(int)usIndex].Index;
+		return this.Indexes[(int)usIndex].ContentId;
 	}
 
 
@@ -229,17 +224,17 @@ public class ShortIndexTable : TableBase
 	/**
 	 * To search the table
 	 *
-	 * @param	isPi
+	 * @param	value
 	 *
 	 * @return	Index of the record, or 65535 if there is none
 	 */
-	public ushort FindByValue(int isPi)
+	public ushort FindByValue(int value)
 	{
 		ushort v2 = 0;
 		List<SmallRecord>.Enumerator enumerator = this.Indexes.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
-			if (enumerator.Current.Kind == isPi)
+			if (enumerator.Current.Value == value)
 			{
 				return v2;
 			}
@@ -252,11 +247,11 @@ public class ShortIndexTable : TableBase
 	/**
 	 * This method is called by the public Dispose().
 	 *
-	 * @param	placeholder
+	 * @param	disposing
 	 */
-	protected override void Dispose4([MarshalAs(UnmanagedType.U1)] bool placeholder)
+	protected override void Dispose(bool disposing)
 	{
-		if (placeholder)
+		if (disposing)
 		{
 			try
 			{
@@ -265,9 +260,9 @@ public class ShortIndexTable : TableBase
 			}
 			finally
 			{
-				base.Dispose4(true);
+				base.Dispose(true);
 			}
 		}
-		base.Dispose4(false);
+		base.Dispose(false);
 	}
 }

@@ -1,16 +1,10 @@
 using System;
-using System.Runtime.InteropServices;
-using System.Windows.Forms;
-
-/**
- * @file paqrdb.cs
- */
 
 public class SortRecord : IComparable<SortRecord>, IDisposable
 {
 	public ByteString PrimaryKey;
 
-	public ByteString SecondaryKey;
+	public ByteString SortKey;
 
 	public short Priority;
 
@@ -24,7 +18,7 @@ public class SortRecord : IComparable<SortRecord>, IDisposable
 	{
 		// Both keys hold 50 bytes, the fixed width of the key field in the record layout.
 		this.PrimaryKey = new ByteString(50u);
-		this.SecondaryKey = new ByteString(50u);
+		this.SortKey = new ByteString(50u);
 	}
 
 
@@ -49,9 +43,9 @@ public class SortRecord : IComparable<SortRecord>, IDisposable
 		while ((uint)v2 < 50);
 		this.PrimaryKey = new ByteString(50u);
 		this.PrimaryKey.SetData(array, 50u);
-		this.SecondaryKey = new ByteString(50u);
-		// The secondary key is derived from the primary, never read from the file.
-		this.SecondaryKey.AssignFrom(SortKeyBuilder.BuildSortKey(this.PrimaryKey, 50));
+		this.SortKey = new ByteString(50u);
+		// The sort key is derived from the primary key, never read from the file.
+		this.SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(this.PrimaryKey, 50));
 		this.Priority = ByteOrder.Swap(br.ReadInt16());
 		this.Rank = ByteOrder.Swap(br.ReadInt32());
 		// The returned sum feeds the caller's running checksum, so it must match what Write
@@ -70,8 +64,8 @@ public class SortRecord : IComparable<SortRecord>, IDisposable
 	public uint Write(System.IO.BufferedStream bw)
 	{
 		int v5;
-		byte[] array;
-		byte[] ints;
+		byte[] rankBytes;
+		byte[] priorityBytes;
 		byte[] array2 = this.PrimaryKey.GetBytes();
 		v5 = 0;
 		// Only 49 key bytes are copied; the 50th is always written as 0, so the stored key is
@@ -89,10 +83,10 @@ public class SortRecord : IComparable<SortRecord>, IDisposable
 			v5 = v5 + 1;
 		}
 		bw.WriteByte(0);
-		ints = BitConverter.GetBytes(ByteOrder.Swap(this.Priority));
-		bw.Write(ints, 0, ints.Length);
-		array = BitConverter.GetBytes(ByteOrder.Swap(this.Rank));
-		bw.Write(array, 0, array.Length);
+		priorityBytes = BitConverter.GetBytes(ByteOrder.Swap(this.Priority));
+		bw.Write(priorityBytes, 0, priorityBytes.Length);
+		rankBytes = BitConverter.GetBytes(ByteOrder.Swap(this.Rank));
+		bw.Write(rankBytes, 0, rankBytes.Length);
 		// This matches the value Read returns, so a load and a store of the same data agree.
 		return (uint)this.Priority + (uint)this.Rank + Checksum.Compute(this.PrimaryKey.GetBytes(), 49);
 	}
@@ -103,34 +97,34 @@ public class SortRecord : IComparable<SortRecord>, IDisposable
 	 * This method is used as a predicate when you call the Sort
 	 * method.
 	 *
-	 * @param	gtTemp
+	 * @param	other
 	 */
-	public virtual int CompareTo(SortRecord gtTemp)
+	public virtual int CompareTo(SortRecord other)
 	{
-		int ints = 1;
+		int sign = 1;
 		// When either primary key is empty, the result is negated, which reverses the
 		// order for that pair.
-		if (this.PrimaryKey.IsEmpty() || gtTemp.PrimaryKey.IsEmpty())
+		if (this.PrimaryKey.IsEmpty() || other.PrimaryKey.IsEmpty())
 		{
-			ints = -1;
+			sign = -1;
 		}
 		// Records are ordered by the article-free sort key first and fall back to the primary key
 		// only on a tie.
-		int v6 = this.SecondaryKey.CompareWithValue(gtTemp.SecondaryKey);
-		if (v6 == 0)
+		int result = this.SortKey.CompareWithValue(other.SortKey);
+		if (result == 0)
 		{
-			return this.PrimaryKey.CompareWith(gtTemp.PrimaryKey, true) * ints;
+			return this.PrimaryKey.CompareWith(other.PrimaryKey, true) * sign;
 		}
-		return v6 * ints;
+		return result * sign;
 	}
 
 
 	/**
 	 * This method is called by the public Dispose().
 	 *
-	 * @param	placeholder
+	 * @param	disposing
 	 */
-	protected virtual void Dispose7([MarshalAs(UnmanagedType.U1)] bool placeholder)
+	protected virtual void Dispose(bool disposing)
 	{
 	}
 	/**
@@ -138,7 +132,7 @@ public class SortRecord : IComparable<SortRecord>, IDisposable
 	 */
 	public void Dispose()
 	{
-		this.Dispose7(true);
+		this.Dispose(true);
 		GC.SuppressFinalize(this);
 	}
 }

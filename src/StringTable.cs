@@ -1,11 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.InteropServices;
-using System.Windows.Forms;
-
-/**
- * @file eay.cs
- */
 
 public class StringTable : TableBase
 {
@@ -106,23 +100,23 @@ public class StringTable : TableBase
 	/**
 	 * To add a record to the end of this table unless it is already there.
 	 *
-	 * @param	gou
+	 * @param	name
 	 *
 	 * @return	the index of the record and the change of the count
 	 */
-	public Slot GetOrAdd(ByteString gou)
+	public Slot GetOrAdd(ByteString name)
 	{
-		Slot vRet = new Slot();
-		if (!gou.IsEmpty())
+		Slot slot = new Slot();
+		if (!name.IsEmpty())
 		{
 			// The name is copied into a block of NameLength, so a longer name is matched and
 			// stored at that width.
 			ByteString instance = new ByteString((uint)this.NameLength);
 			int iVar;
-			instance.AssignFrom(gou);
+			instance.AssignFrom(name);
 			// An existing match is returned with a change of 0, so no duplicate names are stored.
 			ushort v7 = this.Find(instance);
-			vRet.Index = v7;
+			slot.Index = v7;
 			if (v7 == 65535)
 			{
 				iVar = this.Count;
@@ -130,54 +124,54 @@ public class StringTable : TableBase
 				if (iVar < this.Capacity)
 				{
 					ushort v6 = (ushort)iVar;
-					vRet.Index = v6;
+					slot.Index = v6;
 					this.Entries[(int)v6].PrimaryBlock.AssignFrom(instance);
-					this.Entries[(int)vRet.Index].SecondaryBlock.AssignFrom(SortKeyBuilder.BuildSortKey(instance, this.NameLength));
+					this.Entries[(int)slot.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(instance, this.NameLength));
 					this.Count = this.Count + 1;
 					this.InsertionSort();
 					// Sorting moves the entry, so it is found again by name.
-					vRet.Index = this.Find(instance);
-					vRet.Change = 1;
+					slot.Index = this.Find(instance);
+					slot.Change = 1;
 				}
 			}
 		}
-		return vRet;
+		return slot;
 	}
 
 
 	/**
 	 * To add a record to the end of this table.
 	 *
-	 * @param	gou
-	 * @param	sIDIndex
+	 * @param	name
+	 * @param	contentId
 	 *
 	 * @return	the index of the record and the change of the count
 	 */
-	public Slot Add(ByteString gou, ushort sIDIndex)
+	public Slot Add(ByteString name, ushort contentId)
 	{
-		Slot vRet = new Slot();
-		if (!gou.IsEmpty())
+		Slot slot = new Slot();
+		if (!name.IsEmpty())
 		{
 			ByteString instance = new ByteString((uint)this.NameLength);
 			ushort v6;
-			instance.AssignFrom(gou);
+			instance.AssignFrom(name);
 			ushort v7 = this.Find(instance);
-			vRet.Index = v7;
+			slot.Index = v7;
 			// As in GetOrAdd, when the table is full the index stays 65535 and nothing is added.
 			if ((v7 == 65535) && (this.Count < this.Capacity))
 			{
 				v6 = (ushort)this.Count;
-				vRet.Index = v6;
+				slot.Index = v6;
 				this.Entries[(int)v6].PrimaryBlock.AssignFrom(instance);
-				this.Entries[(int)vRet.Index].SecondaryBlock.AssignFrom(SortKeyBuilder.BuildSortKey(instance, this.NameLength));
+				this.Entries[(int)slot.Index].SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(instance, this.NameLength));
 				this.Count = this.Count + 1;
-				vRet.Change = 1;
+				slot.Change = 1;
 				// The value is set after the count, on the unsorted slot, so the returned index is
 				// still valid.
-				this.Entries[(int)vRet.Index].Value = sIDIndex;
+				this.Entries[(int)slot.Index].ContentId = contentId;
 			}
 		}
-		return vRet;
+		return slot;
 	}
 
 
@@ -188,18 +182,18 @@ public class StringTable : TableBase
 	 */
 	public Slot Remove(ushort usIndex)
 	{
-		Slot vRet = new Slot();
+		Slot slot = new Slot();
 		if ((usIndex != 65535) && (!this.Entries[(int)usIndex].PrimaryBlock.IsEmpty()))
 		{
 			// Only the two strings are cleared; Value keeps its old content until it is reused.
 			this.Entries[(int)usIndex].PrimaryBlock.AssignText("");
-			this.Entries[(int)usIndex].SecondaryBlock.AssignText("");
+			this.Entries[(int)usIndex].SortKey.AssignText("");
 			this.Count = this.Count - 1;
 			this.InsertionSort();
-			vRet.Index = usIndex;
-			vRet.Change = -1;
+			slot.Index = usIndex;
+			slot.Change = -1;
 		}
-		return vRet;
+		return slot;
 	}
 
 
@@ -221,16 +215,16 @@ public class StringTable : TableBase
 
 
 	/**
-	 * To return sIDIndex of the specified usIndex
+	 * To return the content id of the record
 	 *
 	 * @param	usIndex
 	 *
-	 * @return	sIDIndex of the specified usIndex
+	 * @return	the content id
 	 */
-	public ushort GetSlot(ushort usIndex)
+	public ushort GetContentId(ushort usIndex)
 	{
 		// Value is cast to ushort as stored.
-		return (ushort)this.Entries[(int)usIndex].Value;
+		return (ushort)this.Entries[(int)usIndex].ContentId;
 	}
 
 
@@ -246,18 +240,18 @@ public class StringTable : TableBase
 	/**
 	 * To search the list of the string. Exact matches.
 	 *
-	 * @param	gou
+	 * @param	name
 	 *
 	 * @return	Exact matches index
 	 */
-	public ushort Find(ByteString gou)
+	public ushort Find(ByteString name)
 	{
 		ushort v2 = 0;
 		List<TaggedRecord>.Enumerator enumerator = this.Entries.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
 			// Find compares the full primary key exactly, not the article-free sort key.
-			if (enumerator.Current.PrimaryBlock.CompareWithValue(gou) == 0)
+			if (enumerator.Current.PrimaryBlock.CompareWithValue(name) == 0)
 			{
 				return v2;
 			}
@@ -293,7 +287,7 @@ public class StringTable : TableBase
 					while (v3 >= 1)
 					{
 						v4 = v3 - 1;
-						if (!this.Entries[v4].PrimaryBlock.IsEmpty() && (this.Entries[v4].SecondaryBlock.CompareWithValue(instance.SecondaryBlock) <= 0))
+						if (!this.Entries[v4].PrimaryBlock.IsEmpty() && (this.Entries[v4].SortKey.CompareWithValue(instance.SortKey) <= 0))
 						{
 							break;
 						}
@@ -320,11 +314,11 @@ public class StringTable : TableBase
 	/**
 	 * This method is called by the public Dispose().
 	 *
-	 * @param	placeholder
+	 * @param	disposing
 	 */
-	protected override void Dispose4([MarshalAs(UnmanagedType.U1)] bool placeholder)
+	protected override void Dispose(bool disposing)
 	{
-		if (placeholder)
+		if (disposing)
 		{
 			try
 			{
@@ -333,9 +327,9 @@ public class StringTable : TableBase
 			}
 			finally
 			{
-				base.Dispose4(true);
+				base.Dispose(true);
 			}
 		}
-		base.Dispose4(false);
+		base.Dispose(false);
 	}
 }

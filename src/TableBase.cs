@@ -1,10 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.InteropServices;
-
-/**
- * @file aj6.cs
- */
 
 public abstract class TableBase : IDisposable
 {
@@ -59,10 +54,10 @@ public abstract class TableBase : IDisposable
 		// The header is two 32-bit values, the data size then the record count, converted by
 		// ByteOrder.
 		this.DataSize = (int)ByteOrder.Swap(br.ReadUInt32());
-		uint v5 = ByteOrder.Swap(br.ReadUInt32());
-		this.Count = (int)v5;
+		uint count = ByteOrder.Swap(br.ReadUInt32());
+		this.Count = (int)count;
 		// The returned sum is the header's share of the file checksum.
-		return (uint)this.DataSize + v5;
+		return (uint)this.DataSize + count;
 	}
 
 
@@ -75,12 +70,12 @@ public abstract class TableBase : IDisposable
 	 */
 	public uint Write(System.IO.BufferedStream bw)
 	{
-		byte[] array;
-		byte[] ints = BitConverter.GetBytes(ByteOrder.Swap(this.DataSize));
-		array = BitConverter.GetBytes(ByteOrder.Swap(this.Count));
+		byte[] countBytes;
+		byte[] dataSizeBytes = BitConverter.GetBytes(ByteOrder.Swap(this.DataSize));
+		countBytes = BitConverter.GetBytes(ByteOrder.Swap(this.Count));
 		// The write order, data size then count, must match the order Read expects.
-		bw.Write(ints, 0, ints.Length);
-		bw.Write(array, 0, array.Length);
+		bw.Write(dataSizeBytes, 0, dataSizeBytes.Length);
+		bw.Write(countBytes, 0, countBytes.Length);
 		return (uint)this.Count + (uint)this.DataSize;
 	}
 
@@ -110,7 +105,6 @@ public abstract class TableBase : IDisposable
 	/**
 	 * To determine whether the table has room for another record
 	 */
-	[return: MarshalAs(UnmanagedType.U1)]
 	public bool HasRoom()
 	{
 		// Count is the number of used records, while Capacity is the fixed number of record slots
@@ -122,9 +116,9 @@ public abstract class TableBase : IDisposable
 	/**
 	 * This method is called by the public Dispose().
 	 *
-	 * @param	placeholder
+	 * @param	disposing
 	 */
-	protected virtual void Dispose4([MarshalAs(UnmanagedType.U1)] bool placeholder)
+	protected virtual void Dispose(bool disposing)
 	{
 	}
 	/**
@@ -132,7 +126,7 @@ public abstract class TableBase : IDisposable
 	 */
 	public void Dispose()
 	{
-		this.Dispose4(true);
+		this.Dispose(true);
 		GC.SuppressFinalize(this);
 	}
 }

@@ -2,27 +2,26 @@ using System;
 using System.IO;
 
 /// <summary>
-/// On disk this is Size text bytes, a 1-byte Tag and a 4-byte swapped Value. Size + 5 bytes in all.
+/// On disk this is Size text bytes, a 1-byte Tag and a 4-byte swapped ContentId. Size + 5 bytes in all.
 /// </summary>
 public class TaggedRecord : IComparable<TaggedRecord>, IDisposable
 {
 	public ByteString PrimaryBlock;
-	public ByteString SecondaryBlock;
+	public ByteString SortKey;
 	public byte Tag;
-	public int Value;
+	public int ContentId;
 	public int Size;
 
 	public TaggedRecord(int size)
 	{
 		Size = size;
 		PrimaryBlock = new ByteString((uint)Size);
-		SecondaryBlock = new ByteString((uint)Size);
+		SortKey = new ByteString((uint)Size);
 	}
 
 	public uint ReadFrom(BinaryReader reader)
 	{
-		int size = Size;
-		byte[] array = new byte[size];
+		byte[] array = new byte[Size];
 		int num = 0;
 		while (num < Size)
 		{
@@ -31,13 +30,13 @@ public class TaggedRecord : IComparable<TaggedRecord>, IDisposable
 		}
 		PrimaryBlock = new ByteString((uint)Size);
 		PrimaryBlock.SetData(array, (uint)Size);
-		SecondaryBlock = new ByteString((uint)Size);
+		SortKey = new ByteString((uint)Size);
 		// Sort key from the text, used by CompareTo.
-		SecondaryBlock.AssignFrom(SortKeyBuilder.BuildSortKey(PrimaryBlock, Size));
+		SortKey.AssignFrom(SortKeyBuilder.BuildSortKey(PrimaryBlock, Size));
 		Tag = reader.ReadByte();
-		Value = ByteOrder.Swap(reader.ReadInt32());
-		// Tag and Value are added as integers. A negative Value wraps in the unsigned sum.
-		return (uint)(Tag + Value) + Checksum.Compute(PrimaryBlock.GetBytes(), Size - 1);
+		ContentId = ByteOrder.Swap(reader.ReadInt32());
+		// Tag and ContentId are added as integers. A negative ContentId wraps in the unsigned sum.
+		return (uint)(Tag + ContentId) + Checksum.Compute(PrimaryBlock.GetBytes(), Size - 1);
 	}
 
 	public uint WriteTo(BufferedStream stream)
@@ -59,9 +58,9 @@ public class TaggedRecord : IComparable<TaggedRecord>, IDisposable
 		}
 		stream.WriteByte(0);
 		stream.WriteByte(Tag);
-		byte[] array2 = BitConverter.GetBytes(ByteOrder.Swap(Value));
+		byte[] array2 = BitConverter.GetBytes(ByteOrder.Swap(ContentId));
 		stream.Write(array2, 0, array2.Length);
-		return (uint)(Tag + Value) + Checksum.Compute(PrimaryBlock.GetBytes(), Size - 1);
+		return (uint)(Tag + ContentId) + Checksum.Compute(PrimaryBlock.GetBytes(), Size - 1);
 	}
 
 	public virtual int CompareTo(TaggedRecord other)
@@ -73,16 +72,16 @@ public class TaggedRecord : IComparable<TaggedRecord>, IDisposable
 		{
 			num = -1;
 		}
-		return SecondaryBlock.CompareWithValue(other.SecondaryBlock) * num;
+		return SortKey.CompareWithValue(other.SortKey) * num;
 	}
 
-	protected virtual void Dispose3(bool disposing)
+	protected virtual void Dispose(bool disposing)
 	{
 	}
 
 	public void Dispose()
 	{
-		Dispose3(true);
+		Dispose(true);
 		GC.SuppressFinalize(this);
 	}
 }

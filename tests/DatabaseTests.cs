@@ -144,8 +144,8 @@ public class DatabaseTests
         var db = new Database();
         // A map that swaps 'A' and 'Q' is its own inverse.
         byte[] map = Enumerable.Range(0, 256).Select(b => (byte)(b == 'A' ? 'Q' : b == 'Q' ? 'A' : b)).ToArray();
-        db.ByteMapPrimary = map;
-        db.ByteMapSecondary = map;
+        db.ByteMap = map;
+        db.ByteUnmap = map;
         db.AddContent(Track("A.MP3", "Song A", "Artist A"));
         Assert.Equal(new[] { "A.MP3" }, Listed(db).Keys);
         Assert.Equal(new[] { "A.MP3" }, Listed(db).Keys);
@@ -192,7 +192,7 @@ public class DatabaseTests
         Assert.Equal(0, playLists.Add(new ByteString("Set"), items.AddRecord(new ByteString("SET.DPF")), 0).Index);
         Assert.Equal(0, contents.FindUnusedIndex());
         Assert.Equal(new[] { 3, 3, 3, 3, 3, 3, 3 }, new[] { titles.Entries.Count, keywords.Groups.Count, genres.Indexes.Count,
-            names.Strings.Count, playLists.Names.Count, items.Records.Count, contents.Relocations.Count });
+            names.Strings.Count, playLists.Names.Count, items.Records.Count, contents.Entries.Count });
     }
 
     [Theory]
@@ -210,7 +210,7 @@ public class DatabaseTests
     static int[] SharedRows(Database db)
     {
         return new[] { db.TitleIndex.GetCount(), db.ArtistIndex.GetCount(), db.AlbumIndex.GetCount(),
-            db.KeywordTable.GetCount(), db.GenreTable.GetCount(), db.YearTable.GetCount() };
+            db.KeywordTable.GetCount(), db.GenreTable.GetCount(), db.BpmTable.GetCount() };
     }
 
     [Fact]
