@@ -28,22 +28,22 @@ public class EntryList : IDisposable
     {
       entries.Clear();
       // A count read as 0x80000000 or above becomes negative and yields an empty list.
-      uint num1 = ByteOrder.Swap(s.ReadUInt32());
-      count = (int) num1;
-      int num2 = 0;
-      if (0 >= (int) num1)
+      uint storedCount = ByteOrder.Swap(s.ReadUInt32());
+      count = (int) storedCount;
+      int index = 0;
+      if (0 >= (int) storedCount)
         return;
       do
       {
         EntryRecord entry = new EntryRecord();
         entry.ReadFrom(s);
         entries.Add(entry);
-        ++num2;
+        ++index;
       }
-      while (num2 < count);
+      while (index < count);
     }
 
-    public void WriteEntries(BinaryWriter s, [MarshalAs(UnmanagedType.U1)] bool val)
+    public void WriteEntries(BinaryWriter s, [MarshalAs(UnmanagedType.U1)] bool zeroFields)
     {
       // Writes the cached count, which may differ from entries.Count if the list changed without a
       // refresh.
@@ -53,51 +53,51 @@ public class EntryList : IDisposable
         return;
       do
       {
-        enumerator.Current.WriteTo(s, val);
+        enumerator.Current.WriteTo(s, zeroFields);
       }
       while (enumerator.MoveNext());
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    public bool TryReadEntries(BinaryReader s, ContentList t)
+    public bool TryReadEntries(BinaryReader s, ContentList contents)
     {
-      bool flag = true;
+      bool allMatched = true;
       entries.Clear();
       // Every record is consumed even when unmatched, keeping the stream aligned; count ends as
       // the number matched.
-      int num1 = (int) ByteOrder.Swap(s.ReadUInt32());
+      int storedCount = (int) ByteOrder.Swap(s.ReadUInt32());
       count = 0;
-      if (0 >= num1)
-        return flag;
-      uint num2 = (uint) num1;
+      if (0 >= storedCount)
+        return allMatched;
+      uint remaining = (uint) storedCount;
       do
       {
         EntryRecord entry = new EntryRecord();
-        if (entry.TryReadFrom(s, t))
+        if (entry.TryReadFrom(s, contents))
         {
           entries.Add(entry);
           ++count;
         }
         else
-          flag = false;
-        num2--;
+          allMatched = false;
+        remaining--;
       }
-      while (num2 > 0);
-      return flag;
+      while (remaining > 0);
+      return allMatched;
     }
 
     /// <summary>
     /// Records whose id has no content item are skipped, and the count written leaves them out.
     /// </summary>
-    public void WriteEntriesResolved(BinaryWriter s, ContentList t)
+    public void WriteEntriesResolved(BinaryWriter s, ContentList contents)
     {
-      s.Write(ByteOrder.Swap(entries.FindAll(e => t.FindById(e.EntryId) != null).Count));
+      s.Write(ByteOrder.Swap(entries.FindAll(e => contents.FindById(e.EntryId) != null).Count));
       List<EntryRecord>.Enumerator enumerator = entries.GetEnumerator();
       if (!enumerator.MoveNext())
         return;
       do
       {
-        enumerator.Current.TryWriteTo(s, t);
+        enumerator.Current.TryWriteTo(s, contents);
       }
       while (enumerator.MoveNext());
     }
@@ -113,60 +113,60 @@ public class EntryList : IDisposable
     /// Returns the new count, which is the 1-based position of the added entry, or ushort.MaxValue
     /// when full.
     /// </summary>
-    public ushort AddEntry(EntryRecord t)
+    public ushort AddEntry(EntryRecord entry)
     {
-      ushort num1 = ushort.MaxValue;
-      int num2 = entries.Count;
-      count = num2;
-      if (num2 < capacity)
+      ushort position = ushort.MaxValue;
+      int oldCount = entries.Count;
+      count = oldCount;
+      if (oldCount < capacity)
       {
-        entries.Add(t);
+        entries.Add(entry);
         int total = entries.Count;
         count = total;
-        num1 = (ushort) total;
+        position = (ushort) total;
       }
-      return num1;
+      return position;
     }
 
     /// <summary>
     /// Returns the removed index, or ushort.MaxValue when it is out of range.
     /// </summary>
-    public ushort RemoveEntryAt(ushort t)
+    public ushort RemoveEntryAt(ushort index)
     {
-      ushort num = ushort.MaxValue;
+      ushort removed = ushort.MaxValue;
       int total = entries.Count;
       count = total;
-      if (total > (int) t)
+      if (total > (int) index)
       {
-        entries.RemoveAt((int) t);
+        entries.RemoveAt((int) index);
         count = entries.Count;
-        num = t;
+        removed = index;
       }
-      return num;
+      return removed;
     }
 
     /// <summary>
-    /// Moves the entry at u to index t. Moving down, the insert shifts the old copy to u+1; moving
-    /// up, the insert lands before removal, so it ends at t-1, which is returned.
+    /// Moves the entry at index from to index to. Moving down, the insert shifts the old copy to
+    /// from+1; moving up, the insert lands before removal, so it ends at to-1, which is returned.
     /// </summary>
-    public ushort MoveEntry(ushort t, ushort u)
+    public ushort MoveEntry(ushort to, ushort from)
     {
-      EntryRecord entry = entries[(int) u];
-      if ((int) t < (int) u)
+      EntryRecord entry = entries[(int) from];
+      if ((int) to < (int) from)
       {
-        entries.Insert((int) t, entry);
-        entries.RemoveAt((int) u + 1);
+        entries.Insert((int) to, entry);
+        entries.RemoveAt((int) from + 1);
       }
-      else if ((int) t > (int) u)
+      else if ((int) to > (int) from)
       {
-        entries.Insert((int) t, entry);
-        entries.RemoveAt((int) u);
-        t--;
+        entries.Insert((int) to, entry);
+        entries.RemoveAt((int) from);
+        to--;
       }
-      return t;
+      return to;
     }
 
-    public ushort CollectEntries(ContentList t)
+    public ushort CollectEntries(ContentList contents)
     {
       List<EntryRecord>.Enumerator enumerator = entries.GetEnumerator();
       if (enumerator.MoveNext())
@@ -177,7 +177,7 @@ public class EntryList : IDisposable
           // Only the id is carried over; name and path are empty.
           ContentInfo contentItem = new ContentInfo("", "");
           contentItem.Id = current.EntryId;
-          ((List<ContentInfo>) t).Add(contentItem);
+          ((List<ContentInfo>) contents).Add(contentItem);
         }
         while (enumerator.MoveNext());
       }
@@ -190,22 +190,22 @@ public class EntryList : IDisposable
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    public bool ContainsId(ushort t)
+    public bool ContainsId(ushort id)
     {
-      bool flag = false;
+      bool found = false;
       List<EntryRecord>.Enumerator enumerator = entries.GetEnumerator();
       while (enumerator.MoveNext())
       {
-        if ((int) enumerator.Current.EntryId == (int) t)
+        if ((int) enumerator.Current.EntryId == (int) id)
         {
-          flag = true;
+          found = true;
           break;
         }
       }
-      return flag;
+      return found;
     }
 
-    protected virtual void ReleaseResources([MarshalAs(UnmanagedType.U1)] bool val)
+    protected virtual void ReleaseResources([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
     }
 

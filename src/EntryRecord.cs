@@ -54,46 +54,46 @@ public class EntryRecord : IDisposable
     }
 
     /// <summary>
-    /// When val is true, every numeric field is written as zero and only the id keeps its value.
+    /// When zeroFields is true, every numeric field is written as zero and only the id keeps its value.
     /// </summary>
-    public void WriteTo(BinaryWriter s, [MarshalAs(UnmanagedType.U1)] bool val)
+    public void WriteTo(BinaryWriter s, [MarshalAs(UnmanagedType.U1)] bool zeroFields)
     {
-      if (val == true)
+      if (zeroFields == true)
         ClearFields();
       s.Write(ByteOrder.Swap(EntryId));
       WriteFields(s);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    public bool TryReadFrom(BinaryReader s, ContentList t)
+    public bool TryReadFrom(BinaryReader s, ContentList contents)
     {
       // Sized for the larger block; the 13-byte header read reuses its start.
-      byte[] numArray = new byte[239];
-      int index1 = 0;
+      byte[] buffer = new byte[239];
+      int nameIndex = 0;
       do
       {
-        numArray[index1] = s.ReadByte();
-        ++index1;
+        buffer[nameIndex] = s.ReadByte();
+        ++nameIndex;
       }
-      while (index1 < 13);
+      while (nameIndex < 13);
       ByteString header = new ByteString(13U);
       HeaderBlock = header;
-      header.SetData(numArray, 13U);
+      header.SetData(buffer, 13U);
       // Three bytes after the header block are read and discarded, so the header slot is 16 bytes
       // on disk.
       s.ReadByte();
       s.ReadByte();
       s.ReadByte();
-      int index2 = 0;
+      int pathIndex = 0;
       do
       {
-        numArray[index2] = s.ReadByte();
-        ++index2;
+        buffer[pathIndex] = s.ReadByte();
+        ++pathIndex;
       }
-      while (index2 < 239);
+      while (pathIndex < 239);
       ByteString body = new ByteString(239U);
       BodyBlock = body;
-      body.SetData(numArray, 239U);
+      body.SetData(buffer, 239U);
       // Likewise three discarded bytes after the body, making a 242-byte slot.
       s.ReadByte();
       s.ReadByte();
@@ -102,7 +102,7 @@ public class EntryRecord : IDisposable
       // The id stored in the file is not read here; it comes from the matching content item, so an
       // unmatched entry keeps ushort.MaxValue and returns false after its bytes are already
       // consumed.
-      ContentInfo contentItem = t.FindByPath(BodyBlock.ToText(), HeaderBlock.ToText());
+      ContentInfo contentItem = contents.FindByPath(BodyBlock.ToText(), HeaderBlock.ToText());
       if (contentItem != null)
       {
         EntryId = contentItem.Id;
@@ -112,42 +112,42 @@ public class EntryRecord : IDisposable
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    public bool TryWriteTo(BinaryWriter s, ContentList t)
+    public bool TryWriteTo(BinaryWriter s, ContentList contents)
     {
       // Nothing is written when the id has no content item.
-      ContentInfo contentItem = t.FindById(EntryId);
+      ContentInfo contentItem = contents.FindById(EntryId);
       if (contentItem != null)
       {
         ByteString header = new ByteString(contentItem.FileName);
         HeaderBlock = header;
-        byte[] numArray1 = header.GetBytes();
-        int index1 = 0;
+        byte[] nameBytes = header.GetBytes();
+        int nameIndex = 0;
         do
         {
-          if (index1 < numArray1.Length)
-            s.Write(numArray1[index1]);
+          if (nameIndex < nameBytes.Length)
+            s.Write(nameBytes[nameIndex]);
           else
             s.Write((byte) 0);
-          ++index1;
+          ++nameIndex;
         }
-        while (index1 < 12);
+        while (nameIndex < 12);
         s.Write((byte) 0);
         s.Write((byte) 0);
         s.Write((byte) 0);
         s.Write((byte) 0);
         ByteString body = new ByteString(contentItem.FolderPath);
         BodyBlock = body;
-        byte[] numArray2 = body.GetBytes();
-        int index2 = 0;
+        byte[] pathBytes = body.GetBytes();
+        int pathIndex = 0;
         do
         {
-          if (index2 < numArray2.Length)
-            s.Write(numArray2[index2]);
+          if (pathIndex < pathBytes.Length)
+            s.Write(pathBytes[pathIndex]);
           else
             s.Write((byte) 0);
-          ++index2;
+          ++pathIndex;
         }
-        while (index2 < 238);
+        while (pathIndex < 238);
         s.Write((byte) 0);
         s.Write((byte) 0);
         s.Write((byte) 0);
@@ -263,7 +263,7 @@ public class EntryRecord : IDisposable
     /// <summary>
     /// Holds no resources; kept as the dispose hook.
     /// </summary>
-    protected virtual void ReleaseResources([MarshalAs(UnmanagedType.U1)] bool val)
+    protected virtual void ReleaseResources([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
     }
 

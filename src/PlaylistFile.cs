@@ -9,7 +9,7 @@ public class Playlist : IDisposable
     private EntryList entries;
     private String playlistPath;        //failinimi meelde
     private String tempPath;            //failinimi meelde
-    private bool saveFlag;
+    private bool zeroFields;
 
     public Playlist(int capacity)     //konstruktor
     {
@@ -71,21 +71,21 @@ public class Playlist : IDisposable
         }
     }
 
-    public bool Save(String fileName, bool flag)    //failisalvestus
+    public bool Save(String fileName, bool zeroFields)    //failisalvestus
     {
         FileStream stream = null;
         BinaryWriter writer = null;
 
         try
         {
-            this.saveFlag = flag;
+            this.zeroFields = zeroFields;
             stream = new FileStream(fileName, FileMode.Create, FileAccess.Write);
             writer = new BinaryWriter(stream);
 
             writer.Write(ByteOrder.Swap((uint) this.version));
             writer.Write(ByteOrder.Swap((uint) this.revision));
 
-            this.entries.WriteEntries(writer, this.saveFlag);
+            this.entries.WriteEntries(writer, this.zeroFields);
         }
         catch (Exception e)
         {
@@ -146,7 +146,7 @@ public class Playlist : IDisposable
 
             // Converting the temp file also writes the stored .dpf at once, using the flag from
             // the last Save call (false if Save has never run). A failed save has shown its own box.
-            if (!this.Save(this.playlistPath, this.saveFlag))
+            if (!this.Save(this.playlistPath, this.zeroFields))
                 return null;
             info.Entries = label;
             return info;
