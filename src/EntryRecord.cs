@@ -8,8 +8,8 @@ using System.Runtime.InteropServices;
 /// </summary>
 public class EntryRecord : IDisposable
 {
-    public ByteString HeaderBlock;
-    public ByteString BodyBlock;
+    public ByteString FileName;
+    public ByteString FolderPath;
     public ushort EntryId;
     private short word1;
     private int dword1;
@@ -67,7 +67,7 @@ public class EntryRecord : IDisposable
     [return: MarshalAs(UnmanagedType.U1)]
     public bool TryReadFrom(BinaryReader s, ContentList contents)
     {
-      // Sized for the larger block; the 13-byte header read reuses its start.
+      // Sized for the larger block; the 13-byte name read reuses its start.
       byte[] buffer = new byte[239];
       int nameIndex = 0;
       do
@@ -77,9 +77,9 @@ public class EntryRecord : IDisposable
       }
       while (nameIndex < 13);
       ByteString header = new ByteString(13U);
-      HeaderBlock = header;
+      FileName = header;
       header.SetData(buffer, 13U);
-      // Three bytes after the header block are read and discarded, so the header slot is 16 bytes
+      // Three bytes after the name block are read and discarded, so the name slot is 16 bytes
       // on disk.
       s.ReadByte();
       s.ReadByte();
@@ -92,9 +92,9 @@ public class EntryRecord : IDisposable
       }
       while (pathIndex < 239);
       ByteString body = new ByteString(239U);
-      BodyBlock = body;
+      FolderPath = body;
       body.SetData(buffer, 239U);
-      // Likewise three discarded bytes after the body, making a 242-byte slot.
+      // Likewise three discarded bytes after the path, making a 242-byte slot.
       s.ReadByte();
       s.ReadByte();
       s.ReadByte();
@@ -102,7 +102,7 @@ public class EntryRecord : IDisposable
       // The id stored in the file is not read here; it comes from the matching content item, so an
       // unmatched entry keeps ushort.MaxValue and returns false after its bytes are already
       // consumed.
-      ContentInfo contentItem = contents.FindByPath(BodyBlock.ToText(), HeaderBlock.ToText());
+      ContentInfo contentItem = contents.FindByPath(FolderPath.ToText(), FileName.ToText());
       if (contentItem != null)
       {
         EntryId = contentItem.Id;
@@ -119,7 +119,7 @@ public class EntryRecord : IDisposable
       if (contentItem != null)
       {
         ByteString header = new ByteString(contentItem.FileName);
-        HeaderBlock = header;
+        FileName = header;
         byte[] nameBytes = header.GetBytes();
         int nameIndex = 0;
         do
@@ -136,7 +136,7 @@ public class EntryRecord : IDisposable
         s.Write((byte) 0);
         s.Write((byte) 0);
         ByteString body = new ByteString(contentItem.FolderPath);
-        BodyBlock = body;
+        FolderPath = body;
         byte[] pathBytes = body.GetBytes();
         int pathIndex = 0;
         do
