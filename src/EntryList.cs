@@ -19,9 +19,8 @@ public class EntryList : IDisposable
     {
       count = 0;
       capacity = cnt;
-      List<EntryRecord> entryList = new List<EntryRecord>();
-      entries = entryList;
-      entryList.Clear();
+      entries = new List<EntryRecord>();
+      entries.Clear();
     }
 
     public void ReadEntries(BinaryReader s)
@@ -136,9 +135,9 @@ public class EntryList : IDisposable
       ushort removed = ushort.MaxValue;
       int total = entries.Count;
       count = total;
-      if (total > (int) index)
+      if (total > index)
       {
-        entries.RemoveAt((int) index);
+        entries.RemoveAt(index);
         count = entries.Count;
         removed = index;
       }
@@ -151,16 +150,16 @@ public class EntryList : IDisposable
     /// </summary>
     public ushort MoveEntry(ushort to, ushort from)
     {
-      EntryRecord entry = entries[(int) from];
-      if ((int) to < (int) from)
+      EntryRecord entry = entries[from];
+      if (to < from)
       {
-        entries.Insert((int) to, entry);
-        entries.RemoveAt((int) from + 1);
+        entries.Insert(to, entry);
+        entries.RemoveAt(from + 1);
       }
-      else if ((int) to > (int) from)
+      else if (to > from)
       {
-        entries.Insert((int) to, entry);
-        entries.RemoveAt((int) from);
+        entries.Insert(to, entry);
+        entries.RemoveAt(from);
         to--;
       }
       return to;
@@ -177,7 +176,7 @@ public class EntryList : IDisposable
           // Only the id is carried over; name and path are empty.
           ContentInfo contentItem = new ContentInfo("", "");
           contentItem.Id = current.EntryId;
-          ((List<ContentInfo>) contents).Add(contentItem);
+          contents.Add(contentItem);
         }
         while (enumerator.MoveNext());
       }
@@ -196,7 +195,7 @@ public class EntryList : IDisposable
       List<EntryRecord>.Enumerator enumerator = entries.GetEnumerator();
       while (enumerator.MoveNext())
       {
-        if ((int) enumerator.Current.EntryId == (int) id)
+        if (enumerator.Current.EntryId == id)
         {
           found = true;
           break;
@@ -212,6 +211,6 @@ public class EntryList : IDisposable
     public void Dispose()
     {
       ReleaseResources(true);
-      GC.SuppressFinalize((object) this);
+      GC.SuppressFinalize(this);
     }
 }

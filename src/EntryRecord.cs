@@ -44,7 +44,7 @@ public class EntryRecord : IDisposable
     public EntryRecord()
     {
       // ushort.MaxValue marks an entry not yet tied to any content item.
-      EntryId = (ushort) ushort.MaxValue;
+      EntryId = ushort.MaxValue;
     }
 
     public void ReadFrom(BinaryReader s)
@@ -58,7 +58,7 @@ public class EntryRecord : IDisposable
     /// </summary>
     public void WriteTo(BinaryWriter s, [MarshalAs(UnmanagedType.U1)] bool zeroFields)
     {
-      if (zeroFields == true)
+      if (zeroFields)
         ClearFields();
       s.Write(ByteOrder.Swap(EntryId));
       WriteFields(s);
@@ -76,9 +76,8 @@ public class EntryRecord : IDisposable
         ++nameIndex;
       }
       while (nameIndex < 13);
-      ByteString header = new ByteString(13U);
-      FileName = header;
-      header.SetData(buffer, 13U);
+      FileName = new ByteString(13U);
+      FileName.SetData(buffer, 13U);
       // Three bytes after the name block are read and discarded, so the name slot is 16 bytes
       // on disk.
       s.ReadByte();
@@ -91,9 +90,8 @@ public class EntryRecord : IDisposable
         ++pathIndex;
       }
       while (pathIndex < 239);
-      ByteString body = new ByteString(239U);
-      FolderPath = body;
-      body.SetData(buffer, 239U);
+      FolderPath = new ByteString(239U);
+      FolderPath.SetData(buffer, 239U);
       // Likewise three discarded bytes after the path, making a 242-byte slot.
       s.ReadByte();
       s.ReadByte();
@@ -118,9 +116,8 @@ public class EntryRecord : IDisposable
       ContentInfo contentItem = contents.FindById(EntryId);
       if (contentItem != null)
       {
-        ByteString header = new ByteString(contentItem.FileName);
-        FileName = header;
-        byte[] nameBytes = header.GetBytes();
+        FileName = new ByteString(contentItem.FileName);
+        byte[] nameBytes = FileName.GetBytes();
         int nameIndex = 0;
         do
         {
@@ -135,9 +132,8 @@ public class EntryRecord : IDisposable
         s.Write((byte) 0);
         s.Write((byte) 0);
         s.Write((byte) 0);
-        ByteString body = new ByteString(contentItem.FolderPath);
-        FolderPath = body;
-        byte[] pathBytes = body.GetBytes();
+        FolderPath = new ByteString(contentItem.FolderPath);
+        byte[] pathBytes = FolderPath.GetBytes();
         int pathIndex = 0;
         do
         {
@@ -270,6 +266,6 @@ public class EntryRecord : IDisposable
     public void Dispose()
     {
       ReleaseResources(true);
-      GC.SuppressFinalize((object) this);
+      GC.SuppressFinalize(this);
     }
 }

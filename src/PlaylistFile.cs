@@ -113,7 +113,6 @@ public class Playlist : IDisposable
         BinaryReader reader = null;
         Byte[] byteArray = null;
         ByteString label;
-        Exception s = null;
 
         // The same name from info.Title.ToText() builds both paths, so a .dpf and its .tmp always pair up
         // by file name under the drive root.
@@ -139,8 +138,8 @@ public class Playlist : IDisposable
 
             // These two bytes finish the label field and are thrown away, so the entry data that
             // follows starts at the right offset.
-            Byte b = reader.ReadByte();
-            b = reader.ReadByte();
+            reader.ReadByte();
+            reader.ReadByte();
 
             this.entries.TryReadEntries(reader, contents);
 
@@ -153,15 +152,12 @@ public class Playlist : IDisposable
         }        
         catch (Exception e)
         {
-            s = e;
-
             string arg = "A fatal error occurred.\n";
-            arg = arg + s.Message;
+            arg = arg + e.Message;
             MessageBox.Show(arg, "PlayList::Import Error");
             // On failure the caller gets null and info.Entries is left as it was, since the label is
             // only assigned after the save succeeds.
-            info = null;
-            return info;
+            return null;
         }
         finally
         {
@@ -177,7 +173,6 @@ public class Playlist : IDisposable
         FileStream stream = null;
         BinaryWriter writer = null;
         Byte[] byteArray = null;
-        Exception s = null;
 
         this.playlistPath = root + PlaylistsFolder + info.Title.ToText() + ".dpf";
         this.tempPath = root + TempFolder + info.Title.ToText() + ".tmp";
@@ -214,10 +209,8 @@ public class Playlist : IDisposable
         }
         catch (Exception e)
         {
-            s = e;
-
             string arg = "A fatal error occurred.\n";
-            arg = arg + s.Message;
+            arg = arg + e.Message;
             MessageBox.Show(arg, "PlayList::Export Error");
             return;
         }
@@ -232,8 +225,8 @@ public class Playlist : IDisposable
 
     public ushort AddContent(ContentInfo item)     //salvestusrea lisamine
     {
-        // 0xffff is returned when AddEntry throws, so callers can tell failure from a real index.
-        ushort num = (ushort) 0xffff;
+        // ushort.MaxValue is returned when AddEntry throws, so callers can tell failure from a real index.
+        ushort num = ushort.MaxValue;
 
         try
         {
@@ -254,7 +247,7 @@ public class Playlist : IDisposable
 
     public ushort DeleteContent(ushort index)      //rea kustutamine
     {
-        ushort num = (ushort) 0xffff;
+        ushort num = ushort.MaxValue;
 
         try
         {
@@ -273,7 +266,7 @@ public class Playlist : IDisposable
 
     public ushort MoveContent(ushort from, ushort to)    //rea liigutamine
     {
-        ushort num = (ushort) 0xffff;
+        ushort num = ushort.MaxValue;
 
         try
         {
@@ -293,7 +286,7 @@ public class Playlist : IDisposable
     public ushort GetContents(ContentList contents)
     {
         // On error the count is 0, but contents may already be cleared or partly filled.
-        ushort num = (ushort) 0;
+        ushort num = 0;
 
         try
         {
