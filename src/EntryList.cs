@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.InteropServices;
 
 /// <summary>
 /// Ordered entries, limited to the capacity given at construction.
@@ -42,7 +41,7 @@ public class EntryList : IDisposable
       while (index < count);
     }
 
-    public void WriteEntries(BinaryWriter s, [MarshalAs(UnmanagedType.U1)] bool zeroFields)
+    public void WriteEntries(BinaryWriter s, bool zeroFields)
     {
       // Writes the cached count, which may differ from entries.Count if the list changed without a
       // refresh.
@@ -57,7 +56,6 @@ public class EntryList : IDisposable
       while (enumerator.MoveNext());
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public bool TryReadEntries(BinaryReader s, ContentList contents)
     {
       bool allMatched = true;
@@ -188,7 +186,6 @@ public class EntryList : IDisposable
       return (ushort) entries.Count;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public bool ContainsId(ushort id)
     {
       bool found = false;
@@ -204,7 +201,7 @@ public class EntryList : IDisposable
       return found;
     }
 
-    protected virtual void ReleaseResources([MarshalAs(UnmanagedType.U1)] bool disposing)
+    protected virtual void ReleaseResources(bool disposing)
     {
     }
 

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.InteropServices;
 
 /// <summary>
 /// One playlist entry: an id plus a fixed run of numeric fields, with optional name and path blocks
@@ -56,7 +55,7 @@ public class EntryRecord : IDisposable
     /// <summary>
     /// When zeroFields is true, every numeric field is written as zero and only the id keeps its value.
     /// </summary>
-    public void WriteTo(BinaryWriter s, [MarshalAs(UnmanagedType.U1)] bool zeroFields)
+    public void WriteTo(BinaryWriter s, bool zeroFields)
     {
       if (zeroFields)
         ClearFields();
@@ -64,7 +63,6 @@ public class EntryRecord : IDisposable
       WriteFields(s);
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public bool TryReadFrom(BinaryReader s, ContentList contents)
     {
       // Sized for the larger block; the 13-byte name read reuses its start.
@@ -109,7 +107,6 @@ public class EntryRecord : IDisposable
       return false;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public bool TryWriteTo(BinaryWriter s, ContentList contents)
     {
       // Nothing is written when the id has no content item.
@@ -259,7 +256,7 @@ public class EntryRecord : IDisposable
     /// <summary>
     /// Holds no resources; kept as the dispose hook.
     /// </summary>
-    protected virtual void ReleaseResources([MarshalAs(UnmanagedType.U1)] bool disposing)
+    protected virtual void ReleaseResources(bool disposing)
     {
     }
 
