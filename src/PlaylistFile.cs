@@ -23,7 +23,7 @@ public class Playlist : IDisposable
     public static string TempFolder = @"DENON_DJ\TEMP\";
 
     /// <summary>
-    /// This does the same as Dispose2(true) without suppressing finalization.
+    /// This does the same as Dispose(true) without suppressing finalization.
     /// </summary>
     private void DisposeEntries()    //destruktor
     {
@@ -317,7 +317,7 @@ public class Playlist : IDisposable
     /// <summary>
     /// Only managed entries are released; a call with disposing false does nothing.
     /// </summary>
-    protected virtual void Dispose2(bool disposing)
+    protected virtual void Dispose(bool disposing)
     {
         if (disposing)
         {
@@ -328,7 +328,7 @@ public class Playlist : IDisposable
 
     public void Dispose()
     {
-        this.Dispose2(true);
+        this.Dispose(true);
         GC.SuppressFinalize(this);
     }
 }
