@@ -33,7 +33,7 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
 
     private int _curPage = 0;
 
-    private int _pageList = 0;
+    private int _rowsPerPage = 0;
 
     private bool _printCancel = false;
 
@@ -234,7 +234,7 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
             this._state = PrintState.Printing;
             this._pagesCnt = 0;
             this._curPage = 0;
-            this._pageList = 0;
+            this._rowsPerPage = 0;
             this._printCancel = false;
             this._strMsg = "";
             // Print blocks on this thread until every page is done or cancelled; errors are caught
@@ -319,10 +319,10 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
             // column headings. For example, with a 2.5 mm title line and 4.3 mm rows, (245 - 6.5)
             // / 4.3 = 55, giving 54 tracks per page. With 120 tracks that makes 3 pages, and an
             // empty playlist still prints one page.
-            this._pageList = (int)((double)(float)(245d - ((double)_font.GetHeight(graphics) + 4d)) / (double)lineHeight);
-            rowCount = this._pageList - 1;
+            this._rowsPerPage = (int)((double)(float)(245d - ((double)_font.GetHeight(graphics) + 4d)) / (double)lineHeight);
+            rowCount = this._rowsPerPage - 1;
             this._pagesCnt = Math.Max(1, (this._playList.Count + rowCount - 1) / rowCount);
-            this._pageList = rowCount;
+            this._rowsPerPage = rowCount;
         }
         if (!(this._printCancel))
         {
@@ -444,8 +444,8 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
         // page narrower than 183 mm the offset becomes negative.
         offsetX = (printArea.Width - 183) / 2;
         fontHeight = font.GetHeight(g);
-        // This page covers playlist indexes from _pageList * _curPage up to endIndex, exclusive.
-        endIndex = (this._curPage + 1) * this._pageList;
+        // This page covers playlist indexes from _rowsPerPage * _curPage up to endIndex, exclusive.
+        endIndex = (this._curPage + 1) * this._rowsPerPage;
         cellArea.Height = fontHeight + 2.16f;
         string[] titles = new String[6];
         titles[0] = "#";
@@ -455,7 +455,7 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
         titles[4] = "Genre";
         titles[5] = "BPM";
         this.DrawTableBase(g, _brush, _headingPen, printArea, offsetX, cellArea.Height, titles);
-        index = this._pageList * this._curPage;
+        index = this._rowsPerPage * this._curPage;
         if (index < this._playList.Count)
         {
             while ((index < endIndex) && !(this._printCancel))
@@ -465,7 +465,7 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
                 cellArea.X = (float)(printArea.Left + offsetX);
                 // Row 0 of each page is the heading, so track rows start one row height lower, 14
                 // mm below the top of the frame.
-                double offsetY = (double)cellArea.Height * (double)(float)(index % this._pageList + 1);
+                double offsetY = (double)cellArea.Height * (double)(float)(index % this._rowsPerPage + 1);
                 cellArea.Y = (float)((float)(printArea.Top + 14) + offsetY);
                 string[] row = new String[6];
                 int number;
