@@ -135,7 +135,6 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
                 // either, there is no usable paper and printing is refused.
                 if ((index == paperSizes.Count) && !(pageSetting.PaperSize.Kind == PaperKind.A4))
                 {
-                    PrintErrorMessages.GetErrorMessage(PrintError.UnsupportedPaperSize);
                     MessageBoxHelper.ShowError(PrintErrorMessages.GetErrorMessage(PrintError.UnsupportedPaperSize));
                     return false;
                 }
@@ -386,15 +385,15 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
         {
             title = String.Copy(base.DocumentName);
             titleArea.X = titleArea.X + 5;
-            titleArea.Height = (int)(double)_titleFont.GetHeight(g) + 8;
+            titleArea.Height = (int)_titleFont.GetHeight(g) + 8;
             if (!string.IsNullOrEmpty(this._fileName))
             {
                 title = title + " | " + this._fileName;
             }
-            RectangleF titleRect = (RectangleF)titleArea;
+            RectangleF titleRect = titleArea;
             this.DrawTextPage(title, g, _titleFont, _brush, null, titleRect, false, false);
             SizeF titleSize = g.MeasureString(title, _titleFont );
-            titleWidth = (int)(double)titleSize.Width + 6;
+            titleWidth = (int)titleSize.Width + 6;
             // The title line is capped at the title box, so the frame never runs under the logo.
             if (titleWidth + printArea.Left > titleArea.Right)
             {
@@ -514,10 +513,10 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
         Rectangle pageArea = printArea;
         // The page number sits in a strip one font line plus 4 mm high, at the bottom of the
         // frame.
-        offsetY = -4 - (int)(double)_pageFont.GetHeight(g);
+        offsetY = -4 - (int)_pageFont.GetHeight(g);
         pageArea.Y = printArea.Bottom + offsetY;
         pageArea.Height = printArea.Bottom - pageArea.Y;
-        textArea = (RectangleF)pageArea;
+        textArea = pageArea;
         this.DrawTextPage(pageText, g, _pageFont, _brush, null, textArea, false, true);
         return;
     }
