@@ -1,5 +1,3 @@
-using Microsoft.VisualC;
-
 using System;
 
 using System.ComponentModel;
