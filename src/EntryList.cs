@@ -14,10 +14,10 @@ public class EntryList : IDisposable
     private int count;
     private int capacity;
 
-    public EntryList(int cnt)
+    public EntryList(int capacity)
     {
       count = 0;
-      capacity = cnt;
+      this.capacity = capacity;
       entries = new List<EntryRecord>();
       entries.Clear();
     }
