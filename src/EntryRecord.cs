@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.InteropServices;
 
 /// <summary>
 /// One playlist entry: an id plus a fixed run of numeric fields, with optional name and path blocks
@@ -8,8 +7,8 @@ using System.Runtime.InteropServices;
 /// </summary>
 public class EntryRecord : IDisposable
 {
-    public ByteString HeaderBlock;
-    public ByteString BodyBlock;
+    public ByteString FileName;
+    public ByteString FolderPath;
     public ushort EntryId;
     private short word1;
     private int dword1;
@@ -44,7 +43,7 @@ public class EntryRecord : IDisposable
     public EntryRecord()
     {
       // ushort.MaxValue marks an entry not yet tied to any content item.
-      EntryId = (ushort) ushort.MaxValue;
+      EntryId = ushort.MaxValue;
     }
 
     public void ReadFrom(BinaryReader s)
@@ -54,47 +53,44 @@ public class EntryRecord : IDisposable
     }
 
     /// <summary>
-    /// When val is true, every numeric field is written as zero and only the id keeps its value.
+    /// When zeroFields is true, every numeric field is written as zero and only the id keeps its value.
     /// </summary>
-    public void WriteTo(BinaryWriter s, [MarshalAs(UnmanagedType.U1)] bool val)
+    public void WriteTo(BinaryWriter s, bool zeroFields)
     {
-      if (val == true)
+      if (zeroFields)
         ClearFields();
       s.Write(ByteOrder.Swap(EntryId));
       WriteFields(s);
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
-    public bool TryReadFrom(BinaryReader s, ContentList t)
+    public bool TryReadFrom(BinaryReader s, ContentList contents)
     {
-      // Sized for the larger block; the 13-byte header read reuses its start.
-      byte[] numArray = new byte[239];
-      int index1 = 0;
+      // Sized for the larger block; the 13-byte name read reuses its start.
+      byte[] buffer = new byte[239];
+      int nameIndex = 0;
       do
       {
-        numArray[index1] = s.ReadByte();
-        ++index1;
+        buffer[nameIndex] = s.ReadByte();
+        ++nameIndex;
       }
-      while (index1 < 13);
-      ByteString header = new ByteString(13U);
-      HeaderBlock = header;
-      header.SetData(numArray, 13U);
-      // Three bytes after the header block are read and discarded, so the header slot is 16 bytes
+      while (nameIndex < 13);
+      FileName = new ByteString(13U);
+      FileName.SetData(buffer, 13U);
+      // Three bytes after the name block are read and discarded, so the name slot is 16 bytes
       // on disk.
       s.ReadByte();
       s.ReadByte();
       s.ReadByte();
-      int index2 = 0;
+      int pathIndex = 0;
       do
       {
-        numArray[index2] = s.ReadByte();
-        ++index2;
+        buffer[pathIndex] = s.ReadByte();
+        ++pathIndex;
       }
-      while (index2 < 239);
-      ByteString body = new ByteString(239U);
-      BodyBlock = body;
-      body.SetData(numArray, 239U);
-      // Likewise three discarded bytes after the body, making a 242-byte slot.
+      while (pathIndex < 239);
+      FolderPath = new ByteString(239U);
+      FolderPath.SetData(buffer, 239U);
+      // Likewise three discarded bytes after the path, making a 242-byte slot.
       s.ReadByte();
       s.ReadByte();
       s.ReadByte();
@@ -102,7 +98,7 @@ public class EntryRecord : IDisposable
       // The id stored in the file is not read here; it comes from the matching content item, so an
       // unmatched entry keeps ushort.MaxValue and returns false after its bytes are already
       // consumed.
-      ContentInfo contentItem = t.FindByPath(BodyBlock.ToText(), HeaderBlock.ToText());
+      ContentInfo contentItem = contents.FindByPath(FolderPath.ToText(), FileName.ToText());
       if (contentItem != null)
       {
         EntryId = contentItem.Id;
@@ -111,43 +107,40 @@ public class EntryRecord : IDisposable
       return false;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
-    public bool TryWriteTo(BinaryWriter s, ContentList t)
+    public bool TryWriteTo(BinaryWriter s, ContentList contents)
     {
       // Nothing is written when the id has no content item.
-      ContentInfo contentItem = t.FindById(EntryId);
+      ContentInfo contentItem = contents.FindById(EntryId);
       if (contentItem != null)
       {
-        ByteString header = new ByteString(contentItem.FileName);
-        HeaderBlock = header;
-        byte[] numArray1 = header.GetBytes();
-        int index1 = 0;
+        FileName = new ByteString(contentItem.FileName);
+        byte[] nameBytes = FileName.GetBytes();
+        int nameIndex = 0;
         do
         {
-          if (index1 < numArray1.Length)
-            s.Write(numArray1[index1]);
+          if (nameIndex < nameBytes.Length)
+            s.Write(nameBytes[nameIndex]);
           else
             s.Write((byte) 0);
-          ++index1;
+          ++nameIndex;
         }
-        while (index1 < 12);
+        while (nameIndex < 12);
         s.Write((byte) 0);
         s.Write((byte) 0);
         s.Write((byte) 0);
         s.Write((byte) 0);
-        ByteString body = new ByteString(contentItem.FolderPath);
-        BodyBlock = body;
-        byte[] numArray2 = body.GetBytes();
-        int index2 = 0;
+        FolderPath = new ByteString(contentItem.FolderPath);
+        byte[] pathBytes = FolderPath.GetBytes();
+        int pathIndex = 0;
         do
         {
-          if (index2 < numArray2.Length)
-            s.Write(numArray2[index2]);
+          if (pathIndex < pathBytes.Length)
+            s.Write(pathBytes[pathIndex]);
           else
             s.Write((byte) 0);
-          ++index2;
+          ++pathIndex;
         }
-        while (index2 < 238);
+        while (pathIndex < 238);
         s.Write((byte) 0);
         s.Write((byte) 0);
         s.Write((byte) 0);
@@ -263,13 +256,13 @@ public class EntryRecord : IDisposable
     /// <summary>
     /// Holds no resources; kept as the dispose hook.
     /// </summary>
-    protected virtual void ReleaseResources([MarshalAs(UnmanagedType.U1)] bool val)
+    protected virtual void ReleaseResources(bool disposing)
     {
     }
 
     public void Dispose()
     {
       ReleaseResources(true);
-      GC.SuppressFinalize((object) this);
+      GC.SuppressFinalize(this);
     }
 }

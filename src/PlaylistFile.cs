@@ -9,7 +9,7 @@ public class Playlist : IDisposable
     private EntryList entries;
     private String playlistPath;        //failinimi meelde
     private String tempPath;            //failinimi meelde
-    private bool saveFlag;
+    private bool zeroFields;
 
     public Playlist(int capacity)     //konstruktor
     {
@@ -23,7 +23,7 @@ public class Playlist : IDisposable
     public static string TempFolder = @"DENON_DJ\TEMP\";
 
     /// <summary>
-    /// This does the same as Dispose2(true) without suppressing finalization.
+    /// This does the same as Dispose(true) without suppressing finalization.
     /// </summary>
     private void DisposeEntries()    //destruktor
     {
@@ -71,21 +71,21 @@ public class Playlist : IDisposable
         }
     }
 
-    public bool Save(String fileName, bool flag)    //failisalvestus
+    public bool Save(String fileName, bool zeroFields)    //failisalvestus
     {
         FileStream stream = null;
         BinaryWriter writer = null;
 
         try
         {
-            this.saveFlag = flag;
+            this.zeroFields = zeroFields;
             stream = new FileStream(fileName, FileMode.Create, FileAccess.Write);
             writer = new BinaryWriter(stream);
 
             writer.Write(ByteOrder.Swap((uint) this.version));
             writer.Write(ByteOrder.Swap((uint) this.revision));
 
-            this.entries.WriteEntries(writer, this.saveFlag);
+            this.entries.WriteEntries(writer, this.zeroFields);
         }
         catch (Exception e)
         {
@@ -113,7 +113,6 @@ public class Playlist : IDisposable
         BinaryReader reader = null;
         Byte[] byteArray = null;
         ByteString label;
-        Exception s = null;
 
         // The same name from info.Title.ToText() builds both paths, so a .dpf and its .tmp always pair up
         // by file name under the drive root.
@@ -139,29 +138,26 @@ public class Playlist : IDisposable
 
             // These two bytes finish the label field and are thrown away, so the entry data that
             // follows starts at the right offset.
-            Byte b = reader.ReadByte();
-            b = reader.ReadByte();
+            reader.ReadByte();
+            reader.ReadByte();
 
             this.entries.TryReadEntries(reader, contents);
 
             // Converting the temp file also writes the stored .dpf at once, using the flag from
             // the last Save call (false if Save has never run). A failed save has shown its own box.
-            if (!this.Save(this.playlistPath, this.saveFlag))
+            if (!this.Save(this.playlistPath, this.zeroFields))
                 return null;
             info.Entries = label;
             return info;
         }        
         catch (Exception e)
         {
-            s = e;
-
             string arg = "A fatal error occurred.\n";
-            arg = arg + s.Message;
+            arg = arg + e.Message;
             MessageBox.Show(arg, "PlayList::Import Error");
             // On failure the caller gets null and info.Entries is left as it was, since the label is
             // only assigned after the save succeeds.
-            info = null;
-            return info;
+            return null;
         }
         finally
         {
@@ -177,7 +173,6 @@ public class Playlist : IDisposable
         FileStream stream = null;
         BinaryWriter writer = null;
         Byte[] byteArray = null;
-        Exception s = null;
 
         this.playlistPath = root + PlaylistsFolder + info.Title.ToText() + ".dpf";
         this.tempPath = root + TempFolder + info.Title.ToText() + ".tmp";
@@ -214,10 +209,8 @@ public class Playlist : IDisposable
         }
         catch (Exception e)
         {
-            s = e;
-
             string arg = "A fatal error occurred.\n";
-            arg = arg + s.Message;
+            arg = arg + e.Message;
             MessageBox.Show(arg, "PlayList::Export Error");
             return;
         }
@@ -232,8 +225,8 @@ public class Playlist : IDisposable
 
     public ushort AddContent(ContentInfo item)     //salvestusrea lisamine
     {
-        // 0xffff is returned when AddEntry throws, so callers can tell failure from a real index.
-        ushort num = (ushort) 0xffff;
+        // ushort.MaxValue is returned when AddEntry throws, so callers can tell failure from a real index.
+        ushort num = ushort.MaxValue;
 
         try
         {
@@ -254,7 +247,7 @@ public class Playlist : IDisposable
 
     public ushort DeleteContent(ushort index)      //rea kustutamine
     {
-        ushort num = (ushort) 0xffff;
+        ushort num = ushort.MaxValue;
 
         try
         {
@@ -273,7 +266,7 @@ public class Playlist : IDisposable
 
     public ushort MoveContent(ushort from, ushort to)    //rea liigutamine
     {
-        ushort num = (ushort) 0xffff;
+        ushort num = ushort.MaxValue;
 
         try
         {
@@ -293,7 +286,7 @@ public class Playlist : IDisposable
     public ushort GetContents(ContentList contents)
     {
         // On error the count is 0, but contents may already be cleared or partly filled.
-        ushort num = (ushort) 0;
+        ushort num = 0;
 
         try
         {
@@ -324,7 +317,7 @@ public class Playlist : IDisposable
     /// <summary>
     /// Only managed entries are released; a call with disposing false does nothing.
     /// </summary>
-    protected virtual void Dispose2(bool disposing)
+    protected virtual void Dispose(bool disposing)
     {
         if (disposing)
         {
@@ -335,7 +328,7 @@ public class Playlist : IDisposable
 
     public void Dispose()
     {
-        this.Dispose2(true);
+        this.Dispose(true);
         GC.SuppressFinalize(this);
     }
 }

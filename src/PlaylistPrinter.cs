@@ -1,5 +1,3 @@
-using Microsoft.VisualC;
-
 using System;
 
 using System.ComponentModel;
@@ -33,7 +31,7 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
 
     private int _curPage = 0;
 
-    private int _pageList = 0;
+    private int _rowsPerPage = 0;
 
     private bool _printCancel = false;
 
@@ -135,7 +133,6 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
                 // either, there is no usable paper and printing is refused.
                 if ((index == paperSizes.Count) && !(pageSetting.PaperSize.Kind == PaperKind.A4))
                 {
-                    PrintErrorMessages.GetErrorMessage(PrintError.UnsupportedPaperSize);
                     MessageBoxHelper.ShowError(PrintErrorMessages.GetErrorMessage(PrintError.UnsupportedPaperSize));
                     return false;
                 }
@@ -234,7 +231,7 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
             this._state = PrintState.Printing;
             this._pagesCnt = 0;
             this._curPage = 0;
-            this._pageList = 0;
+            this._rowsPerPage = 0;
             this._printCancel = false;
             this._strMsg = "";
             // Print blocks on this thread until every page is done or cancelled; errors are caught
@@ -319,10 +316,10 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
             // column headings. For example, with a 2.5 mm title line and 4.3 mm rows, (245 - 6.5)
             // / 4.3 = 55, giving 54 tracks per page. With 120 tracks that makes 3 pages, and an
             // empty playlist still prints one page.
-            this._pageList = (int)((double)(float)(245d - ((double)_font.GetHeight(graphics) + 4d)) / (double)lineHeight);
-            rowCount = this._pageList - 1;
+            this._rowsPerPage = (int)((double)(float)(245d - ((double)_font.GetHeight(graphics) + 4d)) / (double)lineHeight);
+            rowCount = this._rowsPerPage - 1;
             this._pagesCnt = Math.Max(1, (this._playList.Count + rowCount - 1) / rowCount);
-            this._pageList = rowCount;
+            this._rowsPerPage = rowCount;
         }
         if (!(this._printCancel))
         {
@@ -386,15 +383,15 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
         {
             title = String.Copy(base.DocumentName);
             titleArea.X = titleArea.X + 5;
-            titleArea.Height = (int)(double)_titleFont.GetHeight(g) + 8;
+            titleArea.Height = (int)_titleFont.GetHeight(g) + 8;
             if (!string.IsNullOrEmpty(this._fileName))
             {
                 title = title + " | " + this._fileName;
             }
-            RectangleF titleRect = (RectangleF)titleArea;
+            RectangleF titleRect = titleArea;
             this.DrawTextPage(title, g, _titleFont, _brush, null, titleRect, false, false);
             SizeF titleSize = g.MeasureString(title, _titleFont );
-            titleWidth = (int)(double)titleSize.Width + 6;
+            titleWidth = (int)titleSize.Width + 6;
             // The title line is capped at the title box, so the frame never runs under the logo.
             if (titleWidth + printArea.Left > titleArea.Right)
             {
@@ -444,8 +441,8 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
         // page narrower than 183 mm the offset becomes negative.
         offsetX = (printArea.Width - 183) / 2;
         fontHeight = font.GetHeight(g);
-        // This page covers playlist indexes from _pageList * _curPage up to endIndex, exclusive.
-        endIndex = (this._curPage + 1) * this._pageList;
+        // This page covers playlist indexes from _rowsPerPage * _curPage up to endIndex, exclusive.
+        endIndex = (this._curPage + 1) * this._rowsPerPage;
         cellArea.Height = fontHeight + 2.16f;
         string[] titles = new String[6];
         titles[0] = "#";
@@ -455,7 +452,7 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
         titles[4] = "Genre";
         titles[5] = "BPM";
         this.DrawTableBase(g, _brush, _headingPen, printArea, offsetX, cellArea.Height, titles);
-        index = this._pageList * this._curPage;
+        index = this._rowsPerPage * this._curPage;
         if (index < this._playList.Count)
         {
             while ((index < endIndex) && !(this._printCancel))
@@ -465,7 +462,7 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
                 cellArea.X = (float)(printArea.Left + offsetX);
                 // Row 0 of each page is the heading, so track rows start one row height lower, 14
                 // mm below the top of the frame.
-                double offsetY = (double)cellArea.Height * (double)(float)(index % this._pageList + 1);
+                double offsetY = (double)cellArea.Height * (double)(float)(index % this._rowsPerPage + 1);
                 cellArea.Y = (float)((float)(printArea.Top + 14) + offsetY);
                 string[] row = new String[6];
                 int number;
@@ -514,10 +511,10 @@ public class PlaylistPrinter : System.Drawing.Printing.PrintDocument
         Rectangle pageArea = printArea;
         // The page number sits in a strip one font line plus 4 mm high, at the bottom of the
         // frame.
-        offsetY = -4 - (int)(double)_pageFont.GetHeight(g);
+        offsetY = -4 - (int)_pageFont.GetHeight(g);
         pageArea.Y = printArea.Bottom + offsetY;
         pageArea.Height = printArea.Bottom - pageArea.Y;
-        textArea = (RectangleF)pageArea;
+        textArea = pageArea;
         this.DrawTextPage(pageText, g, _pageFont, _brush, null, textArea, false, true);
         return;
     }
