@@ -82,7 +82,7 @@ public class Database : IDisposable
 			// Separator word between the index tables and the playlist tables; its value is read
 			// only to advance the stream.
 			uint checksum = binaryReader.ReadUInt32();
-			sum += 1048577u;
+			sum += headerWord;
 			sum += this.PlayLists.Read(binaryReader);
 			sum += this.PlayListItems.Read(binaryReader);
             // The stored sum is byte-order converted the same way Save wrote it.
@@ -145,7 +145,7 @@ public class Database : IDisposable
 			sum += this.BpmTable.Write(bufferedStream);
             array = BitConverter.GetBytes(ByteOrder.Swap(1048577u));
 			bufferedStream.Write(array, 0, array.Length);
-			sum += 1048577u;
+			sum += headerWord;
 			sum += this.PlayLists.Write(bufferedStream);
 			sum += this.PlayListItems.Write(bufferedStream);
             // The trailing checksum is the sum of every table's byte count plus two header
