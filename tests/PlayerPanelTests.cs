@@ -178,7 +178,8 @@ public class PlayerPanelTests : IDisposable
         panel.LoadTrack(dir, track, 2, "LIST");
         Assert.Equal(0d, panel.ReadBpmInput());
         Tap(400);
-        Assert.InRange(panel.ReadBpmInput(), 135, 150);
+        // Under Mono, Environment.TickCount moves in 4 ms steps, so a 400 ms gap can read 396 ms (151.5).
+        Assert.InRange(panel.ReadBpmInput(), 135, 152);
 
         ((MaskedTextBox)Get("maskedTextBox_bpm_value")).Text = "128.0";
         int locks = 0;
